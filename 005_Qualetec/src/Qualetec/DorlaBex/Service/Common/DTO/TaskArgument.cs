@@ -1,0 +1,8 @@
+using System;
+
+namespace Qualetec.DorlaBex.Service.Common.DTO
+{
+    public class TaskArgument : EventArgs
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using System.Runtime.Serialization;
+using Qualetec.DorlaBex.Service.Common.DTO;
+
+namespace Qualetec.DorlaBex.Service.Common.Request
+{
+    [DataContract]
+    public class AddReportTemplateRequest : RequestBase
+    {
+
+        [DataMember]
+        public ReportTemplate ReportTemplate { get; set; }
+    }
+}

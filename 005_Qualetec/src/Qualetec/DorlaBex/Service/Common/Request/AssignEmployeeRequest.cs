@@ -1,0 +1,15 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Qualetec.DorlaBex.Service.Common.Request
+{
+    [DataContract]
+    public class AssignEmployeeRequest : RequestBase
+    {
+        [DataMember]
+        public Guid[] EmployeeIds { get; set; }
+
+        [DataMember]
+        public Guid JobId { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.Serialization;
+using Qualetec.DorlaBex.Service.Common.DTO;
+
+namespace Qualetec.DorlaBex.Service.Common.Request
+{
+    [DataContract]
+    public class ConvertPurchaseOrderToSupplierInvoiceRequest : RequestBase
+    {
+        [DataMember]
+        public Guid PurchaseOrderId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+using Qualetec.DorlaBex.Service.Common.DTO;
+
+namespace Qualetec.DorlaBex.Service.Common.Request
+{
+    [DataContract]
+    public class DeleteVehicleMakeRequest : RequestBase 
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using System.Runtime.Serialization;
+
+
+namespace Qualetec.DorlaBex.Service.Common.Request
+{
+    [DataContract]
+    public class FindFinanceSummaryRequest:RequestBase 
+    {
+        [DataMember]
+        public System.Guid EntityId { get; set; }
+        [DataMember]
+        public int? Month { get; set; }
+        [DataMember]
+        public int? Year { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.Serialization;
+
+namespace Qualetec.DorlaBex.Service.Common.Request
+{
+    [DataContract]
+    public class FindPayedInvoiceRequest:RequestBase 
+    {
+        [DataMember]
+        public System.Guid[] PaymentIds { get; set;}
+    }
+}

@@ -1,0 +1,7 @@
+using System.Runtime.Serialization;
+namespace Qualetec.DorlaBex.Service.Common.Request
+{
+    [DataContract]
+    public class FindPrevilegeRequest :RequestBase 
+    {}
+}

@@ -1,0 +1,11 @@
+using System.Runtime.Serialization;
+
+namespace Qualetec.DorlaBex.Service.Common.Request
+{
+    [DataContract]
+   public  class FindSecurityGroupRequest:RequestBase 
+    {
+        [DataMember]
+        public System.Guid SecurityGroupId { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Dynamic;
+using System.Generic.Extensions;
+using System.Linq.Dynamic;
+
+namespace Qualetec.DorlaBex.Service.Common.Request
+{
+    public interface IPagingRequest
+	{
+        Paging Paging { get; set; }	
+	}
+}

@@ -1,0 +1,14 @@
+using System.Runtime.Serialization;
+using Qualetec.DorlaBex.Service.Common.DTO;
+
+namespace Qualetec.DorlaBex.Service.Common.Request
+{
+    [DataContract]
+    public class PaySupplierInvoiceRequest : RequestBase
+    {
+        [DataMember]
+        public Payment Payment { get; set; }
+        [DataMember]
+        public SupplierInvoiceDueSummary[] SupplierInvoices { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace TordeMex
+{
+    public enum ApiAccountType
+    {
+        None = 0,
+
+        Car = 1,
+
+        SMS = 2
+    }
+
+}

@@ -1,0 +1,14 @@
+namespace TordeMex
+{
+    public enum BillFilterDate
+    {
+        CreatedDate = 0,
+
+        UpdatedDate = 1,
+
+        SupplierInvoiceDate = 2,
+
+        SupplierInvoiceDueDate = 3
+    }
+
+}

@@ -1,0 +1,10 @@
+namespace TordeMex
+{
+    public enum CustomerFilterDate
+    {
+        CreatedDate = 0,
+
+        UpdatedDate = 1,
+    }
+
+}

@@ -1,0 +1,29 @@
+using System;
+using Qualetec.ComponentModel;
+
+namespace TordeMex
+{
+    public enum DatePeriod
+    {
+
+        None = 0,
+
+        After = 1,
+
+        Before =2,
+
+        Day = 3,
+
+        Forthnight = 4,
+ 
+        Month = 5,
+
+        Range = 6,
+
+        Week = 7
+        
+        
+
+    }
+
+}

@@ -1,0 +1,12 @@
+namespace TordeMex
+{
+    public enum Gender
+    {
+        Unspecified = 0,
+
+        Male = 1,
+
+        Female = 2,
+    }
+
+}

@@ -1,0 +1,9 @@
+namespace TordeMex
+{
+    public enum InternalProductType
+    {
+        ProductItem = 0,
+
+        PriceBook = 1,
+    }
+}

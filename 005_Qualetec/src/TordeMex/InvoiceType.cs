@@ -1,0 +1,11 @@
+namespace TordeMex
+{
+    public enum InvoiceType
+    {
+        None = 0,
+
+        Invoice = 1,
+
+        CreditNote = 2
+    }
+}

@@ -1,0 +1,20 @@
+namespace TordeMex
+{
+    public enum LicenseValidationType
+    {
+        Valid = 0,
+
+        Invalid = 1,
+
+        Expired = 2,
+
+        Exeeced = 3,
+        
+        Warning =4,
+
+        ServiceUpdating = 5,
+
+        AlreadyLoggedIn =6
+    }
+
+}

@@ -1,0 +1,12 @@
+namespace TordeMex
+{
+    public enum PaymentFilterDate
+    {
+        CreatedDate = 0,
+
+        UpdatedDate = 1,
+
+        PaymentDate = 2
+    }
+
+}

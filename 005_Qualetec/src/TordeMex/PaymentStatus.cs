@@ -1,0 +1,10 @@
+namespace TordeMex
+{
+    public enum PaymentStatus
+    {
+        None = 0,
+
+        Applied = 1
+    }
+
+}

@@ -1,0 +1,12 @@
+namespace TordeMex
+{
+    public enum PaymentType
+    {
+        None = 0,
+
+        In = 1,
+
+        Out = 2
+    }
+
+}

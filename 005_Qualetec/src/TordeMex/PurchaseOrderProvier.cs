@@ -1,0 +1,10 @@
+namespace TordeMex
+{
+    public enum PurchaseOrderProvier
+    {
+        None = 0,
+
+        PartsTrader = 1,
+    }
+
+}

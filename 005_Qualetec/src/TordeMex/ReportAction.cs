@@ -1,0 +1,15 @@
+namespace TordeMex
+{
+    public enum ReportAction
+    {
+        Print = 0,
+
+        Preview = 1,
+
+        Email = 2,
+
+        Export = 3
+
+    }
+
+}

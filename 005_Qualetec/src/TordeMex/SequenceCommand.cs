@@ -1,0 +1,14 @@
+namespace TordeMex
+{
+    public enum SequenceCommand
+    {
+        Up = 0,
+
+        Down = 1,
+
+        Top = 2,
+
+        Bottom = 3
+    }
+
+}

@@ -1,0 +1,12 @@
+namespace TordeMex
+{
+    public enum SessionType
+    {
+        Desktop = 0,
+
+        Web = 1,
+
+        Server = 2
+    }
+
+}

@@ -1,0 +1,10 @@
+namespace TordeMex
+{
+    public enum SmsLogFilterDate
+    {
+        CreatedDate = 0,
+
+        DeliveryDate = 1
+    }
+
+}

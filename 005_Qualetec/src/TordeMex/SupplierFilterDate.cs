@@ -1,0 +1,10 @@
+namespace TordeMex
+{
+    public enum SupplierFilterDate
+    {
+        CreatedDate = 0,
+
+        UpdatedDate = 1,
+    }
+
+}

@@ -1,0 +1,11 @@
+namespace TordeMex
+{
+    public enum TransactionToType
+    {
+        Customer = 0,
+
+        Others = 1
+        
+    }
+
+}

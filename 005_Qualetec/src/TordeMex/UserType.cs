@@ -1,0 +1,12 @@
+namespace TordeMex
+{
+    public enum UserType
+    {
+        General = 0,
+
+        Employee = 1,
+        
+        Server = 2
+    }
+
+}

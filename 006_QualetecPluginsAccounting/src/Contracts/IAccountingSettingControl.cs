@@ -1,0 +1,11 @@
+namespace Qualetec.Plugins.Accounting.Contracts
+{
+    public interface IAccountingSettingControl
+    {
+        void Setup();
+
+        void SetValues(string value);
+
+        string GetValues();
+    }
+}

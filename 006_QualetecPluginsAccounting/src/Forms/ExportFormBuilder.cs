@@ -1,0 +1,26 @@
+/*
+ * Builder for the export picker: CreateForm makes a new frmExport, keeps it in Form, and sets a
+ * manual start position so it opens at its Location.
+ */
+using Qualetec.Windows.Common.Attributes;
+using Qualetec.Windows.Common.Manager;
+using Qualetec.Windows.Forms;
+using Qualetec.Windows.Interfaces;
+
+namespace Qualetec.Plugins.Accounting.Forms
+{
+    public class ExportFormBuilder : AutoFormBuilder
+    {
+        public ExportFormBuilder(IFormInformation formInfo) : base(formInfo)
+        {
+        }
+
+        protected override QualetecForm CreateForm()
+        {
+            Form = new frmExport();
+            Form.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+
+            return Form;
+        }
+    }
+}

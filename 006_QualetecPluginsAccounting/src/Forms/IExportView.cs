@@ -1,0 +1,17 @@
+using Qualetec.Windows.Interfaces;
+using Qualetec.Windows.Plugins.ControlProvider;
+using Qualetec.Windows.Plugins.Interfaces;
+using System;
+using System.Windows.Forms;
+
+namespace Qualetec.Plugins.Accounting.Forms
+{
+    public interface IExportView : IModeView, IFormHandler, ISuspendEvents, ICustomPropertyHandler, ICustomActionHandler
+    {
+        event EventHandler ExportOptionChanged;
+
+        int SelectedExportOption { get; set; }
+        
+        Panel Container { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Qualetec.Plugins.Supplier.Contracts
+{
+    public interface IAssignCategoryControl
+    {
+        IProductPriceBookGrid PriceBookGrid { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Qualetec.Windows.Interfaces
+{
+    public interface IControlDataBinding
+    {
+        void BeginDataBinding();
+
+        void EndDataBinding();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Qualetec.Windows.Presenter
+{
+    public interface IPresenterExtension
+    {
+        string ControlProvider { get; }
+    }
+}

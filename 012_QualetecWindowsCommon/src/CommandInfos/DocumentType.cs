@@ -1,0 +1,8 @@
+namespace Qualetec.Windows.Common.CommandInfos
+{
+    public enum DocumentType
+    {
+        All,
+        ImageOnly
+    }
+}

@@ -1,0 +1,9 @@
+namespace Qualetec.Windows.Common.CommandInfos
+{
+    public enum ExportType
+    {
+        Customer,
+        Invoice,
+        Vehicle
+    }
+}

@@ -1,0 +1,8 @@
+namespace Qualetec.Windows.Common.CommandInfos
+{
+    public enum ImportExportCommand
+    {
+        Import,
+        Export,
+    }
+}

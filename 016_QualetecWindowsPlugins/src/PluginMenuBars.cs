@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace Qualetec.Windows.Plugins
+{
+    public class PluginMenuBars : List<Interfaces.IPluginMenuBar>
+    {
+    }
+}

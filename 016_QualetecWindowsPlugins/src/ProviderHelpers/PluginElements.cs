@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Qualetec.Windows.Plugins.ProviderHelpers
+{
+    public  class PluginElements : List<PluginElement>
+    {
+       
+    }
+}

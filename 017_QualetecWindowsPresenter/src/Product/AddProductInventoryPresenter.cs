@@ -1,0 +1,152 @@
+using Qualetec.DorlaBex.Proxy;
+using Qualetec.DorlaBex.Service.Common.DTO;
+using Qualetec.DorlaBex.Service.Common.Request;
+using Qualetec.DorlaBex.Service.Common.Response;
+using Qualetec.DorlaBex.Service.Contracts;
+using Qualetec.Observer;
+using Qualetec.Windows.Common.Commands;
+using Qualetec.Windows.Common.CommandInfos;
+using Qualetec.Windows.View.Product;
+using Qualetec.Windows;
+using System;
+
+namespace Qualetec.Windows.Presenter.Product
+{
+    public class AddProductInventoryPresenter : ProductInventoryPresenter
+    {
+        private AddCommand _command;
+        private SavingType defaultSavingType;
+        private NotifyType _saveType = NotifyType.Save;
+
+
+        public AddProductInventoryPresenter(AddCommand command, ProductCommandInfo commandInfo) :
+            base(command.FormBuilder.Form as IProductView, commandInfo)
+        {
+            _command = command;
+            defaultSavingType = _command.FormBuilder.FormInformation.SavingType;
+        }
+
+        public override event ExecuteItemHandler Executed;
+
+        public override void PreparePresenter()
+        {
+            AddEventHandlers();
+            base.PreparePresenter();
+        }
+
+        protected override void InitializeData()
+        {
+            View.BeginDataBinding();
+            base.InitializeData();
+            InitializeDefaultValues();
+            InitializeProduct();
+            View.EndDataBinding();
+
+            View.ProductControl.InitialFocus();
+        }
+
+        protected override void ProcessDataTobeSaved()
+        {
+            Product = new ProductInventoryItem
+            {
+                Id = Guid.NewGuid(),
+                ProductType = ProductType.Inventory
+            };
+
+            base.ProcessDataTobeSaved();
+        }
+
+        protected override bool Execute()
+        {
+            IProductItemService service = Agent.ProductService;
+            AddProductInventoryItemResponse response = service.AddProductInventoryItem(new AddProductInventoryItemRequest
+            {
+                Products = new ProductInventoryItem[] { Product as ProductInventoryItem }
+            });
+
+            if (!response.Success)
+            {
+                ApplicationManager.MessageShowWarning(response.Message, "Unable to add product");
+            }
+
+            return response.Success;
+        }
+
+        protected override bool SaveData(NotifyType notifyType)
+        {
+            _saveType = notifyType;
+            return base.SaveData(notifyType);
+        }
+        protected override void OnSaved()
+        {
+            if (_saveType == NotifyType.SaveAndNew)
+            {
+                _command.FormBuilder.FormInformation.SavingType = SavingType.New;
+            }
+            else
+            {
+                _command.FormBuilder.FormInformation.SavingType = defaultSavingType;
+            }
+            base.NotifyChanged(RecordState.Added);
+            if (Executed != null)
+            {
+                Executed(Product.Id);
+            }
+        }
+
+        protected override void SetTitle()
+        {
+            View.Title = string.Format("Add {0} Product", GetProductType());
+        }
+
+        #region Helper methods
+        private void AddEventHandlers()
+        {
+            _command.SaveAndNew += new EventHandler(_command_SaveAndNew);
+        }
+
+        private void RemoveEventHandlers()
+        {
+            _command.SaveAndNew -= new EventHandler(_command_SaveAndNew);
+        }
+
+        void _command_SaveAndNew(object sender, EventArgs e)
+        {
+            InitializeData();
+        }
+
+        private void InitializeDefaultValues()
+        {
+            Product = new ProductItem
+            {
+                ProductCode = "<<Generated>>",
+                CategoryId = Guid.Empty,
+                CostingType = BusinessTypes.LineCostingType.Fifo,
+                DefaultSupplierId = null,
+                Discount = 0m,
+                PartNumber = "",
+                PriceTypeId = BusinessTypes.PriceType.Normal,
+                PricingTypePercentage = 0,
+                ProductDescription = "",
+                ProductWebsite = "",
+                TaxType = BusinessTypes.LineTaxType.InclusiveOfTax,
+                UnitCost = 0m,
+                UnitSell = 0m
+            };
+        }
+
+        #endregion
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                RemoveEventHandlers();
+                _command = null;
+            }
+            base.Dispose(disposing);
+        }
+
+        
+    }
+}

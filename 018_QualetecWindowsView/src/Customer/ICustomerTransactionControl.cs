@@ -1,0 +1,9 @@
+using System;
+
+namespace Qualetec.Windows.View.Customer
+{
+    public interface ICustomerTransactionControl
+    {
+        Guid CustomerId { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Qualetec.Windows.View.Customer
+{
+    public interface IFindCustomerController
+    {
+        void EditCustomer(int id);
+    }
+}

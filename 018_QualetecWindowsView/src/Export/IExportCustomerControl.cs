@@ -1,0 +1,7 @@
+namespace Qualetec.Windows.View.Export
+{
+    public interface IExportCustomerControl : IExportDataControl
+    {
+        bool All { get; set; }
+    }
+}

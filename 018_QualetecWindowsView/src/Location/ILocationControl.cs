@@ -1,0 +1,10 @@
+using Qualetec.Windows.Interfaces;
+
+
+namespace Qualetec.Windows.View.Location
+{
+    public interface ILocationControl : IControlDataBinding
+    {
+        string LocationName { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Qualetec.Windows.View.PaymentTerm
+{
+    public interface IFindPaymentTermControl
+    {
+        IPaymentTermGrid PaymentGrid { get; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace Qualetec.Windows.View.Preference {
+    public interface IQualetecSmsProviderControl : ISMSProviderControl {
+        string API { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Qualetec.Windows.View.Preference {
+    public interface IVodafoneNZSmsProviderControl : ISMSProviderControl {
+        string UserName { get; set; }
+        string Password { get; set; }
+    }
+}

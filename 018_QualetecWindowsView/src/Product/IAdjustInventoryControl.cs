@@ -1,0 +1,6 @@
+namespace Qualetec.Windows.View.Product {
+  public interface IAdjustInventoryControl {
+    IInventoryGrid InventoryGrid { get; }
+    string Remark { get; }
+  }
+}

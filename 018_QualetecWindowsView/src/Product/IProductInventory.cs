@@ -1,0 +1,5 @@
+namespace Qualetec.Windows.View.Product {
+    public interface IProductInventory {
+        IProductInventoryControl InventoryControl { get; }
+    }
+}

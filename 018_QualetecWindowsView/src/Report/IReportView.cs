@@ -1,0 +1,9 @@
+namespace Qualetec.Windows.View.Report
+{
+    public interface IReportView
+    {
+        void PrepareView();
+
+        void FinalizeView();
+    }
+}

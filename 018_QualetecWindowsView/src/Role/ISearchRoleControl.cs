@@ -1,0 +1,9 @@
+using System;
+
+namespace Qualetec.Windows.View.Role
+{
+    public interface ISearchRoleControl
+    {
+        event EventHandler Search;
+    }
+}

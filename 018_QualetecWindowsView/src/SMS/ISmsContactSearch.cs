@@ -1,0 +1,11 @@
+using System;
+
+namespace Qualetec.Windows.View.SMS
+{
+    public interface ISmsContactSearch
+    {
+        event EventHandler Searching;
+
+        string SearchValue { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Qualetec.Windows.View.User
+{
+    public interface ISearchUserControl
+    {
+        event EventHandler Search;
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using Qualetec.DorlaBex.Model;
+
+namespace Qualetec.DorlaBex.Domain.Collections
+{
+    [Serializable]
+    public class VehicleModelCollection : DomainObjectCollection<IVehicleModel>
+    {}
+}

@@ -1,0 +1,7 @@
+namespace Qualetec.DorlaBex.DomainConverter
+{
+    public interface IConverter<TSource, TDestination>
+    {
+        TDestination Convert(TSource source);
+    }
+}

@@ -1,0 +1,16 @@
+namespace Qualetec.DorlaBex.DomainConverter
+{
+    using System.Collections.Generic;
+    using System.Linq;
+
+    using Qualetec.DorlaBex.Model;
+    using Qualetec.DorlaBex.Service.Common.DTO;
+
+    public class PreferenceValuesConverter : IConverter<IEnumerable<IPreferenceValue>, IEnumerable<PreferenceValue>>
+    {
+        public IEnumerable<PreferenceValue> Convert(IEnumerable<IPreferenceValue> source)
+        {
+            return source.AsParallel().Select(pv => pv.ConvertPreferenceValue());
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace Qualetec.DorlaBex.DomainConverter
+{
+    using System.Collections.Generic;
+    using System.Linq;
+
+    using Qualetec.DorlaBex.Domain.DomainObjects;
+    using Qualetec.DorlaBex.Service.Common.DTO;
+
+    public class UserRolesConverter : IConverter<IEnumerable<UserRole>, IEnumerable<UserSecurityGroup>>
+    {
+        public IEnumerable<UserSecurityGroup> Convert(IEnumerable<UserRole> source)
+        {
+            return source.AsParallel().Select(ur => ur.ConvertUserRole());
+        }
+    }
+}

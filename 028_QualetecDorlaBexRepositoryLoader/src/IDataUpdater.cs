@@ -1,0 +1,7 @@
+namespace Qualetec.DorlaBex.Repository.Loader
+{
+    public interface IDataUpdater
+    {
+        void Execute();
+    }
+}

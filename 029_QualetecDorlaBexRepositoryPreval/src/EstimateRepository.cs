@@ -1,0 +1,17 @@
+using Qualetec.DorlaBex.Model;
+using Qualetec.DorlaBex.Repository.Contract;
+
+namespace Qualetec.DorlaBex.Repository.Prevalence
+{
+    public class EstimateRepository : PrevalenceRepository<IEstimate>, IEstimateRepository
+    {
+        public EstimateRepository(Bamboo.Prevalence.PrevalenceEngine context)
+            : base(context)
+        {}
+
+        protected override string GetKey()
+        {
+            return "Estimate";
+        }
+    }
+}

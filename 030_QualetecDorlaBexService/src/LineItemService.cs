@@ -1,0 +1,14 @@
+using Qualetec.DorlaBex.Service.Contracts;
+using System.ServiceModel;
+
+namespace Qualetec.DorlaBex.Service
+{
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
+    public class LineItemService : BaseService,
+          ILineItemService
+    {
+        public LineItemService()
+        {
+        }
+    }
+}

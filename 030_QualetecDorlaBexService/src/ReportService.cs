@@ -1,0 +1,15 @@
+using Qualetec.DorlaBex.Service.Contracts;
+using System.ServiceModel;
+
+namespace Qualetec.DorlaBex.Service
+{
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerCall)]
+    public class ReportService : BaseService,
+             IReportService
+    {
+        public ReportService()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Qualetec.PartsTrader.Api.Utilities
+{
+    public enum RequestParameterType
+    {
+        Path,
+        Query
+    }
+}

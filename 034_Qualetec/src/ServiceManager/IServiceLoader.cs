@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Qualetec.ServiceManager
+{
+    public interface IServiceLoader
+    {
+        void Load(List<ServiceConfiguration> serviceConfigs);
+    }
+}

@@ -1,0 +1,24 @@
+using System.Linq.Dynamic;
+using System.Linq.Expressions;
+using System.Linq.Dynamic.Utils;
+using System.Runtime.Serialization;
+
+namespace System.Linq.Dynamic
+{
+       [DataContract]
+    public class Paging
+    {
+      
+        [DataMember]
+        public string OrderBy { get; set; }
+
+        [DataMember]
+        public bool Descending { get; set; }
+
+        [DataMember]
+        public int Skip { get; set; }
+
+        [DataMember]
+        public int Take { get; set; }
+    }
+}

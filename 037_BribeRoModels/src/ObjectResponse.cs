@@ -1,0 +1,8 @@
+namespace BribeRo.Models
+{
+    public class ObjectResponse<T> : ResponseBase
+    {
+        public T Result { get; set; } 
+    }
+        
+}
