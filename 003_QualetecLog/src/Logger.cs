@@ -233,7 +233,8 @@ namespace Qualetec.Log
             {
                 // Create a file to write to.
                 FileStream fs = File.Create(path, 1024, FileOptions.Asynchronous);
-                File.SetAccessControl(path, new FileSecurity(path, AccessControlSections.All));
+                if (Environment.OSVersion.Platform != PlatformID.Unix)
+                    File.SetAccessControl(path, new FileSecurity(path, AccessControlSections.All));
                 fs.Flush();
                 fs.Close();
             }

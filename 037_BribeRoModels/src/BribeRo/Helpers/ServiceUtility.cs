@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using SimpleRestSharp = RestSharp;
+using RestSharp;
 using Newtonsoft.Json;
 using System.Text.RegularExpressions;
 

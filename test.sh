@@ -1,0 +1,15 @@
+#!/bin/bash
+# Builds the solution and runs the tests under Mono; ends with the line "N passed, N failed".
+set -o pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build Qualetec.slnx -nologo -v q -clp:ErrorsOnly || exit 1
+runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+mono "$runner" tests/Qualetec.Tests/bin/Debug/Qualetec.Tests.dll -noshadow -parallel none -xml tests/result.xml "$@"
+rc=$?
+python3 - <<'PY' || exit 1
+import xml.etree.ElementTree as E
+a = E.parse("tests/result.xml").getroot().find("assembly")
+print(f"{a.get('passed')} passed, {a.get('failed')} failed")
+PY
+exit $rc
