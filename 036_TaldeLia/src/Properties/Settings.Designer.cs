@@ -14,7 +14,7 @@ namespace TaldeLia.Properties {
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("C:\\Program Files\\Qualetec\\Qualetec Workshop Service\\Database")]
         public string BackupFrom {
             get {
@@ -26,7 +26,7 @@ namespace TaldeLia.Properties {
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("C:\\TaldeLias")]
         public string BackupDestination {
             get {
@@ -38,7 +38,7 @@ namespace TaldeLia.Properties {
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("5")]
         public int MaxBackupFolder {
             get {
