@@ -1,0 +1,8 @@
+namespace Qualetec.DorlaBex.Model
+{
+    public interface IBank : IDomainObject
+    {
+        string BankAccountNumber { get; set; }
+        string BankAccountName { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Qualetec.DorlaBex.Model
+{
+    public interface ICustomList : IDomainObject
+    {
+        int CustomListId { get; set; }
+        int CustomListTypeId { get; set; }
+        string Description { get; set; }
+        bool IsSystem { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Qualetec.DorlaBex.Model
+{
+    public interface IEstimate : IDomainObject
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Qualetec.DorlaBex.Model
+{
+    public interface IItemCategory : IDomainObject
+    {
+        string CategoryName { get; set; }
+    }
+}

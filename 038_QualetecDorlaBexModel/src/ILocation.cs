@@ -1,0 +1,7 @@
+namespace Qualetec.DorlaBex.Model
+{
+    public interface ILocation : IDomainObject
+    {
+        string LocationName { get; set; }
+    }
+}

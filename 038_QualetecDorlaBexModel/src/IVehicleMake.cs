@@ -1,0 +1,7 @@
+namespace Qualetec.DorlaBex.Model
+{
+    public interface IVehicleMake : IDomainObject
+    {
+        string Make { get; set; }
+    }
+}
