@@ -23,8 +23,8 @@ namespace Qualetec.Auditor
                               AuditableId = auditableId,
                               RelatedAuditableType = (int?) relatedAuditableType,
                               RelatedAuditableTypeId = relatedAuditableId,
-                              CreatedBy  = session == null ? null:session.UserId,
-                              UpdatedBy = session == null ? null : session.UserId,
+                              CreatedBy  = session == null ? Guid.Empty : session.UserId,
+                              UpdatedBy = session == null ? Guid.Empty : session.UserId,
                               CreatedDate = DateTime.Now,
                               UpdatedDate = DateTime.Now,
                           };

@@ -5,7 +5,6 @@ using System.Linq;
 using Qualetec.Auditor.Contract;
 using Qualetec.DorlaBex.Model;
 using Qualetec.DorlaBex.Repository.Loader;
-using TordeMex = Qualetec.DorlaBex.Service.Common.TordeMex;
 
 namespace Qualetec.Auditor
 {

@@ -7,9 +7,9 @@ namespace Qualetec.DorlaBex.Business
     using Qualetec.DorlaBex.Service.Common.Request;
 
 
-    public class SessionHelper
+    public static class SessionHelper
     {
-        public static void ValidateSession(RequestBase request, out IApplicationSession session)
+        public static void ValidateSession(this RequestBase request, out IApplicationSession session)
         {
             CheckRequestParameter(request);
             GetSession(request, out session);

@@ -97,6 +97,11 @@ namespace Qualetec.DorlaBex.Repository
         {
 			return _operations.Where(o => o.Type == transactionType).Select(o => o.DomainObject);
 		}
+
+		public IEnumerable<IDomainObject> GetItems()
+        {
+			return _operations.Select(o => o.DomainObject);
+		}
 		
 		public void Commit()
         {			
@@ -156,6 +161,6 @@ namespace Qualetec.DorlaBex.Repository
 		Guid _key;
 		List<Operation> _operations;
 	}
-	public enum TransactionType { Insert, Update, Delete }
+	public enum TransactionType { Insert, Update, Delete, New = Insert, AddNew = Insert, Amend = Update }
 
 }

@@ -190,21 +190,21 @@ namespace Qualetec.DorlaBex.Repository.Loader
             compileParms.TreatWarningsAsErrors = false;
             compileParms.GenerateExecutable = false;
             compileParms.CompilerOptions = "/optimize";
-            compileParms.OutputAssembly = startPath + "\\dbupdater.dll";
+            compileParms.OutputAssembly = Path.Combine(startPath, "dbupdater.dll");
             
 
             string[] references = { "System.dll","mscorlib.dll", 
                                       "System.Core.dll", "System.Data.dll", 
                                         "System.Xml.dll", "System.Xml.Linq.dll",                                        
-                                        string.Format("{0}\\Bamboo.Prevalence.dll", startPath),
-                                        string.Format("{0}\\Bamboo.Prevalence.Util.dll",startPath),
-                                        string.Format("{0}\\Qualetec.DorlaBex.Model.dll", startPath),
-                                        string.Format("{0}\\Qualetec.DorlaBex.Domain.dll", startPath),
-                                        string.Format("{0}\\Qualetec.DorlaBex.Repository.dll", startPath),
-                                        string.Format("{0}\\Qualetec.DorlaBex.Repository.Contract.dll",startPath),
-                                        string.Format("{0}\\Qualetec.DorlaBex.Repository.Loader.dll",startPath),
-                                        string.Format("{0}\\Qualetec.DorlaBex.Service.Common.dll",startPath),
-                                        string.Format("{0}\\Qualetec.Auditor.Contract.dll",startPath)
+                                        Path.Combine(startPath, "Bamboo.Prevalence.dll"),
+                                        Path.Combine(startPath, "Bamboo.Prevalence.Util.dll"),
+                                        Path.Combine(startPath, "Qualetec.DorlaBex.Model.dll"),
+                                        Path.Combine(startPath, "Qualetec.DorlaBex.Domain.dll"),
+                                        Path.Combine(startPath, "Qualetec.DorlaBex.Repository.dll"),
+                                        Path.Combine(startPath, "Qualetec.DorlaBex.Repository.Contract.dll"),
+                                        Path.Combine(startPath, "Qualetec.DorlaBex.Repository.Loader.dll"),
+                                        Path.Combine(startPath, "Qualetec.DorlaBex.Service.Common.dll"),
+                                        Path.Combine(startPath, "Qualetec.Auditor.Contract.dll")
                                     };
 
 

@@ -84,7 +84,9 @@ namespace Qualetec.DorlaBex.Repository.Loader
                     GetPhotoConfig(),
                     GetWorkOrderRequestLinkRepositoryConfig(),
                     GetPartsTraderOrderConfig(),
-                    GetPartsTraderOrderPartConfig()
+                    GetPartsTraderOrderPartConfig(),
+                    GetAccountRepositoryConfig(),
+                    GetGstRepositoryConfig()
                 });
 
             LoadRepositoryContext();
@@ -772,6 +774,28 @@ namespace Qualetec.DorlaBex.Repository.Loader
                     "Qualetec.DorlaBex.Repository.Prevalence.dll"),
                 ClassName = "Qualetec.DorlaBex.Repository.Prevalence.PartsTraderOrderPartRepository",
                 ContractType = typeof (Contract.IPartsTraderOrderPartRepository)
+            };
+        }
+
+        private ServiceConfiguration GetAccountRepositoryConfig()
+        {
+            return new ServiceConfiguration()
+            {
+                AssemblyName = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location),
+                    "Qualetec.DorlaBex.Repository.Prevalence.dll"),
+                ClassName = "Qualetec.DorlaBex.Repository.Prevalence.AccountRepository",
+                ContractType = typeof (Contract.IAccountRepository)
+            };
+        }
+
+        private ServiceConfiguration GetGstRepositoryConfig()
+        {
+            return new ServiceConfiguration()
+            {
+                AssemblyName = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location),
+                    "Qualetec.DorlaBex.Repository.Prevalence.dll"),
+                ClassName = "Qualetec.DorlaBex.Repository.Prevalence.GstRepository",
+                ContractType = typeof (Contract.IGstRepository)
             };
         }
 

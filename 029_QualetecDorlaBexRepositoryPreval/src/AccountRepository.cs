@@ -5,11 +5,9 @@ using Bamboo.Prevalence;
 using Qualetec.DorlaBex.Domain;
 using Qualetec.DorlaBex.Domain.Collections;
 using Qualetec.DorlaBex.Model;
-using Qualetec.DorlaBex.Model.Custom;
 using Qualetec.DorlaBex.Repository.Contract;
 using Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands;
 using Qualetec.DorlaBex.Service.Common;
-using Qualetec.DorlaBex.Service.Common.Contract;
 using Qualetec.DorlaBex.Service.Common.Request;
 
 namespace Qualetec.DorlaBex.Repository.Prevalence

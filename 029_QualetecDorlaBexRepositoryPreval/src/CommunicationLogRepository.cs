@@ -9,7 +9,6 @@ using Qualetec.DorlaBex.Model;
 using Qualetec.DorlaBex.Repository.Contract;
 using Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands;
 using Qualetec.DorlaBex.Service.Common;
-using Qualetec.DorlaBex.Service.Common.Contract;
 using Qualetec.DorlaBex.Service.Common.Request;
 
 namespace Qualetec.DorlaBex.Repository.Prevalence

@@ -21,6 +21,16 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
             return new AddCustomListTypeCommand(obj);
         }
 
+        protected override Bamboo.Prevalence.ICommand CreateUpdateCommand(ICustomListType obj)
+        {
+            return new UpdateCustomListTypeCommand(obj);
+        }
+
+        protected override Bamboo.Prevalence.ICommand CreateDeleteCommand(ICustomListType obj)
+        {
+            return new DeleteCustomListTypeCommand(obj);
+        }
+
         public override IQueryable<ICustomListType> Find()
         {
             return QualetecContext.CustomListTypes.AsQueryable();

@@ -150,7 +150,7 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
                     }
                 }
 
-                System.Linq.Dynamic.Query query = GetDateQuery(typeof(Qualetec.DorlaBex.Service.Common.TordeMex.CustomerFilterDate), _request);
+                System.Linq.Dynamic.Query query = GetDateQuery(typeof(TordeMex.CustomerFilterDate), _request);
 
                 if (query.Any())
                 {
@@ -278,7 +278,7 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
                     }
                 }
 
-                System.Linq.Dynamic.Query query = GetDateQuery(typeof(Qualetec.DorlaBex.Service.Common.TordeMex.CustomerFilterDate), _request);
+                System.Linq.Dynamic.Query query = GetDateQuery(typeof(TordeMex.CustomerFilterDate), _request);
 
                 if (query.Any())
                 {

@@ -24,6 +24,11 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
             return new AddEmployeeJobCommand(obj);
         }
 
+        protected override Bamboo.Prevalence.ICommand CreateUpdateCommand(IEmployeeJob obj)
+        {
+            return new UpdateEmployeeJobCommand(obj);
+        }
+
         protected override Bamboo.Prevalence.ICommand CreateDeleteCommand(IEmployeeJob obj)
         {
             return new DeleteEmployeeJobCommand(obj);

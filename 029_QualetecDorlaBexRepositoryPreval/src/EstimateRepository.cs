@@ -3,7 +3,7 @@ using Qualetec.DorlaBex.Repository.Contract;
 
 namespace Qualetec.DorlaBex.Repository.Prevalence
 {
-    public class EstimateRepository : PrevalenceRepository<IEstimate>, IEstimateRepository
+    public abstract class EstimateRepository : PrevalenceRepository<IEstimate>, IEstimateRepository
     {
         public EstimateRepository(Bamboo.Prevalence.PrevalenceEngine context)
             : base(context)

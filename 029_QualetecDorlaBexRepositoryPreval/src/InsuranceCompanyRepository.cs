@@ -45,5 +45,32 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
         {
             return "InsuranceCompany";
         }
+
+        public QueryResult<InsuranceCompanySummary> FindInsuranceCompanySummary(FindInsuranceCompanySummaryRequest request)
+        {
+            return ExecuteQuery(new InsuranceCompanySummaryQuery());
+        }
+
+        private class InsuranceCompanySummaryQuery : QueryCommand<InsuranceCompanySummary>
+        {
+            public InsuranceCompanySummaryQuery()
+                : base(null)
+            {
+            }
+
+            protected override IQueryable<InsuranceCompanySummary> Find()
+            {
+                return QualetecSystem.InsuranceCompanies.Select(c => new InsuranceCompanySummary
+                {
+                    Id = c.Id,
+                    CompanyCode = c.CompanyCode,
+                    CompanyName = c.CompanyName,
+                    PhoneWork = c.PhoneWork == null ? "" : c.PhoneWork.ToString(),
+                    Mobile = c.Mobile == null ? "" : c.Mobile.ToString(),
+                    Email = c.Email
+                })
+                .AsQueryable<InsuranceCompanySummary>();
+            }
+        }
     }
 }

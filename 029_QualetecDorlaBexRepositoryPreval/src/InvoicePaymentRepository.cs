@@ -22,6 +22,16 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
             return new AddInvoicePaymentCommand(obj);
         }
 
+        protected override ICommand CreateUpdateCommand(IInvoicePayment obj)
+        {
+            return new UpdateInvoicePaymentCommand(obj);
+        }
+
+        protected override ICommand CreateDeleteCommand(IInvoicePayment obj)
+        {
+            return new DeleteInvoicePaymentCommand(obj);
+        }
+
         public override System.Linq.IQueryable<IInvoicePayment> Find()
         {
             return QualetecContext.InvoicePayments.AsQueryable();

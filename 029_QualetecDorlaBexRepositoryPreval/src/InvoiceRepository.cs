@@ -11,7 +11,6 @@ using Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands;
 using Qualetec.DorlaBex.Service.Common;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
-using TordeMex = Qualetec.DorlaBex.Model.TordeMex;
 
 namespace Qualetec.DorlaBex.Repository.Prevalence
 {

@@ -4,7 +4,6 @@ using Bamboo.Prevalence;
 using Qualetec.DorlaBex.Repository.Contract;
 using Qualetec.DorlaBex.Model;
 using Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands;
-using Qualetec.DorlaBex.Model.Concrete;
 
 namespace Qualetec.DorlaBex.Repository.Prevalence
 {

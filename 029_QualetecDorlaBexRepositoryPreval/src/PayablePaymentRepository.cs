@@ -6,7 +6,6 @@ using Qualetec.DorlaBex.Repository.Contract;
 using Qualetec.DorlaBex.Model;
 using Qualetec.DorlaBex.Repository.Prevalence.Programmability;
 using Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands;
-using Qualetec.DorlaBex.Model.Concrete;
 using Qualetec.DorlaBex.Domain;
 using Qualetec.DorlaBex.Domain.Collections;
 using Qualetec.DorlaBex.Service.Common.Request;

@@ -5,7 +5,6 @@ using Qualetec.DorlaBex.Repository.Contract;
 using Qualetec.DorlaBex.Model;
 using Qualetec.DorlaBex.Repository.Prevalence.Programmability;
 using Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands;
-using Qualetec.DorlaBex.Model.Concrete;
 using System.Linq.Dynamic;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Domain;

@@ -5,7 +5,6 @@ using Qualetec.DorlaBex.Model;
 using Qualetec.DorlaBex.Repository.Prevalence.Programmability;
 using Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands;
 using Qualetec.DorlaBex.Domain;
-using Qualetec.DorlaBex.Model.Concrete;
 using Qualetec.DorlaBex.Repository.Contract;
 using Qualetec.DorlaBex.Service.Common.Request;
 using System.Linq.Dynamic;

@@ -6,7 +6,6 @@ using Bamboo.Prevalence;
 using Qualetec.DorlaBex.Domain;
 using Qualetec.DorlaBex.Domain.Collections;
 using Qualetec.DorlaBex.Model;
-using Qualetec.System;
 
 namespace Qualetec.DorlaBex.Repository.Prevalence
 {

@@ -8,7 +8,6 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
     using Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands;
     using Qualetec.DorlaBex.Service.Common.Request;
     using Qualetec.DorlaBex.Repository.Prevalence.Programmability.Queries;
-    using Qualetec.System;
 
     public class ReportTemplateRepository : PrevalenceRepository<IReportTemplate>, IReportTemplateRepository
     {

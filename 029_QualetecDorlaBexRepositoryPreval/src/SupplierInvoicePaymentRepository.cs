@@ -9,7 +9,6 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
     using Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands;
     using Qualetec.DorlaBex.Service.Common.Request;
     using Qualetec.DorlaBex.Repository.Prevalence.Programmability.Queries;
-    using Qualetec.System;
     using Qualetec.DorlaBex.Service.Common.DTO;
 
     public class SupplierInvoicePaymentRepository : PrevalenceRepository<IInvoicePayment>, ISupplierInvoicePaymentRepository

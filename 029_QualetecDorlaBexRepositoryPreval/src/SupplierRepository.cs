@@ -181,10 +181,10 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
                 var invoice = QualetecSystem.SupplierInvoices.Where(i => i.SupplierId.Equals(id) && !i.IsVoid)
                     .Sum(i => i.Subtotal + i.TaxTotal);
 
-                var payment = QualetecSystem.Payments.Where(p => p.EntityId == id && p.PaymentType == TordeMex.PaymentType.Supplier && !p.IsVoid)
+                var payment = QualetecSystem.Payments.Where(p => p.EntityId == id && p.PaymentType == (int)TordeMex.PaymentType.Supplier && !p.IsVoid)
                     .Sum(p => p.Amount);
 
-                var credit = QualetecSystem.Payments.Where(p => p.EntityId == id && p.PaymentType == TordeMex.PaymentType.OutStandingCreditNote && !p.IsVoid)
+                var credit = QualetecSystem.Payments.Where(p => p.EntityId == id && p.PaymentType == (int)TordeMex.PaymentType.OutStandingCreditNote && !p.IsVoid)
                     .Sum(p => p.Amount);
                 return invoice - payment + credit;
             }

@@ -32,6 +32,11 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
             return new DeleteUserSecurityGroupCommand(obj);
         }
 
+        public override IQueryable<IUserSecurityGroup> Find()
+        {
+            return QualetecContext.UserSecurityGroups.AsQueryable();
+        }
+
         public QueryResult<IUserSecurityGroup> FindUserSecurityGroup(FindUserRoleRequest request)
         {
             return ExecuteQuery(new UserSecurityGroupQueryCommand(BuildQuery(request)));

@@ -25,6 +25,11 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
             return new UpdateVehicleMakeCommand(obj);
         }
 
+        protected override ICommand CreateDeleteCommand(IVehicleMake obj)
+        {
+            return new DeleteVehicleMakeCommand(obj);
+        }
+
         public override System.Linq.IQueryable<IVehicleMake> Find()
         {
             return QualetecContext.VehicleMakes.AsQueryable<IVehicleMake>();

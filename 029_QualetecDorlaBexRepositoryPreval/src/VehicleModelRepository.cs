@@ -25,6 +25,11 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
             return new UpdateVehicleModelCommand(obj);
         }
 
+        protected override ICommand CreateDeleteCommand(IVehicleModel obj)
+        {
+            return new DeleteVehicleModelCommand(obj);
+        }
+
         public override System.Linq.IQueryable<IVehicleModel> Find()
         {
             return QualetecContext.VehicleModels.AsQueryable<IVehicleModel>();

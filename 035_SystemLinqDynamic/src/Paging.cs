@@ -1,6 +1,5 @@
 using System.Linq.Dynamic;
 using System.Linq.Expressions;
-using System.Linq.Dynamic.Utils;
 using System.Runtime.Serialization;
 
 namespace System.Linq.Dynamic

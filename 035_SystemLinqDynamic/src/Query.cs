@@ -3,7 +3,6 @@ using System.Linq.Dynamic;
 using System.Linq;
 using System.Text;
 using System.Linq.Expressions;
-using System.Linq.Dynamic.Utils;
 using System.Runtime.Serialization;
 
 namespace System.Linq.Dynamic
@@ -44,7 +43,7 @@ namespace System.Linq.Dynamic
         /// Adds query to the stack.
         /// </summary>
         /// <param name="theCriteria"></param>
-        public void AddQuery(Criteria theCriteria)
+        public Query AddQuery(Criteria theCriteria)
         {
             if (theCriteria.ExpressionType == ExpressionType.Operator || theCriteria.ExpressionType == ExpressionType.BitWise)
             {
@@ -53,10 +52,14 @@ namespace System.Linq.Dynamic
                 switch (theCriteria.Operator)
                 {
                     case Operator.In:
-                        theCriteria.Predicate = String.Format("@{0}{1}(outerIt.{2})", param, theCriteria.Predicate, theCriteria.Field);
+                        theCriteria.Predicate = String.Format("@{0}{1}(it.{2})", param, theCriteria.Predicate, theCriteria.Field);
                         theCriteria.Param = String.Format("@{0}", param);
                         break;
                     case Operator.Like:
+                        theCriteria.Predicate = String.Format("{0}(@{1}.ToLower())", theCriteria.Predicate, param);
+                        theCriteria.Param = String.Format("@{0}", param);
+                        break;
+                    case Operator.StartsWith:
                         theCriteria.Predicate = String.Format("{0}(@{1})", theCriteria.Predicate, param);
                         theCriteria.Param = String.Format("@{0}", param);
                         break;
@@ -74,6 +77,7 @@ namespace System.Linq.Dynamic
 
 
             criterias.Add(theCriteria);
+            return this;
         }
 
       

@@ -1,6 +1,5 @@
 using System.Linq.Dynamic;
 using System.Linq.Expressions;
-using System.Linq.Dynamic.Utils;
 using System.Runtime.Serialization;
 
 namespace System.Linq.Dynamic
@@ -27,6 +26,15 @@ namespace System.Linq.Dynamic
         BitwiseContains = 8,
         [EnumMember]
         BitwiseEqual = 9,
+        // Contains tests a string field like Like, or an array value like In (TheCriteria picks by TValue).
+        [EnumMember]
+        Contains = 10,
+        [EnumMember]
+        StartsWith = 11,
+        Containts = Contains, ContainsIn = In, ContainsIgnoreCase = Like,
+        EqualTo = Equal, Equals = Equal, EqualsTo = Equal, NotEquals = NotEqual,
+        GreaterThanEqual = GreaterEqual, GreaterThanOrEqual = GreaterEqual,
+        LessThanEqual = LessEqual, LessThanOrEqual = LessEqual,
     };
 
     public enum ExpressionType
@@ -47,11 +55,23 @@ namespace System.Linq.Dynamic
 
         }
 
-        public TheCriteria(Operator predicate)
-            : this(GetPredicate(predicate))
+        public TheCriteria()
+            : this(Operator.Equal)
         {
-            this.Operator = predicate;
+        }
+
+        public TheCriteria(Operator predicate)
+            : this(GetPredicate(Resolve(predicate)))
+        {
+            this.Operator = Resolve(predicate);
             InitExpressionType(predicate);
+        }
+
+        private static Operator Resolve(Operator operatorType)
+        {
+            if (operatorType != Operator.Contains)
+                return operatorType;
+            return typeof(TValue) == typeof(string) ? Operator.Like : Operator.In;
         }
 
         private void InitExpressionType(Operator operatorType)
@@ -91,6 +111,9 @@ namespace System.Linq.Dynamic
                     break;
                 case Operator.In:
                     predicate = ".Contains";
+                    break;
+                case Operator.StartsWith:
+                    predicate = ".StartsWith";
                     break;
                 case Operator.GreaterEqual:
                     predicate = ">=";

@@ -26,7 +26,10 @@ namespace TordeMex
 
         SupplierInvoice = 11,
 
-        Quote = 12
+        Quote = 12,
+        Client = Customer, Job = WorkOrder,
+        User = 13,
+        InsuranceCompany = 14
     }
 
 }

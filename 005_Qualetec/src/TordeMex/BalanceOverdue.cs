@@ -12,7 +12,8 @@ namespace TordeMex
 
         SixtyOneToNinetyDays = 4,
 
-        OverNinetyDays = 5
+        OverNinetyDays = 5,
+        Overdue30Days = OneToThirtyDays, Overdue60Days = ThirtyOneToSixtyDays, Overdue90Days = SixtyOneToNinetyDays, Overdue90DaysandOver = OverNinetyDays
         
     }
 

@@ -6,7 +6,8 @@ namespace TordeMex
 
         ConvertToInventory = 1,
 
-        ConvertToNonInventory = 2
+        ConvertToNonInventory = 2,
+        Undefined = None, Inventory = ConvertToInventory, NonInventory = ConvertToNonInventory
     }
 
 }

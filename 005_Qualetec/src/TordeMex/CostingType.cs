@@ -8,7 +8,11 @@ namespace TordeMex
         
         Labour = 2,
         
-        Outsource = 3
+        Outsource = 3,
+        // how a line or product is costed
+        FIFO = 4,
+        Average = 5,
+        Markup = 6
         
     }
 }

@@ -18,7 +18,8 @@ namespace TordeMex
 
         JobType = 8,
 
-        InvoiceCategory = 9
+        InvoiceCategory = 9,
+        Fuel = FuelType
 
     }
 

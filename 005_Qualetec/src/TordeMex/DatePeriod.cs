@@ -1,5 +1,4 @@
 using System;
-using Qualetec.ComponentModel;
 
 namespace TordeMex
 {
@@ -20,7 +19,10 @@ namespace TordeMex
 
         Range = 6,
 
-        Week = 7
+        Week = 7,
+        MoreThan = After, LessThan = Before, Equal = Day, PaymentDate = After, ExitDate = Before, WeekDate = Forthnight, MonthDate = Range, ThisWeek = Week, ThisMonth = Month,
+        Today = 8,
+        ThisYear = 9
         
         
 

@@ -8,7 +8,9 @@ namespace TordeMex
 
         Customer = 2,
 
-        Supplier = 3
+        Supplier = 3,
+        Blank = None, Store = Company, Client = Customer,
+        InsuranceCompany = 4
     }
 
 }

@@ -28,7 +28,9 @@ namespace TordeMex
 
         SupplierInvoiceLibrary = 12,
         
-        InvoiceStatementLibrary = 13
+        InvoiceStatementLibrary = 13,
+        Company = CompanyLibrary, Customer = CustomerLibrary, Vehicle = VehicleLibrary, VehicleMake = MakeLibrary, VehicleModel = ModelLibrary, Employee = EmployeeLibrary, WorkOrder = WorkOrderLibrary, InsuranceCompany = InsuranceLibrary,
+        Invoice = InvoiceLibrary, Quote = QuoteLibrary, PurchaseOrder = OrderLibrary, Supplier = SupplierLibrary, SupplierInvoice = SupplierInvoiceLibrary, FinanceSummary = InvoiceStatementLibrary
     }
 
 }

@@ -6,6 +6,7 @@ namespace TordeMex
 
         Standard = 1,
 
-        Professional = 2
+        Professional = 2,
+        Desktop = Standard
     }
 }

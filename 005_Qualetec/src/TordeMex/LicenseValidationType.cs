@@ -14,7 +14,10 @@ namespace TordeMex
 
         ServiceUpdating = 5,
 
-        AlreadyLoggedIn =6
+        AlreadyLoggedIn =6,
+        LicenseInvalid = Invalid, LicenseUserLimitexceeded = Exeeced, AnotherSessionIsActive = AlreadyLoggedIn,
+        NoLicenseFound = 7, UnknownWrongLicense = NoLicenseFound,
+        ApplicationDisabled = 8
     }
 
 }

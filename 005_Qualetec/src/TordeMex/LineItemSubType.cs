@@ -18,7 +18,9 @@ namespace TordeMex
         
         SubtotalFooter = 7,
         
-        PriceBook = 8
+        PriceBook = 8,
+        Text = TextHeader, TextHeading = TextHeader, Heading = TextHeader, HeaderText = TextHeader, Comment = TextHeader, OtherCharge = Custom, Spare = Custom,
+        Error = 9
 
     }
 

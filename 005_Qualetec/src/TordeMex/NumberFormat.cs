@@ -11,7 +11,8 @@ namespace TordeMex
 
         YearMonthStamp = 3,
 
-        YearDayOfYear = 4
+        YearDayOfYear = 4,
+        Year = YearStamp, YearMonth = YearMonthStamp, YearDate = YearDayOfYear
 
     }
 

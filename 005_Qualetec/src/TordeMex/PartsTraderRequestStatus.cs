@@ -10,7 +10,14 @@ namespace TordeMex
         CANCELLED	                            = 5,
         SELECTED	                            = 6,
         ORDERED	                                = 7,
-        ESCALATED	                            = 8
+        ESCALATED	                            = 8,
+        // job states as named by the code; the names are compared as text, so each has its own value
+        New = 9,
+        Forward = 10,
+        Quoted = 11,
+        Ordered = 12,
+        Returned = 13,
+        Cancelled = 14
     }
 
 }

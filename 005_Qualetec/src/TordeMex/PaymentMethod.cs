@@ -14,7 +14,8 @@ namespace TordeMex
 
         DebitCard = 6,
 
-        BankTransfer = 7
+        BankTransfer = 7,
+        Credit = CreditCard
     }
 
 }

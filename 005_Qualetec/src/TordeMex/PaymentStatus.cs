@@ -4,7 +4,9 @@ namespace TordeMex
     {
         None = 0,
 
-        Applied = 1
+        Applied = 1,
+        Approved = Applied,
+        Pending = 2
     }
 
 }

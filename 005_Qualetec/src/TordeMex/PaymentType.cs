@@ -6,7 +6,9 @@ namespace TordeMex
 
         In = 1,
 
-        Out = 2
+        Out = 2,
+        Received = In, Receive = In, Paid = Out, Payment = Out, Sent = Out, Supplier = Out,
+        OutStandingCreditNote = 3
     }
 
 }

@@ -31,7 +31,8 @@ namespace TordeMex
 
         WorkOrder = 13,
 
-        Quote = 14
+        Quote = 14,
+        Sales = Customer, SMTPSetup = Email, CarServicewarrant = SMS, Maintenance = VehicleMaintenance
 
     }
 

@@ -94,7 +94,12 @@ namespace TordeMex
 
         MaintenanceSMSTemplate = 45,
 
-        MaintenanceEmailTemplate = 46
+        MaintenanceEmailTemplate = 46,
+        ManagePreferences = EditPreference, ManageCompany = EditCompany, User_Add = AddUser, User_Modify = EditUser, User_Delete = DeleteUser, Role_Add = AddRole, Role_Modify = EditRole, Role_Delete = DeleteRole,
+        AddPaymentTerms = AddPaymentTerm, EditPaymentTerms = EditPaymentTerm, DeletePaymentTerms = DeletePaymentTerm, Supplier_Add = AddSupplier, Supplier_Modify = EditSupplier, Supplier_Delete = DeleteSupplier,
+        Vehicle_Add = AddVehicle, Vehicle_Modify = EditVehicle, Vehicle_Delete = DeleteVehicle, _27_QUOTE_MNG_ADD = AddQuote, _28_QUOTE_MNG_EDIT = EditQuote, _29_QUOTE_MNG_DEL = DeleteQuote,
+        WorkOrderAdd = AddWorkOrder, WorkOrderEdit = EditWorkOrder, WorkOrderDelete = DeleteWorkOrder, DeleteInvoice = DeleteInvoce, _36_FRMPRODUCT_MNG_ADD = AddProduct, _37_FRMPRODUCT_MNG_EDIT = EditProduct, _38_FRMPRODUCT_MNG_DEL = DeleteProduct,
+        _39_WO_MNG_ADD = AddOrder, _40_WO_MNG_EDIT = EditOrder, _41_WO_MNG_DEL = DeleteOrder, SupplierInvoice_Add = AddBill, SupplierInvoice_Modify = EditBill, SupplierInvoice_Delete = DeleteBill, _45_PROVISIONSMS_MNG_ADD = MaintenanceSMSTemplate
     }
 
 }

@@ -14,7 +14,8 @@ namespace TordeMex
 
         Billed = 5,
 
-        Voided = 6
+        Voided = 6,
+        InRepair = InProgress, Invoiced = Billed, Complete = Billed, Closed = Billed, Void = Voided, Cancel = Voided
     }
 
 }

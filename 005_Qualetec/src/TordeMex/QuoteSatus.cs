@@ -10,7 +10,8 @@ namespace TordeMex
 
         Accepted = 3,
 
-        Expired = 4
+        Expired = 4,
+        New = Open
     }
 
 }

@@ -8,7 +8,8 @@ namespace TordeMex
 
         Email = 2,
 
-        Export = 3
+        Export = 3,
+        PRINT_DIALOG = Print, View = Preview
 
     }
 

@@ -10,7 +10,8 @@ namespace TordeMex
 
         LastYear = 3,
 
-        LifeTime = 4
+        LifeTime = 4,
+        ThisMonth = MonthToDate, ThisYear = YearToDate, ToDate = LifeTime
     }
 
 }

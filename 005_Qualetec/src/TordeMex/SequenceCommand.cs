@@ -8,7 +8,9 @@ namespace TordeMex
 
         Top = 2,
 
-        Bottom = 3
+        Bottom = 3,
+        MoveUp = Up, MoveDown = Down, MoveTop = Top, MoveBottom = Bottom,
+        AboveParent = 4
     }
 
 }

@@ -6,7 +6,9 @@ namespace TordeMex
 
         Web = 1,
 
-        Server = 2
+        Server = 2,
+        DataEntry = Desktop,
+        Administrator = 3, Admin = Administrator
     }
 
 }

@@ -10,7 +10,8 @@ namespace TordeMex
 
         QUALETEC = 3,
 
-        BURSTSMSNZ = 4
+        BURSTSMSNZ = 4,
+        Clickatell = CLICKATELL, VodafoneNZ = VODAFONENZ, Qualetec = QUALETEC, BurstSMS = BURSTSMSNZ
         
 
     }

@@ -10,7 +10,9 @@ namespace TordeMex
 
         Voided = 3,
 
-        PartiallyPaid = 4
+        PartiallyPaid = 4,
+        UnPaid = Open, Void = Voided, PaidInFull = Paid, PartialPayment = PartiallyPaid,
+        Draft = 5
     }
 
 }

@@ -8,6 +8,7 @@ namespace TordeMex
 
         Taxable = 2,
 
-        Inclusive = 3
+        Inclusive = 3,
+        GST_Zero = None
     }
 }

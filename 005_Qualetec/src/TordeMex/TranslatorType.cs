@@ -18,7 +18,8 @@ namespace TordeMex
         
         SupplierInvoice = 7,
         
-        InvoiceStatement = 8
+        InvoiceStatement = 8,
+        WorkOrderCode = WorkOrder, VehicleDue = Vehicle, PurchaseOrder = Order
         
     }
 

@@ -6,7 +6,8 @@ namespace TordeMex
 
         Employee = 1,
         
-        Server = 2
+        Server = 2,
+        Administrator = 3
     }
 
 }

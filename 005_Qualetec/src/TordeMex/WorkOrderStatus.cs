@@ -8,7 +8,8 @@ namespace TordeMex
 
         InProgress = 2,
 
-        Completed = 3
+        Completed = 3,
+        ApprovedInProgress = InProgress
     }
 
 }

@@ -7,6 +7,7 @@ using Qualetec.DorlaBex.Service.Common.Exceptions;
 
 namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands
 {
+    [Serializable]
     public class DeleteAccountCommand : ICommand
     {
         /// <summary>

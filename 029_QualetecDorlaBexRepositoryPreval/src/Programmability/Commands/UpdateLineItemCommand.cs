@@ -6,7 +6,6 @@ using Qualetec.DorlaBex.Domain.DomainObjects;
 using Qualetec.DorlaBex.Service.Common;
 using Qualetec.DorlaBex.Domain.Collections;
 using Qualetec.DorlaBex.Service.Common.Exceptions;
-using TordeMex = Qualetec.DorlaBex.Service.Common.Enums;
 
 namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands
 {
@@ -42,13 +41,13 @@ namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands
                 return;
             switch ((TordeMex.LineItemType)existing.LineItemType)
             {
-                case TordeMex.LineItemType.Production:
+                case TordeMex.LineItemType.WorkOrder:
                     UpdateProductOnWorkOrder(existing, product);
                     break;
-                case TordeMex.LineItemType.Purchase:
+                case TordeMex.LineItemType.PurchaseOrder:
                     UpdateProductOnOrder(existing, product);
                     break;
-                case TordeMex.LineItemType.Sales:
+                case TordeMex.LineItemType.Invoice:
                     UpdateProductOnInvoiced(existing, product);
                     break;
                 default:

@@ -10,7 +10,6 @@ using Qualetec.DorlaBex.Model;
 using Qualetec.DorlaBex.Service.Common;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
-using Qualetec.System;
 
 #endregion
 

@@ -11,7 +11,6 @@ using Qualetec.DorlaBex.Service;
 using Qualetec.DorlaBex.Service.Common;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
-using Qualetec.DorlaBex.Service.Common.Validation;
 
 
 namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Queries

@@ -5,7 +5,6 @@ using Qualetec.DorlaBex.Domain.Collections;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Domain;
 using Qualetec.DorlaBex.Service.Common.Request;
-using Qualetec.DorlaBex.Service.Common.QueryHelp;
 using Qualetec.DorlaBex.Model;
 using Qualetec.DorlaBex.Service.Common;
 using System.Reflection;

@@ -5,10 +5,8 @@ using Qualetec.DorlaBex.Domain;
 using Qualetec.DorlaBex.Model;
 using Qualetec.DorlaBex.Service.Common;
 using Qualetec.DorlaBex.Service.Common.DTO;
-using Qualetec.DorlaBex.Model.Extensions;
 using Qualetec.DorlaBex.Service.Common.Request;
 using System.Linq.Dynamic;
-using Qualetec.DorlaBex.AppServices;
 using Qualetec.DorlaBex.Domain.Collections;
 
 namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Queries

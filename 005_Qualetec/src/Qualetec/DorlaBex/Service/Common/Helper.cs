@@ -20,7 +20,6 @@ using System.Reflection;
 using System.Text;
 using MIL.Html;
 using Qualetec.DorlaBex.Service.Common.Translators;
-using TordeMex=Qualetec.DorlaBex.Model.Enums;
 using Newtonsoft.Json;
 
 namespace Qualetec.DorlaBex.Service.Common
@@ -72,7 +71,7 @@ namespace Qualetec.DorlaBex.Service.Common
         /// found through TypeDescriptor on the runtime objects. Destination properties with no
         /// match in the source keep their values, and values are assigned without conversion.
         /// </summary>
-        public static void Convert<TSource, TDestination>(TSource source, TDestination destination)
+        public static void Convert<TSource, TDestination>(this TSource source, TDestination destination)
         {
             PropertyDescriptorCollection sourceProperties = TypeDescriptor.GetProperties(source);
             PropertyDescriptorCollection destinationProperties = TypeDescriptor.GetProperties(destination);
@@ -97,7 +96,7 @@ namespace Qualetec.DorlaBex.Service.Common
         /// Each destination needs a public parameterless constructor for Activator.CreateInstance;
         /// the result keeps the source order.
         /// </summary>
-        public static IList<TDestination> Convert<TSource, TDestination>(IEnumerable<TSource> source)
+        public static IList<TDestination> Convert<TSource, TDestination>(this IEnumerable<TSource> source)
         {
             var list = new List<TDestination>();
 
@@ -113,7 +112,7 @@ namespace Qualetec.DorlaBex.Service.Common
             return list;
         }
 
-        public static TDestination Convert<TSource, TDestination>(TSource source)
+        public static TDestination Convert<TSource, TDestination>(this TSource source)
         {
             TDestination destination = Activator.CreateInstance<TDestination>();
 
@@ -125,7 +124,7 @@ namespace Qualetec.DorlaBex.Service.Common
         /// The source is typed as object, but its properties are read from its runtime type, so
         /// anonymous objects can be copied as well.
         /// </summary>
-        public static TDestination Convert<TDestination>(object source)
+        public static TDestination Convert<TDestination>(this object source)
         {
             TDestination destination = Activator.CreateInstance<TDestination>();
 
@@ -138,13 +137,13 @@ namespace Qualetec.DorlaBex.Service.Common
         /// ASCII encoding turns every character outside 0–127 into '?', so such characters are lost
         /// in a round trip through BytesToString.
         /// </summary>
-        public static byte[] StringToBytes(string s)
+        public static byte[] StringToBytes(this string s)
         {
             ASCIIEncoding encoding = new ASCIIEncoding();
             return encoding.GetBytes(s);
         }
 
-        public static string BytesToString(byte[] bytes)
+        public static string BytesToString(this byte[] bytes)
         {
             // A null array gives an empty string rather than an exception.
             if (bytes == null)
@@ -189,7 +188,7 @@ namespace Qualetec.DorlaBex.Service.Common
         /// from currentDate itself. For a current date in month 5 with daysDue 10, CurrentMonth
         /// gives day 31 of month 5 plus 10 days, which is day 10 of month 6.
         /// </summary>
-        public static DateTime CalculateDueDate(DateTime currentDate, TordeMex.PaymentTermType paymentType, Int32 daysDue)
+        public static DateTime CalculateDueDate(this DateTime currentDate, TordeMex.PaymentTermType paymentType, Int32 daysDue)
         {
             DateTime dueDate = currentDate;
             switch (paymentType)

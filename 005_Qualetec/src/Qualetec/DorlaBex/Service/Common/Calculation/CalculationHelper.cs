@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Qualetec.DorlaBex.Model;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using System;
-using System.Generic.Extensions;
 
 namespace Qualetec.DorlaBex.Service.Common.Calculation
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using Qualetec.DorlaBex.Model;
-using Qualetec.System.Exceptions;
 using System.ComponentModel.DataAnnotations;
-using System.Generic.Extensions;
 
 namespace Qualetec.DorlaBex.Service.Common.DTO
 {

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using Qualetec.DorlaBex.Model;
 using System.ComponentModel.DataAnnotations;
-using System.Generic.Extensions;
 
 namespace Qualetec.DorlaBex.Service.Common.DTO
 {

@@ -83,6 +83,7 @@ namespace Qualetec.DorlaBex.Service.Common.Request
     [DataContract]
     public class AddGstRequest : RequestBase
     {
+        [DataMember]
         public GstCode[] Gsts { set; get; }
     }
 

@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Qualetec.ComplexTypes;
 using System.Linq.Dynamic;
 
 namespace Qualetec.DorlaBex.Service.Common.Request

@@ -1,5 +1,4 @@
 using System.Dynamic;
-using System.Generic.Extensions;
 using System.Linq.Dynamic;
 
 namespace Qualetec.DorlaBex.Service.Common.Request

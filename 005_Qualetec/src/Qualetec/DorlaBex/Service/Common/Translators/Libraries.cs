@@ -18,7 +18,6 @@ using System.Text.RegularExpressions;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using System.Dynamic;
 using System.Runtime.Serialization;
-using TordeMex = Qualetec.DorlaBex.Model.Enums;
 
 namespace Qualetec.DorlaBex.Service.Common.Translators
 {

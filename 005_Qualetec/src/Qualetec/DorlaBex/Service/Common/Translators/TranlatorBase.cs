@@ -6,7 +6,6 @@
 using System;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using System.Runtime.Serialization;
-using Qualetec.DorlaBex.Model.Enums;
 
 namespace Qualetec.DorlaBex.Service.Common.Translators
 {

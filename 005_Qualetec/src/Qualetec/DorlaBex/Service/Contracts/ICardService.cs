@@ -1,0 +1,9 @@
+using System.ServiceModel;
+
+namespace Qualetec.DorlaBex.Service.Contracts
+{
+    [ServiceContract]
+    public interface ICardService
+    {
+    }
+}

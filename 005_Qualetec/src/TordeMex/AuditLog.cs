@@ -1,0 +1,7 @@
+namespace TordeMex
+{
+    public enum AuditLog
+    {
+        Inventory = AuditableType.Product
+    }
+}

@@ -1,0 +1,8 @@
+namespace TordeMex
+{
+    public enum AuditLogTopic
+    {
+        Inventory = AuditableType.Product,
+        Invoice = AuditableType.Invoice
+    }
+}

@@ -1,0 +1,8 @@
+namespace TordeMex
+{
+    public enum AuditLogType
+    {
+        Inventory = AuditableType.Product,
+        Invoice = AuditableType.Invoice
+    }
+}

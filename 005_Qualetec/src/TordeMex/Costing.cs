@@ -1,0 +1,7 @@
+namespace TordeMex
+{
+    public enum Costing
+    {
+        FIFO = CostingType.FIFO
+    }
+}

@@ -1,0 +1,8 @@
+namespace TordeMex
+{
+    public enum DateRange
+    {
+        Today = DatePeriod.Today,
+        Month = DatePeriod.Month
+    }
+}

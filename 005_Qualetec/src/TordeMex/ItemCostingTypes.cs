@@ -1,0 +1,7 @@
+namespace TordeMex
+{
+    public enum ItemCostingTypes
+    {
+        Average = CostingType.Average
+    }
+}

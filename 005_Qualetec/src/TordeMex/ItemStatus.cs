@@ -1,0 +1,8 @@
+namespace TordeMex
+{
+    public enum ItemStatus
+    {
+        Open = WorkOrderStatus.Open,
+        Completed = WorkOrderStatus.Completed
+    }
+}

@@ -1,0 +1,8 @@
+namespace TordeMex
+{
+    public enum LineItemTaxType
+    {
+        TaxExclusive = TaxType.Taxable,
+        GstIncluded = TaxType.Inclusive
+    }
+}

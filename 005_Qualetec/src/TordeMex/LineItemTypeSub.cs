@@ -1,0 +1,11 @@
+namespace TordeMex
+{
+    public enum LineItemTypeSub
+    {
+        Item = LineItemSubType.Custom,
+        Comment = LineItemSubType.Comment,
+        QuoteHeader = LineItemSubType.SubtotalHeader,
+        QuoteFooter = LineItemSubType.SubtotalFooter,
+        Error = LineItemSubType.Error
+    }
+}

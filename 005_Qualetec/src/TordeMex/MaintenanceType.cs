@@ -1,0 +1,8 @@
+namespace TordeMex
+{
+    public enum MaintenanceType
+    {
+        Service = 1,
+        Warrant = 2
+    }
+}

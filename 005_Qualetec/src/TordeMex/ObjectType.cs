@@ -1,0 +1,7 @@
+namespace TordeMex
+{
+    public enum ObjectType
+    {
+        ProductInventoryItem = AuditableType.Product
+    }
+}

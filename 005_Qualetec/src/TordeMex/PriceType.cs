@@ -1,0 +1,8 @@
+namespace TordeMex
+{
+    public enum PriceType
+    {
+        Cost = SellPriceType.CostPlus,
+        NormalRetail = SellPriceType.FixedSell
+    }
+}

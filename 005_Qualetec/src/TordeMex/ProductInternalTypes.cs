@@ -1,0 +1,7 @@
+namespace TordeMex
+{
+    public enum ProductInternalTypes
+    {
+        Stock = InternalProductType.ProductItem
+    }
+}

@@ -1,0 +1,8 @@
+namespace TordeMex
+{
+    public enum ProductItemTypes
+    {
+        Stock = ProductType.Inventory,
+        NonStock = ProductType.NonInventory
+    }
+}

@@ -1,0 +1,8 @@
+namespace TordeMex
+{
+    public enum SupplierInvoiceType
+    {
+        Invoice = InvoiceType.Invoice,
+        CreditNote = InvoiceType.CreditNote
+    }
+}

@@ -1,0 +1,8 @@
+namespace TordeMex
+{
+    public enum TaxTypes
+    {
+        Exempt = TaxType.None,
+        Inclusive = TaxType.Inclusive
+    }
+}

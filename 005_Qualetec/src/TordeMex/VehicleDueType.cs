@@ -1,0 +1,8 @@
+namespace TordeMex
+{
+    public enum VehicleDueType
+    {
+        Registration = MaintenanceType.Service,
+        CustomerWarrantInspection = MaintenanceType.Warrant
+    }
+}

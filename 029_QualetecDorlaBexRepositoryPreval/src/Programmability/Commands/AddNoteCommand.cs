@@ -1,0 +1,36 @@
+using System;
+using Bamboo.Prevalence;
+using Qualetec.DorlaBex.Domain.Collections;
+using Qualetec.DorlaBex.Model;
+using Qualetec.DorlaBex.Service.Common.Exceptions;
+using Qualetec.Validation;
+
+namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands
+{
+    [Serializable]
+    public class AddNoteCommand : ICommand
+    {
+        private INote obj;
+
+        public AddNoteCommand(INote obj)
+        {
+            ValidationHelper.EnsureFieldValid(obj);
+            this.obj = obj;
+        }
+
+        #region ICommand Members
+
+        object ICommand.Execute(object system)
+        {
+            DorlaBexSystem theSystem = system as DorlaBexSystem;
+
+            if (theSystem.Notes[obj.Id] != null)
+                throw new DuplicateRecordException("Note");
+
+            theSystem.Notes.Add(obj);
+            return true;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using Bamboo.Prevalence;
+using Qualetec.DorlaBex.Domain.Collections;
+using Qualetec.DorlaBex.Model;
+using Qualetec.DorlaBex.Service.Common.Exceptions;
+using Qualetec.Validation;
+
+namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands
+{
+    [Serializable]
+    public class AddProductKitItemCommand : ICommand
+    {
+        private IProductKitItem obj;
+
+        public AddProductKitItemCommand(IProductKitItem obj)
+        {
+            ValidationHelper.EnsureFieldValid(obj);
+            this.obj = obj;
+        }
+
+        #region ICommand Members
+
+        object ICommand.Execute(object system)
+        {
+            DorlaBexSystem theSystem = system as DorlaBexSystem;
+
+            if (theSystem.ProductKitItems[obj.Id] != null)
+                throw new DuplicateRecordException("KitItem");
+
+            theSystem.ProductKitItems.Add(obj);
+            return true;
+        }
+
+        #endregion
+    }
+}
