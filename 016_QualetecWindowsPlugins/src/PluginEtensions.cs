@@ -2,7 +2,6 @@ namespace Qualetec.Windows.Plugins
 {
     using Qualetec.Windows.Plugins.Builder;
     using Qualetec.Windows.Plugins.EventArgs;
-    using Qualetec.Windows.Plugins.Extentions;
     using Qualetec.Windows.Plugins.Interfaces;
     using Qualetec.Windows.Plugins.ProviderHelpers;
     using System.Collections.Generic;
@@ -13,6 +12,10 @@ namespace Qualetec.Windows.Plugins
         private PluginItems _extensionItems;
         private string _controlProvider;
         
+        public PluginExtension(string provider) : this(provider, null, true)
+        {
+        }
+
         public PluginExtension(string provider, string controlProvider, bool insertElement) : base(provider, insertElement)
         { 
             _extensionItems = new PluginItems();

@@ -186,6 +186,11 @@ namespace Qualetec.Windows.Plugins
 					namedItem = (Plugin)plugins[key];
 			return namedItem;
 		}
+		[System.Runtime.CompilerServices.IndexerName("NamedItem")]
+		public Plugin this[string key]
+		{
+			get { return Item(key); }
+		}
 		public Plugin[] Plugins
 		{
 			get

@@ -66,6 +66,9 @@ namespace Qualetec.Windows.Plugins
 				return _fillTabPage;
 			}
 		}
+		public PluginTabPage(Type oType, string title, string name):this(oType, title, name, null)
+		{
+		}
 		/// <summary>
 		/// PluginTabPage
 		/// </summary>
@@ -125,6 +128,10 @@ namespace Qualetec.Windows.Plugins
 			this._insertAfterTabPageText = insertAfterTabPageText;
 			this._fillTabPage = fillTabPage;
 		}
+        public PluginTabPage(ControlBuilder builder, string title, string name)
+            : this(builder, title, name, null)
+        {
+        }
         /// <summary>
         /// Builder-based pages have no Type, Assembly or Properties, and always sit at position 0.
         /// </summary>

@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Qualetec.Windows.Forms;
 using Qualetec.Windows.Interfaces;
-using Qualetec.Windows.Plugins.Ancestors;
 
 #endregion
 

@@ -15,7 +15,6 @@ using System.Windows.Forms;
 using Qualetec.Windows.Args;
 using Qualetec.Windows.Controls.Button;
 using Qualetec.Windows.Interfaces;
-using Qualetec.Windows.Plugins.Ancestors;
 using Qualetec.Windows.Plugins.ControlProvider;
 using Qualetec.Windows.Plugins.Dialogs;
 using Qualetec.Windows.Plugins.Interfaces;

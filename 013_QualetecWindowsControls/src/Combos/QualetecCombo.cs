@@ -12,7 +12,6 @@ using System.Drawing;
 using System.Linq;
 using System.Reactive.Linq;
 using System.Windows.Forms;
-using Qualetec.Windows.Controls.Validators;
 using Qualetec.Windows.Validator;
 
 namespace Qualetec.Windows.Controls.Combos

@@ -58,7 +58,7 @@ namespace Qualetec.Windows.Controls.Combos
         private CurrencyManager _currencyManager;
         private IDisposable _autoCompleteObserver;
         private string _validationMessage;
-        private Button btn;
+        private System.Windows.Forms.Button btn;
         private RequiredFieldMultiColumnListValidator fieldValidator;
         private QualetecTextBox textBox1;
         private Qualetec.Windows.Controls.Panel.QualetecTableLayoutPanel qualetecTableLayoutPanel1;
@@ -1123,7 +1123,7 @@ namespace Qualetec.Windows.Controls.Combos
             this.textBox1.ShortcutsEnabled = false;
             this.textBox1.Size = new System.Drawing.Size(176, 22);
             this.textBox1.TabIndex = 0;
-            this.textBox1.TextBoxType = Editor.TextBoxType.General;
+            this.textBox1.TextBoxType = TextBoxType.General;
             this.textBox1.TileCase = false;
             this.textBox1.ToolTipText = null;
             this.textBox1.ToolTipTitle = "";

@@ -928,7 +928,7 @@ namespace Qualetec.Windows.Controls.Editor
             this.textTypeValidator = new Qualetec.Windows.Validator.RegularExpressionValidator();
             this.rangeValidator = new Qualetec.Windows.Validator.RangeValidator();
             this.emailValidator = new Qualetec.Windows.Validator.EmailValidator();
-            this.qualetecToolTip = new Qualetec.Windows.Controls.Editor.QualetecToolTip(this.components);
+            this.qualetecToolTip = new Qualetec.Windows.Controls.QualetecToolTip(this.components);
             this.SuspendLayout();
             // 
             // fieldValidator

@@ -1,0 +1,11 @@
+namespace Qualetec.Windows.Plugins.ControlProvider
+{
+    public interface ISuspendEvents
+    {
+        void SuspendEvents();
+
+        void ResumeEvents();
+
+        bool IsEventsSuspended { get; }
+    }
+}
