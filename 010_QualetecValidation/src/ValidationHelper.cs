@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Qualetec.Validation
 {
-    public class ValidationHelper
+    public static class ValidationHelper
     {
         [Obsolete("Consider use TryValidate instead", true)]
         public static IEnumerable<ErrorInfo> Validate(object instance)
@@ -29,7 +29,7 @@ namespace Qualetec.Validation
             return Validator.TryValidateObject(instance, context, results, validateAllProperties);
         }
 
-        public static void EnsureFieldValid(object instance)
+        public static void EnsureFieldValid(this object instance)
         {
             ICollection<ValidationResult> results = null;
             if (!TryValidate(instance, out results))

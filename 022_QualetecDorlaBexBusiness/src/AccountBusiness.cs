@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Qualetec.DorlaBex.Business.Contract;
 using Qualetec.DorlaBex.Domain.DomainObjects;
-using Qualetec.DorlaBex.Domain.Services;
 using Qualetec.DorlaBex.DomainConverter;
 using Qualetec.DorlaBex.Model;
 using Qualetec.DorlaBex.Repository.Loader;
@@ -10,8 +9,6 @@ using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Exceptions;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
-using Qualetec.DorlaBex.Service.Contract.Exceptions;
-using Qualetec.DorlaBex.Service.Host;
 using Qualetec.Validation;
 using Account = Qualetec.DorlaBex.Service.Common.DTO.Account;
 

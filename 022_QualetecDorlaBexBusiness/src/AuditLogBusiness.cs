@@ -9,8 +9,6 @@ using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Exceptions;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
-using Qualetec.DorlaBex.Service.Contract.Exceptions;
-using Qualetec.DorlaBex.Service.Host;
 using Qualetec.Validation;
 using AuditLog = Qualetec.DorlaBex.Service.Common.DTO.AuditLog;
 

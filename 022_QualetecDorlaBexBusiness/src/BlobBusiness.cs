@@ -1,13 +1,11 @@
 using System;
 using Qualetec.DorlaBex.Business.Contract;
 using Qualetec.DorlaBex.Domain.DomainObjects;
-using Qualetec.DorlaBex.Domain.Services;
 using Qualetec.DorlaBex.Model;
 using Qualetec.DorlaBex.Repository.Loader;
 using Qualetec.DorlaBex.Service.Common.Exceptions;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
-using Qualetec.DorlaBex.Service.Host;
 using Qualetec.Validation;
 using Blob = Qualetec.DorlaBex.Service.Common.DTO.Blob;
 using Qualetec.DorlaBex.DomainConverter;

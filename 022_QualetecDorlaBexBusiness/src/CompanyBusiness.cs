@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 
 using Qualetec.DorlaBex.Model;
-using Qualetec.DorlaBex.Model.ServiceQueries;
 using Qualetec.DorlaBex.Repository;
 using Qualetec.DorlaBex.Repository.Loader;
 using Qualetec.DorlaBex.Business.Contract;
@@ -21,6 +20,7 @@ using Qualetec.DorlaBex.Service.Common.Translators;
 using Qualetec.QualetecOnline.Api.V1.Models;
 using ValroRen;
 using DTO = Qualetec.DorlaBex.Service.Common.DTO;
+using UserCredential = Qualetec.QualetecOnline.Api.V1.Models.UserCredential;
 
 namespace Qualetec.DorlaBex.Business
 {

@@ -9,11 +9,12 @@ using Qualetec.DorlaBex.Model;
 using Qualetec.DorlaBex.Repository;
 using Qualetec.DorlaBex.Repository.Loader;
 using Qualetec.DorlaBex.Service.Common.DTO;
-using Qualetec.DorlaBex.Service.Common.Helper;
+using static Qualetec.DorlaBex.Service.Common.Helper;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.Validation;
 using Contact = Qualetec.DorlaBex.Service.Common.DTO.Contact;
+using EntityContact = Qualetec.DorlaBex.Domain.DomainObjects.EntityContact;
 
 namespace Qualetec.DorlaBex.Business
 {

@@ -17,6 +17,8 @@ using ValroRen;
 using Qualetec.DorlaBex.Service.Common.Exceptions;
 using Qualetec.DorlaBex.Repository.Contract;
 using Qualetec.ServiceManager;
+using ContactType = TordeMex.EntityType;
+using DateFilterType = TordeMex.InvoiceFilterDate;
 
 namespace Qualetec.DorlaBex.Business
 {

@@ -23,6 +23,9 @@ using System.Linq.Expressions;
 using System.Text;
 using PartsTraderJob = Qualetec.PartsTrader.Api.V1.Models.PartsTraderJob;
 using PartsTraderOrder = Qualetec.PartsTrader.Api.V1.Models.PartsTraderOrder;
+using Supplier = Qualetec.DorlaBex.Service.Common.DTO.Supplier;
+using PurchaseOrder = Qualetec.DorlaBex.Service.Common.DTO.PurchaseOrder;
+using LineItem = Qualetec.DorlaBex.Service.Common.DTO.LineItem;
 
 namespace Qualetec.DorlaBex.Business
 {

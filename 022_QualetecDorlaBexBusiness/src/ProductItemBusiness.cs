@@ -22,6 +22,7 @@ using Location = Qualetec.DorlaBex.Service.Common.DTO.Location;
 using ProductItem = Qualetec.DorlaBex.Service.Common.DTO.ProductItem;
 using ProductKitItem = Qualetec.DorlaBex.Service.Common.DTO.ProductKitItem;
 using ValidationHelper = Qualetec.Validation.ValidationHelper;
+using AuditLog = Qualetec.DorlaBex.Service.Common.DTO.AuditLog;
 
 namespace Qualetec.DorlaBex.Business
 {

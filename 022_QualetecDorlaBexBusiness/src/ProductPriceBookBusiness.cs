@@ -100,7 +100,7 @@ namespace Qualetec.DorlaBex.Business
                 {
                     var userProduct =
                         Repositories.ProductRepository.Find()
-                                    .FirstOrDefault(p => p.DefaultSupplierId.GetValueOrDefault() == priceBook.SupplierId && p.PartNumber == priceBook.ProductCode && p.InternalType == InternalType.PriceBook);
+                                    .FirstOrDefault(p => p.DefaultSupplierId.GetValueOrDefault() == priceBook.SupplierId && p.PartNumber == priceBook.ProductCode && p.InternalType == (int)TordeMex.InternalProductType.PriceBook);
                     if (userProduct == null && productCategory != null)
                     {
                         AssignCategoryToPriceBook(productCategory, priceBook, uow);
@@ -186,7 +186,7 @@ namespace Qualetec.DorlaBex.Business
             newProduct.CategoryId = productCategory.Id;
             newProduct.ProductType = 2;
             newProduct.TaxType = 0;
-            newProduct.InternalType = InternalType.PriceBook;
+            newProduct.InternalType = (int)TordeMex.InternalProductType.PriceBook;
             if (!string.IsNullOrWhiteSpace(priceBook.UnitDescription))
             {
                 var codeType = Repositories.CustomList.Find()
@@ -214,7 +214,7 @@ namespace Qualetec.DorlaBex.Business
         private void UnAssignCategoryFromPriceBook(IProductPriceBook priceBook, IProductItem userProduct, UnitOfWork uow)
         {
             userProduct.CategoryId = null;
-            userProduct.InternalType = InternalType.Default;
+            userProduct.InternalType = (int)TordeMex.InternalProductType.ProductItem;
             uow.RegisterChanged(userProduct, Repositories.ProductRepository);
         }
     }

@@ -11,7 +11,6 @@ using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.Validation;
 using ValroRen;
-using TordeMex = Qualetec.DorlaBex.Service.Common.Helper.TordeMex;
 using DM = Qualetec.DorlaBex.Domain.DomainObjects;
 
 namespace Qualetec.DorlaBex.Business
@@ -202,7 +201,7 @@ namespace Qualetec.DorlaBex.Business
 
             var purchaseOrder = GetPurchaseOrder(request.PurchaseOrderId);
 
-            ObjectFactory.Resolve<LineItemBusiness>().ReceiveLineItems(request, uow);
+            ((ILineItemBusiness)ObjectFactory.Resolve<LineItemBusiness>()).ReceiveLineItems(request, uow);
 
             purchaseOrder.StatusId = (int)TordeMex.PurchaseOrderStatus.Received;
             uow.RegisterChanged(purchaseOrder, Repositories.PurchaseOrderRepository);

@@ -10,12 +10,12 @@ using Qualetec.DorlaBex.Repository.Loader;
 using Qualetec.DorlaBex.Service.Common;
 using Qualetec.DorlaBex.Service.Common.Calculation;
 using Qualetec.DorlaBex.Service.Common.DTO;
-using Qualetec.DorlaBex.Service.Common.Enumerator;
 using Qualetec.DorlaBex.Service.Common.Exceptions;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.Validation;
 using Quote = Qualetec.DorlaBex.Service.Common.DTO.Quote;
+using QuoteStatus = TordeMex.QuoteSatus;
 
 namespace Qualetec.DorlaBex.Business
 {

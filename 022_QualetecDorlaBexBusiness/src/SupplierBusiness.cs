@@ -5,7 +5,6 @@ using System.Text;
 using Qualetec.DorlaBex.Business.Contract;
 using Qualetec.DorlaBex.Repository;
 using Qualetec.DorlaBex.Repository.Loader;
-using Qualetec.DorlaBex.Service.Common.Contract;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
@@ -16,6 +15,7 @@ using Qualetec.Validation;
 using Qualetec.ServiceManager;
 using Qualetec.DorlaBex.Service.Common;
 using System.Globalization;
+using ContactOwnerType = TordeMex.EntityType;
 
 namespace Qualetec.DorlaBex.Business
 {
@@ -387,8 +387,8 @@ namespace Qualetec.DorlaBex.Business
                     SupplierId = request.EntityId,
                     StartDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1),
                     EndDate = DateTime.Today,
-                    FilterDateType = (int)Qualetec.DorlaBex.Service.Common.InvoiceFilterDateType.InvoiceDate,
-                    DatePeriod = (int)Qualetec.DorlaBex.Service.Common.DatePeriod.Day
+                    FilterDateType = (int)TordeMex.InvoiceFilterDate.InvoiceDate,
+                    DatePeriod = (int)TordeMex.DatePeriod.Day
                 }).SupplierInvoices.Where(i => !i.IsVoid).Sum(i => i.TotalDue),
 
                 TransactionYearToDate = sisvc.FindSupplierInvoiceSummary(new FindSupplierInvoiceSummaryRequest
@@ -396,8 +396,8 @@ namespace Qualetec.DorlaBex.Business
                     SupplierId = request.EntityId,
                     StartDate = new DateTime(DateTime.Now.Year, 1, 1),
                     EndDate = DateTime.Now,
-                    FilterDateType = (int)Qualetec.DorlaBex.Service.Common.InvoiceFilterDateType.InvoiceDate,
-                    DatePeriod = (int)Qualetec.DorlaBex.Service.Common.DatePeriod.Day
+                    FilterDateType = (int)TordeMex.InvoiceFilterDate.InvoiceDate,
+                    DatePeriod = (int)TordeMex.DatePeriod.Day
                 }).SupplierInvoices.Where(i => !i.IsVoid).Sum(i => i.TotalDue),
 
 
@@ -406,8 +406,8 @@ namespace Qualetec.DorlaBex.Business
                     SupplierId = request.EntityId,
                     StartDate = new DateTime(DateTime.Now.Year - 1, 1, 1),
                     EndDate = new DateTime(DateTime.Now.Year - 1, 12, CultureInfo.CurrentCulture.Calendar.GetDaysInMonth(DateTime.Now.Year - 1, 12)),
-                    FilterDateType = (int)Qualetec.DorlaBex.Service.Common.InvoiceFilterDateType.InvoiceDate,
-                    DatePeriod = (int)Qualetec.DorlaBex.Service.Common.DatePeriod.Day
+                    FilterDateType = (int)TordeMex.InvoiceFilterDate.InvoiceDate,
+                    DatePeriod = (int)TordeMex.DatePeriod.Day
                 }).SupplierInvoices.Where(i => !i.IsVoid).Sum(i => i.TotalDue),
 
 

@@ -11,6 +11,8 @@ using Qualetec.Validation;
 using ValroRen;
 using System;
 using System.Linq;
+using TordeMex;
+using InvoiceTypes = TordeMex.InvoiceType;
 
 namespace Qualetec.DorlaBex.Business
 {
@@ -343,7 +345,7 @@ namespace Qualetec.DorlaBex.Business
 
             source.Convert(payment);
 
-            payment.PaymentType = (int)PaymentTypes.SupplierPayment;
+            payment.PaymentType = (int)TordeMex.PaymentType.Supplier;
 
             if (string.IsNullOrWhiteSpace(payment.PaymentNumber) || payment.PaymentNumber.Equals("<<Generated>>"))
             {

@@ -9,7 +9,6 @@ using Qualetec.DorlaBex.Repository.Contract;
 using Qualetec.DorlaBex.Repository.Loader;
 using Qualetec.DorlaBex.Service.Common;
 using Qualetec.DorlaBex.Service.Common.DTO;
-using Qualetec.DorlaBex.Service.Common.DTO.Logging;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.Validation;

@@ -16,8 +16,10 @@ using Qualetec.Validation;
 using Qualetec.QualetecOnline.Api;
 using Qualetec.QualetecOnline.Api.V1;
 using Qualetec.QualetecOnline.Api.V1.Models;
+using UserCredential = Qualetec.QualetecOnline.Api.V1.Models.UserCredential;
 using Qualetec.DorlaBex.Service.Common;
 using Qualetec.DorlaBex.Repository;
+using CustomListType = TordeMex.CustomListType;
 
 namespace Qualetec.DorlaBex.Business
 {   
@@ -859,7 +861,7 @@ namespace Qualetec.DorlaBex.Business
                 newCustomer.CustomerName = customerName;
                 newCustomer.PaymentMethodId = (int)defaultPaymentMethod.Value;
                 newCustomer.PaymentTermId = Guid.Parse((defaultPaymentTerm.Value).ToString());
-                newCustomer.DefaultPricingLevel = (int)PriceType.Retail;
+                newCustomer.DefaultPricingLevel = (int)TordeMex.PricingLevel.One;
 
                 var customerDomain = new Qualetec.DorlaBex.Domain.DomainObjects.Customer();
                 Service.Common.Helper.Convert(newCustomer, customerDomain);

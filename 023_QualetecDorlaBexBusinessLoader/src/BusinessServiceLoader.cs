@@ -43,7 +43,9 @@ namespace Qualetec.DorlaBex.Business.Loader
                   GetProductPriceBookConfig(),
                   GetReportConfig(),
                   GetDocumentConfig(),
-                  GetPartsTraderConfig()
+                  GetPartsTraderConfig(),
+                  GetAccountConfig(),
+                  GetGstConfig()
 
             });
         }
@@ -379,6 +381,27 @@ namespace Qualetec.DorlaBex.Business.Loader
                  "Qualetec.DorlaBex.Business.dll"),
                 ClassName = "Qualetec.DorlaBex.Business.PartsTraderBusiness",
                 ContractType = typeof(IPartsTraderBusiness)
+            };
+        }
+        private ServiceConfiguration GetAccountConfig()
+        {
+            return new ServiceConfiguration
+            {
+                AssemblyName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location),
+                 "Qualetec.DorlaBex.Business.dll"),
+                ClassName = "Qualetec.DorlaBex.Business.AccountBusiness",
+                ContractType = typeof(IAccountBusiness)
+            };
+        }
+
+        private ServiceConfiguration GetGstConfig()
+        {
+            return new ServiceConfiguration
+            {
+                AssemblyName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location),
+                 "Qualetec.DorlaBex.Business.dll"),
+                ClassName = "Qualetec.DorlaBex.Business.GstBusiness",
+                ContractType = typeof(IGstBusiness)
             };
         }
  

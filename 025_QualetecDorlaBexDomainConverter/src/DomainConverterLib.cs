@@ -1,5 +1,6 @@
 using System;
-using Qualetec.DorlaBex.Domain.DomainObjects;
+using UserRole = Qualetec.DorlaBex.Domain.DomainObjects.UserRole;
+using ContactOwner = Qualetec.DorlaBex.Domain.DomainObjects.ContactOwner;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;

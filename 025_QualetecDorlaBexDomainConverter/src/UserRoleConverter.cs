@@ -1,6 +1,6 @@
 namespace Qualetec.DorlaBex.DomainConverter
 {
-    using Qualetec.DorlaBex.Domain.DomainObjects;
+    using UserRole = Qualetec.DorlaBex.Domain.DomainObjects.UserRole;
     using Qualetec.DorlaBex.Service.Common.DTO;
 
     public class UserRoleConverter : IConverter<UserRole, UserSecurityGroup>

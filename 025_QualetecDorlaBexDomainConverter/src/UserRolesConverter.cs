@@ -3,7 +3,7 @@ namespace Qualetec.DorlaBex.DomainConverter
     using System.Collections.Generic;
     using System.Linq;
 
-    using Qualetec.DorlaBex.Domain.DomainObjects;
+    using UserRole = Qualetec.DorlaBex.Domain.DomainObjects.UserRole;
     using Qualetec.DorlaBex.Service.Common.DTO;
 
     public class UserRolesConverter : IConverter<IEnumerable<UserRole>, IEnumerable<UserSecurityGroup>>

@@ -1,4 +1,3 @@
-using Qualetec.DorlaBex.Business.Support;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Translators;
 

@@ -2,6 +2,7 @@ using System.Dynamic;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Translators;
 using TordeMex;
+using Library = TordeMex.Library;
 
 namespace Qualetec.DorlaBex.Business.Translators
 {

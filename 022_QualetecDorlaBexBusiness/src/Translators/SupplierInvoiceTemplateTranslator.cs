@@ -1,6 +1,7 @@
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Translators;
 using TordeMex;
+using Library = TordeMex.Library;
 
 namespace Qualetec.DorlaBex.Business.Translators
 {

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using Qualetec.DorlaBex.Service.Common.Translators;
-using Qualetec.DorlaBex.Repository.Loader.Repositories;
+using static Qualetec.DorlaBex.Repository.Loader.Repositories;
 using Qualetec.DorlaBex.Service.Common;
 using DTO = Qualetec.DorlaBex.Service.Common.DTO;
 

@@ -3,6 +3,7 @@ using System.Linq;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Translators;
 using TordeMex;
+using Library = TordeMex.Library;
 
 namespace Qualetec.DorlaBex.Business.Translators
 {
