@@ -48,6 +48,9 @@ namespace Qualetec.DorlaBex.FenviRen
         private Timer _checkForUpdateTimer;
         private int _updateInterval;
         private bool _updateInitialization;
+
+        // Mono's WCF opens neither several net.tcp hosts on one port, streamed net.tcp, mex over tcp nor UDP announcements.
+        private static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
         
         public DorlaBexService()
         {
@@ -555,7 +558,8 @@ namespace Qualetec.DorlaBex.FenviRen
             //This section makes service discoverable 
             var discoveryBehavior = new ServiceDiscoveryBehavior();
             _companyServiceHost.Description.Behaviors.Add(discoveryBehavior);
-            discoveryBehavior.AnnouncementEndpoints.Add(new UdpAnnouncementEndpoint());
+            if (!IsMono)
+                discoveryBehavior.AnnouncementEndpoints.Add(new UdpAnnouncementEndpoint());
             _companyServiceHost.Description.Endpoints.Add(new UdpDiscoveryEndpoint());
 
             SetupAndStartService(_companyServiceHost);
@@ -627,14 +631,16 @@ namespace Qualetec.DorlaBex.FenviRen
             var httpUri = GetUri(baseAddress, ServiceSessionData.Port + 1, "net.tcp");
             var serviceHost = new ServiceHost(serviceType, tcpUri, httpUri);
 
-            serviceHost.AddServiceEndpoint(serviceContract, tcpBinding, httpUri);
+            if (!IsMono)
+                serviceHost.AddServiceEndpoint(serviceContract, tcpBinding, httpUri);
             serviceHost.AddServiceEndpoint(serviceContract, wsBinding, tcpUri);
             
             // Enable metadata exchange
             ServiceMetadataBehavior smb = new ServiceMetadataBehavior();
             serviceHost.Description.Behaviors.Add(smb);
 
-            serviceHost.AddServiceEndpoint("IMetadataExchange", MetadataExchangeBindings.CreateMexTcpBinding(),
+            if (!IsMono)
+                serviceHost.AddServiceEndpoint("IMetadataExchange", MetadataExchangeBindings.CreateMexTcpBinding(),
                                         String.Format("{0}/mex", httpUri.OriginalString));
             serviceHost.AddServiceEndpoint("IMetadataExchange", MetadataExchangeBindings.CreateMexHttpBinding(),
                                         String.Format("{0}/mex", tcpUri.OriginalString));

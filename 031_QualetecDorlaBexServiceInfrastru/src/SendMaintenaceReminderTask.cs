@@ -10,7 +10,6 @@ using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.SMS;
 using Qualetec.DorlaBex.Service.Common.Translators;
-using TordeMex = Qualetec.DorlaBex.Service.Common.TordeMex;
 
 namespace Qualetec.DorlaBex.Service.Infrastructure
 {
@@ -528,7 +527,7 @@ namespace Qualetec.DorlaBex.Service.Infrastructure
             var result = BusinessServices.PreferenceValueBusinessService.FindPreferenceValue(new FindPreferenceValueRequest
                                                                                                     {
                                                                                                         PreferenceDescription = preferenceName,
-                                                                                                        PreferenceType = (int)Qualetec.DorlaBex.Service.Common.TordeMex.PreferenceType.Maintenance
+                                                                                                        PreferenceType = (int)TordeMex.PreferenceType.Maintenance
                                                                                                     });
 
             return (T)result.PreferenceValues.First().Value;
