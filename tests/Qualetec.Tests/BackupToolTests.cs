@@ -17,7 +17,7 @@ namespace Qualetec.Tests
             var bin = Path.Combine(root, "bin");
             Directory.CreateDirectory(bin);
             foreach (var f in new[] { "TaldeLia.exe", "TaldeLia.exe.config", "Microsoft.Win32.TaskScheduler.dll" })
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, f), Path.Combine(bin, f), true);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TaldeLia", f), Path.Combine(bin, f), true);
             var config = Path.Combine(bin, "TaldeLia.exe.config");
             File.WriteAllText(config, File.ReadAllText(config)
                 .Replace(@"C:\Program Files\Qualetec\Qualetec Workshop Service\Database", from)

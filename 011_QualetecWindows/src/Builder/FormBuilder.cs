@@ -104,10 +104,11 @@ namespace Qualetec.Windows.Builder
             SetupFormMode();
             Form.AutoScaleMode = AutoScaleMode.Dpi;
             // Search mode gives "Manage <title>"; other modes use the enum name, so Edit with
-            // title "Customer" yields "Edit Customer".
+            // title "Customer" yields "Edit Customer". The name is the first one declared for the
+            // value, since FormMode also has other names (New, EditMode ...) for the same values.
             if (_formInfo.FormMode== FormMode.Search)
                 Form.Text = string.Format("{0} {1}", "Manage",_formInfo.FormTitle);
-            else Form.Text = string.Format("{0} {1}", _formInfo.FormMode.ToString(),_formInfo.FormTitle);
+            else Form.Text = string.Format("{0} {1}", Enum.GetNames(typeof(FormMode))[Array.IndexOf(Enum.GetValues(typeof(FormMode)), _formInfo.FormMode)],_formInfo.FormTitle);
             // Subscribed here rather than in Create, so size interception starts only after Setup.
             Form.ClientSizeChanged += Form_ClientSizeChanged;
         }

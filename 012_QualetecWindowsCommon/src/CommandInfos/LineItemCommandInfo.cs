@@ -1,7 +1,6 @@
 #region Using Directives
 
 using System;
-using TordeMex = Qualetec.DorlaBex.Model.Enums;
 
 #endregion
 

@@ -1,5 +1,4 @@
 using System;
-using TordeMex = Qualetec.DorlaBex.Model.Enums;
 using Qualetec.Windows.CommandInfos;
 
 namespace Qualetec.Windows.Common.CommandInfos

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using Qualetec.Windows.CommandInfos;
-using TordeMex = Qualetec.DorlaBex.Model.Enums;
 
 using SupplierInvoice = Qualetec.DorlaBex.Service.Common.DTO.SupplierInvoice;
 using LineItem = Qualetec.DorlaBex.Service.Common.DTO.LineItem;

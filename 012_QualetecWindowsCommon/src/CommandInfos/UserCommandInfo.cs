@@ -1,7 +1,6 @@
 #region
 
 using System;
-using TordeMex = Qualetec.DorlaBex.Model.Enums;
 
 #endregion
 

@@ -5,12 +5,9 @@ using System.Windows.Forms;
 using Qualetec;
 using Qualetec.Windows.Builder;
 using Qualetec.Windows.Common.Database;
-using Qualetec.Windows.Data;
 using Qualetec.Windows.Forms;
-using Qualetec.Windows.Events;
 using Qualetec.Windows.Interfaces;
 using Qualetec.Windows.Manager;
-using Qualetec.Windows.Observer;
 
 #endregion
 

@@ -5,16 +5,13 @@ using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.DorlaBex.Service.Contracts;
 using Qualetec.Windows.Builder;
-using Qualetec.Windows.Collections;
 using Qualetec.Windows.CommandInfos;
 using Qualetec.Windows.Commands;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Commands;
 using Qualetec.Windows.Common.Plugins.ProviderHelpers;
-using Qualetec.Windows.Events;
 using Qualetec.Windows.Interfaces;
 using Qualetec.Windows.Manager;
-using Qualetec.Windows.OutlookBars;
 using Qualetec.Windows.Plugins.ProviderHelpers;
 using Qualetec.Windows.Presenter;
 using System.Windows.Forms;
@@ -118,6 +115,43 @@ namespace Qualetec.Windows.Common.Manager
             PluginHelper[typeof(PluginProviderHelperMenuBar)].ParentObject = builder.Form;
 
             ProviderFill();
+        }
+
+        // A manager overrides only the builders and presenters of the commands it serves; the
+        // others refuse.
+        protected override FormBuilder CreateFormBuilder(IFormInformation formInfo, Command command = null)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override IPresenter CreateAddPresenter(Command command)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override IPresenter CreateAddPresenter(Command command, ICommandInfo commandInfo)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override IPresenter CreateEditPresenter(Command command)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override IPresenter CreateEditPresenter(Command command, ICommandInfo commandInfo)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override IPresenter CreateSearchPresenter(Command command, ICommandInfo commandInfo)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override IPresenter CreateSelectPresenter(Command command, ICommandInfo commandInfo)
+        {
+            throw new NotSupportedException();
         }
 
         protected virtual void FillPlugins()

@@ -3,8 +3,7 @@
 using System;
 using DorlaBexModel = Qualetec.DorlaBex.Model;
 using Qualetec.Windows.Interfaces;
-using PreferenceType = Qualetec.DorlaBex.Service.Common.DTO.PreferenceType;
-using Qualetec.Windows.Common.Help.HelpFile;
+using static Qualetec.Windows.Common.Help.HelpFile;
 
 #endregion
 

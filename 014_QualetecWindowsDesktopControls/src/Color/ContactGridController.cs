@@ -23,6 +23,8 @@ using Qualetec.Observer.EventArgs;
 
 namespace Qualetec.Windows.Desktop.Controls.Color
 {
+    using Contact = Qualetec.DorlaBex.Service.Common.DTO.Contact;
+
     /// <summary>
     /// ContactGrid Controller class that separates the business layer from the presentation 
     /// layer of the ContactGrid user control

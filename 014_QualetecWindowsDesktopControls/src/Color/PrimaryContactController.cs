@@ -12,6 +12,9 @@ using Qualetec.Windows.Plugins.ControlProvider;
 
 namespace Qualetec.Windows.Desktop.Controls.Color
 {
+    using Contact = Qualetec.DorlaBex.Service.Common.DTO.Contact;
+    using Customer = Qualetec.DorlaBex.Service.Common.DTO.Customer;
+
     public class PrimaryContactController : IDisposable
     {
         PrimaryContactTextBox primaryControl;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TordeMex = Qualetec.DorlaBex.Service.Common.Attributes.TordeMex;
 
 namespace Qualetec.Windows.Desktop.Controls.CustomDate
 {

@@ -7,6 +7,7 @@ using Qualetec.DorlaBex.Service.Common.DTO;
 
 namespace Qualetec.Windows.View.CustomList
 {
+    using CustomList = Qualetec.DorlaBex.Service.Common.DTO.CustomList;
     public interface ICustomListGrid : IGridControl<CustomList>, IControlDataBinding
     {
         event EventHandler SelectionChanged;

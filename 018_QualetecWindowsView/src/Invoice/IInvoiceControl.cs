@@ -52,6 +52,7 @@ namespace Qualetec.Windows.View.Invoice
         bool? IncludeInActiveCustomer { set; }
         bool AllowEditInvoiceTo { set; }
         event Action<Dictionary<DorlaBex.Service.Common.DTO.Invoice, DorlaBex.Service.Common.DTO.LineItem[]>> DataNeeded;
+        event EventHandler SalesCustomerChanged;
         event EventHandler InvoiceToChanged;
         event EventHandler VehicleChanged;
         event EventHandler PaymentTermChanged;

@@ -7,7 +7,7 @@ using Qualetec.DorlaBex.Service.Common.DTO;
 
 namespace Qualetec.Windows.View.LineItem
 {
-    public interface ILineItemGrid : IGridControl<DorlaBex.Service.Common.DTO.LineItem>
+    public interface ILineItemGrid : IGridControl<DorlaBex.Service.Common.DTO.LineItem>, IControlDataBinding
     {
         event EventHandler SelectionChanged;
         event Action<DorlaBex.Service.Common.DTO.LineItem> LineItemChanged;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Qualetec.Windows.Common.Plugins;
 using Qualetec.Windows.Controls;
-using Qualetec.Windows.View.Modal;
 
 namespace Qualetec.Windows.View.Preference {
     public interface IEmailPreferenceSettingControl : IPreferenceSettingControl {

@@ -1,8 +1,8 @@
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.Windows.Interfaces;
-using Qualetec.Windows.Plugins.Grid;
 
 namespace Qualetec.Windows.View.Product {
+    using Location = Qualetec.DorlaBex.Service.Common.DTO.Location;
     public interface ILocationGrid : IGridControl<Location>, IControlDataBinding {
         Location SelectedLocation { get; }
     }

@@ -7,6 +7,6 @@ namespace Qualetec.Windows.View.Product {
     IProductKitControl ProductKitControl { get; }
     IKitsetGrid KitsetChild { get; }
 
-    event Button.ButtonClickEventHandler GridActionClick;
+    event Controls.Button.ButtonClickEventHandler GridActionClick;
   }
 }

@@ -1,7 +1,6 @@
 using System;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.Windows.Interfaces;
-using Qualetec.Windows.Plugins.Grid;
 
 namespace Qualetec.Windows.View.PurchaseOrder {
   public interface IOrderGrid : IGridControl<PurchaseOrderSummary>, IControlDataBinding, IPagedControl {

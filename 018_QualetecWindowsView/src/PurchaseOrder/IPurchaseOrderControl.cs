@@ -30,7 +30,7 @@ namespace Qualetec.Windows.View.PurchaseOrder {
 
     ILineItemGrid LineItemsControl { get; }
 
-    event Button.ButtonClickEventHandler GridActionClick;
+    event Controls.Button.ButtonClickEventHandler GridActionClick;
     event Action<System.Collections.Generic.Dictionary<Qualetec.DorlaBex.Service.Common.DTO.PurchaseOrder, Qualetec.DorlaBex.Service.Common.DTO.LineItem[]>> DataNeeded;
     event EventHandler SupplierChanged;
 

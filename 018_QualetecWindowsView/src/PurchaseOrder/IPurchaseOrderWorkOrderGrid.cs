@@ -1,7 +1,6 @@
 using System;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.Windows.Interfaces;
-using Qualetec.Windows.Plugins.Grid;
 using Qualetec.Windows.Plugins.Interfaces;
 
 namespace Qualetec.Windows.View.PurchaseOrder {

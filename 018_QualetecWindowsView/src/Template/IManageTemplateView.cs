@@ -1,5 +1,4 @@
 using System;
-using Qualetec.Windows.Controls.TabControl;
 
 namespace Qualetec.Windows.View.Template
 {

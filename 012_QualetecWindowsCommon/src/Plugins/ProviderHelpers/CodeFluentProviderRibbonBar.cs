@@ -3,9 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CodeFluent.Runtime;
 using CodeFluent.Runtime.Design;
-using Qualetec.ExceptionHandeling;
 using Qualetec.Windows.Forms;
 using Qualetec.Windows.Presenter;
 using Qualetec.Windows.Interfaces;

@@ -4,14 +4,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Qualetec.ExceptionHandeling;
 using Qualetec.Windows.Interfaces;
 using Qualetec.Windows.Commands;
 using Qualetec.Windows.CommandInfos;
 using Qualetec.Windows.Plugins;
-using Qualetec.Windows.Plugins.Interfaces.PluginBuilder;
 using Qualetec.Windows.Plugins.Interfaces;
-using Qualetec.Windows.Plugins.Controls;
 using Qualetec.Windows.Plugins.ProviderHelpers;
 
 #endregion

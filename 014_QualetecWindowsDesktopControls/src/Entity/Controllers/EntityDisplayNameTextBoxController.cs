@@ -5,6 +5,7 @@ using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.DorlaBex.Proxy;
 using Qualetec.Windows.Common;
+using ApplicationSession = Qualetec.Windows.Common.ApplicationSession;
 
 namespace Qualetec.Windows.Desktop.Controls.Entity.Controllers
 {

@@ -86,7 +86,7 @@ namespace Qualetec.Windows.Desktop.Controls.LineItem.Controllers
                 return;
             }
 
-            if(this._form.FormMode == FormModeConstants.FormMode.Search)
+            if(this._form.FormMode == FormMode.Search)
             {
                 return;
             }

@@ -1,0 +1,8 @@
+using Qualetec.Windows.CommandInfos;
+
+namespace Qualetec.Windows.Common.CommandInfos
+{
+    public class BookingCommandInfo : CommandInfo
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Qualetec.Windows.CommandInfos;
+
+namespace Qualetec.Windows.Common.CommandInfos
+{
+    public class CustomerCommandInfo : CommandInfo
+    {
+        public string CustomerName { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Qualetec.Windows.Common.CommandInfos
+{
+    public class EmailReportCommandInfo : ReportCommandInfo
+    {
+        public bool RecordLogOnEmail { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using Qualetec.Windows.CommandInfos;
+
+namespace Qualetec.Windows.Common.CommandInfos
+{
+    public class InvoiceCommandInfo : CommandInfo
+    {
+        public Guid? CustomerId { get; set; }
+        public Guid? VehicleId { get; set; }
+        public TordeMex.InvoiceType InvoiceType { get; set; }
+        public bool IsCashSalesInvoice { get; set; }
+        public bool? AllowEditCustomer { get; set; }
+        public bool? AllowPartialEdit { get; set; }
+        public bool DisplayVehicleOnInvoiceCreated { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Qualetec.Windows.View.Export
+{
+    public interface IExportDataControl
+    {
+    }
+}

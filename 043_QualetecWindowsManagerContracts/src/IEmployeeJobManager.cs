@@ -1,0 +1,13 @@
+using Qualetec.Windows.CommandInfos;
+using Qualetec.Windows.Commands;
+using Qualetec.Windows.Common.Manager;
+using Qualetec.Windows.Interfaces;
+using Qualetec.Windows.Presenter;
+
+namespace Qualetec.Windows.Manager.Contracts
+{
+    public interface IEmployeeJobManager : IAutoManager, IWindowManager
+    {
+        IPresenter CreateAssignEmployeePresenter(Command command, ICommandInfo commandInfo);
+    }
+}
