@@ -70,6 +70,25 @@ namespace Qualetec.Tests.Server
         }
 
         [Fact]
+        public void AuditorsTurnChangesIntoAuditLogEntries()
+        {
+            TestServer.EnsureCompany();
+            var customer = new Customer { CustomerCode = Guid.NewGuid().ToString("N").Substring(0, 8), CustomerName = "Audit Motors" };
+            using (var uow = new UnitOfWork())
+            {
+                uow.RegisterNew(customer, Repositories.CustomerRepository);
+                uow.Commit();
+                customer.Website = "garage.example";
+                uow.RegisterChanged(customer, Repositories.CustomerRepository);
+                uow.Commit();
+            }
+            var entries = Repositories.AuditLog.FindAuditLogSummary(new FindAuditLogSummaryRequest { AuditableId = customer.Id }).Records.Select(a => a.Description).ToList();
+            Assert.Contains("Customer Audit Motors created", entries);
+            Assert.Contains(entries, e => e.EndsWith("changed to garage.example"));
+            Assert.Equal(2, entries.Count);
+        }
+
+        [Fact]
         public void UpgradeScriptsRunOnceOnAFreshDatabase()
         {
             var upgrader = new PrevalenceScriptUpgrader("Qualetec.DorlaBex.Repository.Loader.UpgradeScripts", typeof(Qualetec.DorlaBex.Repository.Loader.ScriptUpgrader).Assembly, "DatabaseVersion");
