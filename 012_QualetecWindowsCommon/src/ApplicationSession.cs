@@ -86,6 +86,22 @@ namespace Qualetec.Windows.Common
         }
 
         /// <summary>
+        /// When the client last checked for an update (DateTime.MinValue before the first check).
+        /// </summary>
+        public static DateTime LastUpdateCheckDate
+        {
+            get
+            {
+                lock (_engine)
+                {
+                    var update = Data.ApplicationUpdates.FirstOrDefault();
+                    return update != null ? update.LastCheckDate : DateTime.MinValue;
+                }
+            }
+            set { Execute(new ApplicationUpdateCommand(new ApplicationUpdate { LastCheckDate = value })); }
+        }
+
+        /// <summary>
         /// Whether the logged-in user holds the privilege; with showMessage a refusal is shown.
         /// </summary>
         public static bool UserHasPrivilege(TordeMex.Privilege privilege, bool showMessage = false)

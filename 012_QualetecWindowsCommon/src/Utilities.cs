@@ -55,7 +55,7 @@ namespace Qualetec.Windows.Common
         /// Shows a record on a control: every property the control can take is copied from the
         /// record's property of the same name.
         /// </summary>
-        public static void DataBind<TSource, TTarget>(TSource source, TTarget target)
+        public static void DataBind<TSource, TTarget>(this TSource source, TTarget target)
         {
             CopyProperties(typeof(TSource), source, typeof(TTarget), target);
         }
@@ -63,7 +63,7 @@ namespace Qualetec.Windows.Common
         /// <summary>
         /// Takes a control's values back into the record, by property name.
         /// </summary>
-        public static void DataUpdate<TSource, TTarget>(TSource source, TTarget target)
+        public static void DataUpdate<TSource, TTarget>(this TSource source, TTarget target)
         {
             CopyProperties(typeof(TSource), source, typeof(TTarget), target);
         }
@@ -97,7 +97,7 @@ namespace Qualetec.Windows.Common
         /// The record to select once the removed one is gone from items: the one after it, or
         /// else the one before it; null when there is none.
         /// </summary>
-        public static T GetItemToSelect<T>(T removed, IEnumerable<T> items) where T : DataTransferObject
+        public static T GetItemToSelect<T>(this T removed, IEnumerable<T> items) where T : DataTransferObject
         {
             var list = items.ToList();
             int index = list.FindIndex(i => i.Id == removed.Id);

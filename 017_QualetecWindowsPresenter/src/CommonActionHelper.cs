@@ -18,9 +18,6 @@ using Qualetec.Windows.Common.Events;
 using Qualetec.Windows.Forms;
 using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.Presentation.CustomerVehicle.Forms;
-using Qualetec.Windows.Presentation.Invoice;
-using Qualetec.Windows.Presentation.Quote;
-using Qualetec.Windows.Presentation.WorkOrder;
 
 #endregion
 
@@ -28,6 +25,7 @@ using Qualetec.Windows.Presentation.WorkOrder;
 
 namespace Qualetec.Windows.Presenter
 {
+    using ApplicationSession = Qualetec.Windows.Common.ApplicationSession;
     public class CommonActionHelper
     {
         public static void LinkInvoiceToCustomer(Guid invoiceId)
@@ -57,7 +55,7 @@ namespace Qualetec.Windows.Presenter
                     }
 
                     ObserverHelper.GetEvent<InvoiceLinkedToCustomerEvent>().
-                        Publish(new InvoiceLinkedToCustomerEventArgs(new Invoice() {Id = invoiceId}));
+                        Publish(new InvoiceLinkedToCustomerEventArgs(new DorlaBex.Service.Common.DTO.Invoice() {Id = invoiceId}));
                 }
             }
         }
@@ -83,7 +81,7 @@ namespace Qualetec.Windows.Presenter
                 return;
             }
 
-            ObserverHelper.GetEvent<RecordChangedEvent<Invoice>>().Publish(new RecordChangedEventArgs<Invoice>(new Invoice[] { response.Invoice },
+            ObserverHelper.GetEvent<RecordChangedEvent<DorlaBex.Service.Common.DTO.Invoice>>().Publish(new RecordChangedEventArgs<DorlaBex.Service.Common.DTO.Invoice>(new DorlaBex.Service.Common.DTO.Invoice[] { response.Invoice },
                 RecordState.New));
 
             try
@@ -97,7 +95,7 @@ namespace Qualetec.Windows.Presenter
             }
             finally
             {
-                ApplicationManager.ApplicationBusy();
+                ApplicationManager.ApplicationBusy(false);
             }
         }
 
@@ -121,7 +119,7 @@ namespace Qualetec.Windows.Presenter
                 return;
             }
 
-            ObserverHelper.GetEvent<RecordChangedEvent<Quote>>().Publish(new RecordChangedEventArgs<Quote>(new Quote[] { response.Quote },
+            ObserverHelper.GetEvent<RecordChangedEvent<DorlaBex.Service.Common.DTO.Quote>>().Publish(new RecordChangedEventArgs<DorlaBex.Service.Common.DTO.Quote>(new DorlaBex.Service.Common.DTO.Quote[] { response.Quote },
                 RecordState.New));
 
             try
@@ -134,7 +132,7 @@ namespace Qualetec.Windows.Presenter
             }
             finally
             {
-                ApplicationManager.ApplicationBusy();
+                ApplicationManager.ApplicationBusy(false);
             }
         }
 
@@ -158,7 +156,7 @@ namespace Qualetec.Windows.Presenter
                 return;
             }
 
-            ObserverHelper.GetEvent<RecordChangedEvent<WorkOrder>>().Publish(new RecordChangedEventArgs<WorkOrder>(new WorkOrder[] { response.WorkOrder },
+            ObserverHelper.GetEvent<RecordChangedEvent<DorlaBex.Service.Common.DTO.WorkOrder>>().Publish(new RecordChangedEventArgs<DorlaBex.Service.Common.DTO.WorkOrder>(new DorlaBex.Service.Common.DTO.WorkOrder[] { response.WorkOrder },
                 RecordState.New));
 
             try
@@ -171,7 +169,7 @@ namespace Qualetec.Windows.Presenter
             }
             finally
             {
-                ApplicationManager.ApplicationBusy();
+                ApplicationManager.ApplicationBusy(false);
             }
         }
     }

@@ -15,6 +15,7 @@ using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using License = Qualetec.DorlaBex.Service.Common.DTO.License;
+using ApplicationSession = Qualetec.Windows.Common.ApplicationSession;
 
 namespace Qualetec.Windows.Application
 {
@@ -167,7 +168,7 @@ namespace Qualetec.Windows.Application
                         {
                             if (ImportLicense(frm.LicenseFile))
                             {
-                                var loginResponse = Agent.SecurityService.Login(new LoginRequest() { UserName = "Administrator", Password = "admin", Location = Environment.MachineName, SessionType = TordeMex.SessionType.DataEntry });
+                                var loginResponse = Agent.SecurityService.Login(new LoginRequest() { UserName = "Administrator", Password = "admin", Location = Environment.MachineName, SessionType = (int)TordeMex.SessionType.DataEntry });
                                 if (loginResponse.Success)
                                 {
                                     Agent.SetUserSessionId(loginResponse.SessionId);
@@ -373,7 +374,7 @@ namespace Qualetec.Windows.Application
         {
             if (_companyResponse != null)
             {
-                var response = Agent.SecurityService.Login(new LoginRequest() { UserName = this.txtUserName.Text, Password = this.txtPassword.Text, Location = Environment.MachineName, SessionType = TordeMex.SessionType.DataEntry, ForceLogoutPreviousSession = forceLogoutPreviousSession });
+                var response = Agent.SecurityService.Login(new LoginRequest() { UserName = this.txtUserName.Text, Password = this.txtPassword.Text, Location = Environment.MachineName, SessionType = (int)TordeMex.SessionType.DataEntry, ForceLogoutPreviousSession = forceLogoutPreviousSession });
                 _success = response.Success;
                 if (response.Success)
                 {

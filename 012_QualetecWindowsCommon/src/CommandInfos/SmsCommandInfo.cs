@@ -5,7 +5,7 @@ namespace Qualetec.Windows.Common.CommandInfos
 {
     public class SmsCommandInfo : CommandInfo
     {
-        public string To { get; set; }
+        public Qualetec.DorlaBex.Service.Common.DTO.ContactSummary[] To { get; set; }
         public Guid? ObjectId { get; set; }
         public TordeMex.TranslatorType TemplateTranslator { get; set; }
     }

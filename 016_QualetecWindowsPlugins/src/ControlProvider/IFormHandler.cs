@@ -10,5 +10,7 @@ namespace Qualetec.Windows.Plugins.ControlProvider
         Control.ControlCollection Controls { get; }
 
         event FormClosingEventHandler FormClosing;
+
+        object CustomProperty(string propertyName);
     }
 }

@@ -191,7 +191,7 @@ namespace Qualetec.Windows.Presenter.Category
         {
             try
             {
-                ApplicationManager.ApplicationBusy();
+                ApplicationManager.ApplicationBusy(false);
                 ApplicationManager.Manager<ICategoryManager>().Execute(new AddCommand());
             }
             finally
@@ -204,7 +204,7 @@ namespace Qualetec.Windows.Presenter.Category
         {
             try
             {
-                ApplicationManager.ApplicationBusy();
+                ApplicationManager.ApplicationBusy(false);
                 var category = View.CategoryGrid.SelectedItemCategory;
 
                 ApplicationManager
@@ -224,7 +224,7 @@ namespace Qualetec.Windows.Presenter.Category
             {
                 try
                 {
-                    ApplicationManager.ApplicationBusy();
+                    ApplicationManager.ApplicationBusy(false);
 
                     ApplicationManager
                         .Manager<ICategoryManager>()

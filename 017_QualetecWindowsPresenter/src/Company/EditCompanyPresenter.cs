@@ -2,6 +2,7 @@ using System.Windows.Forms;
 
 namespace Qualetec.Windows.Presenter.Company
 {
+    using ApplicationSession = Qualetec.Windows.Common.ApplicationSession;
     #region using
 
     using System;

@@ -10,7 +10,6 @@ namespace Qualetec.Windows.Presenter.Customer
 	using System;
 	using System.Linq;
 	using Common.CommandInfos;
-	using DorlaBex.Model.Util;
 	using DorlaBex.Proxy;
 	using DorlaBex.Service.Common.DTO;
 	using DorlaBex.Service.Common.Request;

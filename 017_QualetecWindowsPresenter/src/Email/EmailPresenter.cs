@@ -33,6 +33,7 @@ using Qualetec.Windows.Plugins;
 
 namespace Qualetec.Windows.Presenter.Email
 {
+    using ApplicationSession = Qualetec.Windows.Common.ApplicationSession;
     public class EmailPresenter : ModePresenter<IEmailView>
     {
         #region Fields

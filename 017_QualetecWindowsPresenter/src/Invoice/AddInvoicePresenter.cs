@@ -19,6 +19,7 @@ using Qualetec.Observer;
 using Qualetec.Windows.Interfaces;
 namespace Qualetec.Windows.Presenter.Invoice
 {
+    using Invoice = Qualetec.DorlaBex.Service.Common.DTO.Invoice;
     public class AddInvoicePresenter : InvoicePresenter
     {
 
@@ -204,7 +205,7 @@ namespace Qualetec.Windows.Presenter.Invoice
         }
         private Dictionary<string, PreferenceValue> GetVehiclePreference()
         {
-            PreferenceValue[] preferenceValues = Agent.PreferenceService.FindPreferenceValue(new FindPreferenceValueRequest() { PreferenceType = TordeMex.PreferenceType.Vehicle }).PreferenceValues;
+            PreferenceValue[] preferenceValues = Agent.PreferenceService.FindPreferenceValue(new FindPreferenceValueRequest() { PreferenceType = (int)TordeMex.PreferenceType.Vehicle }).PreferenceValues;
             // Keyed by description, so two preferences with the same description make ToDictionary
             // throw.
             return preferenceValues.ToDictionary(p => p.PreferenceDescription);

@@ -18,7 +18,6 @@ using Qualetec.Observer.EventArgs;
 using Qualetec.Observer.EventNotification;
 using Qualetec.Windows.Args;
 using Qualetec.Windows.Common;
-using Qualetec.Windows.Common.Actions;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Events;
 using Qualetec.Windows.Controls;
@@ -28,6 +27,9 @@ using Qualetec.Windows.Interfaces;
 
 namespace Qualetec.Windows.Presenter.Invoice
 {
+    using ApplicationSession = Qualetec.Windows.Common.ApplicationSession;
+    using Invoice = Qualetec.DorlaBex.Service.Common.DTO.Invoice;
+    using LineItem = Qualetec.DorlaBex.Service.Common.DTO.LineItem;
     using System.Reactive.Concurrency;
     using System.Reactive.Linq;
     using System.Threading;

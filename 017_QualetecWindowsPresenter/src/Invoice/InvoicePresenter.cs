@@ -5,7 +5,6 @@ using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
-using Qualetec.Windows.ApplicationInitializer;
 using Qualetec.Windows.Args;
 using Qualetec.Windows.Commands;
 using Qualetec.Windows.Common;
@@ -13,16 +12,12 @@ using Qualetec.Windows.Common.Commands;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Manager;
 using Qualetec.Windows.Controls.Button;
-using Qualetec.Windows.Helper;
 using Qualetec.Windows.Interfaces;
 using Qualetec.Windows.Manager.Contracts;
-using Qualetec.Windows.Plugins.Columns.Helper;
-using Qualetec.Windows.Plugins.Columns.View.Customer;
 using Qualetec.Windows.Presenter;
 using Qualetec.Windows.Presenter.Customer;
 using Qualetec.Windows.View.Customer;
 using Qualetec.Windows.View.Invoice;
-using Qualetec.Windows.View.Common;
 using Qualetec.Observer;
 using ObserverHelper = Qualetec.Observer.ObserverHelper;
 using Qualetec.DorlaBex.Service.Common.DTO;
@@ -30,6 +25,9 @@ using Qualetec.DorlaBex.Model;
 
 namespace Qualetec.Windows.Presenter.Invoice
 {
+    using ApplicationSession = Qualetec.Windows.Common.ApplicationSession;
+    using PaymentTerm = Qualetec.DorlaBex.Service.Common.DTO.PaymentTerm;
+    using Vehicle = Qualetec.DorlaBex.Service.Common.DTO.Vehicle;
 	public abstract class InvoicePresenter : ModePresenter<IInvoiceView>
 	{
 		private InvoiceCommandInfo commandInfo;
@@ -515,7 +513,7 @@ namespace Qualetec.Windows.Presenter.Invoice
 				Amount = Math.Abs(Invoice.Subtotal + Invoice.TaxTotal),
 				Memo = string.Format("Credit from {0}", Invoice.InvoiceNumber),
 				TransactionId = Invoice.Id,
-				TransactionType = TransactionType.Refund,
+				TransactionType = TransactionType.Invoice,
 				IsCashSalesEntity = Invoice.CustomerId == ApplicationSession.CashSalesCustomerId
 			});
 

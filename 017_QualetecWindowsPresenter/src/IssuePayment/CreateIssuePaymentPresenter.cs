@@ -55,7 +55,7 @@ namespace Qualetec.Windows.Presenter.IssuePayment
             // Set before the base preparation so the control already knows whether to list clients
             // or suppliers; receivable means client, and any other transaction type means
             // supplier.
-            View.PaymentControl.EntityType = CommandInfo.TransactionType == TransactionType.AccountReceivable ? TordeMex.EntityType.Client : TordeMex.EntityType.Supplier;
+            View.PaymentControl.EntityType = CommandInfo.TransactionType == TransactionType.Invoice ? TordeMex.EntityType.Client : TordeMex.EntityType.Supplier;
 
             base.PreparePresenter();
         }
@@ -84,7 +84,7 @@ namespace Qualetec.Windows.Presenter.IssuePayment
         {
             IssuePaymentResponse response = null;
 
-            if (CommandInfo.TransactionType == TransactionType.AccountReceivable)
+            if (CommandInfo.TransactionType == TransactionType.Invoice)
             {
                 response = Agent.AccountReceivableService.IssuePayment(new IssuePaymentRequest() { Payment = Payment, CreditInvoiceId = currentInvoiceId });
             }
@@ -121,14 +121,14 @@ namespace Qualetec.Windows.Presenter.IssuePayment
             Payment.PaymentDate = View.PaymentControl.PaymentDate;
             Payment.PaymentMethodId = View.PaymentControl.PaymentMethodId;
             Payment.PaymentNumber = "<<Generated>>";
-            Payment.PaymentStatus = TordeMex.PaymentStatus.Pending;
-            Payment.PaymentType = GetPaymentType();
+            Payment.PaymentStatus = (int)TordeMex.PaymentStatus.Pending;
+            Payment.PaymentType = (int)GetPaymentType();
             Payment.Reference = View.PaymentControl.Reference;
         }
 
         private TordeMex.PaymentType GetPaymentType()
         {
-            if (CommandInfo.TransactionType == TransactionType.AccountReceivable)
+            if (CommandInfo.TransactionType == TransactionType.Invoice)
             {
                 return TordeMex.PaymentType.Received;
             }

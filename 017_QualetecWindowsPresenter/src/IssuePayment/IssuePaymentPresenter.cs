@@ -7,7 +7,6 @@ using Qualetec.Observer.EventNotification;
 using Qualetec.Windows.Commands;
 using Qualetec.Windows.Common;
 using Qualetec.Windows.Common.CommandInfos;
-using Qualetec.Windows.Common.Utilities;
 using Qualetec.Windows.Interfaces;
 using Qualetec.Windows.View.IssuePayment;
 using System;
@@ -43,7 +42,7 @@ namespace Qualetec.Windows.Presenter.IssuePayment
 
         protected override void SetTitle()
         {
-            if (CommandInfo.TransactionType == TransactionType.Issue)
+            if (CommandInfo.TransactionType == TransactionType.Invoice)
             {
                 View.Title = "Issue Payment";
             }
@@ -63,7 +62,7 @@ namespace Qualetec.Windows.Presenter.IssuePayment
 
         private void InitializePayeeBalance()
         {
-            if (CommandInfo.TransactionType == TransactionType.Issue)
+            if (CommandInfo.TransactionType == TransactionType.Invoice)
             {
                 InitializeCustomerBalance();
             }

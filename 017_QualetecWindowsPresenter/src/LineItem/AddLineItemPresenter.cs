@@ -51,6 +51,11 @@ namespace Qualetec.Windows.Presenter.LineItem
 
         #region Overrides
 
+        protected override void InitializeProductData()
+        {
+            Qualetec.Windows.Common.Utilities.DataBind(View.SelectedGrid.GetSelectedRecords().First(), View.LineItemControl);
+        }
+
         protected override void ProcessDataTobeSaved()
         {
             lineItems = GetLineItemsToSave();
@@ -163,7 +168,7 @@ namespace Qualetec.Windows.Presenter.LineItem
             bool Enable = (CommandInfo.LineItemType != TordeMex.LineItemType.OutofProductList) 
                     && (CommandInfo.LineItemType != TordeMex.LineItemType.WDONone);// WDO None 
 
-            View.AddMode = LineItemMode.Normal;
+            View.AddMode = LineItemMode.Product;
 
             View.SelectedGrid.EnableControl = true;
             View.LineItemControl.EnabledCategory = Enable;
@@ -200,7 +205,7 @@ namespace Qualetec.Windows.Presenter.LineItem
                 }
                 else
                 {
-                    return new [] {GetSingleLineItemToSave(SelectedLineItems.FirstOrDefault())};
+                    return new [] {GetLineItemToSave(SelectedLineItems.FirstOrDefault())};
                 }
             }
         }

@@ -4,7 +4,6 @@ using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.Observer;
 using Qualetec.Observer.EventArgs;
 using Qualetec.Observer.EventNotification;
-using Qualetec.Observer.Models;
 using Qualetec.Windows.Commands;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Interfaces;
@@ -26,6 +25,11 @@ namespace Qualetec.Windows.Presenter.LineItem
         }
 
         #region Overrides
+
+        protected override void InitializeProductData()
+        {
+            Qualetec.Windows.Common.Utilities.DataBind(_lineItem, View.LineItemControl);
+        }
 
         protected override void InitializeData()
         {

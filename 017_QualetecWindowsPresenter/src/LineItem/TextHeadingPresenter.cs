@@ -5,7 +5,6 @@ using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.Observer;
 using Qualetec.Observer.EventArgs;
 using Qualetec.Observer.EventNotification;
-using Qualetec.Observer.Models;
 using Qualetec.Windows.Commands;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Interfaces;

@@ -11,7 +11,6 @@ using Qualetec.Windows.Common.Manager;
 using Qualetec.Windows.Common.Presenter;
 using Qualetec.Windows.View.Location;
 using Qualetec.Windows.View.PaymentTerm;
-using IServiceFactory = Qualetec.DorlaBex.Service.Contracts.IServiceFactory;
 using DTO = Qualetec.DorlaBex.Service.Common.DTO;
 
 namespace Qualetec.Windows.Presenter.Location

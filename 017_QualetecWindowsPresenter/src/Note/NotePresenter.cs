@@ -8,7 +8,6 @@ using Qualetec.Observer.EventNotification;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Presenter;
 using Qualetec.Windows.View.Note;
-using IServiceFactory = Qualetec.DorlaBex.Service.Contracts.IServiceFactory;
 using DTO = Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.Windows.Common;
 

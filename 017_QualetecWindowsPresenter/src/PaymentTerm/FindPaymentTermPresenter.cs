@@ -18,7 +18,6 @@ using Qualetec.Windows.Controls;
 using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.View;
 using Qualetec.Windows.View.PaymentTerm;
-using IServiceFactory = Qualetec.DorlaBex.Service.Contracts.IServiceFactory;
 using DTO = Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.Windows.Controls.Button;
 

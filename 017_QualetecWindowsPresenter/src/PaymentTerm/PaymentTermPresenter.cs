@@ -12,7 +12,6 @@ using Qualetec.Windows.Common.Commands;
 using Qualetec.Windows.Common.Presenter;
 using Qualetec.Windows.Controls;
 using Qualetec.Windows.View.PaymentTerm;
-using IServiceFactory = Qualetec.DorlaBex.Service.Contracts.IServiceFactory;
 using DTO = Qualetec.DorlaBex.Service.Common.DTO;
 
 namespace Qualetec.Windows.Presenter.PaymentTerm

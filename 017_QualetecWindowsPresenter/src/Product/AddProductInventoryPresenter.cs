@@ -50,7 +50,7 @@ namespace Qualetec.Windows.Presenter.Product
             Product = new ProductInventoryItem
             {
                 Id = Guid.NewGuid(),
-                ProductType = ProductType.Inventory
+                ProductType = (int)TordeMex.ProductType.Inventory
             };
 
             base.ProcessDataTobeSaved();
@@ -121,15 +121,15 @@ namespace Qualetec.Windows.Presenter.Product
             {
                 ProductCode = "<<Generated>>",
                 CategoryId = Guid.Empty,
-                CostingType = BusinessTypes.LineCostingType.Fifo,
+                CostingType = (int)TordeMex.CostingType.FIFO,
                 DefaultSupplierId = null,
                 Discount = 0m,
                 PartNumber = "",
-                PriceTypeId = BusinessTypes.PriceType.Normal,
+                PriceTypeId = (int)TordeMex.PriceType.NormalRetail,
                 PricingTypePercentage = 0,
                 ProductDescription = "",
                 ProductWebsite = "",
-                TaxType = BusinessTypes.LineTaxType.InclusiveOfTax,
+                TaxType = (int)TordeMex.LineItemTaxType.GstIncluded,
                 UnitCost = 0m,
                 UnitSell = 0m
             };

@@ -111,7 +111,7 @@ namespace Qualetec.Windows.Presenter.Product
                 }
             }
             result.Id = Guid.NewGuid();
-            result.ProductType = ProductType.KITSET;
+            result.ProductType = (int)TordeMex.ProductType.KITSET;
             result.ProductItemId = product.Id;
             result.KitsetHeaderId = commandInfo.ProductItemId;
             result.Quantity = 1m;

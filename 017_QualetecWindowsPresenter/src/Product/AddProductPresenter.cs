@@ -70,7 +70,7 @@ namespace Qualetec.Windows.Presenter.Product
         protected override void ProcessDataTobeSaved()
         {
             Product = ProductItem.CreateNew();
-            Product.ProductType = ProductType.Stock;
+            Product.ProductType = (int)TordeMex.ProductType.Stock;
 
             base.ProcessDataTobeSaved();
         }
@@ -148,15 +148,15 @@ namespace Qualetec.Windows.Presenter.Product
             {
                 ProductCode = "<<Generated>>",
                 CategoryId = null,
-                CostingType = BusinessTypes.LineCostingType.Fifo,
+                CostingType = (int)TordeMex.CostingType.FIFO,
                 DefaultSupplierId = null,
                 Discount = 0m,
                 PartNumber = "",
-                PriceTypeId = BusinessTypes.PriceType.Normal,
+                PriceTypeId = (int)TordeMex.PriceType.NormalRetail,
                 PricingTypePercentage = 0,
                 ProductDescription = "",
                 ProductWebsite = "",
-                TaxType = BusinessTypes.LineTaxType.InclusiveOfTax,
+                TaxType = (int)TordeMex.LineItemTaxType.GstIncluded,
                 UnitCost = 0m,
                 UnitSell = 0m
             };

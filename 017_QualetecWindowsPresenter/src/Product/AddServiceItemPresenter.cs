@@ -60,7 +60,7 @@ namespace Qualetec.Windows.Presenter.Product
         protected override void ProcessDataTobeSaved()
         {
             Product = ProductItem.CreateNew();
-            Product.ProductType = ProductType.Service;
+            Product.ProductType = (int)TordeMex.ProductType.Service;
             base.ProcessDataTobeSaved();
         }
 
@@ -138,15 +138,15 @@ namespace Qualetec.Windows.Presenter.Product
             {
                 ProductCode = "<<Generated>>",
                 CategoryId = null,
-                CostingType = BusinessTypes.LineCostingType.Fifo,
+                CostingType = (int)TordeMex.CostingType.FIFO,
                 DefaultSupplierId = null,
                 Discount = 0m,
                 PartNumber = "",
-                PriceTypeId = BusinessTypes.PriceType.Normal,
+                PriceTypeId = (int)TordeMex.PriceType.NormalRetail,
                 PricingTypePercentage = 0,
                 ProductDescription = "",
                 ProductWebsite = "",
-                TaxType = BusinessTypes.LineTaxType.InclusiveOfTax,
+                TaxType = (int)TordeMex.LineItemTaxType.GstIncluded,
                 UnitCost = 0m,
                 UnitSell = 0m
             };

@@ -29,6 +29,11 @@ namespace Qualetec.Windows.Presenter.Product
             commandInfo = cmdInfo;
         }
 
+        protected override void InitializeProductData()
+        {
+            Qualetec.Windows.Common.Utilities.DataBind(_kitItem, View.LineItemControl);
+        }
+
         protected override void InitializeData()
         {
             try

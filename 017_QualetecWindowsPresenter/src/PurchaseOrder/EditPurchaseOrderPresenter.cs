@@ -75,7 +75,7 @@ namespace Qualetec.Windows.Presenter.PurchaseOrder
         {
             PurchaseOrder = GetPurchaseOrder();
             // do not allow edit if state is closed
-            if (PurchaseOrder.StatusId.In(1, 2))
+            if (new[] { 1, 2 }.Contains(PurchaseOrder.StatusId))
             {
                 if (PurchaseOrder.IsVoid)
                 {

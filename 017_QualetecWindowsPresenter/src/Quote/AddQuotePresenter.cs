@@ -16,6 +16,7 @@ using Qualetec.Windows.View.Quote;
 
 namespace Qualetec.Windows.Presenter.Quote
 {
+    using Quote = Qualetec.DorlaBex.Service.Common.DTO.Quote;
     public class AddQuotePresenter : QuotePresenter
     {
         public override event ExecuteItemHandler Executed;

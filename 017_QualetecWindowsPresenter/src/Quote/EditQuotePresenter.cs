@@ -32,6 +32,7 @@ using System.Reactive.Concurrency;
 
 namespace Qualetec.Windows.Presenter.Quote
 {
+    using LineItem = Qualetec.DorlaBex.Service.Common.DTO.LineItem;
     public class EditQuotePresenter : QuotePresenter
     {
         /// <summary>

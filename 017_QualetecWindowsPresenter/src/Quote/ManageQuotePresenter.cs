@@ -4,9 +4,7 @@ using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.DorlaBex.Service.Contracts;
 using Qualetec.Observer;
-using Qualetec.Windows.ApplicationSetting;
 using Qualetec.Windows.Commands;
-using Qualetec.Windows.Presentation.ExportReport.DesignReport;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,24 +12,18 @@ using Qualetec.Windows.Common.Commands;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Presenter;
 using Qualetec.Windows.Controls;
-using Qualetec.Windows.Controls.BindingListSupport;
 using Qualetec.Windows.Controls.Button;
 using Qualetec.Windows.Controls.Grid;
 using Result = System.Windows.Forms.DialogResult;
 using Qualetec.Windows.Interfaces;
 using Qualetec.Windows.View.Quote;
-using Qualetec.Windows.View.Quote.Dialog;
-using Qualetec.Windows.View.Quote.Grid;
 using Qualetec.Windows.Common.Events;
 using Qualetec.Windows.Common.Manager;
 using Qualetec.Windows.Manager.Contracts;
-using Qualetec.Windows.Common.DTO.Converter;
 using Qualetec.Windows.View;
 using Qualetec.Windows.Args;
-using Qualetec.Windows.Common.EventNotification;
 using System.Linq.Dynamic;
 using Qualetec.Windows.View.Invoice;
-using Qualetec.Utility;
 using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
@@ -39,9 +31,11 @@ using Qualetec.Observer.EventNotification;
 using Qualetec.Observer.EventArgs;
 using System.Data;
 using System.Windows.Forms;
+using Qualetec.Windows.Common;
 
 namespace Qualetec.Windows.Presenter.Quote
 {
+    using WorkOrder = Qualetec.DorlaBex.Service.Common.DTO.WorkOrder;
     public class ManageQuotePresenter : SearchPresenter<IManageQuoteView>
     {
         private QuoteCommandInfo commandInfo;
@@ -75,7 +69,7 @@ namespace Qualetec.Windows.Presenter.Quote
 
         private void PrepareObservable()
         {
-            _clearClicked = Observable.FromEventPattern(h => { View.FindQuoteControl.Clear += h; }, h => { View.FindQuoteControl.Clear -= h; });
+            _clearClicked = Observable.FromEventPattern<EventHandler, EventArgs>(h => { View.FindQuoteControl.Clear += h; }, h => { View.FindQuoteControl.Clear -= h; });
         }
 
         protected override void InitializeData()
@@ -111,7 +105,7 @@ namespace Qualetec.Windows.Presenter.Quote
             var selectedQuote = View.QuoteGrid.SelectedQuote;
             if (selectedQuote != null)
             {
-                var customer = Agent.AccountReceivableService.FindCustomer(new Service.Common.Request.FindCustomerRequest { CustomerId = selectedQuote.QuoteTo }).Customers.FirstOrDefault();
+                var customer = Agent.AccountReceivableService.FindCustomer(new DorlaBex.Service.Common.Request.FindCustomerRequest { CustomerId = selectedQuote.QuoteTo }).Customers.FirstOrDefault();
                 return customer.Email;
             }
             return null;
@@ -219,7 +213,7 @@ namespace Qualetec.Windows.Presenter.Quote
             View.QuoteGrid.SelectionChanged += QuoteGrid_SelectionChanged;
             View.QuoteGrid.LoadData += QuoteGrid_LoadData;
             View.GetingCustomProperty += View_GetingCustomProperty;
-            _quoteToken = ObserverHelper.GetEvent<RecordChangedEvent<Service.Common.DTO.Quote>>().Subscribe(OnQuoteChanged, ThreadOption.UserInterface);
+            _quoteToken = ObserverHelper.GetEvent<RecordChangedEvent<DorlaBex.Service.Common.DTO.Quote>>().Subscribe(OnQuoteChanged, ThreadOption.UserInterface);
         }
 
         private void RemoveEventHandlers()
@@ -231,7 +225,7 @@ namespace Qualetec.Windows.Presenter.Quote
             View.QuoteGrid.SelectionChanged -= QuoteGrid_SelectionChanged;
             View.QuoteGrid.LoadData -= QuoteGrid_LoadData;
             View.GetingCustomProperty -= View_GetingCustomProperty;
-            ObserverHelper.GetEvent<RecordChangedEvent<Service.Common.DTO.Quote>>().Unsubscribe(_quoteToken);
+            ObserverHelper.GetEvent<RecordChangedEvent<DorlaBex.Service.Common.DTO.Quote>>().Unsubscribe(_quoteToken);
         }
 
         private void FindQuoteControl_Search(object sender, EventArgs e)
@@ -295,7 +289,7 @@ namespace Qualetec.Windows.Presenter.Quote
             View.QuoteGrid.EndDataBinding();
         }
 
-        private void OnQuoteChanged(RecordChangedEventArgs<Service.Common.DTO.Quote> args)
+        private void OnQuoteChanged(RecordChangedEventArgs<DorlaBex.Service.Common.DTO.Quote> args)
         {
             var quoteSummaries = GetQuoteSummaries(args.Records);
             if (WithinTheCriteria(quoteSummaries.AsQueryable()))
@@ -387,7 +381,7 @@ namespace Qualetec.Windows.Presenter.Quote
             }
         }
 
-        private QuoteSummary[] GetQuoteSummaries(IList<Service.Common.DTO.Quote> quotes)
+        private QuoteSummary[] GetQuoteSummaries(IList<DorlaBex.Service.Common.DTO.Quote> quotes)
         {
             return Agent.AccountReceivableService.FindQuoteSummary(new FindQuoteSummaryRequest { QuoteIds = quotes.Select(q => q.Id).ToArray() }).Quotes;
         }
@@ -462,14 +456,14 @@ namespace Qualetec.Windows.Presenter.Quote
         private void OnQuoteAccepted(WorkOrder workOrder, QuoteSummary quote)
         {
             ApplicationManager.Manager<IWorkOrderManager>().Execute(new EditCommand(new WorkOrderCommandInfo { UniqueId = workOrder.Id }));
-            OnQuoteChanged(new RecordChangedEventArgs<Service.Common.DTO.Quote>(new[] { new Service.Common.DTO.Quote { Id = quote.Id } }, RecordState.DELETE));
-            ObserverHelper.GetEvent<AcceptQuoteEvent>().Publish(new AcceptQuoteEventArgs(new Service.Common.DTO.Quote { Id = quote.Id }));
+            OnQuoteChanged(new RecordChangedEventArgs<DorlaBex.Service.Common.DTO.Quote>(new[] { new DorlaBex.Service.Common.DTO.Quote { Id = quote.Id } }, RecordState.DELETE));
+            ObserverHelper.GetEvent<AcceptQuoteEvent>().Publish(new AcceptQuoteEventArgs(new DorlaBex.Service.Common.DTO.Quote { Id = quote.Id }));
             ObserverHelper.GetEvent<RecordChangedEvent<WorkOrder>>().Publish(new RecordChangedEventArgs<WorkOrder>(new[] { workOrder }, RecordState.ADD));
         }
 
-        private void OnQuoteRejected(Service.Common.DTO.Quote quote)
+        private void OnQuoteRejected(DorlaBex.Service.Common.DTO.Quote quote)
         {
-            OnQuoteChanged(new RecordChangedEventArgs<Service.Common.DTO.Quote>(new[] { new Service.Common.DTO.Quote { Id = quote.Id } }, RecordState.MODIFY));
+            OnQuoteChanged(new RecordChangedEventArgs<DorlaBex.Service.Common.DTO.Quote>(new[] { new DorlaBex.Service.Common.DTO.Quote { Id = quote.Id } }, RecordState.MODIFY));
             ObserverHelper.GetEvent<RejectQuoteEvent>().Publish(new RejectQuoteEventArgs(quote));
         }
 

@@ -19,6 +19,7 @@ using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.Windows.Controls.Button;
+using Qualetec.DorlaBex.Model;
 using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.View.Quote;
 using Qualetec.Windows.Common.CommandInfos;
@@ -26,6 +27,8 @@ using Qualetec.Windows.CommandInfos;
 
 namespace Qualetec.Windows.Presenter.Quote
 {
+    using LineItem = Qualetec.DorlaBex.Service.Common.DTO.LineItem;
+    using WorkOrder = Qualetec.DorlaBex.Service.Common.DTO.WorkOrder;
    using Quote = Qualetec.DorlaBex.Service.Common.DTO.Quote;
 
    public abstract class QuotePresenter : ModePresenter<IQuoteView>

@@ -14,6 +14,7 @@ using Qualetec.Windows.Presenter.Email;
 using Qualetec.Windows.View.Email;
 using Qualetec.Windows.View.Report;
 using Microsoft.Reporting.WinForms;
+using Qualetec.Windows.Reporting;
 
 namespace Qualetec.Windows.Presenter.Report
 {

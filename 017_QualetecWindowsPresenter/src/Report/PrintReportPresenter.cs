@@ -16,6 +16,7 @@ using Qualetec.Windows.View.Report;
 using ValroRen;
 using Microsoft.Reporting.WinForms;
 using Qualetec.Windows.Plugins.ControlProvider;
+using Qualetec.Windows.Reporting;
 
 namespace Qualetec.Windows.Presenter.Report
 {

@@ -64,7 +64,7 @@ namespace Qualetec.Windows.Presenter.Report
         {
             // Creates an instance of report builder
             var type = ApplicationManager.Reports[CommandInfo.ReportEventArgs.ReportId];
-            _reportBuilder = (ReportBuilder)ObjectFactory.GetInstance(type);
+            _reportBuilder = (ReportBuilder)ObjectFactory.GetInstance(type, null);
 
             var reArg = CommandInfo.ReportEventArgs;
             reArg.Report = localReport;

@@ -15,6 +15,7 @@ using Qualetec.Windows.View.Supplier;
 
 namespace Qualetec.Windows.Presenter.Supplier
 {
+    using Supplier = Qualetec.DorlaBex.Service.Common.DTO.Supplier;
   public class AddSupplierPresenter : SupplierPresenter
   {
     public AddSupplierPresenter(ISupplierView view, SupplierCommandInfo commandInfo)

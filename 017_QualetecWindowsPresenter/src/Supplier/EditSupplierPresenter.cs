@@ -18,6 +18,7 @@ using Qualetec.Windows.View.Supplier;
 
 namespace Qualetec.Windows.Presenter.Supplier
 {
+    using SupplierInvoice = Qualetec.DorlaBex.Service.Common.DTO.SupplierInvoice;
   public class EditSupplierPresenter : SupplierPresenter
   {
     #region Members

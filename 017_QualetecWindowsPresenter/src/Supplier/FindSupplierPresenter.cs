@@ -20,7 +20,6 @@ using Qualetec.Windows.Common.Commands;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Manager;
 using Qualetec.Windows.Common.Presenter;
-using Qualetec.Windows.Common.Reports;
 using Qualetec.Windows.Controls;
 using Qualetec.Windows.Controls.Button;
 using Qualetec.Windows.Controls.Grid;
@@ -78,7 +77,7 @@ namespace Qualetec.Windows.Presenter.Supplier
 
         private void PrepareObservable()
         {
-            _clearClicked = Observable.FromEventPattern(
+            _clearClicked = Observable.FromEventPattern<EventHandler, EventArgs>(
                 h => View.SearchSupplier.Clear += h,
                 h => View.SearchSupplier.Clear -= h);
         }

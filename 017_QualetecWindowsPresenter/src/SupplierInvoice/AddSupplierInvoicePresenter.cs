@@ -20,6 +20,8 @@ using Qualetec.Windows.Controls;
 
 namespace Qualetec.Windows.Presenter.SupplierInvoice
 {
+    using SupplierInvoice = Qualetec.DorlaBex.Service.Common.DTO.SupplierInvoice;
+    using LineItem = Qualetec.DorlaBex.Service.Common.DTO.LineItem;
     public class AddSupplierInvoicePresenter : SupplierInvoicePresenter
     {
         public AddSupplierInvoicePresenter(ISupplierInvoiceView view, SupplierInvoiceCommandInfo commandInfo)

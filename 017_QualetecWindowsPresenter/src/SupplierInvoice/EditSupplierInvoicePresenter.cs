@@ -32,6 +32,7 @@ using Qualetec.Observer.EventNotification;
 
 namespace Qualetec.Windows.Presenter.SupplierInvoice
 {
+    using LineItem = Qualetec.DorlaBex.Service.Common.DTO.LineItem;
     /// <summary>
     /// Edit-mode presenter; editing is allowed only while the invoice is UnPaid and not void,
     /// otherwise the form switches to view mode.
@@ -304,7 +305,7 @@ namespace Qualetec.Windows.Presenter.SupplierInvoice
                     Amount = Math.Abs(SupplierInvoice.Subtotal + SupplierInvoice.TaxTotal),
                     Memo = string.Format("Credit from {0}", SupplierInvoice.SupplierInvoiceNumber), 
                     TransactionId = SupplierInvoice.Id,
-                    TransactionType = TransactionType.Purchase
+                    TransactionType = TransactionType.SupplierInvoice
                 }));
         }
 

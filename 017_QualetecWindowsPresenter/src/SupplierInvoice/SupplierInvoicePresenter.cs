@@ -23,6 +23,7 @@ using DTO = Qualetec.DorlaBex.Service.Common.DTO;
 
 namespace Qualetec.Windows.Presenter.SupplierInvoice
 {
+    using LineItem = Qualetec.DorlaBex.Service.Common.DTO.LineItem;
     public abstract class SupplierInvoicePresenter : ModePresenter<ISupplierInvoiceView>
     {
         private SupplierInvoiceCommandInfo _commandInfo;

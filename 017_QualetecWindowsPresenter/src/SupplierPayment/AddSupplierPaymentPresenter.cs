@@ -25,6 +25,7 @@ using Qualetec.Windows.Interfaces;
 using Qualetec.Windows.Presentation;
 using Qualetec.Windows.View;
 using Qualetec.Windows.View.SupplierPayment;
+using DTO = Qualetec.DorlaBex.Service.Common.DTO;
 
 namespace Qualetec.Windows.Presenter.SupplierPayment
 {
@@ -99,8 +100,8 @@ namespace Qualetec.Windows.Presenter.SupplierPayment
             // The number is a fixed literal, and status and type are always Issued and
             // SupplierPayment.
             Payment.PaymentNumber   = "<<Generated>>";
-            Payment.PaymentStatus   = (int)Context.PaymentStatus.Issued;
-            Payment.PaymentType     = (int)Context.PaymentType.SupplierPayment;
+            Payment.PaymentStatus   = (int)TordeMex.PaymentStatus.Applied;
+            Payment.PaymentType     = (int)TordeMex.PaymentType.Supplier;
             Payment.Reference       = View.PaymentControl.Reference;
         }
 

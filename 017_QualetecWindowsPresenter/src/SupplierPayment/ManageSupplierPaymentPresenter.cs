@@ -26,7 +26,6 @@ using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.Reactive.Threading;
-using Qualetec.Windows.Common.CommandBridges;
 
 namespace Qualetec.Windows.Presenter.SupplierPayment
 {
@@ -63,7 +62,7 @@ namespace Qualetec.Windows.Presenter.SupplierPayment
 		}
 		void PrepareObserver()
 		{
-			_clearClicked = Observable.FromEventPattern((h) => View.FindPaidControl.Clear += h, (h) => View.FindPaidControl.Clear -= h);
+			_clearClicked = Observable.FromEventPattern<EventHandler, EventArgs>((h) => View.FindPaidControl.Clear += h, (h) => View.FindPaidControl.Clear -= h);
 		}
 
 		protected override void InitializeData()
@@ -109,7 +108,7 @@ namespace Qualetec.Windows.Presenter.SupplierPayment
 
 		void OnPaidPaymentChanged(RecordChangedEventArgs<Payment> args)
 		{
-			if (args.Records.Any((p) => p.PaymentType != PaymentType.Received))
+			if (args.Records.Any((p) => p.PaymentType != (int)TordeMex.PaymentType.Received))
 			{
 				return;
 			}

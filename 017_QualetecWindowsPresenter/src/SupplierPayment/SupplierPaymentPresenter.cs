@@ -5,12 +5,12 @@ using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Contracts;
 using Qualetec.Windows.Common.CommandInfos;
-using Qualetec.Windows.Common.CommandBridges;
 using Qualetec.Windows.View.SupplierPayment;
 using Qualetec.Observer.EventNotification;
 using Qualetec.Observer;
 using Qualetec.Windows.Common.Commands;
 using Qualetec.Windows.Manager.Contracts;
+using Qualetec.Observer.EventArgs;
 
 namespace Qualetec.Windows.Presenter.SupplierPayment
 {

@@ -24,6 +24,7 @@ using Qualetec.DorlaBex.Service.Common.DTO;
 
 namespace Qualetec.Windows.Presenter.Template
 {
+    using LineItem = Qualetec.DorlaBex.Service.Common.DTO.LineItem;
     public class EditInvoiceTemplatePresenter : InvoiceTemplatePresenter
     {
         /// <summary>

@@ -22,10 +22,8 @@ using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.DorlaBex.Service.Contracts;
 using Qualetec.Windows.Interfaces;
-using Qualetec.DorlaBex.Model.ViewModel;
 using Qualetec.Windows.Commands;
 using Qualetec.Windows.CommandInfos;
-using Qualetec.DorlaBex.Service.Common.Enums;
 using Qualetec.DorlaBex.Proxy;
 using Qualetec.Observer;
 using Qualetec.Observer.EventNotification;
@@ -33,6 +31,7 @@ using Qualetec.Windows.View;
 
 namespace Qualetec.Windows.Presenter.Template
 {
+    using LineItem = Qualetec.DorlaBex.Service.Common.DTO.LineItem;
     public class EditQuoteTemplatePresenter : QuoteTemplatePresenter
     {
         #region "Constructor"

@@ -25,6 +25,7 @@ using Qualetec.Windows.View;
 
 namespace Qualetec.Windows.Presenter.Template
 {
+    using LineItem = Qualetec.DorlaBex.Service.Common.DTO.LineItem;
     public class EditWorkOrderTemplatePresenter : WorkOrderTemplatePresenter
     {
         private AsyncBindingList<LineItem> _lineItems;

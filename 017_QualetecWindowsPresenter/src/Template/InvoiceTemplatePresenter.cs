@@ -22,6 +22,7 @@ using System.Windows.Forms;
 
 namespace Qualetec.Windows.Presenter.Template
 {
+    using LineItem = Qualetec.DorlaBex.Service.Common.DTO.LineItem;
     public abstract class InvoiceTemplatePresenter : ModePresenter<IInvoiceTemplateView>
     {
         #region Variables

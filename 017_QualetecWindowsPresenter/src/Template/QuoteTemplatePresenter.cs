@@ -23,6 +23,7 @@ using System.Windows.Forms;
 
 namespace Qualetec.Windows.Presenter.Template
 {
+    using LineItem = Qualetec.DorlaBex.Service.Common.DTO.LineItem;
     public abstract class QuoteTemplatePresenter : ModePresenter<IQuoteTemplateView>
     {
         private Command                                 command;
@@ -185,7 +186,7 @@ namespace Qualetec.Windows.Presenter.Template
             }
 
             var editCommand = new EditCommand(
-                new LineItemCommandInfo() { UniqueId = lineItem.Id, LineItemType = TordeMex.LineItemType.CA, LineItemSubType = lineItem.LineItemSubType }, FormModal.Modal, SavingType.Detail);
+                new LineItemCommandInfo() { UniqueId = lineItem.Id, LineItemType = TordeMex.LineItemType.CA, LineItemSubType = (TordeMex.LineItemSubType)lineItem.LineItemSubType }, FormModal.Modal, SavingType.Detail);
 
             ApplicationManager.Manager<ILineItemManager>().Execute(editCommand);
         }

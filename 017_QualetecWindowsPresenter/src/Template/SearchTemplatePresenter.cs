@@ -1,12 +1,13 @@
 namespace Qualetec.Windows.Presenter.Template
 {
+    using ApplicationSession = Qualetec.Windows.Common.ApplicationSession;
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using System.Linq.Dynamic;
     using System.Reactive.Concurrency;
     using System.Reactive.Linq;
     using System.Windows.Forms;
-    using Common.Service;
     using DorlaBex.Proxy;
     using DorlaBex.Service.Common.DTO;
     using DorlaBex.Service.Common.Request;
@@ -14,7 +15,6 @@ namespace Qualetec.Windows.Presenter.Template
     using Qualetec.Windows.Common.CommandInfos;
     using Common.Commands;
     using Common.Presenter;
-    using Linq;
     using Manager.Contracts;
     using DorlaBex.Service.Common.Response;
     using Observer;

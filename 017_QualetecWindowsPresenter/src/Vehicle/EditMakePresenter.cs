@@ -6,27 +6,16 @@
  */
 using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.DTO;
-using Qualetec.DorlaBex.Service.Common.Param;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.DorlaBex.Service.Contracts;
 using Qualetec.Observer;
-using Qualetec.Reporting.Common;
 using Qualetec.Windows;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Events;
-using Qualetec.Windows.Common.Utils.RGB;
-using Qualetec.Windows.Core;
-using Qualetec.Windows.Core.MasterLayout;
 using Qualetec.Windows.Interfaces;
 using Qualetec.Windows.Presentation;
-using Qualetec.Windows.View.AccountReceivable;
-using Qualetec.Windows.View.AccountReceivable.MainLayout;
 using Qualetec.Windows.View.Make;
-using Qualetec.Windows.View.Setting;
-using Qualetec.Windows.View.Setting.MainLayout;
-using Qualetec.Windows.View.ViewModel;
-using Qualetec.Windows.View.Voucher;
 using System.Linq;
 
 namespace Qualetec.Windows.Presenter.Vehicle

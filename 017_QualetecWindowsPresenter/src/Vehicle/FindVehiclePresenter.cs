@@ -80,13 +80,13 @@ namespace Qualetec.Windows.Presenter.Vehicle
         {
             switch (buttonType)
             {
-                case Button.ButtonType.Add:
+                case Controls.Button.ButtonType.Add:
                     OnAddVehicle();
                     break;
-                case Button.ButtonType.Edit:
+                case Controls.Button.ButtonType.Edit:
                     OnEditVehicle();
                     break;
-                case Button.ButtonType.Delete:
+                case Controls.Button.ButtonType.Delete:
                     OnDeleteVehicle();
                     break;
                 default:

@@ -10,7 +10,6 @@ namespace Qualetec.Windows.Presenter.Vehicle
     using Qualetec.Observer;
     using Qualetec.Windows.Common;
     using Qualetec.Windows.Common.CommandInfos;
-    using Qualetec.Windows.Common.Controls;
     using Qualetec.Windows.Common.Presenter;
     using Qualetec.Windows.View.Vehicle;
 

@@ -15,7 +15,6 @@ using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.Windows.Interfaces;
-using Qualetec.Windows.Extensions;
 using Qualetec.Windows.Controls;
 using System;
 using Qualetec.Observer;
@@ -115,7 +114,7 @@ namespace Qualetec.Windows.Presenter.WorkOrder
 
             base.ProcessDataTobeSaved();
 
-            WorkOrder.StatusId = (int)Common.WorkOrderStatus.Active;
+            WorkOrder.StatusId = (int)TordeMex.WorkOrderStatus.Open;
         }
 
         protected override bool Execute()

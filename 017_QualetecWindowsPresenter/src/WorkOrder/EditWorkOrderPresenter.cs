@@ -13,7 +13,6 @@ using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.DTO;
-using Qualetec.DorlaBex.Service.Common.Helper;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.DorlaBex.Service.Contracts;
@@ -29,6 +28,7 @@ using Qualetec.Windows.View.WorkOrder;
 
 namespace Qualetec.Windows.Presenter.WorkOrder
 {
+    using LineItem = Qualetec.DorlaBex.Service.Common.DTO.LineItem;
     public class EditWorkOrderPresenter : WorkOrderPresenter
     {
         #region Fields
@@ -337,7 +337,7 @@ namespace Qualetec.Windows.Presenter.WorkOrder
                     // Every non-added state, including modified, removes the assignments with
                     // matching EmployeeIds.
                     var ids = args.Records.Select(ej => ej.EmployeeId);
-                    _employeeJobs.RemoveAll(_employeeJobs.Where(ej => ids.Contains(ej.EmployeeId)).ToList());
+                    _employeeJobs.RemoveAll(ej => ids.Contains(ej.EmployeeId));
                 }
                 View.WorkOrderControl.MechanicControl.AllowDelete = _employeeJobs.Count > 0;
             }

@@ -17,7 +17,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Qualetec.Windows.View.WorkOrder;
-using Qualetec.Windows.Common.Utils;
 using System.Linq.Dynamic;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;

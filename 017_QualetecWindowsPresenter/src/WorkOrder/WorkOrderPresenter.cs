@@ -14,7 +14,6 @@ using Qualetec.DorlaBex.Service.Contracts;
 using Qualetec.Observer;
 using Qualetec.Observer.EventArgs;
 using Qualetec.Observer.EventNotification;
-using Qualetec.System;
 using Qualetec.Validation;
 using Qualetec.Windows.Args;
 using Qualetec.Windows.Commands;
@@ -22,16 +21,15 @@ using Qualetec.Windows.Common.Commands;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Manager;
 using Qualetec.Windows.Controls.Button;
-using Qualetec.Windows.Presentation.Email;
-using Qualetec.Windows.Presentation.SMS;
 using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.View.WorkOrder;
-using Qualetec.Windows.View.WorkOrder.Inspection;
 using Qualetec.Windows.Common;
-using Qualetec.Windows.Desktop.Controls.Email;
 
 namespace Qualetec.Windows.Presenter.WorkOrder
 {
+    using ApplicationSession = Qualetec.Windows.Common.ApplicationSession;
+    using Company = Qualetec.DorlaBex.Service.Common.DTO.Company;
+    using LineItem = Qualetec.DorlaBex.Service.Common.DTO.LineItem;
     public abstract class WorkOrderPresenter : ModePresenter<IWorkOrderView>
     {
         private WorkOrderCommandInfo commandInfo;

@@ -9,11 +9,11 @@ namespace Qualetec.Observer.EventArgs
     {
         public RecordChangedEventArgs(IEnumerable<T> records, RecordState recordState)
         {
-            Records = records;
+            Records = new List<T>(records);
             RecordState = recordState;
         }
 
-        public IEnumerable<T> Records { get; private set; }
+        public IList<T> Records { get; private set; }
 
         public RecordState RecordState { get; private set; }
     }

@@ -1,15 +1,102 @@
 /*
  * Stands in for Microsoft.Reporting.WinForms' LocalReport (the ReportViewer library, which no
  * registry serves and Mono lacks), written for this project with only the members callers use.
+ * There is no RDLC renderer: Render lays the report's data sources out as plain text, one row a
+ * line, into the single stream the caller hands out.
  */
 using System;
+using System.Collections;
+using System.Collections.ObjectModel;
+using System.Drawing.Printing;
+using System.IO;
+using System.Text;
 
 namespace Microsoft.Reporting.WinForms
 {
+    public delegate Stream CreateStreamCallback(string name, string extension, Encoding encoding, string mimeType, bool willSeek);
+
     public class LocalReport : IDisposable
     {
+        private readonly ReportDataSourceCollection dataSources = new ReportDataSourceCollection();
+        private readonly ReportPageSettings pageSettings = new ReportPageSettings();
+
+        public string DisplayName { get; set; }
+
+        public ReportDataSourceCollection DataSources
+        {
+            get { return dataSources; }
+        }
+
+        public ReportPageSettings GetDefaultPageSettings()
+        {
+            return pageSettings;
+        }
+
+        public void Render(string format, string deviceInfo, CreateStreamCallback createStream, out Warning[] warnings)
+        {
+            warnings = new Warning[0];
+            bool pdf = string.Equals(format, "PDF", StringComparison.OrdinalIgnoreCase);
+            Stream stream = createStream(DisplayName, pdf ? "pdf" : "txt", Encoding.UTF8, pdf ? "application/pdf" : "text/plain", false);
+            var writer = new StreamWriter(stream, new UTF8Encoding(false));
+            writer.WriteLine(DisplayName);
+            foreach (ReportDataSource source in dataSources)
+            {
+                writer.WriteLine();
+                writer.WriteLine(source.Name);
+                var rows = source.Value as IEnumerable ?? new[] { source.Value };
+                foreach (object row in rows)
+                {
+                    var cells = new StringBuilder();
+                    foreach (var property in row.GetType().GetProperties())
+                    {
+                        if (property.GetIndexParameters().Length == 0)
+                            cells.Append(property.Name).Append('=').Append(property.GetValue(row, null)).Append("; ");
+                    }
+                    writer.WriteLine(cells.ToString());
+                }
+            }
+            writer.Flush();
+        }
+
         public void Dispose()
         {
         }
+    }
+
+    public class ReportDataSource
+    {
+        public ReportDataSource(string name, object value)
+        {
+            Name = name;
+            Value = value;
+        }
+
+        public string Name { get; set; }
+
+        public object Value { get; set; }
+    }
+
+    public class ReportDataSourceCollection : Collection<ReportDataSource>
+    {
+    }
+
+    public class ReportPageSettings
+    {
+        public ReportPageSettings()
+        {
+            PaperSize = new PaperSize("A4", 827, 1169) { RawKind = (int)PaperKind.A4 };
+            Margins = new Margins(79, 79, 79, 79);
+        }
+
+        public PaperSize PaperSize { get; private set; }
+
+        public Margins Margins { get; private set; }
+
+        public bool IsLandscape { get; set; }
+    }
+
+    public sealed class Warning
+    {
+        public string Message { get; set; }
     }
 }

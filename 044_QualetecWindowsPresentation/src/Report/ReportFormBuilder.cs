@@ -1,0 +1,27 @@
+/*
+ * Builder of the report screens: the preview form, and the print dialog that ReportManager shows
+ * instead of a form when the report is printed.
+ */
+using Qualetec.Windows.Common.Manager;
+using Qualetec.Windows.Forms;
+using Qualetec.Windows.Interfaces;
+using Qualetec.Windows.Presentation.Report.Forms;
+
+namespace Qualetec.Windows.Presentation.Report
+{
+    public class ReportFormBuilder : AutoFormBuilder
+    {
+        public ReportFormBuilder(IFormInformation formInfo) : base(formInfo)
+        {
+            PrintDialog = new QualetecPrintDialog();
+        }
+
+        public QualetecPrintDialog PrintDialog { get; private set; }
+
+        protected override QualetecForm CreateForm()
+        {
+            Form = new ReportPreviewForm();
+            return Form;
+        }
+    }
+}
