@@ -6,7 +6,6 @@ using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.DorlaBex.Service.Contracts;
 using Qualetec.DorlaBex.Proxy;
-using Qualetec.Plugins.Marketing.Billing;
 using Qualetec.Plugins.Marketing.Managers;
 using Qualetec.Plugins.Marketing.Properties;
 using Qualetec.Windows;

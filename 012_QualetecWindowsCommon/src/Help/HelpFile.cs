@@ -83,7 +83,8 @@ namespace Qualetec.Windows.Common.Help
 			EditVehicleMaintenanceSetting,
 			ManageReportTemplate,
 			CreateReportTemplate,
-			EditReportTemplate
+			EditReportTemplate,
+			Undefined
 		}
 
 		/// <summary>

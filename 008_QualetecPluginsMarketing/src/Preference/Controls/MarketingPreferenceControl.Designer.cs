@@ -1,4 +1,3 @@
-using Qualetec.Windows.Controls.Common;
 using Qualetec.Windows.Controls.Editor;
 
 namespace Qualetec.Plugins.Marketing.Preference.Controls

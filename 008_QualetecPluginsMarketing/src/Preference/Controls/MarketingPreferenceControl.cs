@@ -9,12 +9,10 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Qualetec.DorlaBex.Model;
-using Qualetec.Windows.BaseForms;
 using Qualetec.Windows.Common.Plugins;
 using Qualetec.Windows.Controls;
-using Qualetec.Windows.Controls.Common;
 using Qualetec.Plugins.Marketing.Controllers;
-using Qualetec.Windows.Common.Help.HelpFile;
+using static Qualetec.Windows.Common.Help.HelpFile;
 
 namespace Qualetec.Plugins.Marketing.Preference.Controls
 {

@@ -1,0 +1,8 @@
+using Qualetec.Windows.Interfaces;
+
+namespace Qualetec.Plugins.Marketing.Managers
+{
+    public interface ISyncManager : IWindowManager
+    {
+    }
+}
