@@ -329,8 +329,8 @@ namespace Qualetec.Plugins.Supplier
             {
                 decimal unitCost;
                 decimal unitSell;
-                decimal.TryParse(reader.GetString(ProductField.BuyPrice), out unitCost);
-                decimal.TryParse(reader.GetString(ProductField.TradePrice), out unitSell);
+                decimal.TryParse(reader.GetString(ProductField.BuyPrice).Trim('$'), out unitCost);
+                decimal.TryParse(reader.GetString(ProductField.TradePrice).Trim('$'), out unitSell);
 
                 product.ProductCode = reader.GetString(ProductField.ProductCode);
                 product.ProductDescription = reader.GetString(ProductField.ProductDescription);

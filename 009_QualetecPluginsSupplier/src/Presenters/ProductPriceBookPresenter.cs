@@ -22,7 +22,7 @@ namespace Qualetec.Plugins.Supplier.Presenters
     using Qualetec.Windows.Common.Presenter;
     using Qualetec.Windows.CommandInfos;
     using Qualetec.Windows.Controls;
-    using Qualetec.Windows.Controls.AutoForm;
+    using Button = Qualetec.Windows.Controls.Button;
     using Qualetec.Windows.Interfaces;
 
     public class ProductPriceBookPresenter : SearchPresenter<IProductPriceBookView>

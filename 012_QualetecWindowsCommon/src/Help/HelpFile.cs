@@ -84,7 +84,8 @@ namespace Qualetec.Windows.Common.Help
 			ManageReportTemplate,
 			CreateReportTemplate,
 			EditReportTemplate,
-			Undefined
+			Undefined,
+			PreferencesAccountingLink
 		}
 
 		/// <summary>

@@ -23,6 +23,9 @@ namespace Qualetec.Windows.Presenter
 
         public virtual event ExecuteItemHandler<ItemExecuteEventArgs> ItemExecuted;
 
+        /// <summary>Raised when the presenter is disposed, so its extensions can let go of it.</summary>
+        public event EventHandler Disposing;
+
         public virtual void PreparePresenter()
         {
             View.OnSave += View_OnSave;
@@ -88,6 +91,7 @@ namespace Qualetec.Windows.Presenter
 
         public void Dispose()
         {
+            if (Disposing != null) Disposing(this, EventArgs.Empty);
             Dispose(true);
             GC.SuppressFinalize(this);
         }

@@ -29,7 +29,9 @@ namespace Qualetec.Windows.Common.Plugins.Conditions
         public enum ContextCheckType
         {
             AcceptableContexts,
-            UnAcceptableContexts
+            UnAcceptableContexts,
+            AnyEntity = AcceptableContexts,
+            AnyFormMode = AcceptableContexts
         }
 
         private FormMode[] _ContextToCheck;
@@ -41,7 +43,7 @@ namespace Qualetec.Windows.Common.Plugins.Conditions
         /// </summary>
         /// <param name="checkType">Accaptble or unacceptable</param>
         /// <param name="contexts">List of forms contexts</param>
-        public PluginConditionContext(ContextCheckType checkType, FormMode[] contexts)
+        public PluginConditionContext(ContextCheckType checkType, params FormMode[] contexts)
         {
             _ContextType = checkType;
             _ContextToCheck = contexts;

@@ -1,0 +1,7 @@
+namespace TordeMex
+{
+    public enum LineItemPricingType
+    {
+        Item = PriceType.NormalRetail
+    }
+}

@@ -1,0 +1,53 @@
+/*
+ * The plain grid of a plug-in tab page: the records that belong to the record of the form the tab
+ * sits on (its IModeView.UniqueId), loaded from the server each time the page is shown.
+ */
+using System;
+using System.Collections.Generic;
+using Qualetec.DorlaBex.Service.Common.Response;
+using Qualetec.Windows.Interfaces;
+using Qualetec.Windows.Plugins.ControlProvider;
+using Qualetec.Windows.Plugins.Interfaces;
+
+namespace Qualetec.Windows.Presentation.Common
+{
+    public abstract class RecordTabGrid<T> : GridControl<T>, IPluginControl
+    {
+        public IFormHandler FormHandler { get; set; }
+
+        public Guid OwnerId
+        {
+            get
+            {
+                var view = FormHandler as IModeView;
+                return view != null ? view.UniqueId : Guid.Empty;
+            }
+        }
+
+        protected abstract IEnumerable<T> FindRecords(Guid ownerId);
+
+        public void RefreshData()
+        {
+            var source = CreateSource();
+            if (OwnerId == Guid.Empty) return;
+            var records = FindRecords(OwnerId);
+            if (records == null) return;
+            source.BeginBinding();
+            source.AddRange(records);
+            source.EndBinding();
+        }
+
+        protected IEnumerable<T> Result(ResponseBase response, IEnumerable<T> records)
+        {
+            if (response.Success) return records ?? new T[0];
+            ApplicationManager.MessageShowWarning(response.Message, "Unable to load " + Text);
+            return null;
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible && !DesignMode) RefreshData();
+        }
+    }
+}

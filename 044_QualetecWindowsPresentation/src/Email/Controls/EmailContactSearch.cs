@@ -1,0 +1,26 @@
+/*
+ * The text the contact list is filtered on.
+ */
+using System;
+using System.Windows.Forms;
+using Qualetec.Windows.Presentation.Common;
+using Qualetec.Windows.View.Email;
+
+namespace Qualetec.Windows.Presentation.Email.Controls
+{
+    public class EmailContactSearch : FieldControl, IEmailContactSearch
+    {
+        private readonly TextBox _value;
+
+        public EmailContactSearch()
+        {
+            _value = TextField("Search");
+            _value.TextChanged += (s, e) => { if (Searching != null) Searching(this, e); };
+            Height = 40;
+        }
+
+        public event EventHandler Searching;
+
+        public string SearchValue { get { return _value.Text; } set { _value.Text = value; } }
+    }
+}

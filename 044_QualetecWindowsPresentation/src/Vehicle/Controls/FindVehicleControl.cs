@@ -1,0 +1,40 @@
+/*
+ * The vehicle search criteria; Search is raised by its button.
+ */
+using System;
+using System.Windows.Forms;
+using Qualetec.Windows.Presentation.Common;
+using Qualetec.Windows.View.Vehicle;
+
+namespace Qualetec.Windows.Presentation.Vehicle.Controls
+{
+    public class FindVehicleControl : FieldControl, IFindVehicleControl
+    {
+        private readonly TextBox _plate, _vin, _customer;
+        private readonly CheckBox _discontinued;
+
+        public FindVehicleControl()
+        {
+            _plate = TextField("Registration");
+            _vin = TextField("VIN");
+            _customer = TextField("Customer");
+            _discontinued = Check("Include discontinued");
+            var search = Field("", new Button { Text = "&Search" });
+            search.Click += (s, e) => { if (Search != null) Search(this, e); };
+            Height = 150;
+        }
+
+        public event EventHandler Search;
+        public event EventHandler Clear;
+
+        public string Plate { get { return _plate.Text; } set { _plate.Text = value; } }
+        public string Vin { get { return _vin.Text; } set { _vin.Text = value; } }
+        public string CustomerName { get { return _customer.Text; } set { _customer.Text = value; } }
+        public bool IncludeDiscontinued { get { return _discontinued.Checked; } set { _discontinued.Checked = value; } }
+        public int? DateTypeFilter { get; set; }
+        public DateTime? StartDate { get; set; }
+        public DateTime? EndDate { get; set; }
+        public int? Period { get; set; }
+        public bool AllowEditCustomer { set { _customer.Enabled = value; } }
+    }
+}

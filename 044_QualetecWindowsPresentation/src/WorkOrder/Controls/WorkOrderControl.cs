@@ -1,0 +1,125 @@
+/*
+ * A work order: customer, bill-to, vehicle, contact and payment term, dates, status, job type,
+ * references, its line items, its technicians and totals. Setup loads the customers and payment terms; the vehicles follow the customer.
+ * DataNeeded lets a caller collect the work order with its line items (e.g. to print it).
+ */
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Qualetec.DorlaBex.Proxy;
+using Qualetec.DorlaBex.Service.Common.Request;
+using Qualetec.Windows.Controls.Button;
+using Qualetec.Windows.Desktop.Controls.Contact;
+using Qualetec.Windows.Desktop.Controls.LineItem;
+using Qualetec.Windows.Presentation.Common;
+using Qualetec.Windows.View.LineItem;
+using Qualetec.Windows.View.WorkOrder;
+using DTO = Qualetec.DorlaBex.Service.Common.DTO;
+
+namespace Qualetec.Windows.Presentation.WorkOrder.Controls
+{
+    public class WorkOrderControl : FieldControl, IWorkOrderControl
+    {
+        private readonly TextBox _number, _policy, _memo, _reference;
+        private readonly DateTimePicker _date, _due;
+        private readonly ComboBox _customer, _quoteTo, _vehicle, _term;
+        private readonly ContactsCombo _contact;
+        private readonly Label _subtotal, _tax, _total, _taxType;
+        private readonly LineItemGrid _lineItems;
+        private readonly TechnicianGrid _mechanics;
+        private readonly ComboBox _status;
+        private readonly NumericUpDown _jobType;
+
+        public WorkOrderControl()
+        {
+            _number = TextField("Work order no.");
+            _date = Field("Date", new DateTimePicker());
+            _customer = Combo("Customer", null, "CustomerName", "Id");
+            _quoteTo = Combo("Invoice to", null, "CustomerName", "Id");
+            _vehicle = Combo("Vehicle", null, "RegistrationNo", "Id");
+            _contact = Field("Contact", new ContactsCombo { OwnerType = TordeMex.EntityType.Customer });
+            _term = Combo("Payment term", null, "Description", "Id");
+            _due = Date("Due");
+            _status = Combo("Status", EnumItems(typeof(TordeMex.WorkOrderStatus)));
+            _jobType = Number("Job type", 0);
+            _policy = TextField("Insurance claim no.");
+            _reference = TextField("Reference");
+            _memo = TextField("Memo");
+            _lineItems = Field("Line items", new LineItemGrid { Height = 220 });
+            _mechanics = Field("Technicians", new TechnicianGrid { Height = 120 });
+            _subtotal = Field("Subtotal", new Label());
+            _taxType = Field("Tax type", new Label());
+            _tax = Field("Tax", new Label());
+            _total = Field("Total", new Label());
+            _customer.SelectedIndexChanged += (s, e) => LoadVehicles();
+            _quoteTo.SelectedIndexChanged += (s, e) => { if (InvoiceToChanged != null) InvoiceToChanged(this, e); };
+            _lineItems.ButtonClick += (s, t, e) => { if (GridActionClick != null) GridActionClick(s, t, e); };
+            _mechanics.ButtonClick += (s, t, e) => { if (MechanicActionClick != null) MechanicActionClick(s, t, e); };
+        }
+
+        public event ButtonClickEventHandler GridActionClick;
+        public event Action<Dictionary<DTO.WorkOrder, DTO.LineItem[]>> DataNeeded;
+        public event ButtonClickEventHandler MechanicActionClick;
+        public event EventHandler InvoiceToChanged;
+
+        public string WorkOrderNumber { get { return _number.Text; } set { _number.Text = value; } }
+        public DateTime WorkOrderDate { get { return _date.Value; } set { _date.Value = value; } }
+        public Guid CustomerId { get { return _customer.SelectedValue as Guid? ?? Guid.Empty; } set { _customer.SelectedValue = value; } }
+        public Guid? ContactId { get { return _contact.ContactId == Guid.Empty ? (Guid?)null : _contact.ContactId; } set { _contact.ContactId = value ?? Guid.Empty; } }
+        public Guid VehicleId { get { return _vehicle.SelectedValue as Guid? ?? Guid.Empty; } set { _vehicle.SelectedValue = value; } }
+        public Guid PaymentTermId { get { return _term.SelectedValue as Guid? ?? Guid.Empty; } set { _term.SelectedValue = value; } }
+        public DateTime? DueDate { get { return GetDate(_due); } set { SetDate(_due, value); } }
+        public int StatusId { get { return _status.SelectedValue as int? ?? 0; } set { _status.SelectedValue = value; } }
+        public int? JobType { get { return _jobType.Value == 0 ? (int?)null : (int)_jobType.Value; } set { _jobType.Value = value ?? 0; } }
+        public IWorkOrderTechnicianGrid MechanicControl { get { return _mechanics; } }
+        public Guid InvoiceTo { get { return _quoteTo.SelectedValue as Guid? ?? Guid.Empty; } set { _quoteTo.SelectedValue = value; } }
+        public Guid DefaultInvoiceTo { get; set; }
+        public string InsuranceClaimNumber { get { return _policy.Text; } set { _policy.Text = value; } }
+        public string Memo { get { return _memo.Text; } set { _memo.Text = value; } }
+        public string Reference { get { return _reference.Text; } set { _reference.Text = value; } }
+        public ILineItemGrid LineItemsControl { get { return _lineItems; } }
+        public decimal Subtotal { set { _subtotal.Text = value.ToString("N2"); } }
+        public decimal TaxTotal { set { _tax.Text = value.ToString("N2"); } }
+        public decimal Total { set { _total.Text = value.ToString("N2"); } }
+        public bool AllowEditCustomer { set { _customer.Enabled = value; } }
+        public bool? IncludeInActiveCustomer { set; private get; }
+        public string TaxType { set { _taxType.Text = value; } }
+
+        public void Setup()
+        {
+            _lineItems.Setup();
+            _contact.Setup();
+            var customers = Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest());
+            if (customers.Success)
+            {
+                _customer.DataSource = customers.Customers;
+                _quoteTo.DataSource = customers.Customers.Clone();
+            }
+            var terms = Agent.AccountReceivableService.FindPaymentTerm(new FindPaymentTermRequest());
+            if (terms.Success) _term.DataSource = terms.PaymentTerms;
+        }
+
+        public Dictionary<DTO.WorkOrder, DTO.LineItem[]> GetData()
+        {
+            var data = new Dictionary<DTO.WorkOrder, DTO.LineItem[]>();
+            if (DataNeeded != null) DataNeeded(data);
+            return data;
+        }
+
+        public void InitialFocus()
+        {
+            _customer.Focus();
+        }
+
+        private void LoadVehicles()
+        {
+            _contact.OwnerId = CustomerId;
+            _vehicle.DataSource = null;
+            if (CustomerId == Guid.Empty) return;
+            var response = Agent.AccountReceivableService.FindVehicleSummary(new FindVehicleSummaryRequest { CustomerId = CustomerId });
+            if (response.Success) _vehicle.DataSource = response.Vehicles;
+            _vehicle.DisplayMember = "RegistrationNo";
+            _vehicle.ValueMember = "Id";
+        }
+    }
+}
