@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using Qualetec.DorlaBex.Proxy;
-using Qualetec.DorlaBex.Service.Common.Enums;
+using LicenseType = TordeMex.LicenseType;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.DorlaBex.Service.Contracts;
@@ -38,7 +38,6 @@ using Qualetec.Windows.Presentation.Privilege.Controls;
 using Qualetec.Windows.Presentation.Receive.Controls;
 using Qualetec.Windows.Presentation.SupplierInvoice.Controls;
 using Qualetec.Windows.Presentation.Vehicle.Controls;
-using TordeMex = Qualetec.Windows.Common.Enums;
 
 namespace Qualetec.Plugins.Core
 {

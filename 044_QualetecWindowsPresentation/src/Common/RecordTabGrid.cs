@@ -40,7 +40,7 @@ namespace Qualetec.Windows.Presentation.Common
         protected IEnumerable<T> Result(ResponseBase response, IEnumerable<T> records)
         {
             if (response.Success) return records ?? new T[0];
-            ApplicationManager.MessageShowWarning(response.Message, "Unable to load " + Text);
+            ApplicationManager.MessageShowWarning(response.Message, "Unable to load records");
             return null;
         }
 
