@@ -37,7 +37,7 @@ namespace Qualetec.Plugins.Accounting.Controllers
             FindPreferenceResponse preferenceResponse = Agent.PreferenceService.FindPreference(
                 new FindPreferenceRequest()
                 {
-                    PreferenceType = PreferenceType.ACCOUNTING
+                    PreferenceType = (int) ArgsType.Accounting
                 });
 
             if (preferenceResponse.Success)
@@ -46,7 +46,7 @@ namespace Qualetec.Plugins.Accounting.Controllers
                     new FindPreferenceValueRequest()
                     {
                         PreferenceId = preferenceResponse.Preferences.FirstOrDefault().Id,
-                        PreferenceType = PreferenceType.ACCOUNTING
+                        PreferenceType = (int) ArgsType.Accounting
                     });
 
                 if (findPreferenceValueResponse.Success)
@@ -83,10 +83,10 @@ namespace Qualetec.Plugins.Accounting.Controllers
                 List<ComboItem<int>> comboItems = new List<ComboItem<int>>();
 
                 if (_pluginAccounting.SupportsClientExport)
-                    comboItems.Add(new ComboItem<int>((int) ImportOption.Client, "Client"));
+                    comboItems.Add(new ComboItem<int>((int) AccountingEnum.ImportOption.Client, "Client"));
 
                 if (_pluginAccounting.SupportsSupplierExport)
-                    comboItems.Add(new ComboItem<int>((int)ImportOption.Supplier, "Supplier"));
+                    comboItems.Add(new ComboItem<int>((int)AccountingEnum.ImportOption.Supplier, "Supplier"));
 
                 combo.DataSource = comboItems;
             }

@@ -10,6 +10,8 @@ namespace Qualetec.Plugins.Accounting.Forms
     {
         event EventHandler ExportOptionChanged;
 
+        event EventHandler RefreshRequired;
+
         int SelectedExportOption { get; set; }
         
         Panel Container { get; }

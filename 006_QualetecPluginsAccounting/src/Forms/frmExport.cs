@@ -76,9 +76,20 @@ namespace Qualetec.Plugins.Accounting.Forms
             }
         }
 
+        /// <summary>
+        /// After an export the form stays open; RefreshRequired asks for the next one.
+        /// </summary>
+        public override void Save()
+        {
+            base.Save();
+            if (RefreshRequired != null) RefreshRequired(this, EventArgs.Empty);
+        }
+
         #region IExportView Members
 
         public event EventHandler ExportOptionChanged;
+
+        public event EventHandler RefreshRequired;
 
         #endregion
     }

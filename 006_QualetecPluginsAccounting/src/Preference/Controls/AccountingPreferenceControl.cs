@@ -9,13 +9,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Qualetec.Plugins.Accounting.Controllers;
-using Qualetec.Plugins.Accounting.Enums;
-using Qualetec.Windows.Common.Help.HelpFile;
+using static Qualetec.Windows.Common.Help.HelpFile;
 using Qualetec.Windows.Common.Plugins;
 using Qualetec.Windows.Controls;
 using Qualetec.Windows.Controls.Editor;
 using Qualetec.Windows.Interfaces;
-using Qualetec.Plugins.Accounting.Resources;
 using Qualetec.DorlaBex.Model;
 
 namespace Qualetec.Plugins.Accounting.Preference.Controls
@@ -81,6 +79,11 @@ namespace Qualetec.Plugins.Accounting.Preference.Controls
         {
             get { return base.IsDirty; }
             set { base.IsDirty = value; }
+        }
+
+        public IPreferenceValue[] GetValues()
+        {
+            throw new NotSupportedException();
         }
 
         public bool IsValid()
