@@ -2,7 +2,6 @@ using System;
 using Qualetec.Windows.Common.Manager;
 using System.Windows;
 using Qualetec.Windows.Common.Commands;
-using Qualetec.Windows.Builder.Booking;
 using Qualetec.Windows.Presenter.Booking;
 using Qualetec.Windows.View.Booking;
 

@@ -6,7 +6,6 @@ using Qualetec.Windows.Builder;
 using Qualetec.Windows.Common.Manager;
 using TraceLevel=System.Diagnostics.TraceLevel;
 using TraceSwitch=System.Diagnostics.TraceSwitch;
-using Qualetec.Windows.Spindle;
 using System.Diagnostics;
 using Qualetec.Windows.Common.Commands;
 using Qualetec.Windows.Presenter.Booking;

@@ -7,8 +7,6 @@ using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.Presentation.Document;
 using Qualetec.Windows.Presenter;
 using System.Windows.Forms;
-using Qualetec.Windows.Interfaces.MessageBoxAdapter;
-using Qualetec.Windows.Utilities;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Commands;
 

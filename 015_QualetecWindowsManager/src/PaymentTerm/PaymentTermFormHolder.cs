@@ -1,5 +1,5 @@
 using Qualetec.Windows.Common;
-using Qualetec.Windows.Common.TordeMex;
+using TordeMex;
 using Qualetec.Windows.Interfaces;
 using System;
 

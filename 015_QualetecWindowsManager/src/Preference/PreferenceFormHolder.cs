@@ -17,7 +17,7 @@ namespace Qualetec.Windows.Manager.Preference
 
             if (returnValue)
             {
-                returnValue = Common.ApplicationSession.UserHasPrivilege(Common.TordeMex.Privilege.ManagePreferences, true);
+                returnValue = Common.ApplicationSession.UserHasPrivilege(TordeMex.Privilege.ManagePreferences, true);
             }
 
             return returnValue;

@@ -4,7 +4,6 @@ using Qualetec.Windows.CommandInfos;
 using Qualetec.Windows.Interfaces;
 using Qualetec.Windows.Common.Manager;
 using Qualetec.Windows.Manager.Contracts;
-using Qualetec.Windows.Manager.Enums;
 using Qualetec.Windows.Presentation.ReceivePayment;
 using Qualetec.Windows.Presenter;
 using Qualetec.Windows.Presenter.ReceivePayment;

@@ -1,7 +1,6 @@
 using System;
 using Qualetec.Windows;
 using Qualetec.Windows.Common;
-using Qualetec.Windows.Manager.Enums;
 using TordeMex;
 
 namespace Qualetec.Windows.Manager.User

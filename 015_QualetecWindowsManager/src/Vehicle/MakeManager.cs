@@ -1,5 +1,4 @@
 using Qualetec.Windows.Common;
-using Qualetec.Windows.Common.Exceptions;
 using Qualetec.Windows.Common.Events;
 using Qualetec.Windows.Common.Manager;
 using Qualetec.Windows.Commands;
@@ -11,10 +10,7 @@ using Qualetec.Windows.View.Make;
 using Qualetec.Windows.Presenter.Vehicle;
 using Qualetec.Windows.Builder;
 using Qualetec.Windows.Presenter;
-using Qualetec.Windows.Common.PresentationCache;
 using Qualetec.Windows.CommandInfos;
-using Qualetec.DorlaBex.Service.Common.DataContracts;
-using Qualetec.DorlaBex.Service.Contracts.DataContracts;
 using Qualetec.Windows.Common.CommandInfos;
 
 namespace Qualetec.Windows.Manager.Vehicle

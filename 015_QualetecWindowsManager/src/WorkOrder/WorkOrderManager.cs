@@ -1,5 +1,4 @@
 using Qualetec.Windows.Common;
-using Qualetec.Windows.Common.Exceptions;
 using Qualetec.Windows.Common.Events;
 using Qualetec.Windows.Common.Manager;
 using Qualetec.Windows.Commands;
@@ -12,10 +11,7 @@ using Qualetec.Windows.View.WorkOrder;
 using Qualetec.Windows.Presenter.WorkOrder;
 using Qualetec.Windows.Builder;
 using Qualetec.Windows.Presenter;
-using Qualetec.Windows.Common.PresentationCache;
 using Qualetec.Windows.CommandInfos;
-using Qualetec.DorlaBex.Service.Common.DataContracts;
-using Qualetec.DorlaBex.Service.Contracts.DataContracts;
 
 namespace Qualetec.Windows.Manager.WorkOrder
 {

@@ -23,8 +23,12 @@ namespace Qualetec.Windows.Presentation.Common
 
         protected void Arrange(Control criteria, QualetecGrid grid)
         {
-            grid.Dock = DockStyle.Fill;
-            Controls.Add(grid);
+            if (grid != null)
+            {
+                grid.Dock = DockStyle.Fill;
+                Controls.Add(grid);
+                grid.ButtonClick += (s, t, e) => RaiseButtonClick(t);
+            }
             Controls.Add(_actions);
             if (criteria != null)
             {
@@ -32,7 +36,6 @@ namespace Qualetec.Windows.Presentation.Common
                 criteria.Height = Math.Min(criteria.Height, 200);
                 Controls.Add(criteria);
             }
-            grid.ButtonClick += (s, t, e) => RaiseButtonClick(t);
         }
 
         protected void RaiseButtonClick(ButtonType type)

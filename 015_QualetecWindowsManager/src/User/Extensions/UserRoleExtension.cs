@@ -1,6 +1,5 @@
 using Qualetec.Windows.Plugins;
 using Qualetec.Windows.Common.Plugins;
-using Qualetec.Windows.Manager.Enums;
 using Qualetec.Windows.Common.Plugins.Conditions;
 using Qualetec.Windows.Plugins.Conditions;
 using Qualetec.Windows.Presentation.Role.Controls;
@@ -18,10 +17,10 @@ namespace Qualetec.Windows.Manager.User.Extensions
 
         public override void PluginInitialize()
         {
-            var context = new PluginConditionContext(PluginConditionContext.ContextCheckType.Mode, FormMode.Edit);
+            var context = new PluginConditionContext(PluginConditionContext.ContextCheckType.AcceptableContexts, FormMode.Edit);
 
             var tab = new PluginTab("UserManager", true, "tabUser");
-            var tabItem = new PluginTabPage(typeof(RoleControl), "Security", "tabSecurity", parentTab: "General");
+            var tabItem = new PluginTabPage(typeof(RoleControl), "Security", "tabSecurity", insertAfterTabPageText: "General");
             tab.TabItems.Add(tabItem);
             tab.Conditions.Add(context);
             Tabs.Add(tab);
