@@ -22,6 +22,11 @@ namespace Qualetec.Windows.Manager.Export
 
         }
 
+        protected override Builder.FormBuilder CreateFormBuilder(IFormInformation formInfo, Commands.Command command = null)
+        {
+            return new ExportFormBuilder(formInfo);
+        }
+
         public override Presenter.IPresenter CreateSearchPresenter(Commands.Command command, CommandInfos.ICommandInfo commandInfo)
         {
             return new ExportPresenter(command.FormBuilder.Form as IExportView, commandInfo as ExportCommandInfo);

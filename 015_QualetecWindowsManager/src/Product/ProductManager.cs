@@ -48,19 +48,19 @@ namespace Qualetec.Windows.Manager.Product
             IPresenter presenter = null;
             switch (productCI.ProductType)
             {
-                case Common.TordeMex.ProductType.Inventory:
+                case TordeMex.ProductType.Inventory:
                     presenter = new AddProductInventoryPresenter(command as Common.Commands.AddCommand, productCI);
                     break;
-                case Common.TordeMex.ProductType.Kit:
+                case TordeMex.ProductType.Kit:
                     presenter = new AddProductKitPresenter(command.FormBuilder.Form as IProductKitView, productCI);
                     break;
-                case Common.TordeMex.ProductType.NonStockItem:
+                case TordeMex.ProductType.NonStockItem:
                     presenter = new AddProductPresenter(command as Common.Commands.AddCommand, productCI);
                     break;
-                case Common.TordeMex.ProductType.ServiceItem:
+                case TordeMex.ProductType.ServiceItem:
                     presenter = new AddServiceItemPresenter(command, productCI);
                     break;
-                case Common.TordeMex.ProductType.KitChild:
+                case TordeMex.ProductType.KitChild:
                     presenter = new AddProductKitChildPresenter(command.FormBuilder.Form as IAddLineItemView, productCI);
                     break;
 
@@ -85,19 +85,19 @@ namespace Qualetec.Windows.Manager.Product
 
             switch (productCI.ProductType)
             {
-                case Common.TordeMex.ProductType.Inventory:
+                case TordeMex.ProductType.Inventory:
                     presenter = new EditProductInventoryPresenter(command.FormBuilder.Form as IProductView, productCI);
                     break;
-                case Common.TordeMex.ProductType.Kit:
+                case TordeMex.ProductType.Kit:
                     presenter = new EditProductKitPresenter(command.FormBuilder.Form as IProductKitView, productCI);
                     break;
-                case Common.TordeMex.ProductType.NonStockItem:
+                case TordeMex.ProductType.NonStockItem:
                     presenter = new EditProductPresenter(command.FormBuilder.Form as IProductView, productCI);
                     break;
-                case Common.TordeMex.ProductType.ServiceItem:
+                case TordeMex.ProductType.ServiceItem:
                     presenter = new EditServiceItemPresenter(command, productCI);
                     break;
-                case Common.TordeMex.ProductType.KitChild:
+                case TordeMex.ProductType.KitChild:
                     presenter = new EditProductKitChildPresenter(command.FormBuilder.Form as ILineItemView, productCI);
                     break;
 
@@ -128,7 +128,7 @@ namespace Qualetec.Windows.Manager.Product
 
                     commandInfo = new Common.CommandInfos.ProductCommandInfo();
 
-                    if (commandInfo.ProductType != Common.TordeMex.ProductType.KitChild)
+                    if (commandInfo.ProductType != TordeMex.ProductType.KitChild)
                     {
 
                         using (frmProductType form = new frmProductType()

@@ -39,6 +39,12 @@ namespace Qualetec.Windows.Presenter.Import
                     return;
                 }
             }
+            else if (property.PropertyType == typeof(bool))
+            {
+                bool result;
+                if (bool.TryParse(value, out result))
+                    property.SetValue(obj, result, null);
+            }
             else
             {
                 if (property.PropertyType == typeof(string) && field.ToLowerCase && !string.IsNullOrWhiteSpace(value))

@@ -42,7 +42,10 @@ namespace Qualetec.Tests.Support
                 Settings.Default["ConnectionString"] = DatabaseFolder;
                 Settings.Default["DatabaseBackupLocation"] = Path.Combine(Root, "Backup");
                 _service = new DorlaBexService();
-                _service.StartService();
+                // Opened on a thread of its own: a host opened where a WinForms form lives would dispatch to that thread.
+                var start = new System.Threading.Thread(_service.StartService);
+                start.Start();
+                start.Join();
                 Agent.SetServiceDetails("localhost", Port, 1);
             }
         }
