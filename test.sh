@@ -4,8 +4,9 @@ set -o pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build Qualetec.slnx -nologo -v q -clp:ErrorsOnly || exit 1
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
-mono "$runner" tests/Qualetec.Tests/bin/Debug/Qualetec.Tests.dll -noshadow -parallel none -xml tests/result.xml "$@"
+# The runner sits beside the tests so that the client's start folder (plug-ins, Plugins/, its .config) is theirs.
+cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/*.* tests/Qualetec.Tests/bin/Debug/
+mono tests/Qualetec.Tests/bin/Debug/xunit.console.exe tests/Qualetec.Tests/bin/Debug/Qualetec.Tests.dll -noshadow -parallel none -xml tests/result.xml "$@"
 rc=$?
 python3 - <<'PY' || exit 1
 import xml.etree.ElementTree as E

@@ -50,7 +50,8 @@ namespace CodeFluent.Runtime.Design
         public RibbonPanel()
         {
             AutoSize = true;
-            var flow = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, WrapContents = false };
+            AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            var flow = new FlowLayoutPanel { Location = new Point(3, 16), AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false };
             Controls.Add(flow);
             Items = new RibbonCollection<RibbonItem>(flow.Controls.Add);
         }

@@ -25,13 +25,14 @@ namespace Qualetec.Tests.Support
         public static string DatabaseFolder { get { return Path.Combine(Root, "Database"); } }
         public static int Port { get; private set; }
 
-        public static void Start()
+        /// <summary>Starts the server once, on a fresh temporary folder or on the folder given (the try program's).</summary>
+        public static void Start(string root = null)
         {
             lock (Sync)
             {
                 if (_service != null)
                     return;
-                Root = Path.Combine(Path.GetTempPath(), "qualetec-server-" + Guid.NewGuid().ToString("N"));
+                Root = root ?? Path.Combine(Path.GetTempPath(), "qualetec-server-" + Guid.NewGuid().ToString("N"));
                 var listener = new TcpListener(IPAddress.Loopback, 0);
                 listener.Start();
                 Port = ((IPEndPoint)listener.LocalEndpoint).Port;
