@@ -168,6 +168,10 @@ namespace Qualetec.DorlaBex.Proxy.WebProxy
             TResponse response = new TResponse();
             TChannel serviceChannel = default(TChannel);
             bool isSuccess = false;
+            // Mono's WCF client hands the reply to the caller's synchronisation context, which a UI thread waiting
+            // for that reply never runs; the call is made without one, as .NET's synchronous calls are.
+            var callerContext = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 if (request == null)
@@ -234,6 +238,7 @@ namespace Qualetec.DorlaBex.Proxy.WebProxy
             }
             finally
             {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(callerContext);
                 if (!isSuccess)
                 {
                     if (serviceChannel != null)

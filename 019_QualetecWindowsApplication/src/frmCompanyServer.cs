@@ -2,14 +2,15 @@
  * A dialog that collects a server name, port and protocol and shows the composed address in a
  * read-only preview box that is rebuilt as the user types. The OK button is enabled only while
  * that composition is valid. Clicking it points the shared Proxy.Agent at the server and asks it
- * for company information. A non-null answer saves the server through ApplicationSession and
- * closes the form, and anything else shows a warning. Event handlers are attached when the form is
+ * for company information. A server that answers is saved through ApplicationSession and the
+ * form closes; one that cannot be reached shows a warning. Event handlers are attached when the form is
  * first shown and detached when it closes.
  */
 using Qualetec.Windows.Common;
 using Qualetec.Windows.Common.Database;
 using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.Request;
+using Qualetec.DorlaBex.Service.Common.Response;
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -170,7 +171,7 @@ namespace Qualetec.Windows.Application
             Qualetec.DorlaBex.Proxy.Agent.AbortServices();
 
 
-            Company company;
+            CompanyInfoResponse company;
             try
             {
                 ApplicationManager.ApplicationBusy(true);
@@ -181,7 +182,8 @@ namespace Qualetec.Windows.Application
                 ApplicationManager.ApplicationBusy(false);
             }
 
-            return company != null;
+            // A server that answers is kept, with or without a company yet (a fresh one is activated at login).
+            return company.Success;
         }
 
 
@@ -247,7 +249,7 @@ namespace Qualetec.Windows.Application
             }
 
             var endpointDiscoveryMetadata = endpointResult[0];
-            var company = GetCompany(endpointDiscoveryMetadata.Address.Uri.Host, endpointDiscoveryMetadata.Address.Uri.Port, GetCommunicationProtocol(endpointDiscoveryMetadata.Address.Uri.Scheme));
+            var company = GetCompany(endpointDiscoveryMetadata.Address.Uri.Host, endpointDiscoveryMetadata.Address.Uri.Port, GetCommunicationProtocol(endpointDiscoveryMetadata.Address.Uri.Scheme)).CompanyInfo;
 
             return new ServiceItem(endpointDiscoveryMetadata.Address.Uri.Host, endpointDiscoveryMetadata.Address.Uri.Port , company == null ? "" : company.CompanyName);
         }
@@ -257,10 +259,10 @@ namespace Qualetec.Windows.Application
         /// SetServiceDetails changes the agent's shared target, so later CompanyService calls
         /// anywhere go to this server until it is set again.
         /// </summary>
-        private Company GetCompany(string machineName, int port, int protocolType)
+        private CompanyInfoResponse GetCompany(string machineName, int port, int protocolType)
         {
             Qualetec.DorlaBex.Proxy.Agent.SetServiceDetails(machineName, port, protocolType);
-            return Qualetec.DorlaBex.Proxy.Agent.CompanyService.GetCompanyInformation(new CompanyInfoRequest()).CompanyInfo;
+            return Qualetec.DorlaBex.Proxy.Agent.CompanyService.GetCompanyInformation(new CompanyInfoRequest());
         }
 
     }

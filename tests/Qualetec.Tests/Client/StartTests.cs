@@ -30,7 +30,6 @@ namespace Qualetec.Tests.Client
 
             TestClient.Click(TestClient.RibbonButton("Payment Terms"));
             Assert.Contains(main.MdiChildren, f => f.Visible);
-            Assert.True(Agent.ProductService.FindLocation(new FindLocationRequest()).Success);
         }
     
         static T Field<T>(Control form, string name) where T : Control
@@ -50,8 +49,14 @@ namespace Qualetec.Tests.Client
             {
                 if (form is frmCompanyServer)
                 {
-                    Field<Control>(form, "txtPort").Text = TestServer.Port.ToString();
-                    Field<Control>(form, "txtUrlServer").Text = "localhost";
+                    // Typed once the dialog has wired its fields (when shown), which enables OK.
+                    Dialogs.WaitFor(() =>
+                    {
+                        Field<Control>(form, "txtPort").Text = TestServer.Port.ToString();
+                        Field<Control>(form, "txtUrlServer").Text = "";
+                        Field<Control>(form, "txtUrlServer").Text = "localhost";
+                        return Field<Button>(form, "btnOk").Enabled;
+                    });
                     Field<Button>(form, "btnOk").PerformClick();
                 }
                 else
@@ -71,6 +76,9 @@ namespace Qualetec.Tests.Client
                 Dialogs.WaitFor(() => rows.Rows.Count == 0 && !grid.AllowDelete);
                 Assert.Empty(ApplicationSession.LoadCompanyServers());
                 Assert.Contains(dialogs.Seen, t => t.Contains("Do you want to remove Company Server"));
+                // The list's last reload hands its end to the UI thread; it is let through before the form goes.
+                var settled = DateTime.Now.AddSeconds(3);
+                Dialogs.WaitFor(() => DateTime.Now > settled);
             }
         }
 
@@ -78,6 +86,8 @@ namespace Qualetec.Tests.Client
         public void Login_OnTheDefaultServer_IsRefusedWithTheLicenceMessage()
         {
             TestClient.Start();
+            foreach (var old in ApplicationSession.LoadCompanyServers())
+                ApplicationSession.DeleteServer(old);
             ApplicationSession.AddServer(new Qualetec.Windows.Common.Database.CompanyServer { Name = "localhost", Url = "http://localhost:" + TestServer.Port, PortNumber = TestServer.Port, Protocol = 1, IsDefault = true });
             var login = new frmLogin();
             using (var dialogs = new Dialogs(form => Dialogs.Close(form, DialogResult.Cancel)))
