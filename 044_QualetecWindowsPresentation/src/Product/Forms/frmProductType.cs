@@ -8,10 +8,10 @@ namespace Qualetec.Windows.Presentation.Product.Forms
 {
     public class frmProductType : Form
     {
-        private readonly RadioButton _inventory = new RadioButton { Text = "Stock item", AutoSize = true };
-        private readonly RadioButton _nonInventory = new RadioButton { Text = "Non-stock item", AutoSize = true, Checked = true };
-        private readonly RadioButton _service = new RadioButton { Text = "Service item", AutoSize = true };
-        private readonly RadioButton _kit = new RadioButton { Text = "Kit", AutoSize = true };
+        private readonly RadioButton _inventory = new RadioButton { Name = "rbInventory", Text = "Stock item", AutoSize = true };
+        private readonly RadioButton _nonInventory = new RadioButton { Name = "rbNonInventory", Text = "Non-stock item", AutoSize = true, Checked = true };
+        private readonly RadioButton _service = new RadioButton { Name = "rbService", Text = "Service item", AutoSize = true };
+        private readonly RadioButton _kit = new RadioButton { Name = "rbKit", Text = "Kit", AutoSize = true };
 
         public frmProductType()
         {
@@ -31,10 +31,12 @@ namespace Qualetec.Windows.Presentation.Product.Forms
             ClientSize = new System.Drawing.Size(240, 190);
         }
 
+        private bool _allowInventory = true;
+
         public bool AllowInventoryItem
         {
-            get { return _inventory.Visible; }
-            set { _inventory.Visible = value; if (!value && _inventory.Checked) _nonInventory.Checked = true; }
+            get { return _allowInventory; }
+            set { _allowInventory = _inventory.Visible = value; if (!value && _inventory.Checked) _nonInventory.Checked = true; }
         }
 
         public TordeMex.ProductType ProductType

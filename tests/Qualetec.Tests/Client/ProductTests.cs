@@ -1,0 +1,106 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Qualetec.DorlaBex.Proxy;
+using Qualetec.DorlaBex.Service.Common.DTO;
+using Qualetec.DorlaBex.Service.Common.Request;
+using Qualetec.Tests.Support;
+using Qualetec.Windows;
+using Qualetec.Windows.Common;
+using Qualetec.Windows.Common.CommandInfos;
+using Qualetec.Windows.Common.Commands;
+using Qualetec.Windows.Manager.Contracts;
+using Qualetec.Windows.Presentation.Category.Forms;
+using Qualetec.Windows.Presentation.Location.Forms;
+using Qualetec.Windows.Presentation.Product.Forms;
+using Xunit;
+
+namespace Qualetec.Tests.Client
+{
+    /// <summary>Products and inventory (F24-F27): products of each type, stock adjustment, categories, stock locations.</summary>
+    public class ProductTests
+    {
+        // The product service is first used before any form exists (see FrameworkTests.SignIn).
+        static void Start()
+        {
+            TestClient.Start();
+            Agent.ProductService.FindLocation(new FindLocationRequest());
+        }
+
+        static T Find<T>(Control parent) where T : Control
+        {
+            return parent.Controls.OfType<T>().FirstOrDefault() ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(c => c != null);
+        }
+
+        static T Open<T>(Action open) where T : Form
+        {
+            var before = TestClient.MainWindow.MdiChildren.OfType<T>().ToList();
+            open();
+            Dialogs.WaitFor(() => TestClient.MainWindow.MdiChildren.OfType<T>().Except(before).Any());
+            return TestClient.MainWindow.MdiChildren.OfType<T>().Except(before).Single();
+        }
+
+        [Fact]
+        public void AddStockItem_PickedInTheTypeDialog_IsSavedAsStockOnTheServer()
+        {
+            Start();
+            ProductForm form;
+            using (new Dialogs(d => { ((RadioButton)d.Controls.Find("rbInventory", true)[0]).Checked = true; Dialogs.Close(d, DialogResult.OK); }))
+                form = Open<ProductForm>(() => ApplicationManager.Manager<IProductManager>().Execute(new AddCommand()));
+            Assert.NotNull(form.InventoryControl);
+            form.ProductControl.ProductDescription = "Oil filter";
+            form.ProductControl.PartNumber = "OF-12";
+            form.ProductControl.UnitSell = 12.5m;
+            form.Save();
+
+            var saved = Agent.ProductService.FindProductSummary(new FindProductSummaryRequest()).Products.Single(p => p.Description == "Oil filter");
+            Assert.Equal((int)TordeMex.ProductType.Inventory, saved.ProductTypeId);
+            Assert.Equal(12.5m, saved.UnitSell);
+        }
+    
+        [Fact]
+        public void AdjustStock_NewQuantityInTheGrid_IsHeldOnTheServer()
+        {
+            Start();
+            var item = new ProductInventoryItem { Id = Guid.NewGuid(), ProductType = (int)TordeMex.ProductType.Inventory, ProductCode = "<<Generated>>", ProductDescription = "Brake pad" };
+            Assert.True(Agent.ProductService.AddProductInventoryItem(new AddProductInventoryItemRequest { Products = new[] { item } }).Success);
+
+            var form = Open<AdjustInventoryForm>(() => ApplicationManager.Manager<IAdjustInventoryManager>().Execute(new AdjustInventoryCommand(new ProductCommandInfo { UniqueId = item.Id })));
+            var grid = Find<DataGridView>(form);
+            Dialogs.WaitFor(() => grid.Rows.Count > 0);
+            grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Description"].Value == "Brake pad").Cells["NewQuantity"].Value = 7m;
+            form.Save();
+
+            var saved = Agent.ProductService.FindProductSummary(new FindProductSummaryRequest { ProductIds = new[] { item.Id } }).Products.Single();
+            Assert.Equal(7m, saved.QtyAvailable);
+        }
+
+        [Fact]
+        public void AddCategory_IsSaved_AndTheSameNameAgainIsRefused()
+        {
+            Start();
+            using (var dialogs = new Dialogs(d => Dialogs.Close(d, DialogResult.OK)))
+            {
+                foreach (var i in new[] { 1, 2 })
+                {
+                    var form = Open<CategoryForm>(() => ApplicationManager.Manager<ICategoryManager>().Execute(new AddCommand()));
+                    form.Category.Description = "Filters";
+                    form.Save();
+                }
+                Assert.Contains(dialogs.Seen, t => t.Contains("Unable to add category"));
+            }
+            Assert.Single(Agent.ProductService.FindCategory(new FindCategoryRequest()).Categories, c => c.CategoryName == "Filters");
+        }
+
+        [Fact]
+        public void AddLocation_IsSavedOnTheServer()
+        {
+            Start();
+            var form = Open<LocationForm>(() => ApplicationManager.Manager<ILocationManager>().Execute(new AddCommand()));
+            form.Location.LocationName = "Back shelf";
+            form.Save();
+
+            Assert.Single(Agent.ProductService.FindLocation(new FindLocationRequest()).Locations, l => l.LocationName == "Back shelf");
+        }
+    }
+}
