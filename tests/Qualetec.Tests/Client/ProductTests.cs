@@ -23,7 +23,7 @@ namespace Qualetec.Tests.Client
         // The product service is first used before any form exists (see FrameworkTests.SignIn).
         static void Start()
         {
-            TestClient.Start();
+            TestClient.Show();
             Agent.ProductService.FindLocation(new FindLocationRequest());
         }
 
