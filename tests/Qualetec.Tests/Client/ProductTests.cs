@@ -88,8 +88,8 @@ namespace Qualetec.Tests.Client
                     form.Save();
                 }
                 Assert.Contains(dialogs.Seen, t => t.Contains("Unable to add category"));
-            }
             Assert.Single(Agent.ProductService.FindCategory(new FindCategoryRequest()).Categories, c => c.CategoryName == "Filters");
+            }
         }
 
         [Fact]
