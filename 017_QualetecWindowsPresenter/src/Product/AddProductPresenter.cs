@@ -70,7 +70,7 @@ namespace Qualetec.Windows.Presenter.Product
         protected override void ProcessDataTobeSaved()
         {
             Product = ProductItem.CreateNew();
-            Product.ProductType = (int)TordeMex.ProductType.Stock;
+            Product.ProductType = (int)TordeMex.ProductType.NonInventory;
 
             base.ProcessDataTobeSaved();
         }

@@ -41,23 +41,25 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
-        public void AddStockItem_PickedInTheTypeDialog_IsSavedAsStockOnTheServer()
+        public void AddProduct_OfTheTypePickedInTheTypeDialog_IsSavedAsThatTypeOnTheServer()
         {
             Start();
-            ProductForm form;
-            using (new Dialogs(d => { ((RadioButton)d.Controls.Find("rbInventory", true)[0]).Checked = true; Dialogs.Close(d, DialogResult.OK); }))
-                form = Open<ProductForm>(() => ApplicationManager.Manager<IProductManager>().Execute(new AddCommand()));
-            Assert.NotNull(form.InventoryControl);
-            form.ProductControl.ProductDescription = "Oil filter";
-            form.ProductControl.PartNumber = "OF-12";
-            form.ProductControl.UnitSell = 12.5m;
-            form.Save();
+            foreach (var type in new[] { TordeMex.ProductType.Inventory, TordeMex.ProductType.NonInventory })
+            {
+                ProductForm form;
+                using (new Dialogs(d => { ((RadioButton)d.Controls.Find(type == TordeMex.ProductType.Inventory ? "rbInventory" : "rbNonInventory", true)[0]).Checked = true; Dialogs.Close(d, DialogResult.OK); }))
+                    form = Open<ProductForm>(() => ApplicationManager.Manager<IProductManager>().Execute(new AddCommand()));
+                Assert.Equal(type == TordeMex.ProductType.Inventory, form.InventoryControl != null);
+                form.ProductControl.ProductDescription = "Oil filter " + type;
+                form.ProductControl.UnitSell = 12.5m;
+                form.Save();
 
-            var saved = Agent.ProductService.FindProductSummary(new FindProductSummaryRequest()).Products.Single(p => p.Description == "Oil filter");
-            Assert.Equal((int)TordeMex.ProductType.Inventory, saved.ProductTypeId);
-            Assert.Equal(12.5m, saved.UnitSell);
+                var saved = Agent.ProductService.FindProductSummary(new FindProductSummaryRequest()).Products.Single(p => p.Description == "Oil filter " + type);
+                Assert.Equal((int)type, saved.ProductTypeId);
+                Assert.Equal(12.5m, saved.UnitSell);
+            }
         }
-    
+
         [Fact]
         public void AdjustStock_NewQuantityInTheGrid_IsHeldOnTheServer()
         {
