@@ -34,7 +34,7 @@ namespace Qualetec.Windows.Presentation.Common
 
         public T Selected
         {
-            get { return GridResult.DataSource != null && SelectedRecord is T ? (T)SelectedRecord : default(T); }
+            get { return GridResult.DataSource != null && GridResult.Rows.Count > 0 && SelectedRecord is T ? (T)SelectedRecord : default(T); }
         }
 
         public Guid CurrentRow

@@ -1,6 +1,7 @@
 /*
  * The plain add/edit screen: the view's controls stacked in a tab control above the commit bar.
- * A change in any FieldControl enables the commit button (Update(true)).
+ * A change in any FieldControl enables the commit button (Update(true)). The tab control is named
+ * as plug-ins look it up: "tab" and the form's name without "Form" (tabCustomer, tabRole, ...).
  */
 using System.Windows.Forms;
 using Qualetec.Windows.Forms;
@@ -14,6 +15,7 @@ namespace Qualetec.Windows.Presentation.Common
 
         public ModeForm()
         {
+            _tabs.Name = "tab" + GetType().Name.Replace("Form", "");
             Controls.Add(_tabs);
             _tabs.BringToFront();
             ClientSize = new System.Drawing.Size(560, 480);

@@ -1,0 +1,148 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Qualetec.DorlaBex.Proxy;
+using Qualetec.DorlaBex.Service.Common.Request;
+using Qualetec.Tests.Support;
+using Qualetec.Windows.Commands;
+using Qualetec.Windows.Common.CommandInfos;
+using Qualetec.Windows.Common.Commands;
+using Qualetec.Windows.Common.Manager;
+using Qualetec.Windows.Forms;
+using Qualetec.Windows.Interfaces;
+using Qualetec.Windows;
+using Qualetec.Windows.Manager.Contracts;
+using Qualetec.Windows.Controls.Grid;
+using Qualetec.Windows.View.Company;
+using Qualetec.Windows.View.CustomList;
+using Qualetec.Windows.View.Employee;
+using Qualetec.Windows.View.Insurance;
+using Qualetec.Windows.View.PaymentTerm;
+using Qualetec.Windows.View.Preference;
+using Qualetec.Windows.View.Role;
+using Qualetec.Windows.View.User;
+using Xunit;
+
+namespace Qualetec.Tests.Client
+{
+    /// <summary>Setup and security screens (issue 15, F28–F35): each opened through its manager, filled and saved, checked on the server.</summary>
+    public class SetupTests
+    {
+        // Runs the command as the ribbon or calling screen does and returns the form it opened.
+        static Form Open<TManager>(Command command) where TManager : IWindowManager
+        {
+            TestClient.Show();
+            ApplicationManager.Manager<TManager>().Execute(command);
+            var form = command.FormBuilder.Form;
+            Dialogs.WaitFor(() => form.Visible);
+            return form;
+        }
+
+        // Clicks a ribbon button and returns the screen it opened.
+        static T Screen<T>(string button) where T : class
+        {
+            TestClient.Click(TestClient.RibbonButton(button));
+            T view = null;
+            Dialogs.WaitFor(() => (view = TestClient.MainWindow.MdiChildren.Where(f => f.Visible).OfType<T>().FirstOrDefault()) != null);
+            return view;
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+
+        static void Save(Form form)
+        {
+            ((QualetecFormMode)form).CommitButton.PerformClick();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void PaymentTerm_AddedThroughItsForm_IsOnTheServer()
+        {
+            var form = Open<IPaymentTermManager>(new AddCommand());
+            var term = ((IPaymentTermView)form).PaymentTerm;
+            term.PaymentName = "Net 14";
+            term.Description = "Fourteen days";
+            term.DueDays = 14;
+            Save(form);
+
+            var saved = Agent.AccountReceivableService.FindPaymentTerm(new FindPaymentTermRequest()).PaymentTerms.Single(p => p.PaymentTermName == "Net 14");
+            Assert.Equal(new object[] { "Fourteen days", 14 }, new object[] { saved.Description, saved.DaysDue });
+            ((Form)Screen<IFindPaymentTermView>("Payment Terms")).Close();
+        }
+
+        [Fact]
+        public void InsuranceCompany_AddedThroughItsForm_IsListedOnTheManageScreen()
+        {
+            var form = Open<IInsuranceCompanyManager>(new AddCommand());
+            var company = ((IInsuranceCompanyView)form).InsuranceCompanyControl;
+            company.CompanyCode = "AA1";
+            company.CompanyName = "Auto Assure";
+            company.Email = "claims@autoassure.test";
+            Save(form);
+
+            var saved = Agent.CompanyService.FindInsuranceCompany(new FindInsuranceCompanyRequest { CompanyCode = "AA1" }).InsuranceCompanies.Single();
+            Assert.Equal("Auto Assure", saved.CompanyName);
+            var manage = Screen<IFindInsuranceCompanyView>("Insurance Companies");
+            Dialogs.WaitFor(() => ((Form)manage).Text.Contains("(1)"));
+            ((Form)manage).Close();
+        }
+
+        [Fact]
+        public void User_AddedThroughItsForm_IsOnTheServer_ADuplicateNameIsRefused()
+        {
+            var form = Open<IUserManager>(new AddCommand());
+            var user = ((IUserView)form).User;
+            user.UserName = "clerk";
+            user.FirstName = "Mere";
+            user.LastName = "Clerk";
+            user.Password = "secret";
+            user.IsActive = true;
+            Save(form);
+            Assert.Equal("Mere", Agent.SecurityService.FindUser(new FindUserCredentialRequest { UserName = "clerk" }).Users.Single().FirstName);
+
+            form = Open<IUserManager>(new AddCommand());
+            user = ((IUserView)form).User;
+            user.UserName = "Administrator";
+            user.FirstName = "Other";
+            user.LastName = "Admin";
+            user.Password = "x";
+            using (var dialogs = new Dialogs(f => Dialogs.Close(f, DialogResult.OK)))
+            {
+                Save(form);
+                Dialogs.WaitFor(() => dialogs.Seen.Count > 0);
+            }
+            Assert.Single(Agent.SecurityService.FindUser(new FindUserCredentialRequest { UserName = "Administrator" }).Users);
+            form.Close();
+        }
+
+        [Fact]
+        public void Company_EditedFromTheRibbon_IsSavedOnTheServer()
+        {
+            var view = Screen<ICompanyView>("Company");
+            view.Company.GstNumber = "12-345-678";
+            view.Company.CompanyRegNumber = "REG 99";
+            Save((Form)view);
+
+            var company = Agent.CompanyService.GetCompanyInformation(new CompanyInfoRequest()).CompanyInfo;
+            Assert.Equal(new[] { "12-345-678", "REG 99" }, new[] { company.GstRegNumber, company.CompanyRegNumber });
+            ((Form)view).Close();
+        }
+
+        [Fact]
+        public void Preference_ValueChangedOnItsPage_IsSavedOnTheServer()
+        {
+            var view = Screen<IPreferenceView>("Preferences");
+            var grid = Descendants((Form)view).OfType<DataGridView>().First(g => g.Rows.Cast<DataGridViewRow>().Any(r => "SendEmailFrom".Equals(r.Cells[0].Value)));
+            var row = grid.Rows.Cast<DataGridViewRow>().First(r => "SendEmailFrom".Equals(r.Cells[0].Value));
+            row.Cells[1].Value = "office@workshop.test";
+            Save((Form)view);
+
+            var value = Agent.PreferenceService.FindPreferenceValue(new FindPreferenceValueRequest { PreferenceType = (int)TordeMex.PreferenceType.Email }).PreferenceValues.Single(v => v.PreferenceDescription == "SendEmailFrom");
+            Assert.Equal("office@workshop.test", value.Value);
+            ((Form)view).Close();
+        }
+    }
+}
