@@ -188,12 +188,19 @@ namespace Qualetec.DorlaBex.Business
                 Subject = request.Subject,
                 Attachements = request.Attachments,
                 IsBodyHtml = true,
-                Body = request.Message.BytesToString(),
-                Host = "smtp.gmail.com",
-                Port = 587,
-                Credentials = new NetworkCredential("mailer@mail.example", "<smtp-password>"),
-                EnableSsl = true
+                Body = request.Message.BytesToString()
             };
+            // The SMTP server is the one the e-mail preferences name.
+            var smtp = ((IPreferenceValueBusiness)ObjectFactory.Resolve<PreferenceValueBusiness>()).FindPreferenceValue(new FindPreferenceValueRequest { PreferenceType = (byte)TordeMex.PreferenceType.Email })
+                .PreferenceValues.ToDictionary(p => p.PreferenceDescription, p => p.Value);
+            emlClient.Host = smtp["SMTPMailHost"] as string;
+            emlClient.Port = (int)smtp["SmtpPort"];
+            emlClient.EnableSsl = (bool)smtp["EnableSSL"];
+            if ((bool)smtp["SmtpServerRequireAuth"])
+            {
+                emlClient.UseDefaultCredential = false;
+                emlClient.Credentials = new NetworkCredential(smtp["SmtpUserName"] as string, smtp["SmtpPassword"] as string);
+            }
 
             emlClient.Send();
 

@@ -1,36 +1,35 @@
 namespace TordeMex
 {
+    // Each name is also the file Library/<Name>.txt the translators read, so no value has two names.
     public enum Library
     {
-        CompanyLibrary = 0,
+        Company = 0,
 
-        CustomerLibrary = 1,
+        Customer = 1,
 
-        VehicleLibrary = 2,
+        Vehicle = 2,
 
-        MakeLibrary = 3,
+        VehicleMake = 3,
 
-        ModelLibrary = 4,
+        VehicleModel = 4,
 
-        EmployeeLibrary = 5,
+        Employee = 5,
 
-        WorkOrderLibrary = 6,
+        WorkOrder = 6,
 
-        InsuranceLibrary = 7,
+        InsuranceCompany = 7,
 
-        InvoiceLibrary = 8,
+        Invoice = 8,
 
-        QuoteLibrary = 9,
+        Quote = 9,
 
-        OrderLibrary = 10,
+        PurchaseOrder = 10,
 
-        SupplierLibrary = 11,
+        Supplier = 11,
 
-        SupplierInvoiceLibrary = 12,
+        SupplierInvoice = 12,
         
-        InvoiceStatementLibrary = 13,
-        Company = CompanyLibrary, Customer = CustomerLibrary, Vehicle = VehicleLibrary, VehicleMake = MakeLibrary, VehicleModel = ModelLibrary, Employee = EmployeeLibrary, WorkOrder = WorkOrderLibrary, InsuranceCompany = InsuranceLibrary,
-        Invoice = InvoiceLibrary, Quote = QuoteLibrary, PurchaseOrder = OrderLibrary, Supplier = SupplierLibrary, SupplierInvoice = SupplierInvoiceLibrary, FinanceSummary = InvoiceStatementLibrary
+        FinanceSummary = 13
     }
 
 }

@@ -30,7 +30,6 @@ namespace Qualetec.Windows.Presentation.Email.Forms
             page.Controls.Add(_body);
             _body.Dock = DockStyle.Fill;
             page.Controls.Add(_template);
-            _template.SelectedIndexChanged += (s, e) => { if (TemplateSelectionChanged != null) TemplateSelectionChanged(this, e); };
             ClientSize = new System.Drawing.Size(640, 560);
         }
 
@@ -64,6 +63,7 @@ namespace Qualetec.Windows.Presentation.Email.Forms
             var response = Agent.CompanyService.FindEmailTemplate(new FindEmailTemplateRequest());
             if (response.Success) _template.DataSource = response.EmailTemplates.ToList();
             _template.SelectedIndex = -1;
+            _template.SelectedIndexChanged += (s, e) => { if (TemplateSelectionChanged != null) TemplateSelectionChanged(this, e); };
             base.PrepareView();
         }
 
