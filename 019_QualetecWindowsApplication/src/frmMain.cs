@@ -94,6 +94,7 @@ namespace Qualetec.Windows.Application
             AddSearchButton<ITemplateManager>("Tools", "Templates", "Templates");
             AddSearchButton<IEmailTemplateManager>("Tools", "Templates", "Email Templates");
             AddSearchButton<ISMSTemplateManager>("Tools", "Templates", "SMS Templates");
+            AddSearchButton<ISmsManager>("Tools", "Templates", "Sent SMS");
 
             AddSearchButton<IReportTemplateManager>("Reports", "Report", "Report Templates");
         }

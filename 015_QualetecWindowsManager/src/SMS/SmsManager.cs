@@ -28,5 +28,10 @@ namespace Qualetec.Windows.Manager.SMS
             return new FindSmsSentPresenter(command);
         }
 
+        public override Presenter.IPresenter CreateSearchPresenter(Command command, CommandInfos.ICommandInfo commandInfo)
+        {
+            return CreateSmsSentPresenter(command);
+        }
+
     }
 }

@@ -13,6 +13,12 @@ using Qualetec.Windows;
 using Qualetec.Windows.Common;
 using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.View.Email;
+using Qualetec.Windows.View.SMS;
+using Qualetec.Windows.Common.Commands;
+using Qualetec.Windows.Presentation.Email.Forms;
+using Qualetec.Windows.Presentation.Template.Forms;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Qualetec.Tests.Client
@@ -25,7 +31,8 @@ namespace Qualetec.Tests.Client
             var prefs = Agent.PreferenceService.FindPreferenceValue(new FindPreferenceValueRequest { PreferenceType = (int)type }).PreferenceValues;
             foreach (var property in values.GetType().GetProperties())
                 prefs.Single(p => p.PreferenceDescription == property.Name).Value = property.GetValue(values);
-            Assert.True(Agent.PreferenceService.UpdatePreferenceValue(new UpdatePreferenceValueRequest { PreferenceValues = prefs }).Success);
+            var response = Agent.PreferenceService.UpdatePreferenceValue(new UpdatePreferenceValueRequest { PreferenceValues = prefs });
+            Assert.True(response.Success, response.Message);
         }
 
         static Customer AddCustomer(string name, string mobile)
@@ -34,7 +41,8 @@ namespace Qualetec.Tests.Client
             customer.CustomerName = name;
             customer.Email = name.Replace(" ", ".") + "@example.com";
             customer.Mobile = new Phone { AreaCode = "021", Number = mobile };
-            Assert.True(Agent.AccountReceivableService.AddCustomer(new AddCustomerRequest { Customers = new[] { customer } }).Success);
+            var response = Agent.AccountReceivableService.AddCustomer(new AddCustomerRequest { Customers = new[] { customer } });
+            Assert.True(response.Success, response.Message);
             return customer;
         }
 
@@ -43,6 +51,103 @@ namespace Qualetec.Tests.Client
             T view = null;
             Dialogs.WaitFor(() => (view = TestClient.MainWindow.MdiChildren.OfType<T>().LastOrDefault()) != null);
             return view;
+        }
+
+        static T Find<T>(Control parent, Func<T, bool> match) where T : Control
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c as T, Find(c, match) }).FirstOrDefault(c => c != null && match(c));
+        }
+
+        static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>SMS through the Vodafone NZ gateway's stand-in; returns where it keeps what it sends.</summary>
+        static string SetUpSmsGateway()
+        {
+            var gateway = Path.Combine(Path.GetDirectoryName(typeof(Qualetec.DorlaBex.Service.Common.SMS.VodafoneNZ).Assembly.Location), "VodafoneNZ");
+            Directory.CreateDirectory(gateway);
+            File.Delete(Path.Combine(gateway, "sms.json"));
+            File.WriteAllText(Path.Combine(gateway, "balance.json"), "{\"garage\": 20}");
+            SetPreferences(TordeMex.PreferenceType.SMS, new { SMSEnabled = true, SMSProvider = (int)TordeMex.SmsProvider.VodafoneNZ, SMSJsonSetting = "{\"UserName\":\"garage\",\"Password\":\"pw\"}" });
+            return Path.Combine(gateway, "sms.json");
+        }
+
+        [Fact]
+        public void EmailTemplates_AddedOnTheirScreen_AreKept_AndTheFieldLibraryListsTheMergeFields()
+        {
+            TestClient.Click(TestClient.RibbonButton("Email Templates"));
+            var form = Open<EmailTemplateForm>();
+            var tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+            foreach (var name in new[] { "Service " + tag, "Invoice " + tag })
+            {
+                Find<Button>(form, b => b.Text == "&New").PerformClick();
+                Field<TextBox>(form, "_name").Text = name;
+                Field<TextBox>(form, "_subject").Text = name + " for #Rego#";
+                Field<TextBox>(form, "_message").Text = "Dear #CustomerName#";
+                form.CommitButton.PerformClick();
+            }
+            var saved = Agent.CompanyService.FindEmailTemplate(new FindEmailTemplateRequest()).EmailTemplates.Where(t => t.TemplateName.EndsWith(tag)).ToList();
+            Assert.Equal(new[] { "Invoice " + tag + " for #Rego#", "Service " + tag + " for #Rego#" }, saved.Select(t => t.Subject).OrderBy(t => t));
+
+            Find<Button>(form, b => b.Text == "&Fields...").PerformClick();
+            var library = Application.OpenForms.OfType<FieldLibraryForm>().Single();
+            var keys = Field<ListView>(library, "lvFields").Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
+            Assert.Contains("CustomerName", keys);
+            Assert.Contains("Rego", keys);
+            library.Close();
+            form.Close();
+        }
+
+        [Fact]
+        public void Sms_ToTwoCustomers_IsSentThroughTheGateway_ListedInTheSentLog_AndResent()
+        {
+            TestClient.Show();
+            var sent = SetUpSmsGateway();
+            var tag = (Guid.NewGuid().GetHashCode() & 0xFFFFF).ToString("D7");
+            var to = new[] { AddCustomer("Text A" + tag, tag), AddCustomer("Text B" + tag, "9" + tag.Substring(1)) }
+                .Select(c => new ContactSummary { ContactName = c.CustomerName, Mobile = c.Mobile }).ToArray();
+            ApplicationManager.Manager<ISmsManager>().Execute(new SmsCommand(FormModal.Show, new SmsCommandInfo { To = to }));
+            var view = Open<ISmsView>();
+            view.SmsControl.Message = "Your car is ready " + tag;
+            using (var dialogs = new Dialogs(form => Dialogs.Close(form, DialogResult.OK)))
+                ((Qualetec.Windows.Forms.QualetecFormMode)view).CommitButton.PerformClick();
+            var messages = JArray.Parse(File.ReadAllText(sent)).Select(m => m["To"] + " " + m["Message"]).ToList();
+            Assert.Equal(to.Select(c => c.Mobile + " Your car is ready " + tag), messages);
+
+            TestClient.Click(TestClient.RibbonButton("Sent SMS"));
+            var log = Open<ICommunicationLogView>();
+            var grid = (Qualetec.Windows.Presentation.SMS.Controls.MessageSentGrid)log.Grid;
+            Dialogs.WaitFor(() => ((Form)log).Text.EndsWith(")") && grid.GridResult.Rows.Cast<DataGridViewRow>().Count(r => ((CommunicationLog)r.DataBoundItem).Destination == to[1].Mobile.ToString()) == 1);
+            var row = grid.GridResult.Rows.Cast<DataGridViewRow>().Single(r => ((CommunicationLog)r.DataBoundItem).Destination == to[1].Mobile.ToString());
+            grid.GridResult.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            using (var dialogs = new Dialogs(form => Dialogs.Close(form, DialogResult.OK)))
+            {
+                Find<Button>(grid, b => b.Text == "&Resend").PerformClick();
+                Assert.Contains("Message sent successfully.", dialogs.Seen.Single());
+            }
+            Assert.Equal(2, JArray.Parse(File.ReadAllText(sent)).Count(m => (string)m["To"] == to[1].Mobile.ToString()));
+            ((Form)log).Close();
+        }
+
+        [Fact]
+        public void Sms_WithoutAMessage_IsRefused()
+        {
+            TestClient.Show();
+            var sent = SetUpSmsGateway();
+            var customer = AddCustomer("Text C", "5550003");
+            ApplicationManager.Manager<ISmsManager>().Execute(new SmsCommand(FormModal.Show,
+                new SmsCommandInfo { To = new[] { new ContactSummary { ContactName = customer.CustomerName, Mobile = customer.Mobile } } }));
+            var view = Open<ISmsView>();
+            using (var dialogs = new Dialogs(form => Dialogs.Close(form, DialogResult.OK)))
+            {
+                ((Qualetec.Windows.Forms.QualetecFormMode)view).CommitButton.PerformClick();
+                Dialogs.WaitFor(() => dialogs.Seen.Any());
+                Assert.Contains("Please enter a recipient and a message.", dialogs.Seen.Single());
+            }
+            Assert.False(File.Exists(sent));
+            ((Form)view).Close();
         }
 
         [Fact]
@@ -68,7 +173,7 @@ namespace Qualetec.Tests.Client
                 Assert.Equal("Statement for " + customer.CustomerName, view.EmailHeader.Subject);
                 ((Qualetec.Windows.Forms.QualetecFormMode)view).CommitButton.PerformClick();
                 Dialogs.WaitFor(() => dialogs.Seen.Any());
-                Assert.Contains("Email sent successfully", dialogs.Seen.Single());
+                Assert.True(dialogs.Seen.Single().Contains("Email sent successfully"), string.Join(" | ", dialogs.Seen));
             }
             var mail = File.ReadAllText(Directory.GetFiles(folder).Single());
             Assert.Contains("To: " + customer.Email, mail);

@@ -32,7 +32,6 @@ namespace Qualetec.Windows.Presentation.SMS.Controls
             var select = Field("", new Button { Text = "&Select recipients..." });
             select.Click += (s, e) => SelectRecipients();
             _template = Combo("Template", null, "TemplateName", "Id");
-            _template.SelectedIndexChanged += (s, e) => { if (TemplateSelectionChanged != null) TemplateSelectionChanged(this, e); };
             _message = Field("Message", new TextBox { Multiline = true, Height = 120 });
             _balance = Field("Balance", new Label());
         }
@@ -61,6 +60,7 @@ namespace Qualetec.Windows.Presentation.SMS.Controls
             var response = Agent.CompanyService.FindSmsTemplate(new FindSmsTemplateRequest());
             if (response.Success) _template.DataSource = response.SmsTemplates.ToList();
             _template.SelectedIndex = -1;
+            _template.SelectedIndexChanged += (s, e) => { if (TemplateSelectionChanged != null) TemplateSelectionChanged(this, e); };
         }
 
         private void SelectRecipients()
