@@ -1,4 +1,5 @@
 using System;
+using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Commands;
 using Qualetec.Windows.Common.Presenter;
@@ -8,8 +9,7 @@ using Qualetec.Windows.View.Data;
 namespace Qualetec.Windows.Presenter.Data
 {
     /// <summary>
-    /// The import/export hub: opens the customer import or the data export screen.
-    /// Only customers can be imported yet; the vehicle and invoice imports are not offered.
+    /// The import/export hub: opens the customer, vehicle or invoice import or the data export screen.
     /// </summary>
     public class ImportExportDataPresenter : SearchPresenter<IImportExportDataView>
     {
@@ -22,6 +22,8 @@ namespace Qualetec.Windows.Presenter.Data
         {
             base.PreparePresenter();
             View.DataControl.ImportCustomer += ImportCustomer;
+            View.DataControl.ImportVehicle += ImportVehicle;
+            View.DataControl.ImportInvoice += ImportInvoice;
             View.DataControl.ExportCustomer += Export;
             View.DataControl.ExportVehicle += Export;
             View.DataControl.ExportInvoice += Export;
@@ -30,6 +32,16 @@ namespace Qualetec.Windows.Presenter.Data
         private void ImportCustomer(object sender, EventArgs e)
         {
             ApplicationManager.Manager<IImportManager>().Execute(new SearchCommand(pCommandInfo: new ImportCommandInfo()));
+        }
+
+        private void ImportVehicle(object sender, EventArgs e)
+        {
+            ApplicationManager.Manager<IImportManager>().Execute(new SearchCommand(pCommandInfo: new ImportCommandInfo { RecordType = typeof(VehicleImportRecord) }));
+        }
+
+        private void ImportInvoice(object sender, EventArgs e)
+        {
+            ApplicationManager.Manager<IImportManager>().Execute(new SearchCommand(pCommandInfo: new ImportCommandInfo { RecordType = typeof(InvoiceImportRecord) }));
         }
 
         private void Export(object sender, EventArgs e)
@@ -42,6 +54,8 @@ namespace Qualetec.Windows.Presenter.Data
             if (disposing)
             {
                 View.DataControl.ImportCustomer -= ImportCustomer;
+                View.DataControl.ImportVehicle -= ImportVehicle;
+                View.DataControl.ImportInvoice -= ImportInvoice;
                 View.DataControl.ExportCustomer -= Export;
                 View.DataControl.ExportVehicle -= Export;
                 View.DataControl.ExportInvoice -= Export;

@@ -7,6 +7,7 @@ using System.Text;
 using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
+using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.Windows.Common;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Presenter;
@@ -15,22 +16,27 @@ using Qualetec.Windows.View.Import;
 namespace Qualetec.Windows.Presenter.Import
 {
     /// <summary>
-    /// Imports customers from a CSV file whose first line names the columns: each customer field is
-    /// mapped to a column (by name, in order, or by hand), and every row with values becomes a customer.
+    /// Imports customers, vehicles or invoices (the command info's RecordType) from a CSV file whose first line
+    /// names the columns: each record field is mapped to a column (by name, in order, or by hand), and every row
+    /// with values becomes a record.
     /// </summary>
     public class ImportPresenter : SearchPresenter<IImportView>
     {
         private const string Title = "Import Customer";
+        private readonly Type _recordType;
         private readonly ImportField[] _fields;
         private DataTable _data;
 
         public ImportPresenter(IImportView view, ImportCommandInfo commandInfo)
             : base(view)
         {
-            _fields = typeof(CustomerImportRecord).GetProperties().Select(p => new ImportField
+            _recordType = commandInfo != null && commandInfo.RecordType != null ? commandInfo.RecordType : typeof(CustomerImportRecord);
+            string[] required = _recordType == typeof(VehicleImportRecord) ? new[] { "RegistrationNumber" }
+                : _recordType == typeof(InvoiceImportRecord) ? new[] { "InvoiceTo", "InvoiceNumber" } : new[] { "CustomerName" };
+            _fields = _recordType.GetProperties().Where(p => p.PropertyType.IsValueType || p.PropertyType == typeof(string)).Select(p => new ImportField
             {
                 AvailableFieldName = p.Name,
-                Required = p.Name == "CustomerName",
+                Required = required.Contains(p.Name),
                 ToLowerCase = p.Name == "Email"
             }).ToArray();
         }
@@ -50,8 +56,8 @@ namespace Qualetec.Windows.Presenter.Import
 
         protected override void InitializeData()
         {
-            Control.AllowUpdateRule = true;
-            Control.DisplayInvoiceControl = false;
+            Control.AllowUpdateRule = _recordType == typeof(CustomerImportRecord);
+            Control.DisplayInvoiceControl = _recordType == typeof(InvoiceImportRecord);
             RefreshFields();
         }
 
@@ -125,7 +131,7 @@ namespace Qualetec.Windows.Presenter.Import
                 return;
             }
 
-            var records = new List<CustomerImportRecord>();
+            var records = new List<object>();
             int skipped = 0;
             foreach (DataRow row in _data.Rows)
             {
@@ -135,23 +141,34 @@ namespace Qualetec.Windows.Presenter.Import
                     skipped++;
                     continue;
                 }
-                var record = new CustomerImportRecord();
+                object record = Activator.CreateInstance(_recordType);
                 foreach (ImportField field in mapped)
                     record.SetValue(row[field.MappedFieldName].ToString(), field);
                 records.Add(record);
             }
 
-            var response = Agent.AccountReceivableService.ImportCustomer(new ImportCustomerRequest
-            {
-                CustomerRecords = records.ToArray(),
-                UpdateExistingDate = Control.UpdateExistingData
-            });
+            ResponseBase response;
+            if (_recordType == typeof(VehicleImportRecord))
+                response = Agent.AccountReceivableService.ImportVehicle(new ImportVehicleRequest { VehicleRecords = records.Cast<VehicleImportRecord>().ToArray() });
+            else if (_recordType == typeof(InvoiceImportRecord))
+                response = Agent.AccountReceivableService.ImportInvoice(new ImportInvoiceRequest
+                {
+                    InvoiceRecords = records.Cast<InvoiceImportRecord>().ToArray(),
+                    HasLineItem = !Control.InvoiceHasNoLineItem,
+                    ItemDescriptionForLineItemLess = Control.ItemDescription
+                });
+            else
+                response = Agent.AccountReceivableService.ImportCustomer(new ImportCustomerRequest
+                {
+                    CustomerRecords = records.Cast<CustomerImportRecord>().ToArray(),
+                    UpdateExistingDate = Control.UpdateExistingData
+                });
             if (!response.Success)
             {
                 ApplicationManager.MessageShowWarning(response.Message, Title);
                 return;
             }
-            ApplicationManager.MessageShow(string.Format("{0} customer(s) imported, {1} row(s) without a required value skipped.", records.Count, skipped), Title);
+            ApplicationManager.MessageShow(string.Format("{0} {2}(s) imported, {1} row(s) without a required value skipped.", records.Count, skipped, _recordType.Name.Replace("ImportRecord", "").ToLower()), Title);
         }
 
         /// <summary>

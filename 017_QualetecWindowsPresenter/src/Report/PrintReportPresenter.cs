@@ -125,7 +125,7 @@ namespace Qualetec.Windows.Presenter.Report
         void Document_PrintPage(object sender, PrintPageEventArgs e)
         {
             // Uses the page object of the current page and draws in the event arguments
-            Metafile pageImage = new Metafile(_streams[_currentPageIndex]);
+            var pageImage = System.Drawing.Image.FromStream(_streams[_currentPageIndex]);
             e.Graphics.DrawImage(pageImage, e.PageBounds);
             _currentPageIndex++;
             e.HasMorePages = (_currentPageIndex < _streams.Count);

@@ -1,6 +1,6 @@
 /*
- * Builder of the report screens: the preview form, and the print dialog that ReportManager shows
- * instead of a form when the report is printed.
+ * Builder of the report screens: the preview form, the e-mail form, and the print dialog that
+ * ReportManager shows instead of a form when the report is printed.
  */
 using Qualetec.Windows.Common.Manager;
 using Qualetec.Windows.Forms;
@@ -20,7 +20,8 @@ namespace Qualetec.Windows.Presentation.Report
 
         protected override QualetecForm CreateForm()
         {
-            Form = new ReportPreviewForm();
+            var info = FormInformation as ReportFormInformation;
+            Form = info != null && info.ReportAction == TordeMex.ReportAction.Email ? (QualetecForm)new EmailReportForm() : new ReportPreviewForm();
             return Form;
         }
     }

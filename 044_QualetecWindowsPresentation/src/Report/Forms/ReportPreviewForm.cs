@@ -50,7 +50,7 @@ namespace Qualetec.Windows.Presentation.Report.Forms
         {
             var stream = new MemoryStream();
             Warning[] warnings;
-            _report.Render("Image", null, (name, extension, encoding, mimeType, willSeek) => stream, out warnings);
+            _report.Render("Text", null, (name, extension, encoding, mimeType, willSeek) => stream, out warnings);
             txtReport.Text = Encoding.UTF8.GetString(stream.ToArray());
         }
 

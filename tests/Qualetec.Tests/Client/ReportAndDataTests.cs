@@ -1,0 +1,166 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Qualetec.DorlaBex.Proxy;
+using Qualetec.DorlaBex.Service.Common.DTO;
+using Qualetec.DorlaBex.Service.Common.Request;
+using Qualetec.Tests.Support;
+using Qualetec.Windows;
+using Qualetec.Windows.Common.CommandInfos;
+using Qualetec.Windows.Common.Commands;
+using Qualetec.Windows.Common.Events;
+using Qualetec.Windows.Controls.Grid;
+using Qualetec.Windows.Forms;
+using Qualetec.Windows.Interfaces;
+using Qualetec.Windows.Manager.Contracts;
+using Qualetec.Windows.View.Data;
+using Qualetec.Windows.View.Document;
+using Qualetec.Windows.View.GST;
+using Qualetec.Windows.View.Report;
+using Qualetec.Windows.View.Export;
+using Qualetec.Windows.View.Import;
+using TordeMex;
+using Xunit;
+
+namespace Qualetec.Tests.Client
+{
+    /// <summary>Reports, report templates, GST return, import and export, documents and photos (F40–F44).</summary>
+    public class ReportAndDataTests
+    {
+        static T Open<T>(Func<T, bool> which = null) where T : class
+        {
+            T form = null;
+            Dialogs.WaitFor(() => (form = TestClient.MainWindow.MdiChildren.OfType<T>().FirstOrDefault(f => which == null || which(f))) != null);
+            return form;
+        }
+
+        [Fact]
+        public void Document_AttachedToARecord_IsStoredOnTheServer_AndAFileIsRequired()
+        {
+            TestClient.Show();
+            var owner = Guid.NewGuid();
+            var file = Path.Combine(Path.GetTempPath(), "brake-pads.jpg");
+            File.WriteAllBytes(file, new byte[] { 1, 2, 3, 4 });
+            ApplicationManager.Manager<IDocumentManager>().Execute(new AddCommand(SavingType.SaveAndClose, FormModal.Normal, new DocumentCommandInfo { UniqueId = owner }));
+            var view = Open<IDocumentView>();
+            using (var dialogs = new Dialogs(f => Dialogs.Close(f, DialogResult.OK)))
+            {
+                view.Document.DocumentName = "Brake pads";
+                ((QualetecFormMode)view).Save();
+                Dialogs.WaitFor(() => dialogs.Seen.Count > 0);
+                Assert.Contains("Please select a file to attach.", dialogs.Seen.Single());
+
+                view.Document.FileName = file;
+                view.Document.Description = "Front left";
+                ((QualetecFormMode)view).Save();
+            }
+            var photo = Agent.DocumentService.FindPhoto(new FindPhotoRequest { OwnerId = owner }).Photos.Single();
+            Assert.Equal(new object[] { "Brake pads", "Front left", "brake-pads.jpg", 4 }, new object[] { photo.DocumentName, photo.Description, photo.FileName, photo.Content.Length });
+        }
+
+        static void Press(Control root, string text)
+        {
+            All(root).OfType<Button>().First(b => b.Text == text).PerformClick();
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control root)
+        {
+            return root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        [Fact]
+        public void ImportExport_ImportsCustomersAndTheirVehicles_ExportsCustomers_AndRequiresTheNameColumn()
+        {
+            TestClient.Click(TestClient.RibbonButton("Import/Export"));
+            var hub = Open<IImportExportDataView>();
+            var folder = Path.Combine(Path.GetTempPath(), "qualetec-import-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string customers = Path.Combine(folder, "customers.csv"), vehicles = Path.Combine(folder, "vehicles.csv"), export = Path.Combine(folder, "Customers.csv");
+            File.WriteAllText(customers, "Customer Name,Email\r\nAroha Motors,SALES@AROHA.NZ\r\n\"Tui, Ltd\",\r\n");
+            File.WriteAllText(vehicles, "Owner Name,Registration Number,Make\r\nAroha Motors,ABC123,Toyota\r\n\"Tui, Ltd\",XYZ9,Mazda\r\n");
+            File.WriteAllText(Path.Combine(folder, "bad.csv"), "Email\r\na@b.nz\r\n");
+            using (var dialogs = new Dialogs(f =>
+            {
+                var name = All(f).OfType<ComboBox>().FirstOrDefault(c => c.Text == "Customers.csv");
+                if (name == null) { Dialogs.Close(f, DialogResult.OK); return; }
+                name.Text = export;   // the save-file dialog
+                Press(f, "Save");
+            }))
+            {
+                foreach (var import in new[] { new[] { "Import customers", "bad.csv" }, new[] { "Import customers", "customers.csv" }, new[] { "Import vehicles", "vehicles.csv" } })
+                {
+                    Press((Form)hub, import[0]);
+                    var form = TestClient.MainWindow.MdiChildren.OfType<IImportView>().Cast<Form>().Single(f => f.Visible);
+                    All(form).OfType<TextBox>().First(t => t.Parent.Controls.OfType<Label>().Any(l => l.Text == "File")).Text = Path.Combine(folder, import[1]);
+                    Press(form, "&Import");
+                    form.Close();
+                    Application.DoEvents();
+                }
+                Press((Form)hub, "Export customers");
+                Press(Open<IExportView>() as Form, "&Export");
+                Dialogs.WaitFor(() => dialogs.Seen.Count == 5);   // the save-file dialog, then the count
+                Assert.Contains("Map a column to CustomerName.", dialogs.Seen[0]);
+                Assert.Contains("2 customer(s) imported", dialogs.Seen[1]);
+                Assert.Contains("2 vehicle(s) imported", dialogs.Seen[2]);
+                Assert.Contains("record(s) exported", dialogs.Seen[4]);
+            }
+            var names = Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest()).Customers.Select(c => c.CustomerName).ToList();
+            Assert.Contains("Aroha Motors", names);
+            Assert.Contains("Tui, Ltd", names);
+            Assert.Equal("Aroha Motors", Agent.AccountReceivableService.FindVehicleSummary(new FindVehicleSummaryRequest()).Vehicles.Single(v => v.RegistrationNo == "ABC123").ClientName);
+            Assert.Contains("\"Tui, Ltd\"", File.ReadAllText(export));
+        }
+            [Fact]
+        public void GstReturn_ForAPeriod_IsPreviewedWithTheServersFigures()
+        {
+            TestClient.Show();
+            ((IWindowManager)ApplicationManager.Manager<IGSTReturnManager>()).Execute(new SearchCommand(pCommandInfo: new GSTCommandInfo { CultureName = "en-NZ" }));
+            var gst = Open<IManageGSTReturnView>();
+            gst.GstReturnQueryControl.Start = DateTime.Today.AddMonths(-2);
+            gst.GstReturnQueryControl.End = DateTime.Today;
+            gst.GstReturnQueryControl.DebitAdjustment = 12;
+            gst.GstReturnQueryControl.CreditAdjustment = 3;
+            Press((Form)gst, "&Print");
+            var preview = (Form)Open<IPreviewReportView>();
+            Dialogs.WaitFor(() => preview.Visible);
+            var text = All(preview).OfType<TextBox>().Single().Text;
+            Assert.Contains("DebitAdjustment=12;", text);
+            Assert.Contains("CreditAdjustment=3;", text);
+        }
+            [Fact]
+        public void ReportTemplate_CopiedFromTheGstReturnDefault_IsAddedForThatReport()
+        {
+            TestClient.Click(TestClient.RibbonButton("Report Templates"));
+            var list = Open<IManagerReportTemplateView>();
+            var types = All((Control)list.ReportTypeGrid).OfType<DataGridView>().Single();
+            Dialogs.WaitFor(() => types.Rows.Count == 19);
+            types.CurrentCell = types.Rows.Cast<DataGridViewRow>().Single(r => ((Report)r.DataBoundItem).ReportTypeId == 19).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            Dialogs.WaitFor(() => list.ReportTemplateGrid.SelectedReportTemplate != null && list.ReportTemplateGrid.SelectedReportTemplate.ReportTypeId == 19);
+            ((QualetecGrid)list.ReportTemplateGrid).Buttons.ButtonAdd.PerformClick();
+            var add = Open<IReportTemplateView>();
+            add.ReportTemplateControl.ReportDesciption = "Workshop copy";
+            ((QualetecFormMode)add).Save();
+            var templates = Agent.ReportService.FindReportTemplateSummary(new FindReportTemplateSummaryRequest { ReportTypeId = 19 }).ReportTemplates;
+            Assert.Equal(new[] { "Default", "Workshop copy" }, templates.Select(t => t.ReportDescription).OrderBy(d => d));
+        }
+
+        [Fact]
+        public void GstReturnReport_Emailed_IsAttachedAsRendered()
+        {
+            TestClient.Show();
+            var data = new[] { Agent.CompanyService.FindGstReturn(new FindGstReturnRequest { Start = DateTime.Today.AddMonths(-1), End = DateTime.Today, DebitAdjustment = 7 }).GstReturn };
+            var template = Agent.ReportService.FindReportTemplate(new FindReportTemplateRequest { ReportId = 19 }).ReportTemplates.First(t => t.IsSystem);
+            ApplicationManager.Manager<IReportManager>().Execute(new ReportCommand(FormModal.Normal, new EmailReportCommandInfo
+            {
+                ReportAction = ReportAction.Email,
+                ReportEventArgs = new ReportEventArgs(19, template, data, TranslatorType.None) { ReportName = "GST Return" },
+                FormHandler = new Qualetec.Windows.Forms.QualetecSearchForm()
+            }));
+            var email = Open<IEmailReportView>();
+            var attachment = (string)email.EmailHeader.Attachments.Items[0].Tag;
+            Assert.Equal("GST Return.pdf", Path.GetFileName(attachment));
+            Assert.Contains("DebitAdjustment=7;", File.ReadAllText(attachment));
+        }
+    }
+}
