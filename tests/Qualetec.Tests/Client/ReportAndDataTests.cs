@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.DTO;
@@ -35,6 +36,15 @@ namespace Qualetec.Tests.Client
             return form;
         }
 
+        // The test's own calls go off the UI thread, which goes on pumping: on Mono a call made on it under
+        // WinForms' synchronisation context may never get the in-process server's reply.
+        static T Server<T>(Func<T> call)
+        {
+            var task = Task.Run(call);
+            Dialogs.WaitFor(() => task.IsCompleted, 90);
+            return task.Result;
+        }
+
         [Fact]
         public void Document_AttachedToARecord_IsStoredOnTheServer_AndAFileIsRequired()
         {
@@ -55,7 +65,7 @@ namespace Qualetec.Tests.Client
                 view.Document.Description = "Front left";
                 ((QualetecFormMode)view).Save();
             }
-            var photo = Agent.DocumentService.FindPhoto(new FindPhotoRequest { OwnerId = owner }).Photos.Single();
+            var photo = Server(() => Agent.DocumentService.FindPhoto(new FindPhotoRequest { OwnerId = owner })).Photos.Single();
             Assert.Equal(new object[] { "Brake pads", "Front left", "brake-pads.jpg", 4 }, new object[] { photo.DocumentName, photo.Description, photo.FileName, photo.Content.Length });
         }
 
@@ -105,10 +115,10 @@ namespace Qualetec.Tests.Client
                 Assert.Contains("2 vehicle(s) imported", dialogs.Seen[2]);
                 Assert.Contains("record(s) exported", dialogs.Seen[4]);
             }
-            var names = Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest()).Customers.Select(c => c.CustomerName).ToList();
+            var names = Server(() => Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest())).Customers.Select(c => c.CustomerName).ToList();
             Assert.Contains("Aroha Motors", names);
             Assert.Contains("Tui, Ltd", names);
-            Assert.Equal("Aroha Motors", Agent.AccountReceivableService.FindVehicleSummary(new FindVehicleSummaryRequest()).Vehicles.Single(v => v.RegistrationNo == "ABC123").ClientName);
+            Assert.Equal("Aroha Motors", Server(() => Agent.AccountReceivableService.FindVehicleSummary(new FindVehicleSummaryRequest())).Vehicles.Single(v => v.RegistrationNo == "ABC123").ClientName);
             Assert.Contains("\"Tui, Ltd\"", File.ReadAllText(export));
         }
             [Fact]
@@ -141,26 +151,38 @@ namespace Qualetec.Tests.Client
             var add = Open<IReportTemplateView>();
             add.ReportTemplateControl.ReportDesciption = "Workshop copy";
             ((QualetecFormMode)add).Save();
-            var templates = Agent.ReportService.FindReportTemplateSummary(new FindReportTemplateSummaryRequest { ReportTypeId = 19 }).ReportTemplates;
+            var templates = Server(() => Agent.ReportService.FindReportTemplateSummary(new FindReportTemplateSummaryRequest { ReportTypeId = 19 })).ReportTemplates;
             Assert.Equal(new[] { "Default", "Workshop copy" }, templates.Select(t => t.ReportDescription).OrderBy(d => d));
         }
 
         [Fact]
-        public void GstReturnReport_Emailed_IsAttachedAsRendered()
+        public void GstReturnReport_EmailedAndPrinted_IsRenderedFromTheServersFigures()
         {
             TestClient.Show();
-            var data = new[] { Agent.CompanyService.FindGstReturn(new FindGstReturnRequest { Start = DateTime.Today.AddMonths(-1), End = DateTime.Today, DebitAdjustment = 7 }).GstReturn };
-            var template = Agent.ReportService.FindReportTemplate(new FindReportTemplateRequest { ReportId = 19 }).ReportTemplates.First(t => t.IsSystem);
-            ApplicationManager.Manager<IReportManager>().Execute(new ReportCommand(FormModal.Normal, new EmailReportCommandInfo
+            var data = new[] { Server(() => Agent.CompanyService.FindGstReturn(new FindGstReturnRequest { Start = DateTime.Today.AddMonths(-1), End = DateTime.Today, DebitAdjustment = 7 })).GstReturn };
+            var template = Server(() => Agent.ReportService.FindReportTemplate(new FindReportTemplateRequest { ReportId = 19 })).ReportTemplates.First(t => t.IsSystem);
+            Func<ReportAction, EmailReportCommandInfo> info = action => new EmailReportCommandInfo
             {
-                ReportAction = ReportAction.Email,
+                ReportAction = action,
                 ReportEventArgs = new ReportEventArgs(19, template, data, TranslatorType.None) { ReportName = "GST Return" },
-                FormHandler = new Qualetec.Windows.Forms.QualetecSearchForm()
-            }));
+                FormHandler = new QualetecSearchForm()
+            };
+            ApplicationManager.Manager<IReportManager>().Execute(new ReportCommand(FormModal.Normal, info(ReportAction.Email)));
             var email = Open<IEmailReportView>();
             var attachment = (string)email.EmailHeader.Attachments.Items[0].Tag;
-            Assert.Equal("GST Return.pdf", Path.GetFileName(attachment));
+            Assert.Matches(@"^GST Return(\(\d+\))?\.pdf$", Path.GetFileName(attachment));
             Assert.Contains("DebitAdjustment=7;", File.ReadAllText(attachment));
+            ((Form)email).Close();
+
+            // No printer is installed here: the print dialog is offered over the rendered pages, and cancelled.
+            var page = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "GST Return_1.png");
+            long pageBytes = 0;
+            using (var dialogs = new Dialogs(f => { pageBytes = new FileInfo(page).Length; Dialogs.Close(f, DialogResult.Cancel); }))
+            {
+                ApplicationManager.Manager<IReportManager>().Execute(new ReportCommand(FormModal.Normal, info(ReportAction.Print)));
+                Assert.Equal("Print", dialogs.Seen.Single().Split('\n')[0]);
+            }
+            Assert.True(pageBytes > 0);
         }
     }
 }

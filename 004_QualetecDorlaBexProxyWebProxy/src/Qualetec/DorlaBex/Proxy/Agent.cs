@@ -203,6 +203,7 @@ namespace Qualetec.DorlaBex.Proxy
       AbortServices(_preferenceService);
       AbortServices(_productService);
       AbortServices(_securityService);
+      AbortServices(_reportService);
 
       _companyService = null;
       _accountPayableService = null;
@@ -212,6 +213,7 @@ namespace Qualetec.DorlaBex.Proxy
       _preferenceService = null;
       _productService = null;
       _securityService = null;
+      _reportService = null;
     }
 
     /// <summary>
