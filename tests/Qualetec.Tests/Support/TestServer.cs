@@ -77,6 +77,7 @@ namespace Qualetec.Tests.Support
         /// <summary>Creates a session for the seeded Administrator directly in the store and hands it to the Agent.</summary>
         public static Guid SignInAdministrator()
         {
+            Agent.AbortServices();   // new proxies: Mono's WCF disposes a channel factory once a call on it fails
             EnsureCompany();
             var user = Repositories.UserCredentialRepository.GetLoginUser(new LoginRequest { UserName = "Administrator", Password = "admin" });
             var sessionId = Repositories.SessionRepository.CreateSession(user.Id, Guid.NewGuid(), (int)TordeMex.SessionType.Desktop, "tests");
