@@ -75,11 +75,11 @@ namespace Qualetec.Tests.Client
             protected override QualetecForm CreateForm() { return LocationForm(); }
         }
 
-        class LocationManager : AutoManager
+        class RackManager : AutoManager
         {
-            public static readonly LocationManager Instance = new LocationManager();
+            public static readonly RackManager Instance = new RackManager();
             public int FormsBuilt;
-            LocationManager() : base(new LocationHolder()) { }
+            RackManager() : base(new LocationHolder()) { }
 
             protected override FormBuilder CreateFormBuilder(IFormInformation formInfo, Command command = null)
             {
@@ -130,10 +130,10 @@ namespace Qualetec.Tests.Client
                 Assert.Equal(0, saved);
                 Assert.Null(presenter.Location);
 
-                form.Controls["txtName"].Text = "Back shelf";
+                form.Controls["txtName"].Text = "Yard rack";
                 form.Save();
                 Assert.Equal(1, saved);
-                Assert.Equal("Back shelf", ServerLocations(presenter.Location.Id).Single(l => l.Id == presenter.Location.Id).LocationName);
+                Assert.Equal("Yard rack", ServerLocations(presenter.Location.Id).Single(l => l.Id == presenter.Location.Id).LocationName);
             }
         }
 
@@ -186,7 +186,7 @@ namespace Qualetec.Tests.Client
         [Fact]
         public void Command_RefusedPrivilege_OpensNoForm()
         {
-            var manager = LocationManager.Instance;
+            var manager = RackManager.Instance;
             ApplicationSession.Privileges = new Qualetec.DorlaBex.Service.Common.DTO.Privilege[0];
             int built = manager.FormsBuilt;
 
@@ -201,7 +201,7 @@ namespace Qualetec.Tests.Client
         public void EditCommand_HoldsServerRecordLock_WhileFormIsOpen()
         {
             SignIn();
-            var manager = LocationManager.Instance;
+            var manager = RackManager.Instance;
             ApplicationSession.Privileges = new[] { new Qualetec.DorlaBex.Service.Common.DTO.Privilege { PrivilegeId = (int)Privilege.Supplier_Modify } };
             var id = Guid.NewGuid();
             var command = new EditCommand(new CommandInfo { UniqueId = id });
