@@ -12,13 +12,14 @@ using Qualetec.Windows.Controls.Button;
 using Qualetec.Windows.Desktop.Controls.Contact;
 using Qualetec.Windows.Desktop.Controls.LineItem;
 using Qualetec.Windows.Presentation.Common;
+using Qualetec.Windows.View;
 using Qualetec.Windows.View.LineItem;
 using Qualetec.Windows.View.Quote;
 using DTO = Qualetec.DorlaBex.Service.Common.DTO;
 
 namespace Qualetec.Windows.Presentation.Quote.Controls
 {
-    public class QuoteControl : FieldControl, IQuoteControl
+    public class QuoteControl : FieldControl, IQuoteControl, ISalesTransactionControl
     {
         private readonly TextBox _number, _policy, _memo, _reference;
         private readonly DateTimePicker _date, _delivery, _expiry;
@@ -46,7 +47,7 @@ namespace Qualetec.Windows.Presentation.Quote.Controls
             _taxType = Field("Tax type", new Label());
             _tax = Field("Tax", new Label());
             _total = Field("Total", new Label());
-            _customer.SelectedIndexChanged += (s, e) => LoadVehicles();
+            _customer.SelectedIndexChanged += (s, e) => { LoadVehicles(); if (SalesCustomerChanged != null) SalesCustomerChanged(this, e); };
             _quoteTo.SelectedIndexChanged += (s, e) => { if (QuoteToChanged != null) QuoteToChanged(this, e); };
             _lineItems.ButtonClick += (s, t, e) => { if (GridActionClick != null) GridActionClick(s, t, e); };
         }
@@ -54,6 +55,13 @@ namespace Qualetec.Windows.Presentation.Quote.Controls
         public event ButtonClickEventHandler GridActionClick;
         public event Action<Dictionary<DTO.Quote, DTO.LineItem[]>> DataNeeded;
         public event EventHandler QuoteToChanged;
+        public event EventHandler SalesCustomerChanged;
+
+        public DTO.EntitySummaryName Customer { get { return new DTO.EntitySummaryName { Id = CustomerId, Description = _customer.Text }; } }
+        public Guid VehicleOwnerId { get; set; }
+        public Guid ContactOwnerId { get { return _contact.OwnerId; } set { _contact.OwnerId = value; } }
+        public bool AllowAddVehicle { set { } }
+        public bool AllowAddContact { set { } }
 
         public string QuoteNumber { get { return _number.Text; } set { _number.Text = value; } }
         public DateTime QuoteDate { get { return _date.Value; } set { _date.Value = value; } }

@@ -12,13 +12,14 @@ using Qualetec.Windows.Controls.Button;
 using Qualetec.Windows.Desktop.Controls.Contact;
 using Qualetec.Windows.Desktop.Controls.LineItem;
 using Qualetec.Windows.Presentation.Common;
+using Qualetec.Windows.View;
 using Qualetec.Windows.View.LineItem;
 using Qualetec.Windows.View.WorkOrder;
 using DTO = Qualetec.DorlaBex.Service.Common.DTO;
 
 namespace Qualetec.Windows.Presentation.WorkOrder.Controls
 {
-    public class WorkOrderControl : FieldControl, IWorkOrderControl
+    public class WorkOrderControl : FieldControl, IWorkOrderControl, ISalesTransactionControl
     {
         private readonly TextBox _number, _policy, _memo, _reference;
         private readonly DateTimePicker _date, _due;
@@ -51,7 +52,7 @@ namespace Qualetec.Windows.Presentation.WorkOrder.Controls
             _taxType = Field("Tax type", new Label());
             _tax = Field("Tax", new Label());
             _total = Field("Total", new Label());
-            _customer.SelectedIndexChanged += (s, e) => LoadVehicles();
+            _customer.SelectedIndexChanged += (s, e) => { LoadVehicles(); if (SalesCustomerChanged != null) SalesCustomerChanged(this, e); };
             _quoteTo.SelectedIndexChanged += (s, e) => { if (InvoiceToChanged != null) InvoiceToChanged(this, e); };
             _lineItems.ButtonClick += (s, t, e) => { if (GridActionClick != null) GridActionClick(s, t, e); };
             _mechanics.ButtonClick += (s, t, e) => { if (MechanicActionClick != null) MechanicActionClick(s, t, e); };
@@ -61,6 +62,13 @@ namespace Qualetec.Windows.Presentation.WorkOrder.Controls
         public event Action<Dictionary<DTO.WorkOrder, DTO.LineItem[]>> DataNeeded;
         public event ButtonClickEventHandler MechanicActionClick;
         public event EventHandler InvoiceToChanged;
+        public event EventHandler SalesCustomerChanged;
+
+        public DTO.EntitySummaryName Customer { get { return new DTO.EntitySummaryName { Id = CustomerId, Description = _customer.Text }; } }
+        public Guid VehicleOwnerId { get; set; }
+        public Guid ContactOwnerId { get { return _contact.OwnerId; } set { _contact.OwnerId = value; } }
+        public bool AllowAddVehicle { set { } }
+        public bool AllowAddContact { set { } }
 
         public string WorkOrderNumber { get { return _number.Text; } set { _number.Text = value; } }
         public DateTime WorkOrderDate { get { return _date.Value; } set { _date.Value = value; } }
