@@ -132,6 +132,32 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void SmsTemplates_AddedThroughTheirScreen_AreKeptOnTheServer()
+        {
+            TestClient.Click(TestClient.RibbonButton("SMS Templates"));
+            var manage = Open<IManageSmsView>();
+            var tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+            var names = new[] { "Ready " + tag, "Due " + tag };
+            var next = 0;
+            using (var dialogs = new Dialogs(form =>
+            {
+                var view = form as ISmsTemplateView;
+                if (view == null) { Dialogs.Close(form, DialogResult.OK); return; }
+                view.SmsTemplate.TemplateName = names[next];
+                view.SmsTemplate.Message = names[next++] + ": #Rego# is ready.";
+                ((Qualetec.Windows.Forms.QualetecFormMode)form).CommitButton.PerformClick();
+                if (!form.IsDisposed) form.Close();
+            }))
+            {
+                foreach (var name in names)
+                    ((Qualetec.Windows.Controls.Grid.QualetecGrid)manage.TemplateGrid).Buttons.ButtonAdd.PerformClick();
+            }
+            var saved = Agent.CompanyService.FindSmsTemplate(new FindSmsTemplateRequest()).SmsTemplates.Where(t => t.TemplateName.EndsWith(tag));
+            Assert.Equal(names.Select(n => n + ": #Rego# is ready.").OrderBy(n => n), saved.Select(t => Encoding.ASCII.GetString(t.Message)).OrderBy(n => n));
+            ((Form)manage).Close();
+        }
+
+        [Fact]
         public void Sms_WithoutAMessage_IsRefused()
         {
             TestClient.Show();
