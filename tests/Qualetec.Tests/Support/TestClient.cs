@@ -26,7 +26,8 @@ namespace Qualetec.Tests.Support
         {
             if (MainWindow != null)
             {
-                TestServer.SignInAdministrator();   // other tests end sessions
+                TestServer.SignInAdministrator();   // other tests end sessions and change the privileges
+                _program.GetType().GetMethod("LoadPrivileges", Hidden).Invoke(null, null);
                 return MainWindow;
             }
             TestServer.Start(databaseFolder);
