@@ -26,7 +26,7 @@ namespace Qualetec.Windows.Presenter.Invoice
         #region field
 
         /// <summary>
-        /// Read once from the Vehicle preferences during initialization and handed to the command
+        /// Read once from the vehicle maintenance preferences during initialization and handed to the command
         /// info in OnSaved.
         /// </summary>
         private bool _displayVehicleOnInvoiceCreated;
@@ -205,7 +205,7 @@ namespace Qualetec.Windows.Presenter.Invoice
         }
         private Dictionary<string, PreferenceValue> GetVehiclePreference()
         {
-            PreferenceValue[] preferenceValues = Agent.PreferenceService.FindPreferenceValue(new FindPreferenceValueRequest() { PreferenceType = (int)TordeMex.PreferenceType.Vehicle }).PreferenceValues;
+            PreferenceValue[] preferenceValues = Agent.PreferenceService.FindPreferenceValue(new FindPreferenceValueRequest() { PreferenceType = (int)TordeMex.PreferenceType.VehicleMaintenance }).PreferenceValues;
             // Keyed by description, so two preferences with the same description make ToDictionary
             // throw.
             return preferenceValues.ToDictionary(p => p.PreferenceDescription);

@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Qualetec.DorlaBex.Proxy;
+using Qualetec.DorlaBex.Service.Common.DTO;
+using Qualetec.DorlaBex.Service.Common.Request;
+using Qualetec.Tests.Support;
+using Qualetec.Windows;
+using Qualetec.Windows.Commands;
+using Qualetec.Windows.Common.CommandInfos;
+using Qualetec.Windows.Common.Commands;
+using Qualetec.Windows.Controls.Combos;
+using Qualetec.Windows.Interfaces;
+using Qualetec.Windows.Manager.Contracts;
+using Qualetec.Windows.Presentation.Invoice.Forms;
+using Qualetec.Windows.Presentation.IssuePayment.Forms;
+using Qualetec.Windows.Presentation.ReceivePayment.Forms;
+using Xunit;
+using InvoiceStatus = TordeMex.InvoiceStatus;
+
+namespace Qualetec.Tests.Client
+{
+    /// <summary>Invoices, cash sales, credit notes, linking, statements and customer payments (issue 12).</summary>
+    public class InvoiceTests
+    {
+        static readonly FieldInfo Binding = typeof(QualetecMultiColumnComboBox).GetField("_binding", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        static IEnumerable<Control> All(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        // Lets the screen's background loads (contact lists) end, so none calls the UI thread after the test.
+        static void Settle(Control form)
+        {
+            Dialogs.WaitFor(() => All(form).OfType<QualetecMultiColumnComboBox>().All(b => !(bool)Binding.GetValue(b)));
+        }
+
+        static void Press(Control form, string text)
+        {
+            All(form).OfType<Button>().First(b => b.Text == text).PerformClick();
+        }
+
+        static T Open<T, TManager>(Command command) where T : Form where TManager : IWindowManager
+        {
+            ApplicationManager.Manager<TManager>().Execute(command);
+            var form = TestClient.MainWindow.MdiChildren.OfType<T>().Last();
+            Settle(form);
+            return form;
+        }
+
+        static Customer AddCustomer()
+        {
+            Agent.AbortServices();   // fresh proxies: under Mono a timed-out call leaves its proxy's channel factory disposed
+            TestClient.Show();
+            var customer = (Customer)Customer.CreateNew();
+            customer.CustomerCode = "I" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            customer.CustomerName = "Invoice Motors " + customer.CustomerCode;
+            customer.PaymentTermId = Agent.AccountReceivableService.FindPaymentTerm(new FindPaymentTermRequest()).PaymentTerms.First().Id;
+            Assert.True(Agent.AccountReceivableService.AddCustomer(new AddCustomerRequest { Customers = new[] { customer } }).Success);
+            return Agent.AccountReceivableService.FindCustomer(new FindCustomerRequest { CustomerId = customer.Id }).Customers.Single();
+        }
+
+        // An invoice with two lines (100.00 and 2 x 25.00 before tax), as its screen's line item dialog leaves it.
+        static Invoice AddInvoice(Customer customer)
+        {
+            var invoice = Invoice.CreateNew(TordeMex.InvoiceType.TaxInvoice);
+            invoice.InvoiceNumber = "<<Generated>>";
+            invoice.CustomerId = invoice.InvoiceTo = customer.Id;
+            invoice.InvoiceDate = DateTime.Today;
+            invoice.DueDate = DateTime.Today.AddDays(7);
+            invoice.PaymentTermId = customer.PaymentTermId.Value;
+            Assert.True(Agent.AccountReceivableService.AddInvoice(new AddInvoiceRequest { Invoice = invoice }).Success);
+            var lines = new[] { 1m, 2m }.Select(quantity =>
+            {
+                var line = LineItem.CreateNew();
+                line.ActionId = invoice.Id;
+                line.LineItemType = (int)TordeMex.LineItemType.Invoice;
+                line.LineItemSubType = (int)TordeMex.LineItemSubType.Custom;
+                line.ProductDescription = quantity == 1 ? "Service" : "Wiper blade";
+                line.Quantity = quantity;
+                line.UnitSell = quantity == 1 ? 100m : 25m;
+                line.TaxType = (int)TordeMex.TaxType.Taxable;
+                return line;
+            }).ToArray();
+            Assert.True(Agent.LineItemService.AddLineItem(new AddLineItemRequest { LineItems = lines }).Success);
+            return Find(invoice.Id);
+        }
+
+        static Invoice Find(Guid invoiceId)
+        {
+            return Agent.AccountReceivableService.FindInvoice(new FindInvoiceRequest { InvoiceId = invoiceId }).Invoices.Single();
+        }
+
+        static Invoice[] Invoices(Guid customerId)
+        {
+            var ids = Agent.AccountReceivableService.FindInvoiceSummary(new FindInvoiceSummaryRequest { CustomerId = customerId }).Invoices.Select(i => i.Id).ToArray();
+            return ids.Length == 0 ? new Invoice[0] : Agent.AccountReceivableService.FindInvoice(new FindInvoiceRequest { InvoiceIds = ids }).Invoices;
+        }
+
+        static decimal Total(Invoice invoice)
+        {
+            return invoice.Subtotal + invoice.TaxTotal;
+        }
+
+        [Fact]
+        public void Invoice_AddedThroughItsScreen_IsStoredForTheCustomer()
+        {
+            var customer = AddCustomer();
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.No)))
+            {
+                var form = Open<InvoiceForm, IInvoiceManager>(new AddCommand(SavingType.Normal, FormModal.Normal, new InvoiceCommandInfo { CustomerId = customer.Id, InvoiceType = TordeMex.InvoiceType.TaxInvoice }));
+                form.InvoiceControl.Reference = "Brake pads";
+                form.InvoiceControl.Memo = "Front and rear";
+                form.Save();
+                Dialogs.WaitFor(() => Invoices(customer.Id).Any());
+                form.Close();
+            }
+            var invoice = Invoices(customer.Id).Single();
+            Assert.Equal(new object[] { customer.Id, "Brake pads", "Front and rear" }, new object[] { invoice.InvoiceTo, invoice.Reference, invoice.Memo });
+            Assert.NotEqual("<<Generated>>", invoice.InvoiceNumber);
+        }
+
+        [Fact]
+        public void ReceivePayment_ForAnInvoice_PaysIt_AndACreditNoteIsRefunded()
+        {
+            var customer = AddCustomer();
+            var invoice = AddInvoice(customer);
+            using (new Dialogs(f =>
+            {
+                if (f is IssuePaymentForm)
+                    ((IssuePaymentForm)f).Save();
+                else
+                    Dialogs.Close(f, DialogResult.No);
+            }))
+            {
+                var form = Open<ReceivePaymentForm, IReceivePaymentManager>(new AddCommand(SavingType.Normal, FormModal.Normal,
+                    new PaymentCommandInfo { EntityId = customer.Id, Amount = Total(invoice), TransactionId = invoice.Id }));
+                Dialogs.WaitFor(() => form.PaymentControl.InvoiceDueGrid.SelectedInvoices.Length == 1);
+                form.PaymentControl.Reference = "Cheque 1001";
+                form.Save();
+                Dialogs.WaitFor(() => Find(invoice.Id).StatusId == (int)InvoiceStatus.Paid);
+                form.Close();
+                Assert.Equal(Total(invoice), Find(invoice.Id).PaidAmount);
+
+                var edit = Open<InvoiceForm, IInvoiceManager>(new EditCommand(new InvoiceCommandInfo { UniqueId = invoice.Id }));
+                Press(edit, "&Credit note");
+                var credit = Invoices(customer.Id).Single(i => i.Id != invoice.Id);
+                Assert.Equal(-Total(invoice), Total(credit));
+                var creditForm = TestClient.MainWindow.MdiChildren.OfType<InvoiceForm>().Last();
+                Settle(creditForm);
+                Press(creditForm, "&Issue payment");
+                Dialogs.WaitFor(() => Find(credit.Id).StatusId == (int)InvoiceStatus.Paid);
+                Settle(creditForm);
+                creditForm.Close();
+                edit.Close();
+            }
+        }
+
+        [Fact]
+        public void Statement_OfACustomer_ListsWhatTheCustomerOwes()
+        {
+            var customer = AddCustomer();
+            var invoice = AddInvoice(customer);
+            var form = Open<InvoiceStatementForm, IInvoiceStatementManager>(new SearchCommand());
+            form.CustomerId = customer.Id;
+            Press(form, "&Search");
+            var rows = (FinanceSummary[])form.DataSource;
+            Assert.Equal(customer.Id, rows.Single().EntityId);
+            var row = rows.Single();
+            Assert.Equal(new[] { Total(invoice), 0m }, new[] { row.BalanceDueLevel1, row.BalanceDueLevel2 + row.BalanceDueLevel3 + row.BalanceDueLevel4 + row.BalanceDueLevel5 });
+            Assert.Contains(Total(invoice).ToString("N2"), Dialogs.TextOf(form));
+            form.Close();
+        }
+
+        [Fact]
+        public void Invoice_WithoutACustomer_IsRefused()
+        {
+            AddCustomer();
+            var count = Agent.AccountReceivableService.FindInvoiceSummary(new FindInvoiceSummaryRequest()).TotalRows;
+            var form = Open<InvoiceForm, IInvoiceManager>(new AddCommand(SavingType.Normal, FormModal.Normal, new InvoiceCommandInfo()));
+            form.InvoiceControl.CustomerId = Guid.Empty;
+            form.Save();
+            Settle(form);
+            Assert.Equal(count, Agent.AccountReceivableService.FindInvoiceSummary(new FindInvoiceSummaryRequest()).TotalRows);
+            form.Close();
+        }
+    }
+}
