@@ -33,6 +33,7 @@ using Qualetec.Windows.Common.Database;
 namespace Qualetec.Tests.Client
 {
     /// <summary>The client framework of 011/012/040: mode and search presenters, the observer, commands and the local session store.</summary>
+    [SettleScreens]
     public class FrameworkTests
     {
         // A location form's presenter as a real add presenter is written: it takes the name from the form and adds it on the server.

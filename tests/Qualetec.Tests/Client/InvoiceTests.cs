@@ -23,6 +23,7 @@ using InvoiceStatus = TordeMex.InvoiceStatus;
 namespace Qualetec.Tests.Client
 {
     /// <summary>Invoices, cash sales, credit notes, linking, statements and customer payments (issue 12).</summary>
+    [SettleScreens]
     public class InvoiceTests
     {
         static readonly FieldInfo Binding = typeof(QualetecMultiColumnComboBox).GetField("_binding", BindingFlags.Instance | BindingFlags.NonPublic);

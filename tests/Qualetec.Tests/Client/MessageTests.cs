@@ -24,6 +24,7 @@ using Xunit;
 namespace Qualetec.Tests.Client
 {
     /// <summary>E-mail and SMS (FG): write and send, templates and their field library, the sent log.</summary>
+    [SettleScreens]
     public class MessageTests
     {
         static void SetPreferences(TordeMex.PreferenceType type, object values)

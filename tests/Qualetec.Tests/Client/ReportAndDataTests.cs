@@ -27,6 +27,7 @@ using Xunit;
 namespace Qualetec.Tests.Client
 {
     /// <summary>Reports, report templates, GST return, import and export, documents and photos (F40–F44).</summary>
+    [SettleScreens]
     public class ReportAndDataTests
     {
         static T Open<T>(Func<T, bool> which = null) where T : class

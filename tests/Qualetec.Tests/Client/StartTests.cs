@@ -13,6 +13,7 @@ using Xunit;
 namespace Qualetec.Tests.Client
 {
     /// <summary>The client frame (019): start to the login window, the server list, the login refused by the licence, the main window.</summary>
+    [SettleScreens]
     public class StartTests
     {
         [Fact]

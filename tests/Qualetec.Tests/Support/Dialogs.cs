@@ -66,4 +66,17 @@ namespace Qualetec.Tests.Support
             _timer.Dispose();
         }
     }
+
+    /// <summary>
+    /// After each test the UI thread runs a little longer, so that what screens handed to it from their background
+    /// loads (a combo's contacts, a grid's rows) is done before the next test, or before the runner unloads.
+    /// </summary>
+    public class SettleScreensAttribute : Xunit.Sdk.BeforeAfterTestAttribute
+    {
+        public override void After(MethodInfo methodUnderTest)
+        {
+            var settled = DateTime.Now.AddSeconds(2);
+            Dialogs.WaitFor(() => DateTime.Now > settled);
+        }
+    }
 }
