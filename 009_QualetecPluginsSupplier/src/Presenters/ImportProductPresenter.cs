@@ -169,6 +169,7 @@ namespace Qualetec.Plugins.Supplier.Presenters
         private void OnRunFinish()
         {
             this._importRunning = false;
+            this.OnImportComplete(); // the format plug-in raises ImportComplete only once it has sent rows
 
             if (!this._importInfo.ImportOk)
             {
