@@ -8,7 +8,6 @@ using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Plugins.Supplier.Contracts;
 using Qualetec.Plugins.Supplier.Controls;
 using Qualetec.Plugins.Supplier.Forms;
-using Qualetec.Plugins.Supplier.Managers;
 using Qualetec.Tests.Support;
 using Qualetec.Windows;
 using Qualetec.Windows.Common.Commands;
@@ -41,7 +40,7 @@ namespace Qualetec.Tests.Client
             var file = Path.GetTempFileName();
             File.WriteAllLines(file, new[] { "Code,Description,Unit,Trade,Buy" }.Concat(lines));
 
-            var form = Open<ProductImportForm>(() => ApplicationManager.Manager<IImportProductManager>().Execute(new ImportProductCommand()));
+            var form = Open<ProductImportForm>(() => TestClient.Click(TestClient.RibbonButton("Import")));
             Find<SupplierFormatCombo>(form).SelectedValue = "CSV price file";
             form.Controls.Find("productImportControl1", true).Single().Controls[0].Controls.OfType<ComboBox>().Last().SelectedValue = supplier.Id;
             form.ImportControl.ImportPath = file;
