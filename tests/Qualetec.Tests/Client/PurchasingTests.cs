@@ -1,0 +1,91 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Qualetec.DorlaBex.Proxy;
+using Qualetec.DorlaBex.Service.Common.DTO;
+using Qualetec.DorlaBex.Service.Common.Request;
+using Qualetec.Tests.Support;
+using Qualetec.Windows;
+using Qualetec.Windows.Common.CommandInfos;
+using Qualetec.Windows.Common.Commands;
+using Qualetec.Windows.Forms;
+using Qualetec.Windows.Manager.Contracts;
+using Qualetec.Windows.View.Supplier;
+using Xunit;
+
+namespace Qualetec.Tests.Client
+{
+    /// <summary>Suppliers, purchase orders, receiving, supplier invoices, supplier payments and statements (issue 13).</summary>
+    public class PurchasingTests
+    {
+        static T Open<T>(Action open) where T : Form
+        {
+            var before = TestClient.MainWindow.MdiChildren.Where(f => f.Visible).ToList();
+            open();
+            T form = null;
+            Dialogs.WaitFor(() => (form = TestClient.MainWindow.MdiChildren.Except(before).OfType<T>().FirstOrDefault(f => f.Visible)) != null, 120);
+            return form;
+        }
+
+        static Button Button(Control form, string text)
+        {
+            return All(form).OfType<Button>().First(b => b.Text == text);
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        static QualetecFormMode AddSupplierThroughScreen(string name, string email)
+        {
+            var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<ISupplierManager>().Execute(new AddCommand()));
+            var view = (ISupplierView)form;
+            view.Supplier.SupplierCode = name.Substring(0, 4);
+            view.Supplier.CompanyName = name;
+            view.Supplier.Email = email;
+            view.Supplier.IsActive = true;
+            form.CommitButton.PerformClick();
+            return form;
+        }
+
+        [Fact]
+        public void Supplier_AddedThroughItsScreen_IsHeldByTheServer_AndFound()
+        {
+            TestClient.Show();
+            // Saved, the add screen closes and the supplier opens for editing (its warnings answered).
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.OK)))
+            {
+                AddSupplierThroughScreen("Brake World", "sales@brake.co.nz");
+                Dialogs.WaitFor(() => Agent.AccountPayableService.FindSupplierSummary(new FindSupplierSummaryRequest { SupplierName = "Brake World" }).Suppliers.Any(), 120);
+                var saved = Agent.AccountPayableService.FindSupplierSummary(new FindSupplierSummaryRequest { SupplierName = "Brake World" }).Suppliers.Single();
+                var supplier = Agent.AccountPayableService.FindSupplier(new FindSupplierRequest { SupplierId = saved.Id }).Suppliers.Single();
+                Assert.Equal(new object[] { "Brak", "sales@brake.co.nz", true }, new object[] { supplier.SupplierCode, supplier.Email, supplier.IsActive });
+
+                var find = Open<QualetecSearchForm>(() => TestClient.Click(TestClient.RibbonButton("Suppliers")));
+                var found = (IFindSupplierView)find;
+                found.SearchSupplier.SupplierName = "Brake World";
+                Button(find, "&Search").PerformClick();
+                var rows = ((Qualetec.Windows.Controls.Grid.QualetecGrid)found.SupplierGrid).GridResult.Rows;
+                Dialogs.WaitFor(() => rows.Count == 1 && found.SupplierGrid.SelectedSupplier != null, 120);
+                Assert.Equal(saved.Id, found.SupplierGrid.SelectedSupplier.Id);
+                find.Close();
+            }
+        }
+
+        [Fact]
+        public void Supplier_WithAMalformedEmail_IsRefusedWithAWarning()
+        {
+            TestClient.Show();
+            using (var dialogs = new Dialogs(f => Dialogs.Close(f, DialogResult.OK)))
+            {
+                var form = AddSupplierThroughScreen("Clutch Hub", "sales@clutch");
+                Dialogs.WaitFor(() => dialogs.Seen.Any(), 120);
+                Assert.Contains("Unable to add supplier", dialogs.Seen.First());
+                Assert.True(form.Visible);
+                form.Close();
+            }
+            Assert.Empty(Agent.AccountPayableService.FindSupplierSummary(new FindSupplierSummaryRequest { SupplierName = "Clutch Hub" }).Suppliers);
+        }
+    }
+}
