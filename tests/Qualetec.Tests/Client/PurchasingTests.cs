@@ -87,5 +87,26 @@ namespace Qualetec.Tests.Client
             }
             Assert.Empty(Agent.AccountPayableService.FindSupplierSummary(new FindSupplierSummaryRequest { SupplierName = "Clutch Hub" }).Suppliers);
         }
+
+        [Fact]
+        public void PurchaseOrder_AddedThroughItsScreen_IsHeldByTheServer()
+        {
+            TestClient.Show();
+            var supplier = Qualetec.DorlaBex.Service.Common.DTO.Supplier.CreateNew();
+            supplier.SupplierCode = "PART"; supplier.CompanyName = "Parts Depot"; supplier.IsActive = true;
+            Assert.True(Agent.AccountPayableService.AddSupplier(new AddSupplierRequest { Suppliers = new[] { supplier } }).Success);
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.OK)))
+            {
+                var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<IPurchaseOrderManager>().Execute(new AddCommand()));
+                var order = ((Qualetec.Windows.View.PurchaseOrder.IPurchaseOrderView)form).PurchaseOrder;
+                order.SupplierId = supplier.Id;
+                order.OrderNumber = "PO-1001";
+                order.ShipTo = "Workshop";
+                form.CommitButton.PerformClick();
+                Func<PurchaseOrderSummary[]> held = () => Agent.AccountPayableService.FindPurchaseOrderSummary(new FindPurchaseOrderSummaryRequest { SupplierId = supplier.Id }).PurchaseOrders;
+                Dialogs.WaitFor(() => held().Any(), 120);
+                Assert.Equal("PO-1001", held().Single().OrderNumber);
+            }
+        }
     }
 }
