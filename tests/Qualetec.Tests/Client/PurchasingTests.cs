@@ -49,6 +49,14 @@ namespace Qualetec.Tests.Client
             return form;
         }
 
+        static Supplier NewSupplier(string name)
+        {
+            var supplier = Supplier.CreateNew();
+            supplier.SupplierCode = name.Substring(0, 4); supplier.CompanyName = name; supplier.IsActive = true;
+            Assert.True(Agent.AccountPayableService.AddSupplier(new AddSupplierRequest { Suppliers = new[] { supplier } }).Success);
+            return supplier;
+        }
+
         [Fact]
         public void Supplier_AddedThroughItsScreen_IsHeldByTheServer_AndFound()
         {
@@ -92,9 +100,7 @@ namespace Qualetec.Tests.Client
         public void PurchaseOrder_AddedThroughItsScreen_IsHeldByTheServer()
         {
             TestClient.Show();
-            var supplier = Qualetec.DorlaBex.Service.Common.DTO.Supplier.CreateNew();
-            supplier.SupplierCode = "PART"; supplier.CompanyName = "Parts Depot"; supplier.IsActive = true;
-            Assert.True(Agent.AccountPayableService.AddSupplier(new AddSupplierRequest { Suppliers = new[] { supplier } }).Success);
+            var supplier = NewSupplier("Parts Depot");
             using (new Dialogs(f => Dialogs.Close(f, DialogResult.OK)))
             {
                 var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<IPurchaseOrderManager>().Execute(new AddCommand()));
@@ -106,6 +112,27 @@ namespace Qualetec.Tests.Client
                 Func<PurchaseOrderSummary[]> held = () => Agent.AccountPayableService.FindPurchaseOrderSummary(new FindPurchaseOrderSummaryRequest { SupplierId = supplier.Id }).PurchaseOrders;
                 Dialogs.WaitFor(() => held().Any(), 120);
                 Assert.Equal("PO-1001", held().Single().OrderNumber);
+            }
+        }
+
+        [Fact]
+        public void SupplierInvoice_AddedThroughItsScreen_IsHeldByTheServer()
+        {
+            TestClient.Show();
+            var supplier = NewSupplier("Tyre Supply");
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.OK)))
+            {
+                var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<ISupplierInvoiceManager>().Execute(new AddCommand()));
+                var bill = ((Qualetec.Windows.View.SupplierInvoice.ISupplierInvoiceView)form).SupplierInvoice;
+                bill.SupplierId = supplier.Id;
+                bill.SupplierInvoiceNumber = "INV-77";
+                form.CommitButton.PerformClick();
+                Func<SupplierInvoiceSummary[]> held = () => Agent.AccountPayableService.FindSupplierInvoiceSummary(new FindSupplierInvoiceSummaryRequest { SupplierId = supplier.Id }).SupplierInvoices;
+                Dialogs.WaitFor(() => held().Any(), 120);
+                Assert.Equal("INV-77", held().Single().SupplierInvoiceNumber);
+                // Saved, the bill reopens for editing and loads its lines in the background: let it settle.
+                var settle = System.Diagnostics.Stopwatch.StartNew();
+                Dialogs.WaitFor(() => settle.Elapsed.TotalSeconds > 5);
             }
         }
     }
