@@ -52,7 +52,7 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
-        public void Quote_AddedForACustomer_IsSaved()
+        public void Quote_AddedForACustomer_IsSaved_ButNotAcceptedWithoutLineItems()
         {
             var customer = AddCustomer();
             ApplicationManager.Manager<IQuoteManager>().Execute(new AddCommand(SavingType.SaveAndRemainOpen, FormModal.Normal, new QuoteCommandInfo { CustomerId = customer.Id }));
@@ -65,6 +65,17 @@ namespace Qualetec.Tests.Client
             var quote = Agent.AccountReceivableService.FindQuote(new FindQuoteRequest { QuoteId = form.UniqueId }).Quotes.Single();
             Assert.Equal(new object[] { customer.Id, "REF-8", "Front brakes", 1 }, new object[] { quote.CustomerId, quote.Reference, quote.Memo, quote.StatusId });
 
+            ApplicationManager.Manager<IQuoteManager>().Execute(new EditCommand(new QuoteCommandInfo { UniqueId = quote.Id }));
+            using (var d = new Dialogs(f => Dialogs.Close(f, DialogResult.Yes)))
+            {
+                var accept = Find<Button>(Opened<QuoteForm>(), b => b.Text == "&Accept");
+                Assert.True(accept.Enabled);
+                accept.PerformClick();
+                Settle(TestClient.MainWindow);
+                Dialogs.WaitFor(() => d.Seen.Count == 2);
+                Assert.Contains("Quote cannot be accepted without line item.", d.Seen[1]);
+            }
+            Assert.Equal(1, Agent.AccountReceivableService.FindQuote(new FindQuoteRequest { QuoteId = quote.Id }).Quotes.Single().StatusId);
             foreach (var child in TestClient.MainWindow.MdiChildren) child.Close();
             Settle(TestClient.MainWindow);
         }
