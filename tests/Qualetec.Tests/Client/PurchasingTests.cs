@@ -16,6 +16,7 @@ using Xunit;
 namespace Qualetec.Tests.Client
 {
     /// <summary>Suppliers, purchase orders, receiving, supplier invoices, supplier payments and statements (issue 13).</summary>
+    [SettleScreens]
     public class PurchasingTests
     {
         static T Open<T>(Action open) where T : Form

@@ -160,7 +160,7 @@ namespace Qualetec.Windows.Desktop.Controls.Contact.Controllers
             BeginLoading();
 
             GetContacts().ToObservable(Scheduler.Default).ObserveOn(Scheduler.Default)
-                .Finally(() => EndLoading()).Subscribe(contact => _contacts.Add(contact),
+                .Finally(() => { if (!_combo.IsDisposed) _combo.BeginInvoke((Action)EndLoading); }).Subscribe(contact => _contacts.Add(contact),
                 ex => ApplicationManager.MessageShowWarning(ex.Message, "Unable to load contacts"));
         }
 
