@@ -158,9 +158,9 @@ namespace Qualetec.Windows.Desktop.Controls.Contact.Controllers
         void PopulateContacts()
         {
             BeginLoading();
-
+            var ui = System.Threading.SynchronizationContext.Current;
             GetContacts().ToObservable(Scheduler.Default).ObserveOn(Scheduler.Default)
-                .Finally(() => { if (!_combo.IsDisposed) _combo.BeginInvoke((Action)EndLoading); }).Subscribe(contact => _contacts.Add(contact),
+                .Finally(() => { if (ui == null) EndLoading(); else ui.Post(_ => EndLoading(), null); }).Subscribe(contact => _contacts.Add(contact),
                 ex => ApplicationManager.MessageShowWarning(ex.Message, "Unable to load contacts"));
         }
 
