@@ -1,0 +1,119 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Qualetec.DorlaBex.Proxy;
+using Qualetec.DorlaBex.Service.Common.Request;
+using Qualetec.Tests.Support;
+using Qualetec.Windows;
+using Qualetec.Windows.Common.CommandInfos;
+using Qualetec.Windows.Common.Commands;
+using Qualetec.Windows.Forms;
+using Qualetec.Windows.Manager.Contracts;
+using Qualetec.Windows.View.Customer;
+using Qualetec.Windows.View.Vehicle;
+using Xunit;
+
+namespace Qualetec.Tests.Client
+{
+    /// <summary>Customers, contacts, vehicles, makes and models, notes and record history (issue 10).</summary>
+    public class CustomerTests
+    {
+        static T Open<T>(Action open) where T : Form
+        {
+            var before = TestClient.MainWindow.MdiChildren.ToList();
+            open();
+            T form = null;
+            Dialogs.WaitFor(() => (form = TestClient.MainWindow.MdiChildren.Except(before).OfType<T>().FirstOrDefault(f => f.Visible)) != null);
+            return form;
+        }
+
+        static Button Button(Control form, string text)
+        {
+            return All(form).OfType<Button>().First(b => b.Text == text);
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        [Fact]
+        public void Customer_Added_IsHeldByTheServer_AndFound()
+        {
+            TestServer.Start();
+            TestServer.SignInAdministrator();
+            Agent.AccountReceivableService.FindPaymentTerm(new FindPaymentTermRequest());   // the proxy first used before any form exists
+            TestClient.Show();
+            var manager = ApplicationManager.Manager<ICustomerManager>();
+            var form = Open<QualetecFormMode>(() => manager.Execute(new AddCommand()));
+            var view = (ICustomerView)form;
+            view.Customer.CustomerName = "Ana Brook";
+            view.Customer.Email = "ana@example.com";
+            view.BillingInfo.CreditLimit = 500;
+            form.CommitButton.PerformClick();
+            DorlaBex.Service.Common.DTO.CustomerSummary saved = null;
+            Dialogs.WaitFor(() =>
+            {
+                var found = Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest { CustomerName = "Ana Brook" });
+                if (!found.Success) Console.WriteLine("FIND: " + found.Message);
+                return (saved = (found.Customers ?? new DorlaBex.Service.Common.DTO.CustomerSummary[0]).SingleOrDefault()) != null;
+            });
+            form.Close();
+
+            var find = Open<QualetecSearchForm>(() => manager.Execute(new SearchCommand()));
+            var found = (IFindCustomerView)find;
+            found.SearchCustomer.CustomerName = "Ana Brook";
+            Button(find, "&Search").PerformClick();
+            var rows = ((Qualetec.Windows.Controls.Grid.QualetecGrid)found.CustomerGrid).GridResult.Rows;
+            Dialogs.WaitFor(() => rows.Count == 1 && found.CustomerGrid.SelectedCustomer != null);
+            Assert.Equal(saved.Id, found.CustomerGrid.SelectedCustomer.Id);
+            find.Close();
+        }
+
+        [Fact]
+        public void Make_AddedThroughTheForm_IsHeldByTheServer()
+        {
+            TestClient.Show();
+            var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<IMakeManager>().Execute(new AddCommand()));
+            ((Qualetec.Windows.View.Make.IMakeView)form).VehicleMake.Make = "Lancia";
+            form.CommitButton.PerformClick();
+            Dialogs.WaitFor(() => Agent.AccountReceivableService.FindVehicleMake(new FindVehicleMakeRequest()).VehicleMakes.Any(m => m.Make == "Lancia"));
+            form.Close();
+        }
+
+        [Fact]
+        public void Note_AddedForACustomer_IsHeldByTheServer()
+        {
+            TestClient.Show();
+            var owner = Guid.NewGuid();
+            var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<INoteManager>().Execute(new AddCommand(SavingType.SaveAndRemainOpen, FormModal.Normal, new NoteCommandInfo { OwnerId = owner })));
+            var note = ((Qualetec.Windows.View.Note.INoteView)form).Note;
+            note.Subject = "Brakes";
+            note.Description = "Squeal at low speed";
+            form.CommitButton.PerformClick();
+            DorlaBex.Service.Common.DTO.Note saved = null;
+            Dialogs.WaitFor(() => (saved = Agent.DocumentService.FindNote(new FindNoteRequest { OwnerId = owner }).Notes.FirstOrDefault()) != null);
+            Assert.Equal("Brakes", saved.Subject);
+            form.Close();
+        }
+
+        [Fact]
+        public void Contact_AddedForACustomer_IsHeldByTheServer()
+        {
+            TestServer.Start();
+            TestServer.SignInAdministrator();
+            var customer = (DorlaBex.Service.Common.DTO.Customer)DorlaBex.Service.Common.DTO.Customer.CreateNew();
+            customer.CustomerName = "Cal Dunn";
+            Assert.True(Agent.AccountReceivableService.AddCustomer(new AddCustomerRequest { Customers = new[] { customer } }).Success);
+            TestClient.Show();
+            var info = new ContactCommandInfo { OwnerId = customer.Id, OwnerType = TordeMex.EntityType.Customer };
+            var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<IContactManager>().Execute(new AddCommand(SavingType.SaveAndRemainOpen, FormModal.Normal, info)));
+            var contact = ((Qualetec.Windows.View.Contact.IContactView)form).Contact;
+            contact.FirstName = "Dee";
+            contact.LastName = "Dunn";
+            form.CommitButton.PerformClick();
+            Dialogs.WaitFor(() => Agent.AccountReceivableService.FindContact(new FindContactRequest { OwnerId = customer.Id }).Contacts.Any(c => c.FirstName == "Dee" && c.LastName == "Dunn"));
+            form.Close();
+        }
+    }
+}
