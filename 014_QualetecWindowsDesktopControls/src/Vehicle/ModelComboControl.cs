@@ -68,7 +68,7 @@ namespace Qualetec.Windows.Desktop.Controls.Vehicle
                 }
                 else
                 {
-                    SelectedValue = null;
+                    SelectedItem = null;
                 }
             }
         }

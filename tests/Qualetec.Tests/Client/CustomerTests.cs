@@ -71,6 +71,30 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void Vehicle_AddedForACustomer_IsHeldByTheServer()
+        {
+            TestServer.Start();
+            TestServer.SignInAdministrator();
+            var customer = (DorlaBex.Service.Common.DTO.Customer)DorlaBex.Service.Common.DTO.Customer.CreateNew();
+            customer.CustomerName = "Ben Carr";
+            Assert.True(Agent.AccountReceivableService.AddCustomer(new AddCustomerRequest { Customers = new[] { customer } }).Success);
+            var make = DorlaBex.Service.Common.DTO.VehicleMake.CreateNew();
+            make.Make = "Subaru";
+            Assert.True(Agent.AccountReceivableService.AddVehicleMake(new AddVehicleMakeRequest { VehicleMakes = new[] { make } }).Success);
+            TestClient.Show();
+            var info = new VehicleCommandInfo { OwnerId = customer.Id };
+            var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<IVehicleManager>().Execute(new AddCommand(SavingType.SaveAndRemainOpen, FormModal.Normal, info)));
+            var view = (IVehicleView)form;
+            Dialogs.WaitFor(() => { view.Vehicle.MakeId = make.Id; return view.Make == "Subaru"; });
+            view.Vehicle.RegistrationNo = "BC123";
+            form.CommitButton.PerformClick();
+            DorlaBex.Service.Common.DTO.Vehicle saved = null;
+            Dialogs.WaitFor(() => (saved = Agent.AccountReceivableService.FindVehicle(new FindVehicleRequest { ClientId = customer.Id }).Vehicles.FirstOrDefault()) != null);
+            Assert.Equal(new object[] { "BC123", make.Id }, new object[] { saved.RegistrationNo, saved.MakeId });
+            form.Close();
+        }
+
+        [Fact]
         public void Make_AddedThroughTheForm_IsHeldByTheServer()
         {
             TestClient.Show();

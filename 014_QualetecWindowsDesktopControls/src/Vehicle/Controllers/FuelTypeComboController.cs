@@ -37,7 +37,7 @@ namespace Qualetec.Windows.Desktop.Controls.Vehicle.Controllers
             this.control.DisplayMember = "Description";
             this.control.ValueMember = "Key";            
             this.InitializeData();
-            this.control.SelectedValue = null;
+            this.control.SelectedItem = null;
             this.AddEventHandlers();
         }
 
