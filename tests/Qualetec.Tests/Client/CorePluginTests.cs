@@ -14,6 +14,7 @@ using Xunit;
 namespace Qualetec.Tests.Client
 {
     /// <summary>The Core plug-in (007): its licence-gated ribbon buttons and the tabs it adds to the record forms.</summary>
+    [SettleScreens]
     public class CorePluginTests
     {
         static Form Open(Action open)

@@ -16,6 +16,7 @@ using Xunit;
 namespace Qualetec.Tests.Client
 {
     /// <summary>Customers, contacts, vehicles, makes and models, notes and record history (issue 10).</summary>
+    [SettleScreens]
     public class CustomerTests
     {
         static T Open<T>(Action open) where T : Form
