@@ -32,7 +32,7 @@ namespace CodeFluent.Runtime.Design
         public RibbonTab(string title)
             : base(title)
         {
-            var flow = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false };
+            var flow = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true };
             Controls.Add(flow);
             Panels = new RibbonCollection<RibbonPanel>(flow.Controls.Add);
         }
