@@ -121,7 +121,7 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
 
                 if (!string.IsNullOrWhiteSpace(_request.AccountReference))
                 {
-                    customers = customers.Where(c => c.AccountingReference.Equals(_request.AccountReference, StringComparison.InvariantCultureIgnoreCase));
+                    customers = customers.Where(c => string.Equals(c.AccountingReference, _request.AccountReference, StringComparison.InvariantCultureIgnoreCase));
                 }
 
                 if (!_request.IncludeInActive)

@@ -99,6 +99,7 @@ namespace Qualetec.Plugins.Accounting.Presenters
             }
             else
             {
+                source.Id = customer.Id;
                 Helper.Convert<model.Customer, model.Customer>(source, customer);
                 response = service.UpdateCustomer(new UpdateCustomerRequest { Customers = new[] { customer } });
             }
@@ -125,6 +126,7 @@ namespace Qualetec.Plugins.Accounting.Presenters
             }
             else
             {
+                source.Id = supplier.Id;
                 Helper.Convert<model.Supplier, model.Supplier>(source, supplier);
                 response = service.UpdateSupplier(new UpdateSupplierRequest { Suppliers = new[] { supplier } });
             }

@@ -19,12 +19,12 @@ namespace Qualetec.Tests.Client
     [SettleScreens]
     public class SupplierPluginTests
     {
-        static T Find<T>(Control parent) where T : Control
+        internal static T Find<T>(Control parent) where T : Control
         {
             return parent.Controls.OfType<T>().FirstOrDefault() ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(c => c != null);
         }
 
-        static T Open<T>(Action open) where T : Form
+        internal static T Open<T>(Action open) where T : Form
         {
             var before = TestClient.MainWindow.MdiChildren.OfType<T>().ToList();
             open();

@@ -74,7 +74,7 @@ namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Queries
             if (!string.IsNullOrWhiteSpace(request.AccountReference))
             {
                 records =
-                    records.Where(s => s.AccountingReference.Equals(request.AccountReference,
+                    records.Where(s => string.Equals(s.AccountingReference, request.AccountReference,
                         StringComparison.InvariantCultureIgnoreCase));
             }
 
