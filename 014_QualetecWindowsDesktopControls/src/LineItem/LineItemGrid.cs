@@ -15,7 +15,7 @@ namespace Qualetec.Windows.Desktop.Controls.LineItem
     /// The line items of a quote, work order, invoice, order, bill or template, in their sequence.
     /// Beside the grid are the Top, Up, Down and Bottom buttons that move the selected lines; its
     /// menu adds a text heading. Lines can be ticked (Tick column, all at once from the header box)
-    /// and, where allowed, their received quantity typed in, which raises LineItemChanged. Setup,
+    /// and, where allowed, their received quantity typed in (the receive screen sends it on Save). Setup,
     /// run once the grid is on its form, creates the LineItemGridController.
     /// </summary>
     public class LineItemGrid : QualetecGrid, ILineItemGrid
@@ -258,10 +258,6 @@ namespace Qualetec.Windows.Desktop.Controls.LineItem
                 {
                     _tickChanging = false;
                 }
-            }
-            else if (e.ColumnIndex == _received.Index && LineItemChanged != null)
-            {
-                LineItemChanged((LineItem)_grid.Rows[e.RowIndex].DataBoundItem);
             }
         }
 

@@ -306,7 +306,7 @@ namespace Qualetec.Windows.Presenter.PurchaseOrder
 
                 ApplicationManager.Manager<Manager.Contracts.ISupplierInvoiceManager>().Execute(
                     new EditCommand(
-                        new SupplierCommandInfo() { UniqueId = response.SupplierInvoice.Id }));
+                        new SupplierInvoiceCommandInfo() { UniqueId = response.SupplierInvoice.Id }));
 
                 // Runs only after the invoice editor was started for the new invoice id.
                 OnConvertedToBill();

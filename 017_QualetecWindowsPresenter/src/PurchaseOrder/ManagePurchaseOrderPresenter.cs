@@ -177,7 +177,7 @@ namespace Qualetec.Windows.Presenter.PurchaseOrder
                 return;
             }
             _orders.Remove(selected);
-            ApplicationManager.Manager<ISupplierInvoiceManager>().Execute(new EditCommand(new SupplierCommandInfo { UniqueId = response.SupplierInvoice.Id }));
+            ApplicationManager.Manager<ISupplierInvoiceManager>().Execute(new EditCommand(new SupplierInvoiceCommandInfo { UniqueId = response.SupplierInvoice.Id }));
             EnableActions();
         }
 

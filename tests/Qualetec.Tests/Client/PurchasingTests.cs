@@ -50,6 +50,36 @@ namespace Qualetec.Tests.Client
             return form;
         }
 
+        static LineItem[] AddLines(Guid actionId, TordeMex.LineItemType type, Guid? productId)
+        {
+            var lines = new[] { 4m, 1m }.Select(quantity =>
+            {
+                var line = LineItem.CreateNew();
+                line.ActionId = actionId; line.LineItemType = (int)type;
+                line.LineItemSubType = (int)(quantity == 4 && productId.HasValue ? TordeMex.LineItemSubType.Product : TordeMex.LineItemSubType.Custom);
+                line.ProductId = quantity == 4 ? productId : null;
+                line.ProductDescription = "Part " + quantity; line.Quantity = quantity; line.UnitCost = 10m;
+                line.TaxType = (int)TordeMex.TaxType.Taxable;
+                return line;
+            }).ToArray();
+            Assert.True(Agent.LineItemService.AddLineItem(new AddLineItemRequest { LineItems = lines }).Success);
+            return lines;
+        }
+
+        static SupplierInvoice NewBill(Supplier supplier, string number)
+        {
+            var bill = SupplierInvoice.CreateNew(TordeMex.InvoiceType.Bill);
+            bill.SupplierId = supplier.Id; bill.SupplierInvoiceNumber = number;
+            Assert.True(Agent.AccountPayableService.AddSupplierInvoice(new AddSupplierInvoiceRequest { SupplierInvoice = bill }).Success);
+            AddLines(bill.Id, TordeMex.LineItemType.SupplierInvoice, null);
+            return Bill(bill.Id);
+        }
+
+        static SupplierInvoice Bill(Guid id)
+        {
+            return Agent.AccountPayableService.FindSupplierInvoice(new FindSupplierInvoiceRequest { SupplierInvoiceId = id }).SupplierInvoices.Single();
+        }
+
         static Supplier NewSupplier(string name)
         {
             var supplier = Supplier.CreateNew();
@@ -135,6 +165,69 @@ namespace Qualetec.Tests.Client
                 var settle = System.Diagnostics.Stopwatch.StartNew();
                 Dialogs.WaitFor(() => settle.Elapsed.TotalSeconds > 5);
             }
+        }
+
+        [Fact]
+        public void ReceiveItems_AgainstAnOrder_RaiseTheStockOnHand()
+        {
+            TestClient.Show();
+            var supplier = NewSupplier("Filter Co");
+            var item = new ProductInventoryItem { Id = Guid.NewGuid(), ProductType = (int)TordeMex.ProductType.Inventory, ProductCode = "<<Generated>>", ProductDescription = "Air filter" };
+            Assert.True(Agent.ProductService.AddProductInventoryItem(new AddProductInventoryItemRequest { Products = new[] { item } }).Success);
+            var order = PurchaseOrder.CreateNew();
+            order.SupplierId = supplier.Id; order.OrderNumber = "PO-2001"; order.OrderDate = DateTime.Today; order.StatusId = (int)TordeMex.PurchaseOrderStatus.Open;
+            Assert.True(Agent.AccountPayableService.AddPurchaseOrder(new AddPurchaseOrderRequest { PurchaseOrder = order }).Success);
+            var lines = AddLines(order.Id, TordeMex.LineItemType.PurchaseOrder, item.Id);
+            // The order's Receive opens the receive screen modally: each line gets its quantity received, then Save.
+            using (new Dialogs(f =>
+            {
+                var receive = f as Qualetec.Windows.Presentation.PurchaseOrder.Forms.ReceiveItemForm;
+                if (receive == null) { Dialogs.Close(f, DialogResult.OK); return; }
+                foreach (DataGridViewRow row in ((Qualetec.Windows.Controls.Grid.QualetecGrid)receive.ReceiveItem.LineItemsControl).GridResult.Rows)
+                    row.Cells["QtyReceived"].Value = ((LineItem)row.DataBoundItem).Quantity;
+                receive.CommitButton.PerformClick();
+            }))
+                ApplicationManager.Manager<IReceiveItemManager>().Execute(new EditCommand(new ReceiveItemCommandInfo { UniqueId = order.Id }, FormModal.True, SavingType.CustomEvent));
+
+            Assert.Equal((int)TordeMex.PurchaseOrderStatus.Received, Agent.AccountPayableService.FindPurchaseOrder(new FindPurchaseOrderRequest { PurchaseOrderId = order.Id }).PurchaseOrders.Single().StatusId);
+            Assert.Equal(new decimal?[] { 4m, 1m }, Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = order.Id }).LineItems.OrderByDescending(l => l.Quantity).Select(l => l.QtyReceived));
+            Assert.Equal(4m, Agent.ProductService.FindProductSummary(new FindProductSummaryRequest { ProductIds = new[] { item.Id } }).Products.Single().QtyAvailable);
+        }
+
+        [Fact]
+        public void SupplierPayment_OfATickedBill_PaysItInFull()
+        {
+            TestClient.Show();
+            var supplier = NewSupplier("Paint Shop");
+            var bill = NewBill(supplier, "PS-9");
+            // Ticking the bill sets the amount, which asks whether to distribute it: No.
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.No)))
+            {
+                var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<IPaySupplierInvoiceManager>().Execute(new AddCommand()));
+                var payment = ((Qualetec.Windows.View.SupplierPayment.ISupplierPaymentView)form).PaymentControl;
+                payment.SupplierId = supplier.Id;
+                var grid = ((Qualetec.Windows.Controls.Grid.QualetecGrid)payment.InvoiceDueGrid).GridResult;
+                Dialogs.WaitFor(() => grid.Rows.Count == 1, 120);
+                grid.Rows[0].Cells["Ticked"].Value = true;
+                Assert.Equal(bill.Subtotal + bill.TaxTotal, payment.Amount);
+                form.CommitButton.PerformClick();
+                Dialogs.WaitFor(() => Bill(bill.Id).PaidAmount > 0, 120);
+            }
+            Assert.Equal((int)TordeMex.SupplierInvoiceStatus.PaidInFull, Bill(bill.Id).StatusId);
+        }
+
+        [Fact]
+        public void SupplierStatement_Searched_ShowsTheSuppliersBill()
+        {
+            TestClient.Show();
+            var supplier = NewSupplier("Oil Traders");
+            NewBill(supplier, "OT-5");
+            var form = Open<QualetecSearchForm>(() => ApplicationManager.Manager<ISupplierInvoiceStatementManager>().Execute(new SearchCommand()));
+            var view = (Qualetec.Windows.View.SupplierInvoice.ISupplierInvoiceStatementView)form;
+            view.SupplierId = supplier.Id;
+            Button(form, "&Search").PerformClick();
+            Assert.Single((System.Collections.IEnumerable)view.DataSource);
+            form.Close();
         }
     }
 }

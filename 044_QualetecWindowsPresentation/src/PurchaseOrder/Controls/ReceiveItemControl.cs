@@ -28,6 +28,10 @@ namespace Qualetec.Windows.Presentation.PurchaseOrder.Controls
             _taxType = Field("Tax type", new Label());
             _tax = Field("Tax", new Label());
             _total = Field("Total", new Label());
+        }
+
+        public void Setup()
+        {
             _lineItems.Setup();
         }
 

@@ -19,5 +19,11 @@ namespace Qualetec.Windows.Presentation.PurchaseOrder.Forms
         }
 
         public IReceiveItemControl ReceiveItem { get { return _receiveItem; } }
+
+        public override void PrepareView()
+        {
+            _receiveItem.Setup();
+            base.PrepareView();
+        }
     }
 }
