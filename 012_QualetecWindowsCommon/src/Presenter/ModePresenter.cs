@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Qualetec.Windows.Args;
 using Qualetec.Windows.Interfaces;
 
@@ -9,6 +10,7 @@ namespace Qualetec.Windows.Presenter
     /// save, prepares the view, loads the data and sets the title. A save from the view checks
     /// the data, lets the subclass gather it, runs the subclass's Execute (the service call) and,
     /// when that succeeds, calls OnSaved, which by default reports the record as executed.
+    /// Plug-in extensions named after the presenter's class (e.g. "AddLineItemPresenter") are applied first.
     /// </summary>
     public abstract class ModePresenter<TView> : IPresenter<TView> where TView : IModeView
     {
@@ -28,6 +30,9 @@ namespace Qualetec.Windows.Presenter
 
         public virtual void PreparePresenter()
         {
+            foreach (var extension in ApplicationManager.Plugins.Values.SelectMany(p => p.Extensions).OfType<IModePresenterExtensionCreator>()
+                .Where(e => ((Qualetec.Windows.Plugins.Interfaces.IPluginElement)e).PluginProvider == GetType().Name))
+                extension.ApplyExtension(this);
             View.OnSave += View_OnSave;
             View.PrepareView();
             InitializeData();

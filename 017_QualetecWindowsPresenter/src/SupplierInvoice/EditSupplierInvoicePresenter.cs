@@ -341,7 +341,7 @@ namespace Qualetec.Windows.Presenter.SupplierInvoice
                     if (ItemExecuted != null) ItemExecuted(new ItemExecuteEventArgs(SupplierInvoice.Id, SavingType.RestoreChanges));
                     // On success the new credit note opens in its own edit form, using the id
                     // returned by the service.
-                    ApplicationManager.Manager<ISupplierInvoiceManager>().Execute(new EditCommand(new InvoiceCommandInfo { UniqueId = response.CreditNoteId}));
+                    ApplicationManager.Manager<ISupplierInvoiceManager>().Execute(new EditCommand(new SupplierInvoiceCommandInfo { UniqueId = response.CreditNoteId}));
                 }
                 else
                     ApplicationManager.MessageShowWarning(response.Message, "Qualetec workshop");

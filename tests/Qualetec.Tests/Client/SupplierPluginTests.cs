@@ -107,5 +107,29 @@ namespace Qualetec.Tests.Client
             Assert.Equal(new[] { "D2" }, PriceBook(supplierId).Select(p => p.ProductCode));
             list.Close();
         }
+
+        [Fact]
+        public void AddLineItem_PickingAPriceBookRow_FillsTheLineFromIt()
+        {
+            var supplierId = Import("F1,Fuel filter,each,$12.50,9").Item1;
+            object[] filled = null;
+            // The add-line-item screen opens modally; its Price Books page lists the price book, and picking a row fills the line.
+            using (new Dialogs(form =>
+            {
+                var page = (TabPage)form.Controls.Find("tpPriceBooks", true).Single();
+                ((TabControl)page.Parent).SelectedTab = page;
+                var grid = ((LineItemPriceBookControl)page.Controls[0]).PriceBookGrid as ProductPriceBookGrid;
+                Func<DataGridViewRow> f1 = () => grid.GridResult.Rows.Cast<DataGridViewRow>().SingleOrDefault(r => ((ProductPriceBookSummary)r.DataBoundItem).SupplierId == supplierId);
+                Dialogs.WaitFor(() => f1() != null);
+                grid.GridResult.ClearSelection();
+                f1().Selected = true;
+                var line = ((Windows.View.LineItem.IAddLineItemView)form).LineItemControl;
+                filled = new object[] { line.ProductCode, line.ProductDescription, line.DefaultSupplierId, line.UnitSell, line.UnitCost };
+                form.Close();
+            }))
+                ApplicationManager.Manager<Windows.Manager.Contracts.ILineItemManager>().Execute(new AddCommand(SavingType.Manual, FormModal.Modal,
+                    new Windows.Common.CommandInfos.LineItemCommandInfo { ActionId = Guid.NewGuid(), LineItemType = TordeMex.LineItemType.Invoice }));
+            Assert.Equal(new object[] { "F1", "Fuel filter", supplierId, 12.50m, 9m }, filled);
+        }
     }
 }

@@ -30,6 +30,7 @@ namespace Qualetec.Windows.Presentation.LineItem.Forms
             _normal.CheckedChanged += (s, e) => { if (_normal.Checked && Normal != null) Normal(this, e); };
             _custom.CheckedChanged += (s, e) => { if (_custom.Checked && Custom != null) Custom(this, e); };
             ClientSize = new System.Drawing.Size(720, 560);
+            _products.Parent.Parent.Name = Qualetec.Windows.Common.PluginControl.LineItem.TabProducts;   // plug-ins add their product pages here
         }
 
         public event EventHandler Custom;
