@@ -34,17 +34,17 @@ namespace Qualetec.Tests.Client
         }
 
         // Lets the screen's background loads (contact lists) end, so none calls the UI thread after the test.
-        static void Settle(Control form)
+        internal static void Settle(Control form)
         {
             Dialogs.WaitFor(() => All(form).OfType<QualetecMultiColumnComboBox>().All(b => !(bool)Binding.GetValue(b)));
         }
 
-        static void Press(Control form, string text)
+        internal static void Press(Control form, string text)
         {
             All(form).OfType<Button>().First(b => b.Text == text).PerformClick();
         }
 
-        static T Open<T, TManager>(Command command) where T : Form where TManager : IWindowManager
+        internal static T Open<T, TManager>(Command command) where T : Form where TManager : IWindowManager
         {
             ApplicationManager.Manager<TManager>().Execute(command);
             var form = TestClient.MainWindow.MdiChildren.OfType<T>().Last();
@@ -52,7 +52,7 @@ namespace Qualetec.Tests.Client
             return form;
         }
 
-        static Customer AddCustomer()
+        internal static Customer AddCustomer()
         {
             Agent.AbortServices();   // fresh proxies: under Mono a timed-out call leaves its proxy's channel factory disposed
             TestClient.Show();
