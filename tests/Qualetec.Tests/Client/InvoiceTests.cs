@@ -14,10 +14,12 @@ using Qualetec.Windows.Common.Commands;
 using Qualetec.Windows.Controls.Combos;
 using Qualetec.Windows.Interfaces;
 using Qualetec.Windows.Manager.Contracts;
+using Qualetec.Windows.Presentation.CustomerVehicle.Forms;
 using Qualetec.Windows.Presentation.Invoice.Forms;
 using Qualetec.Windows.Presentation.IssuePayment.Forms;
 using Qualetec.Windows.Presentation.ReceivePayment.Forms;
 using Xunit;
+using ApplicationSession = Qualetec.Windows.Common.ApplicationSession;
 using InvoiceStatus = TordeMex.InvoiceStatus;
 
 namespace Qualetec.Tests.Client
@@ -157,6 +159,47 @@ namespace Qualetec.Tests.Client
                 Settle(creditForm);
                 creditForm.Close();
                 edit.Close();
+            }
+        }
+
+        [Fact]
+        public void CashSale_KeepsTheWalkInDetails_AndIsLinkedToACustomerAndVehicle()
+        {
+            var customer = AddCustomer();
+            var vehicle = Vehicle.CreateNew();
+            vehicle.ClientId = customer.Id;
+            vehicle.RegistrationNo = "CS" + customer.CustomerCode.Substring(1, 4);
+            Assert.True(Agent.AccountReceivableService.AddVehicle(new AddVehicleRequest { Vehicles = new[] { vehicle }, Make = "Toyota", Model = "Corolla" }).Success);
+            var cash = ApplicationSession.CashSalesCustomerId;
+            var before = Invoices(cash).Select(i => i.Id).ToList();
+            using (new Dialogs(f =>
+            {
+                var pick = f as CustomerVehicleForm;
+                if (pick == null)
+                    Dialogs.Close(f, f.Text == "Link to customer" ? DialogResult.Yes : DialogResult.No);
+                else
+                {
+                    pick.CustomerVehicle.CustomerId = customer.Id;
+                    pick.CustomerVehicle.VehicleId = vehicle.Id;
+                    pick.NotifyCommit();
+                }
+            }))
+            {
+                var form = Open<CashInvoiceForm, IInvoiceManager>(new AddCommand(SavingType.Normal, FormModal.Normal, new InvoiceCommandInfo { CustomerId = cash, IsCashSalesInvoice = true }));
+                form.InvoiceControl.CustomerName = "Walk-in Jane";
+                form.InvoiceControl.Phone = "021 555 123";
+                form.Save();
+                Dialogs.WaitFor(() => Invoices(cash).Any(i => !before.Contains(i.Id)));
+                var invoice = Invoices(cash).Single(i => !before.Contains(i.Id));
+                Assert.Equal("Walk-in Jane", invoice.CustomerName);
+                form.Close();
+
+                form = Open<CashInvoiceForm, IInvoiceManager>(new EditCommand(new InvoiceCommandInfo { UniqueId = invoice.Id, IsCashSalesInvoice = true }));
+                Press(form, "&Link to customer");
+                Dialogs.WaitFor(() => Find(invoice.Id).CustomerId == customer.Id);
+                Settle(form);
+                form.Close();
+                Assert.Equal((Guid?)vehicle.Id, Find(invoice.Id).VehicleId);
             }
         }
 

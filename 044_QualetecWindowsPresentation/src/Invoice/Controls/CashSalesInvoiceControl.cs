@@ -17,6 +17,7 @@ namespace Qualetec.Windows.Presentation.Invoice.Controls
             _phone = TextField("Phone");
             _email = TextField("Email");
             _rego = TextField("Registration");
+            IncludeCashSalesCustomer = true;
         }
 
         public string CustomerName { get { return _name.Text; } set { _name.Text = value; } }

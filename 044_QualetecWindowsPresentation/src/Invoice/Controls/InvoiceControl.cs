@@ -26,6 +26,7 @@ namespace Qualetec.Windows.Presentation.Invoice.Controls
         private readonly ContactsCombo _contact;
         private readonly Label _subtotal, _tax, _total, _taxType;
         private readonly LineItemGrid _lineItems;
+        protected bool IncludeCashSalesCustomer;
 
         public InvoiceControl()
         {
@@ -97,7 +98,7 @@ namespace Qualetec.Windows.Presentation.Invoice.Controls
         {
             _lineItems.Setup();
             _contact.Setup();
-            var customers = Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest());
+            var customers = Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest { IncludeCashSalesCustomer = IncludeCashSalesCustomer });
             if (customers.Success)
             {
                 _customer.DataSource = customers.Customers;
