@@ -893,7 +893,8 @@ namespace Qualetec.Windows.Presenter.Template
                 ApplicationManager.Manager<IInvoiceManager>().Execute(new EditCommand(
                     new InvoiceCommandInfo()
                     {
-                        UniqueId = response.InvoiceId
+                        UniqueId = response.InvoiceId,
+                        IsCashSalesInvoice = isCashInvoice
                     }));
 
                 ObserverHelper.GetEvent<RecordChangedEvent<Invoice>>()
