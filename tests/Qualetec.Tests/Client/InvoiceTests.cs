@@ -18,6 +18,8 @@ using Qualetec.Windows.Presentation.CustomerVehicle.Forms;
 using Qualetec.Windows.Presentation.Invoice.Forms;
 using Qualetec.Windows.Presentation.IssuePayment.Forms;
 using Qualetec.Windows.Presentation.ReceivePayment.Forms;
+using Qualetec.Windows.Presentation.Template.Forms;
+using Qualetec.Windows.View.Template;
 using Xunit;
 using ApplicationSession = Qualetec.Windows.Common.ApplicationSession;
 using InvoiceStatus = TordeMex.InvoiceStatus;
@@ -163,15 +165,25 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
-        public void CashSale_KeepsTheWalkInDetails_AndIsLinkedToACustomerAndVehicle()
+        public void CashSale_MadeFromATemplate_IsLinkedToACustomerAndVehicle()
         {
             var customer = AddCustomer();
             var vehicle = Vehicle.CreateNew();
             vehicle.ClientId = customer.Id;
             vehicle.RegistrationNo = "CS" + customer.CustomerCode.Substring(1, 4);
             Assert.True(Agent.AccountReceivableService.AddVehicle(new AddVehicleRequest { Vehicles = new[] { vehicle }, Make = "Toyota", Model = "Corolla" }).Success);
-            var cash = ApplicationSession.CashSalesCustomerId;
-            var before = Invoices(cash).Select(i => i.Id).ToList();
+            var template = InvoiceTemplate.CreateNew();
+            template.Description = "Puncture " + customer.CustomerCode;
+            Assert.True(Agent.AccountReceivableService.AddInvoiceTemplate(new AddInvoiceTemplateRequest { InvoiceTemplate = template }).Success);
+            var line = LineItem.CreateNew();
+            line.ActionId = template.Id;
+            line.LineItemType = (int)TordeMex.LineItemType.InvoiceTemplate;
+            line.LineItemSubType = (int)TordeMex.LineItemSubType.Custom;
+            line.ProductDescription = "Puncture repair";
+            line.Quantity = 1;
+            line.UnitSell = 30m;
+            line.TaxType = (int)TordeMex.TaxType.Taxable;
+            Assert.True(Agent.LineItemService.AddLineItem(new AddLineItemRequest { LineItems = new[] { line } }).Success);
             using (new Dialogs(f =>
             {
                 var pick = f as CustomerVehicleForm;
@@ -185,20 +197,21 @@ namespace Qualetec.Tests.Client
                 }
             }))
             {
-                var form = Open<CashInvoiceForm, IInvoiceManager>(new AddCommand(SavingType.Normal, FormModal.Normal, new InvoiceCommandInfo { CustomerId = cash, IsCashSalesInvoice = true }));
-                form.InvoiceControl.CustomerName = "Walk-in Jane";
-                form.InvoiceControl.Phone = "021 555 123";
-                form.Save();
-                Dialogs.WaitFor(() => Invoices(cash).Any(i => !before.Contains(i.Id)));
-                var invoice = Invoices(cash).Single(i => !before.Contains(i.Id));
-                Assert.Equal("Walk-in Jane", invoice.CustomerName);
-                form.Close();
+                var templates = Open<ManageTemplateForm, ITemplateManager>(new SearchCommand());
+                templates.SelectedTab = TemplateTab.Invoice;
+                var grid = templates.InvoiceTemplateGrid;
+                Dialogs.WaitFor(() => { grid.CurrentRow = template.Id; return grid.SelectedInvoiceTemplate != null && grid.SelectedInvoiceTemplate.Id == template.Id; });
+                Press(templates, "Create &cash invoice");
+                var form = TestClient.MainWindow.MdiChildren.OfType<CashInvoiceForm>().Last();
+                Settle(form);
+                var invoice = Find(form.UniqueId);
+                Assert.Equal(new object[] { ApplicationSession.CashSalesCustomerId, 30m }, new object[] { invoice.CustomerId, invoice.Subtotal });
 
-                form = Open<CashInvoiceForm, IInvoiceManager>(new EditCommand(new InvoiceCommandInfo { UniqueId = invoice.Id, IsCashSalesInvoice = true }));
                 Press(form, "&Link to customer");
                 Dialogs.WaitFor(() => Find(invoice.Id).CustomerId == customer.Id);
                 Settle(form);
                 form.Close();
+                templates.Close();
                 Assert.Equal((Guid?)vehicle.Id, Find(invoice.Id).VehicleId);
             }
         }
