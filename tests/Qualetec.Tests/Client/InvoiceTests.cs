@@ -14,10 +14,14 @@ using Qualetec.Windows.Common.Commands;
 using Qualetec.Windows.Controls.Combos;
 using Qualetec.Windows.Interfaces;
 using Qualetec.Windows.Manager.Contracts;
+using Qualetec.Windows.Presentation.CustomerVehicle.Forms;
 using Qualetec.Windows.Presentation.Invoice.Forms;
 using Qualetec.Windows.Presentation.IssuePayment.Forms;
 using Qualetec.Windows.Presentation.ReceivePayment.Forms;
+using Qualetec.Windows.Presentation.Template.Forms;
+using Qualetec.Windows.View.Template;
 using Xunit;
+using ApplicationSession = Qualetec.Windows.Common.ApplicationSession;
 using InvoiceStatus = TordeMex.InvoiceStatus;
 
 namespace Qualetec.Tests.Client
@@ -34,17 +38,17 @@ namespace Qualetec.Tests.Client
         }
 
         // Lets the screen's background loads (contact lists) end, so none calls the UI thread after the test.
-        static void Settle(Control form)
+        internal static void Settle(Control form)
         {
             Dialogs.WaitFor(() => All(form).OfType<QualetecMultiColumnComboBox>().All(b => !(bool)Binding.GetValue(b)));
         }
 
-        static void Press(Control form, string text)
+        internal static void Press(Control form, string text)
         {
             All(form).OfType<Button>().First(b => b.Text == text).PerformClick();
         }
 
-        static T Open<T, TManager>(Command command) where T : Form where TManager : IWindowManager
+        internal static T Open<T, TManager>(Command command) where T : Form where TManager : IWindowManager
         {
             ApplicationManager.Manager<TManager>().Execute(command);
             var form = TestClient.MainWindow.MdiChildren.OfType<T>().Last();
@@ -52,7 +56,7 @@ namespace Qualetec.Tests.Client
             return form;
         }
 
-        static Customer AddCustomer()
+        internal static Customer AddCustomer()
         {
             Agent.AbortServices();   // fresh proxies: under Mono a timed-out call leaves its proxy's channel factory disposed
             TestClient.Show();
@@ -157,6 +161,58 @@ namespace Qualetec.Tests.Client
                 Settle(creditForm);
                 creditForm.Close();
                 edit.Close();
+            }
+        }
+
+        [Fact]
+        public void CashSale_MadeFromATemplate_IsLinkedToACustomerAndVehicle()
+        {
+            var customer = AddCustomer();
+            var vehicle = Vehicle.CreateNew();
+            vehicle.ClientId = customer.Id;
+            vehicle.RegistrationNo = "CS" + customer.CustomerCode.Substring(1, 4);
+            Assert.True(Agent.AccountReceivableService.AddVehicle(new AddVehicleRequest { Vehicles = new[] { vehicle }, Make = "Toyota", Model = "Corolla" }).Success);
+            var template = InvoiceTemplate.CreateNew();
+            template.Description = "Puncture " + customer.CustomerCode;
+            Assert.True(Agent.AccountReceivableService.AddInvoiceTemplate(new AddInvoiceTemplateRequest { InvoiceTemplate = template }).Success);
+            var line = LineItem.CreateNew();
+            line.ActionId = template.Id;
+            line.LineItemType = (int)TordeMex.LineItemType.InvoiceTemplate;
+            line.LineItemSubType = (int)TordeMex.LineItemSubType.Custom;
+            line.ProductDescription = "Puncture repair";
+            line.Quantity = 1;
+            line.UnitSell = 30m;
+            line.TaxType = (int)TordeMex.TaxType.Taxable;
+            Assert.True(Agent.LineItemService.AddLineItem(new AddLineItemRequest { LineItems = new[] { line } }).Success);
+            using (new Dialogs(f =>
+            {
+                var pick = f as CustomerVehicleForm;
+                if (pick == null)
+                    Dialogs.Close(f, f.Text == "Link to customer" ? DialogResult.Yes : DialogResult.No);
+                else
+                {
+                    pick.CustomerVehicle.CustomerId = customer.Id;
+                    pick.CustomerVehicle.VehicleId = vehicle.Id;
+                    pick.NotifyCommit();
+                }
+            }))
+            {
+                var templates = Open<ManageTemplateForm, ITemplateManager>(new SearchCommand());
+                templates.SelectedTab = TemplateTab.Invoice;
+                var grid = templates.InvoiceTemplateGrid;
+                Dialogs.WaitFor(() => { grid.CurrentRow = template.Id; return grid.SelectedInvoiceTemplate != null && grid.SelectedInvoiceTemplate.Id == template.Id; });
+                Press(templates, "Create &cash invoice");
+                var form = TestClient.MainWindow.MdiChildren.OfType<CashInvoiceForm>().Last();
+                Settle(form);
+                var invoice = Find(form.UniqueId);
+                Assert.Equal(new object[] { ApplicationSession.CashSalesCustomerId, 30m }, new object[] { invoice.CustomerId, invoice.Subtotal });
+
+                Press(form, "&Link to customer");
+                Dialogs.WaitFor(() => Find(invoice.Id).CustomerId == customer.Id);
+                Settle(form);
+                form.Close();
+                templates.Close();
+                Assert.Equal((Guid?)vehicle.Id, Find(invoice.Id).VehicleId);
             }
         }
 
