@@ -27,7 +27,7 @@ namespace Qualetec.Tests.Client
     [SettleScreens]
     public class MessageTests
     {
-        static void SetPreferences(TordeMex.PreferenceType type, object values)
+        internal static void SetPreferences(TordeMex.PreferenceType type, object values)
         {
             var prefs = Agent.PreferenceService.FindPreferenceValue(new FindPreferenceValueRequest { PreferenceType = (int)type }).PreferenceValues;
             foreach (var property in values.GetType().GetProperties())

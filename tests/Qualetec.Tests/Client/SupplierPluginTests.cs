@@ -24,7 +24,7 @@ namespace Qualetec.Tests.Client
             return parent.Controls.OfType<T>().FirstOrDefault() ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(c => c != null);
         }
 
-        static T Open<T>(Action open) where T : Form
+        internal static T Open<T>(Action open) where T : Form
         {
             var before = TestClient.MainWindow.MdiChildren.OfType<T>().ToList();
             open();
