@@ -10,6 +10,7 @@ using Qualetec.Windows;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Commands;
 using Qualetec.Windows.Controls.Combos;
+using Qualetec.Windows.Desktop.Controls.LineItem;
 using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.Presentation.Quote.Forms;
 using Xunit;
@@ -78,6 +79,42 @@ namespace Qualetec.Tests.Client
             }
             Assert.Equal(1, Agent.AccountReceivableService.FindQuote(new FindQuoteRequest { QuoteId = quote.Id }).Quotes.Single().StatusId);
             foreach (var child in TestClient.MainWindow.MdiChildren) child.Close();
+            Settle(TestClient.MainWindow);
+        }
+
+        [Fact]
+        public void LineItems_ProductPickedAndTextHeading_AreSavedOnTheQuote()
+        {
+            var customer = AddCustomer();
+            var product = new ProductInventoryItem { Id = Guid.NewGuid(), ProductType = (int)TordeMex.ProductType.Inventory, ProductCode = "<<Generated>>", ProductDescription = "Pad " + customer.CustomerCode, UnitSell = 40m };
+            Assert.True(Agent.ProductService.AddProductInventoryItem(new AddProductInventoryItemRequest { Products = new[] { product } }).Success);
+            ApplicationManager.Manager<IQuoteManager>().Execute(new AddCommand(SavingType.SaveAndRemainOpen, FormModal.Normal, new QuoteCommandInfo { CustomerId = customer.Id }));
+            Opened<QuoteForm>().Save();
+            var form = Opened<QuoteForm>();
+            Settle(form);
+            var lines = (LineItemGrid)form.QuoteControl.LineItemsControl;
+            using (new Dialogs(f =>
+            {
+                var grid = Find<DataGridView>(f, g => true);
+                if (grid != null)
+                {
+                    Dialogs.WaitFor(() => grid.Rows.Count > 0);
+                    grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => ((ProductItem)r.DataBoundItem).ProductDescription == product.ProductDescription).Cells[0];
+                }
+                else Find<TextBox>(f, t => t.Multiline).Text = "Front axle";
+                ((Qualetec.Windows.Forms.QualetecFormMode)f).Save();
+                f.Close();
+            }))
+            {
+                lines.Buttons.ButtonAdd.PerformClick();
+                Dialogs.WaitFor(() => lines.LineItems.Any());
+                lines.GridResult.ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Add Text Heading").PerformClick();
+                Dialogs.WaitFor(() => lines.LineItems.Count() == 2);
+            }
+            var saved = Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = form.UniqueId }).LineItems;
+            Assert.Equal(new[] { "Front axle", product.ProductDescription }, saved.Select(l => l.ProductDescription).OrderBy(d => d != "Front axle"));
+            Assert.Equal(40m, saved.Single(l => l.ProductId == product.Id).UnitSell);
+            form.Close();
             Settle(TestClient.MainWindow);
         }
     }
