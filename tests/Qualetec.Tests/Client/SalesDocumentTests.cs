@@ -13,6 +13,7 @@ using Qualetec.Windows.Controls.Combos;
 using Qualetec.Windows.Desktop.Controls.LineItem;
 using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.Presentation.Quote.Forms;
+using Qualetec.Windows.Presentation.WorkOrder.Forms;
 using Xunit;
 
 namespace Qualetec.Tests.Client
@@ -53,18 +54,75 @@ namespace Qualetec.Tests.Client
             Dialogs.WaitFor(() => busy(control) ? (quiet = DateTime.Now.AddSeconds(1)) < DateTime.Now : DateTime.Now > quiet);
         }
 
-        [Fact]
-        public void Quote_AddedForACustomer_IsSaved_ButNotAcceptedWithoutLineItems()
+        // A quote added through its screen, as saved on the server.
+        static Quote SaveQuote(Customer customer)
         {
-            var customer = AddCustomer();
             ApplicationManager.Manager<IQuoteManager>().Execute(new AddCommand(SavingType.SaveAndRemainOpen, FormModal.Normal, new QuoteCommandInfo { CustomerId = customer.Id }));
             var form = Opened<QuoteForm>();
             form.QuoteControl.Reference = "REF-8";
             form.QuoteControl.Memo = "Front brakes";
             form.Save();
-            Settle(form);
+            Settle(TestClient.MainWindow);
+            return Agent.AccountReceivableService.FindQuote(new FindQuoteRequest { QuoteId = Opened<QuoteForm>().UniqueId }).Quotes.Single();
+        }
 
-            var quote = Agent.AccountReceivableService.FindQuote(new FindQuoteRequest { QuoteId = form.UniqueId }).Quotes.Single();
+        static void CloseAll()
+        {
+            foreach (var child in TestClient.MainWindow.MdiChildren) child.Close();
+            Settle(TestClient.MainWindow);
+        }
+
+        [Fact]
+        public void Quote_WithALineItem_IsAcceptedIntoAWorkOrder()
+        {
+            var customer = AddCustomer();
+            var quote = SaveQuote(customer);
+            var line = LineItem.CreateNew();
+            line.ActionId = quote.Id;
+            line.LineItemType = (int)TordeMex.LineItemType.Quote;
+            line.LineItemSubType = (int)TordeMex.LineItemSubType.Custom;
+            line.ProductDescription = "Brake pads";
+            line.Quantity = 1;
+            line.UnitSell = 80m;
+            Assert.True(Agent.LineItemService.AddLineItem(new AddLineItemRequest { LineItems = new[] { line } }).Success);
+
+            ApplicationManager.Manager<IQuoteManager>().Execute(new EditCommand(new QuoteCommandInfo { UniqueId = quote.Id }));
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.Yes)))
+            {
+                Find<Button>(Opened<QuoteForm>(), b => b.Text == "&Accept").PerformClick();
+                Settle(TestClient.MainWindow);
+            }
+            var workOrder = Agent.AccountReceivableService.FindWorkOrder(new FindWorkOrderRequest { WorkOrderId = Opened<WorkOrderForm>().UniqueId }).WorkOrders.Single();
+            Assert.Equal(customer.Id, workOrder.CustomerId);
+            Assert.Equal("Brake pads", Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = workOrder.Id }).LineItems.Single().ProductDescription);
+            CloseAll();
+        }
+
+        [Fact]
+        public void Quote_DuplicatedFromTheQuoteList_OpensItsCopy()
+        {
+            var quote = SaveQuote(AddCustomer());
+            ApplicationManager.Manager<IQuoteManager>().Execute(new SearchCommand());
+            var list = Opened<ManageQuoteForm>();
+            list.FindQuoteControl.QuoteNumber = quote.QuoteNumber;
+            Find<Button>(list, b => b.Text == "&Search").PerformClick();
+            Dialogs.WaitFor(() => list.QuoteGrid.SelectedQuote != null && list.QuoteGrid.SelectedQuote.Id == quote.Id);
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.Yes)))
+            {
+                Find<Button>(list, b => b.Text == "D&uplicate").PerformClick();
+                Settle(TestClient.MainWindow);
+            }
+            var copy = Agent.AccountReceivableService.FindQuote(new FindQuoteRequest { QuoteId = Opened<QuoteForm>().UniqueId }).Quotes.Single();
+            Assert.NotEqual(quote.Id, copy.Id);
+            Assert.Equal(new object[] { quote.CustomerId, "REF-8", "Front brakes" }, new object[] { copy.CustomerId, copy.Reference, copy.Memo });
+            CloseAll();
+        }
+
+        [Fact]
+        public void Quote_AddedForACustomer_IsSaved_ButNotAcceptedWithoutLineItems()
+        {
+            var customer = AddCustomer();
+            var quote = SaveQuote(customer);
             Assert.Equal(new object[] { customer.Id, "REF-8", "Front brakes", 1 }, new object[] { quote.CustomerId, quote.Reference, quote.Memo, quote.StatusId });
 
             ApplicationManager.Manager<IQuoteManager>().Execute(new EditCommand(new QuoteCommandInfo { UniqueId = quote.Id }));
@@ -78,8 +136,7 @@ namespace Qualetec.Tests.Client
                 Assert.Contains("Quote cannot be accepted without line item.", d.Seen[1]);
             }
             Assert.Equal(1, Agent.AccountReceivableService.FindQuote(new FindQuoteRequest { QuoteId = quote.Id }).Quotes.Single().StatusId);
-            foreach (var child in TestClient.MainWindow.MdiChildren) child.Close();
-            Settle(TestClient.MainWindow);
+            CloseAll();
         }
 
         [Fact]
