@@ -66,6 +66,18 @@ namespace Qualetec.Tests.Client
             return Agent.AccountReceivableService.FindQuote(new FindQuoteRequest { QuoteId = Opened<QuoteForm>().UniqueId }).Quotes.Single();
         }
 
+        static LineItem Line(Guid actionId, TordeMex.LineItemType type)
+        {
+            var line = LineItem.CreateNew();
+            line.ActionId = actionId;
+            line.LineItemType = (int)type;
+            line.LineItemSubType = (int)TordeMex.LineItemSubType.Custom;
+            line.ProductDescription = "Brake pads";
+            line.Quantity = 1;
+            line.UnitSell = 80m;
+            return line;
+        }
+
         static void CloseAll()
         {
             foreach (var child in TestClient.MainWindow.MdiChildren) child.Close();
@@ -77,14 +89,7 @@ namespace Qualetec.Tests.Client
         {
             var customer = AddCustomer();
             var quote = SaveQuote(customer);
-            var line = LineItem.CreateNew();
-            line.ActionId = quote.Id;
-            line.LineItemType = (int)TordeMex.LineItemType.Quote;
-            line.LineItemSubType = (int)TordeMex.LineItemSubType.Custom;
-            line.ProductDescription = "Brake pads";
-            line.Quantity = 1;
-            line.UnitSell = 80m;
-            Assert.True(Agent.LineItemService.AddLineItem(new AddLineItemRequest { LineItems = new[] { line } }).Success);
+            Assert.True(Agent.LineItemService.AddLineItem(new AddLineItemRequest { LineItems = new[] { Line(quote.Id, TordeMex.LineItemType.Quote) } }).Success);
 
             ApplicationManager.Manager<IQuoteManager>().Execute(new EditCommand(new QuoteCommandInfo { UniqueId = quote.Id }));
             using (new Dialogs(f => Dialogs.Close(f, DialogResult.Yes)))
@@ -173,6 +178,34 @@ namespace Qualetec.Tests.Client
             Assert.Equal(40m, saved.Single(l => l.ProductId == product.Id).UnitSell);
             form.Close();
             Settle(TestClient.MainWindow);
+        }
+
+        [Fact]
+        public void WorkOrder_AddedThroughItsScreen_IsConvertedToAnInvoice()
+        {
+            var customer = AddCustomer();
+            ApplicationManager.Manager<IWorkOrderManager>().Execute(new AddCommand(SavingType.SaveAndRemainOpen, FormModal.Normal, new WorkOrderCommandInfo { CustomerId = customer.Id }));
+            var form = Opened<WorkOrderForm>();
+            form.WorkOrderControl.Reference = "WO-9";
+            form.WorkOrderControl.PaymentTermId = Agent.AccountReceivableService.FindPaymentTerm(new FindPaymentTermRequest()).PaymentTerms.First().Id;
+            form.Save();
+            Settle(TestClient.MainWindow);
+            var workOrder = Agent.AccountReceivableService.FindWorkOrder(new FindWorkOrderRequest { WorkOrderId = Opened<WorkOrderForm>().UniqueId }).WorkOrders.Single();
+            Assert.Equal(new object[] { customer.Id, "WO-9" }, new object[] { workOrder.CustomerId, workOrder.Reference });
+
+            using (var d = new Dialogs(f => Dialogs.Close(f, DialogResult.Yes)))
+            {
+                var convert = Find<Button>(Opened<WorkOrderForm>(), b => b.Text == "Convert to &invoice");
+                convert.PerformClick();
+                Dialogs.WaitFor(() => d.Seen.Count == 1);
+                Assert.Contains("A work order without line item may not be recorded.", d.Seen[0]);
+                Assert.True(Agent.LineItemService.AddLineItem(new AddLineItemRequest { LineItems = new[] { Line(workOrder.Id, TordeMex.LineItemType.WorkOrder) } }).Success);
+                convert.PerformClick();
+                Settle(TestClient.MainWindow);
+            }
+            var invoice = Agent.AccountReceivableService.FindInvoice(new FindInvoiceRequest { InvoiceId = Opened<Qualetec.Windows.Presentation.Invoice.Forms.InvoiceForm>().UniqueId }).Invoices.Single();
+            Assert.Equal(new object[] { customer.Id, workOrder.Id }, new object[] { invoice.CustomerId, invoice.WorkOrderId });
+            CloseAll();
         }
     }
 }
