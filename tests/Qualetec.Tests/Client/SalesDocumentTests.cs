@@ -10,8 +10,10 @@ using Qualetec.Windows;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Commands;
 using Qualetec.Windows.Controls.Combos;
+using Qualetec.Windows.Desktop.Controls.LineItem;
 using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.Presentation.Quote.Forms;
+using Qualetec.Windows.Presentation.WorkOrder.Forms;
 using Xunit;
 
 namespace Qualetec.Tests.Client
@@ -52,18 +54,80 @@ namespace Qualetec.Tests.Client
             Dialogs.WaitFor(() => busy(control) ? (quiet = DateTime.Now.AddSeconds(1)) < DateTime.Now : DateTime.Now > quiet);
         }
 
-        [Fact]
-        public void Quote_AddedForACustomer_IsSaved_ButNotAcceptedWithoutLineItems()
+        // A quote added through its screen, as saved on the server.
+        static Quote SaveQuote(Customer customer)
         {
-            var customer = AddCustomer();
             ApplicationManager.Manager<IQuoteManager>().Execute(new AddCommand(SavingType.SaveAndRemainOpen, FormModal.Normal, new QuoteCommandInfo { CustomerId = customer.Id }));
             var form = Opened<QuoteForm>();
             form.QuoteControl.Reference = "REF-8";
             form.QuoteControl.Memo = "Front brakes";
             form.Save();
-            Settle(form);
+            Settle(TestClient.MainWindow);
+            return Agent.AccountReceivableService.FindQuote(new FindQuoteRequest { QuoteId = Opened<QuoteForm>().UniqueId }).Quotes.Single();
+        }
 
-            var quote = Agent.AccountReceivableService.FindQuote(new FindQuoteRequest { QuoteId = form.UniqueId }).Quotes.Single();
+        static LineItem Line(Guid actionId, TordeMex.LineItemType type)
+        {
+            var line = LineItem.CreateNew();
+            line.ActionId = actionId;
+            line.LineItemType = (int)type;
+            line.LineItemSubType = (int)TordeMex.LineItemSubType.Custom;
+            line.ProductDescription = "Brake pads";
+            line.Quantity = 1;
+            line.UnitSell = 80m;
+            return line;
+        }
+
+        static void CloseAll()
+        {
+            foreach (var child in TestClient.MainWindow.MdiChildren) child.Close();
+            Settle(TestClient.MainWindow);
+        }
+
+        [Fact]
+        public void Quote_WithALineItem_IsAcceptedIntoAWorkOrder()
+        {
+            var customer = AddCustomer();
+            var quote = SaveQuote(customer);
+            Assert.True(Agent.LineItemService.AddLineItem(new AddLineItemRequest { LineItems = new[] { Line(quote.Id, TordeMex.LineItemType.Quote) } }).Success);
+
+            ApplicationManager.Manager<IQuoteManager>().Execute(new EditCommand(new QuoteCommandInfo { UniqueId = quote.Id }));
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.Yes)))
+            {
+                Find<Button>(Opened<QuoteForm>(), b => b.Text == "&Accept").PerformClick();
+                Settle(TestClient.MainWindow);
+            }
+            var workOrder = Agent.AccountReceivableService.FindWorkOrder(new FindWorkOrderRequest { WorkOrderId = Opened<WorkOrderForm>().UniqueId }).WorkOrders.Single();
+            Assert.Equal(customer.Id, workOrder.CustomerId);
+            Assert.Equal("Brake pads", Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = workOrder.Id }).LineItems.Single().ProductDescription);
+            CloseAll();
+        }
+
+        [Fact]
+        public void Quote_DuplicatedFromTheQuoteList_OpensItsCopy()
+        {
+            var quote = SaveQuote(AddCustomer());
+            ApplicationManager.Manager<IQuoteManager>().Execute(new SearchCommand());
+            var list = Opened<ManageQuoteForm>();
+            list.FindQuoteControl.QuoteNumber = quote.QuoteNumber;
+            Find<Button>(list, b => b.Text == "&Search").PerformClick();
+            Dialogs.WaitFor(() => list.QuoteGrid.SelectedQuote != null && list.QuoteGrid.SelectedQuote.Id == quote.Id);
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.Yes)))
+            {
+                Find<Button>(list, b => b.Text == "D&uplicate").PerformClick();
+                Settle(TestClient.MainWindow);
+            }
+            var copy = Agent.AccountReceivableService.FindQuote(new FindQuoteRequest { QuoteId = Opened<QuoteForm>().UniqueId }).Quotes.Single();
+            Assert.NotEqual(quote.Id, copy.Id);
+            Assert.Equal(new object[] { quote.CustomerId, "REF-8", "Front brakes" }, new object[] { copy.CustomerId, copy.Reference, copy.Memo });
+            CloseAll();
+        }
+
+        [Fact]
+        public void Quote_AddedForACustomer_IsSaved_ButNotAcceptedWithoutLineItems()
+        {
+            var customer = AddCustomer();
+            var quote = SaveQuote(customer);
             Assert.Equal(new object[] { customer.Id, "REF-8", "Front brakes", 1 }, new object[] { quote.CustomerId, quote.Reference, quote.Memo, quote.StatusId });
 
             ApplicationManager.Manager<IQuoteManager>().Execute(new EditCommand(new QuoteCommandInfo { UniqueId = quote.Id }));
@@ -77,8 +141,71 @@ namespace Qualetec.Tests.Client
                 Assert.Contains("Quote cannot be accepted without line item.", d.Seen[1]);
             }
             Assert.Equal(1, Agent.AccountReceivableService.FindQuote(new FindQuoteRequest { QuoteId = quote.Id }).Quotes.Single().StatusId);
-            foreach (var child in TestClient.MainWindow.MdiChildren) child.Close();
+            CloseAll();
+        }
+
+        [Fact]
+        public void LineItems_ProductPickedAndTextHeading_AreSavedOnTheQuote()
+        {
+            var customer = AddCustomer();
+            var product = new ProductInventoryItem { Id = Guid.NewGuid(), ProductType = (int)TordeMex.ProductType.Inventory, ProductCode = "<<Generated>>", ProductDescription = "Pad " + customer.CustomerCode, UnitSell = 40m };
+            Assert.True(Agent.ProductService.AddProductInventoryItem(new AddProductInventoryItemRequest { Products = new[] { product } }).Success);
+            ApplicationManager.Manager<IQuoteManager>().Execute(new AddCommand(SavingType.SaveAndRemainOpen, FormModal.Normal, new QuoteCommandInfo { CustomerId = customer.Id }));
+            Opened<QuoteForm>().Save();
+            var form = Opened<QuoteForm>();
+            Settle(form);
+            var lines = (LineItemGrid)form.QuoteControl.LineItemsControl;
+            using (new Dialogs(f =>
+            {
+                var grid = Find<DataGridView>(f, g => true);
+                if (grid != null)
+                {
+                    Dialogs.WaitFor(() => grid.Rows.Count > 0);
+                    grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => ((ProductItem)r.DataBoundItem).ProductDescription == product.ProductDescription).Cells[0];
+                }
+                else Find<TextBox>(f, t => t.Multiline).Text = "Front axle";
+                ((Qualetec.Windows.Forms.QualetecFormMode)f).Save();
+                f.Close();
+            }))
+            {
+                lines.Buttons.ButtonAdd.PerformClick();
+                Dialogs.WaitFor(() => lines.LineItems.Any());
+                lines.GridResult.ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Add Text Heading").PerformClick();
+                Dialogs.WaitFor(() => lines.LineItems.Count() == 2);
+            }
+            var saved = Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = form.UniqueId }).LineItems;
+            Assert.Equal(new[] { "Front axle", product.ProductDescription }, saved.Select(l => l.ProductDescription).OrderBy(d => d != "Front axle"));
+            Assert.Equal(40m, saved.Single(l => l.ProductId == product.Id).UnitSell);
+            form.Close();
             Settle(TestClient.MainWindow);
+        }
+
+        [Fact]
+        public void WorkOrder_AddedThroughItsScreen_IsConvertedToAnInvoice()
+        {
+            var customer = AddCustomer();
+            ApplicationManager.Manager<IWorkOrderManager>().Execute(new AddCommand(SavingType.SaveAndRemainOpen, FormModal.Normal, new WorkOrderCommandInfo { CustomerId = customer.Id }));
+            var form = Opened<WorkOrderForm>();
+            form.WorkOrderControl.Reference = "WO-9";
+            form.WorkOrderControl.PaymentTermId = Agent.AccountReceivableService.FindPaymentTerm(new FindPaymentTermRequest()).PaymentTerms.First().Id;
+            form.Save();
+            Settle(TestClient.MainWindow);
+            var workOrder = Agent.AccountReceivableService.FindWorkOrder(new FindWorkOrderRequest { WorkOrderId = Opened<WorkOrderForm>().UniqueId }).WorkOrders.Single();
+            Assert.Equal(new object[] { customer.Id, "WO-9" }, new object[] { workOrder.CustomerId, workOrder.Reference });
+
+            using (var d = new Dialogs(f => Dialogs.Close(f, DialogResult.Yes)))
+            {
+                var convert = Find<Button>(Opened<WorkOrderForm>(), b => b.Text == "Convert to &invoice");
+                convert.PerformClick();
+                Dialogs.WaitFor(() => d.Seen.Count == 1);
+                Assert.Contains("A work order without line item may not be recorded.", d.Seen[0]);
+                Assert.True(Agent.LineItemService.AddLineItem(new AddLineItemRequest { LineItems = new[] { Line(workOrder.Id, TordeMex.LineItemType.WorkOrder) } }).Success);
+                convert.PerformClick();
+                Settle(TestClient.MainWindow);
+            }
+            var invoice = Agent.AccountReceivableService.FindInvoice(new FindInvoiceRequest { InvoiceId = Opened<Qualetec.Windows.Presentation.Invoice.Forms.InvoiceForm>().UniqueId }).Invoices.Single();
+            Assert.Equal(new object[] { customer.Id, workOrder.Id }, new object[] { invoice.CustomerId, invoice.WorkOrderId });
+            CloseAll();
         }
     }
 }
