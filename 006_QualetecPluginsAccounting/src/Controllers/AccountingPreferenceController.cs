@@ -4,13 +4,17 @@ using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.Plugins.Accounting.Contracts;
+using Qualetec.Plugins.Accounting.Forms;
 using Qualetec.Plugins.Accounting.Preference;
+using Qualetec.Windows;
+using Qualetec.Windows.Plugins;
 
 namespace Qualetec.Plugins.Accounting.Controllers
 {
     /// <summary>
     /// Fills the accounting preference page: the chosen package's name, and the package's own
-    /// setting control (from its label) loaded with the stored values.
+    /// setting control (from its label) loaded with the stored values, shown but not edited there;
+    /// its Setup Wizard chooses the package and its settings and stores them.
     /// </summary>
     public class AccountingPreferenceController
     {
@@ -19,6 +23,7 @@ namespace Qualetec.Plugins.Accounting.Controllers
         public AccountingPreferenceController(IAccountingPreferenceControl control)
         {
             _control = control;
+            _control.SetupWizard += OnSetupWizard;
             LoadPreference();
         }
 
@@ -45,8 +50,27 @@ namespace Qualetec.Plugins.Accounting.Controllers
             if (control != null)
             {
                 control.Dock = DockStyle.Fill;
+                control.Enabled = false;
                 _control.AccountingContainer.Controls.Add(control);
             }
+        }
+
+        private void OnSetupWizard(object sender, System.EventArgs e)
+        {
+            var packages = ((PluginGroup) ApplicationManager.Plugins["Accounting"]).Plugins.OfType<IPluginAccounting>().ToArray();
+            using (var wizard = new frmAccountingWizard(packages))
+            {
+                if (wizard.ShowDialog() != DialogResult.OK) return;
+                var values = Agent.PreferenceService.FindPreferenceValue(new FindPreferenceValueRequest
+                                                                         {PreferenceType = (int) ArgsType.Accounting}).PreferenceValues;
+                values.Single(p => p.PreferenceDescription == "AccountingPackage").Value = ((Plugin) wizard.Package).Name;
+                values.Single(p => p.PreferenceDescription == "AccountingValues").Value = wizard.Values;
+                UpdatePreferenceValueResponse response =
+                    Agent.PreferenceService.UpdatePreferenceValue(new UpdatePreferenceValueRequest {PreferenceValues = values});
+                if (!response.Success) MessageBox.Show(response.Message);
+            }
+            _control.AccountingContainer.Controls.Clear();
+            LoadPreference();
         }
     }
 }

@@ -4,7 +4,8 @@
  * as the preference value, or LocalLedger.json beside this DLL.
  * Export keeps the customers, suppliers, invoices and supplier invoices it is sent (by their Id)
  * and hands each back with its ledger reference or exported date for the app to save; import
- * hands back the ledger's customers and suppliers that did not come from the app.
+ * hands back the ledger's customers and suppliers that did not come from the app. Its label gives
+ * the ledger file's path box the setup wizard and preference page show.
  */
 using System;
 using System.Collections.Generic;
@@ -78,6 +79,27 @@ namespace Qualetec.Plugins.Accounting.LocalLedger
         private void Save(Ledger ledger)
         {
             File.WriteAllText(FilePath, JsonConvert.SerializeObject(ledger, Formatting.Indented));
+        }
+
+        public override AccountingLabel Label
+        {
+            get { return new LedgerLabel(); }
+        }
+
+        // The package's one setting: its ledger file's path, entered in a text box.
+        private class LedgerLabel : AccountingLabel
+        {
+            public override Contracts.IAccountingSettingControl CreateLabel(AccountingEnum.LabelType label)
+            {
+                return new LedgerFileBox();
+            }
+        }
+
+        private class LedgerFileBox : System.Windows.Forms.TextBox, Contracts.IAccountingSettingControl
+        {
+            public void Setup() { Name = "txtLedgerFile"; }
+            public void SetValues(string value) { Text = value; }
+            public string GetValues() { return Text; }
         }
 
         public override void SetDefaultValue(string preferenceValue)

@@ -10,8 +10,10 @@ using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Plugins.Accounting.Forms;
+using Qualetec.Plugins.Accounting.Preference.Controls;
 using Qualetec.Tests.Support;
 using Qualetec.Windows.Presentation.Common;
+using Qualetec.Windows.Presentation.Preferences.Forms;
 using Xunit;
 
 namespace Qualetec.Tests.Client
@@ -31,6 +33,27 @@ namespace Qualetec.Tests.Client
             prefs.Single(p => p.PreferenceDescription == "AccountingValues").Value = file;
             Assert.True(Agent.PreferenceService.UpdatePreferenceValue(new UpdatePreferenceValueRequest { PreferenceValues = prefs }).Success);
             return file;
+        }
+
+        // Chooses the local ledger on the file given as the user does: Tools > Preferences, Accounting page, Setup Wizard.
+        static void ChooseInWizard(string file)
+        {
+            var prefs = SupplierPluginTests.Open<PreferenceForm>(() => TestClient.Click(TestClient.RibbonButton("Preferences")));
+            var page = SupplierPluginTests.Find<AccountingPreferenceControl>(prefs);
+            ((TabControl)page.Parent.Parent).SelectedTab = (TabPage)page.Parent;
+            using (new Dialogs(d =>
+            {
+                Action next = () => ((Button)d.Controls.Find("btnNext", true).Single()).PerformClick();
+                next();
+                ((ListBox)d.Controls.Find("lstPackage", true).Single()).SelectedItem = "LocalLedger";
+                next();
+                d.Controls.Find("txtLedgerFile", true).Single().Text = file;
+                next();
+                next();
+            }))
+                ((Button)page.Controls.Find("btnSetupWizard", true).Single()).PerformClick();
+            Assert.Equal(file, page.Controls.Find("txtLedgerFile", true).Single().Text);
+            prefs.Close();
         }
 
         static RibbonButton Button(string text)
@@ -108,7 +131,9 @@ namespace Qualetec.Tests.Client
         [Fact]
         public void ExportTwoInvoices_ExportsTheirCustomersFirst_AndMarksTheInvoicesExported()
         {
-            var ledger = UseLedger();
+            UseLedger(package: "");
+            var ledger = Path.GetTempFileName();
+            ChooseInWizard(ledger);
             var invoices = new[] { AddCustomer("A" + Code()), AddCustomer("B" + Code()) }.Select(customer =>
             {
                 var invoice = Invoice.CreateNew(TordeMex.InvoiceType.TaxInvoice);
