@@ -27,6 +27,7 @@ namespace Qualetec.Plugins.Accounting.Forms
             _packages = packages;
             Text = "Accounting Setup Wizard";
             StartPosition = FormStartPosition.CenterParent;
+            ClientSize = new System.Drawing.Size(440, 260);
             lstPackage.Items.AddRange(packages.Select(p => (object)((Plugin)p).Name).ToArray());
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 32 };
             buttons.Controls.AddRange(new Control[] { new Button { Text = "Cancel", DialogResult = DialogResult.Cancel }, btnNext, btnBack });
@@ -69,10 +70,10 @@ namespace Qualetec.Plugins.Accounting.Forms
                 ((Control)_setting).Dock = DockStyle.Top;
                 pnlPage.Controls.Add((Control)_setting);
             }
-            pnlPage.Controls.Add(new Label { Dock = DockStyle.Top, AutoSize = true, Text =
+            pnlPage.Controls.Add(new Label { Dock = DockStyle.Top, Height = 40, Text =
                 page == Page.IntroductionPage ? "This wizard sets up the accounting package that exports and imports use." :
                 page == Page.AccountingSelectionPage ? "Choose the accounting package:" :
-                page == Page.AccountingSettingPage ? (_setting == null ? "The package has no settings." : "Enter the package's settings:") :
+                page == Page.AccountingSettingPage ? (_setting == null ? "The package has no settings." : Package.Label.GetAccountingLabelDescription(AccountingEnum.LabelType.AccountingPackageSetting)) :
                 "Click Finish to use " + ((Plugin)Package).Name + "." });
             btnBack.Enabled = page != Page.IntroductionPage;
             btnNext.Text = page == Page.FinishPage ? "Finish" : "Next >";

@@ -89,6 +89,11 @@ namespace Qualetec.Plugins.Accounting.LocalLedger
         // The package's one setting: its ledger file's path, entered in a text box.
         private class LedgerLabel : AccountingLabel
         {
+            public override string GetAccountingLabelDescription(AccountingEnum.LabelType label)
+            {
+                return "Ledger file (JSON), kept by the package:";
+            }
+
             public override Contracts.IAccountingSettingControl CreateLabel(AccountingEnum.LabelType label)
             {
                 return new LedgerFileBox();
