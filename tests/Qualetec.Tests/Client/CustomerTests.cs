@@ -96,6 +96,44 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void Vehicle_PickedByPlate_ThenEdited_IsHeldByTheServer()
+        {
+            TestServer.Start();
+            TestServer.SignInAdministrator();
+            var customer = (DorlaBex.Service.Common.DTO.Customer)DorlaBex.Service.Common.DTO.Customer.CreateNew();
+            customer.CustomerName = "Fay Gray";
+            Assert.True(Agent.AccountReceivableService.AddCustomer(new AddCustomerRequest { Customers = new[] { customer } }).Success);
+            var vehicle = DorlaBex.Service.Common.DTO.Vehicle.CreateNew();
+            vehicle.ClientId = customer.Id;
+            vehicle.RegistrationNo = "FG456";
+            var make = DorlaBex.Service.Common.DTO.VehicleMake.CreateNew();
+            make.Make = "Mazda";
+            Agent.AccountReceivableService.AddVehicleMake(new AddVehicleMakeRequest { VehicleMakes = new[] { make } });
+            vehicle.MakeId = make.Id;   // the vehicle list shows only vehicles with a make
+            Assert.True(Agent.AccountReceivableService.AddVehicle(new AddVehicleRequest { Vehicles = new[] { vehicle } }).Success);
+            TestClient.Show();
+            var manager = ApplicationManager.Manager<IVehicleManager>();
+            DorlaBex.Service.Common.DTO.VehicleSummary picked;
+            using (new Dialogs(f =>
+            {
+                var find = (IFindVehicleView)f;
+                find.SearchVehicle.Plate = "FG456";
+                Button(f, "&Search").PerformClick();
+                var grid = (Qualetec.Windows.Controls.Grid.QualetecGrid)find.VehicleGrid;
+                Dialogs.WaitFor(() => grid.GridResult.Rows.Count == 1 && grid.Buttons.ButtonSelect.Enabled);
+                grid.Buttons.ButtonSelect.PerformClick();
+            }))
+                picked = manager.Select(new SelectCommand<DorlaBex.Service.Common.DTO.VehicleSummary>());
+            Assert.Equal(vehicle.Id, picked.Id);
+
+            var form = Open<QualetecFormMode>(() => manager.Execute(new EditCommand(new VehicleCommandInfo { UniqueId = picked.Id })));
+            ((IVehicleView)form).Vehicle.RegistrationNo = "FG457";
+            form.CommitButton.PerformClick();
+            Dialogs.WaitFor(() => Agent.AccountReceivableService.FindVehicle(new FindVehicleRequest { VehicleId = vehicle.Id }).Vehicles.Single().RegistrationNo == "FG457");
+            form.Close();
+        }
+
+        [Fact]
         public void Make_AddedThroughTheForm_IsHeldByTheServer()
         {
             TestClient.Show();
@@ -138,6 +176,23 @@ namespace Qualetec.Tests.Client
             contact.LastName = "Dunn";
             form.CommitButton.PerformClick();
             Dialogs.WaitFor(() => Agent.AccountReceivableService.FindContact(new FindContactRequest { OwnerId = customer.Id }).Contacts.Any(c => c.FirstName == "Dee" && c.LastName == "Dunn"));
+            form.Close();
+        }
+
+        [Fact]
+        public void History_OfACustomer_ShowsItsAuditLog()
+        {
+            TestServer.Start();
+            TestServer.SignInAdministrator();
+            var customer = (DorlaBex.Service.Common.DTO.Customer)DorlaBex.Service.Common.DTO.Customer.CreateNew();
+            customer.CustomerName = "Eve Ford";
+            Assert.True(Agent.AccountReceivableService.AddCustomer(new AddCustomerRequest { Customers = new[] { customer } }).Success);
+            TestClient.Show();
+            var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<ICustomerManager>().Execute(new EditCommand(new CustomerCommandInfo { UniqueId = customer.Id })));
+            var page = (TabPage)form.Controls.Find("tpHistory", true).Single();
+            ((TabControl)page.Parent).SelectedTab = page;
+            var grid = All(page).OfType<DataGridView>().First();
+            Dialogs.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Any(r => ((DorlaBex.Service.Common.DTO.AuditLogSummary)r.DataBoundItem).Description == "Customer Eve Ford created"));
             form.Close();
         }
     }

@@ -178,6 +178,39 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void Recipients_PickedFromTheContacts_FillTheEmailAndTheSms()
+        {
+            TestClient.Show();
+            SetUpSmsGateway();
+            var tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+            var picked = new[] { AddCustomer("Pick A" + tag, "5550011"), AddCustomer("Pick B" + tag, "5550012") };
+            Action<Form> pick = form =>
+            {
+                var grid = Find<DataGridView>(form, g => true);
+                Func<DataGridViewRow[]> rows = () => grid.Rows.Cast<DataGridViewRow>().Where(r => ((ContactSummary)r.DataBoundItem).ContactName.EndsWith(tag)).ToArray();
+                Dialogs.WaitFor(() => rows().Length == 2);
+                grid.ClearSelection();
+                foreach (var row in rows()) row.Selected = true;
+                var to = Find<Button>(form, b => b.Text == "&To ->");
+                if (to != null) to.PerformClick();
+                ((Qualetec.Windows.Forms.QualetecFormMode)form).CommitButton.PerformClick();
+            };
+            ApplicationManager.Manager<IEmailManager>().Execute(new EmailCommand(FormModal.Show, new EmailCommandInfo { TemplateTranslator = TordeMex.TranslatorType.InvoiceStatement }));
+            var email = Open<IEmailView>();
+            using (new Dialogs(pick))
+                Find<Button>((Control)email, b => b.Text == "Select &To...").PerformClick();
+            Assert.Equal(picked.Select(c => c.Email), email.EmailHeader.MailTo.Split(';').Select(m => m.Trim()).OrderBy(m => m));
+            ((Form)email).Close();
+
+            ApplicationManager.Manager<ISmsManager>().Execute(new SmsCommand(FormModal.Show, new SmsCommandInfo()));
+            var sms = Open<ISmsView>();
+            using (new Dialogs(pick))
+                Find<Button>((Control)sms, b => b.Text == "&Select recipients...").PerformClick();
+            Assert.Equal(picked.Select(c => c.Mobile.ToString()), sms.SmsControl.To.Select(c => c.Mobile.ToString()).OrderBy(m => m));
+            ((Form)sms).Close();
+        }
+
+        [Fact]
         public void Email_ACustomerWithATemplate_IsSentThroughTheSmtpServerOfThePreferences()
         {
             TestClient.Show();
