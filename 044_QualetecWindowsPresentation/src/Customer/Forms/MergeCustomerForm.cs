@@ -45,6 +45,7 @@ namespace Qualetec.Windows.Presentation.Customer.Forms
             if (ApplicationManager.MessageShowYesNo("Are you sure you want to merge these customers?", Title) == DialogResult.No)
                 return;
 
+            var merged = Agent.AccountReceivableService.FindCustomer(new FindCustomerRequest { CustomerId = CustomerControl.CustomerToMergeFromId }).Customers;
             var response = Agent.AccountReceivableService.MergeCustomer(new MergeCustomerRequest
             {
                 CustomerFromId = CustomerControl.CustomerToMergeFromId,
@@ -56,7 +57,7 @@ namespace Qualetec.Windows.Presentation.Customer.Forms
                 return;
             }
             ObserverHelper.GetEvent<RecordChangedEvent<Customer>>().Publish(
-                new RecordChangedEventArgs<Customer>(new[] { new Customer { Id = CustomerControl.CustomerToMergeFromId } }, RecordState.Deleted));
+                new RecordChangedEventArgs<Customer>(merged, RecordState.Deleted));
             DialogResult = DialogResult.OK;
         }
     }
