@@ -62,6 +62,33 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void AddServiceItemAndKit_PickedInTheTypeDialog_AreSavedAsThoseTypes_AKitNeedsACode()
+        {
+            Start();
+            var pick = "rbService";
+            using (var dialogs = new Dialogs(d => { foreach (RadioButton r in d.Controls.Find(pick, true)) r.Checked = true; Dialogs.Close(d, DialogResult.OK); }))
+            {
+                var service = Open<ServiceItemForm>(() => ApplicationManager.Manager<IProductManager>().Execute(new AddCommand()));
+                service.ServiceItemControl.ProductDescription = "Wheel alignment";
+                service.ServiceItemControl.UnitSell = 80m;
+                service.Save();
+
+                pick = "rbKit";
+                var kit = Open<ProductKitForm>(() => ApplicationManager.Manager<IProductManager>().Execute(new AddCommand()));
+                kit.ProductKitControl.ProductDescription = "Service kit";
+                kit.ProductKitControl.UnitSell = 99m;
+                kit.Save();
+                Dialogs.WaitFor(() => dialogs.Seen.Any(t => t.Contains("The ProductCode field is required")));
+                kit.ProductKitControl.ProductCode = "KIT1";
+                kit.Save();
+            }
+
+            var products = Agent.ProductService.FindProductSummary(new FindProductSummaryRequest()).Products;
+            Assert.Equal((int)TordeMex.ProductType.Service, products.Single(p => p.Description == "Wheel alignment").ProductTypeId);
+            Assert.Equal((int)TordeMex.ProductType.Kit, products.Single(p => p.Description == "Service kit").ProductTypeId);
+        }
+
+        [Fact]
         public void AdjustStock_NewQuantityInTheGrid_IsHeldOnTheServer()
         {
             Start();

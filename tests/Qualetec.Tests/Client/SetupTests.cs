@@ -53,10 +53,15 @@ namespace Qualetec.Tests.Client
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
 
-        static void Save(Form form)
+        // Saves as the commit button does; any message box is answered and its text returned.
+        static System.Collections.Generic.List<string> Save(Form form)
         {
-            ((QualetecFormMode)form).CommitButton.PerformClick();
-            Application.DoEvents();
+            using (var dialogs = new Dialogs(f => Dialogs.Close(f, DialogResult.OK)))
+            {
+                ((QualetecFormMode)form).CommitButton.PerformClick();
+                Application.DoEvents();
+                return dialogs.Seen;
+            }
         }
 
         [Fact]
@@ -110,13 +115,69 @@ namespace Qualetec.Tests.Client
             user.FirstName = "Other";
             user.LastName = "Admin";
             user.Password = "x";
-            using (var dialogs = new Dialogs(f => Dialogs.Close(f, DialogResult.OK)))
-            {
-                Save(form);
-                Dialogs.WaitFor(() => dialogs.Seen.Count > 0);
-            }
+            Assert.Contains(Save(form), t => t.Contains("Unable to add user"));
             Assert.Single(Agent.SecurityService.FindUser(new FindUserCredentialRequest { UserName = "Administrator" }).Users);
             form.Close();
+        }
+
+        [Fact]
+        public void Role_AddedThroughItsForm_IsOnTheServer_AndTheAdministratorsRoleShowsItsPrivileges()
+        {
+            var form = Open<IRoleManager>(new AddCommand());
+            var role = ((IRoleView)form).Role;
+            role.RoleName = "Front desk";
+            role.Description = "Bookings and invoices";
+            role.IsActive = true;
+            Assert.Empty(Save(form));
+            var roles = Agent.SecurityService.FindRole(new FindSecurityGroupRequest()).Roles;
+            Assert.Equal("Bookings and invoices", roles.Single(r => r.Name == "Front desk").Description);
+
+            var admin = roles.Single(r => r.Name == "Administrators").Id;
+            form = Open<IRoleManager>(new EditCommand(new RoleCommandInfo { UniqueId = admin }));
+            var privileges = form.Controls.Find("tpPrivilege", true).Single().Controls.OfType<QualetecGrid>().Single();
+            ((TabControl)privileges.Parent.Parent).SelectedTab = (TabPage)privileges.Parent;
+            Dialogs.WaitFor(() => privileges.GridResult.Rows.Count == 46);
+            form.Close();
+        }
+
+        [Fact]
+        public void Employee_AddedThroughItsForm_IsOnTheServer_AndItsEditFormHasTheLoginTab()
+        {
+            var form = Open<IEmployeeManager>(new AddCommand());
+            var employee = ((IEmployeeView)form).Employee;
+            employee.FirstName = "Tama";
+            employee.LastName = "Reti";
+            ((IEmployeeView)form).AdditionalInfo.IsActive = true;
+            Assert.Contains(Save(form), t => t.Contains("EmployeeCode field is required"));
+            employee.EmployeeCode = "T01";
+            Assert.Empty(Save(form));
+
+            // the code is required, but the server gives each new employee the next employee number instead
+            var saved = Agent.AccountReceivableService.FindEmployee(new FindEmployeeRequest { EmployeeName = "Tama Reti" }).Employees.Single();
+            Assert.NotEqual("T01", saved.EmployeeCode);
+            Form edit = null;
+            Dialogs.WaitFor(() => (edit = TestClient.MainWindow.MdiChildren.FirstOrDefault(f => f.Visible && f is IEmployeeView)) != null);
+            Assert.NotEmpty(edit.Controls.Find("tpLogin", true));
+            edit.Close();
+        }
+
+        [Fact]
+        public void CustomList_EntryAddedOnTheScreen_IsOnTheServer()
+        {
+            var screen = Screen<ICustomListView>("Custom Lists");
+            var view = screen.CustomList;
+            Dialogs.WaitFor(() => view.CustomListType.SelectedCustomListType != null);
+            var typeId = view.CustomListType.SelectedCustomListType.CustomListTypeId;
+            ((QualetecGrid)view.CustomList).Buttons.ButtonAdd.PerformClick();
+            view.CustomListDetail.Description = "";
+            view.CustomListDetail.NotifyCommit();   // refused: no description
+            view.CustomListDetail.Description = "Courtesy car";
+            view.CustomListDetail.NotifyCommit();
+
+            var entries = Agent.CompanyService.FindCustomList(new FindCustomListRequest { CustomListTypeId = typeId }).CustomList;
+            Assert.Single(entries, e => e.Description == "Courtesy car");
+            Assert.DoesNotContain(entries, e => string.IsNullOrEmpty(e.Description));
+            ((Form)screen).Close();
         }
 
         [Fact]
