@@ -16,6 +16,7 @@ namespace Qualetec.Windows.Presentation.CustomList.Forms
         public CustomListForm()
         {
             _customList = Part("Custom list", new CustomListControl());
+            ClientSize = new System.Drawing.Size(760, 480);
         }
 
         public ICustomListControl CustomList { get { return _customList; } }
