@@ -171,12 +171,15 @@ namespace Qualetec.Tests.Client
             ((QualetecGrid)view.CustomList).Buttons.ButtonAdd.PerformClick();
             view.CustomListDetail.Description = "";
             view.CustomListDetail.NotifyCommit();   // refused: no description
-            view.CustomListDetail.Description = "Courtesy car";
-            view.CustomListDetail.NotifyCommit();
+            foreach (var text in new[] { "Courtesy car", "Loan van" })
+            {
+                ((QualetecGrid)view.CustomList).Buttons.ButtonAdd.PerformClick();
+                view.CustomListDetail.Description = text;
+                view.CustomListDetail.NotifyCommit();
+            }
 
             var entries = Agent.CompanyService.FindCustomList(new FindCustomListRequest { CustomListTypeId = typeId }).CustomList;
-            Assert.Single(entries, e => e.Description == "Courtesy car");
-            Assert.DoesNotContain(entries, e => string.IsNullOrEmpty(e.Description));
+            Assert.Equal(new[] { "Courtesy car", "Loan van" }, entries.Select(e => e.Description).OrderBy(d => d));
             ((Form)screen).Close();
         }
 

@@ -30,7 +30,7 @@ namespace Qualetec.Windows.Presentation.CustomList.Controls
             Controls.Add(_types);
             _types.SelectionChanged += (s, e) => LoadEntries();
             _entries.SelectionChanged += (s, e) => Edit(_entries.SelectedCustomList);
-            _entries.Adding += (s, e) => Edit(new DorlaBex.Service.Common.DTO.CustomList { CustomListTypeId = _entries.CustomListTypeId });
+            _entries.Adding += (s, e) => Edit(new DorlaBex.Service.Common.DTO.CustomList { Id = Guid.NewGuid(), CustomListTypeId = _entries.CustomListTypeId });
             _entries.ButtonClick += (s, t, e) => { if (t == ButtonType.Delete) DeleteEntry(); };
             _detail.Save += (s, e) => SaveEntry();
             _detail.Cancelled += (s, e) => Edit(_entries.SelectedCustomList);
