@@ -25,6 +25,7 @@ namespace Qualetec.Tests.Client
         static Customer AddCustomer()
         {
             TestClient.Show();
+            foreach (var child in TestClient.MainWindow.MdiChildren) child.Close();
             var customer = (Customer)Customer.CreateNew();
             customer.CustomerCode = "S" + Guid.NewGuid().ToString("N").Substring(0, 8);
             customer.CustomerName = "Sales Motors " + customer.CustomerCode;
@@ -109,6 +110,7 @@ namespace Qualetec.Tests.Client
             var quote = SaveQuote(AddCustomer());
             ApplicationManager.Manager<IQuoteManager>().Execute(new SearchCommand());
             var list = Opened<ManageQuoteForm>();
+            Dialogs.WaitFor(() => list.QuoteGrid.SelectedQuote != null);   // the list's own first search is done
             list.FindQuoteControl.QuoteNumber = quote.QuoteNumber;
             Find<Button>(list, b => b.Text == "&Search").PerformClick();
             Dialogs.WaitFor(() => list.QuoteGrid.SelectedQuote != null && list.QuoteGrid.SelectedQuote.Id == quote.Id);
