@@ -34,7 +34,12 @@ namespace Qualetec.Windows.Presentation.Common
 
         public T Selected
         {
-            get { return GridResult.DataSource != null && GridResult.Rows.Count > 0 && SelectedRecord is T ? (T)SelectedRecord : default(T); }
+            get
+            {
+                // the rows may be cleared or refilled while a search runs: a position left past the list selects nothing
+                var list = GridResult.DataSource == null ? null : (CurrencyManager)GridResult.BindingContext[GridResult.DataSource];
+                return list != null && list.Position >= 0 && list.Position < list.Count && SelectedRecord is T ? (T)SelectedRecord : default(T);
+            }
         }
 
         public Guid CurrentRow

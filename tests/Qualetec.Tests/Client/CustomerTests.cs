@@ -51,14 +51,14 @@ namespace Qualetec.Tests.Client
             view.Customer.CustomerName = "Ana Brook";
             view.Customer.Email = "ana@example.com";
             view.BillingInfo.CreditLimit = 500;
+            InvoiceTests.Settle(form);   // saved once its combos have loaded, as a user sees them
             form.CommitButton.PerformClick();
             DorlaBex.Service.Common.DTO.CustomerSummary saved = null;
             Dialogs.WaitFor(() =>
             {
                 var found = Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest { CustomerName = "Ana Brook" });
-                if (!found.Success) Console.WriteLine("FIND: " + found.Message);
                 return (saved = (found.Customers ?? new DorlaBex.Service.Common.DTO.CustomerSummary[0]).SingleOrDefault()) != null;
-            });
+            }, 60);
             form.Close();
 
             var find = Open<QualetecSearchForm>(() => manager.Execute(new SearchCommand()));
@@ -107,8 +107,8 @@ namespace Qualetec.Tests.Client
             vehicle.ClientId = customer.Id;
             vehicle.RegistrationNo = "FG456";
             var make = DorlaBex.Service.Common.DTO.VehicleMake.CreateNew();
-            make.Make = "Mazda";
-            Agent.AccountReceivableService.AddVehicleMake(new AddVehicleMakeRequest { VehicleMakes = new[] { make } });
+            make.Make = "Mazda " + vehicle.Id;   // make names are unique, and other tests add "Mazda"
+            Assert.True(Agent.AccountReceivableService.AddVehicleMake(new AddVehicleMakeRequest { VehicleMakes = new[] { make } }).Success);
             vehicle.MakeId = make.Id;   // the vehicle list shows only vehicles with a make
             Assert.True(Agent.AccountReceivableService.AddVehicle(new AddVehicleRequest { Vehicles = new[] { vehicle } }).Success);
             TestClient.Show();

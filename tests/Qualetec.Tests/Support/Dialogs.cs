@@ -26,7 +26,9 @@ namespace Qualetec.Tests.Support
                 {
                     _answered.Add(form);
                     Seen.Add(TextOf(form));
-                    form.BeginInvoke(answer, form);   // answered after this tick, so the timer goes on for dialogs the answer opens
+                    // answered after this tick, so the timer goes on for dialogs the answer opens; an answer that fails
+                    // closes its dialog, so the test goes on to fail instead of waiting on the dialog for ever
+                    form.BeginInvoke((Action)(() => { try { answer(form); } catch { form.Close(); throw; } }));
                 }
             };
             _timer.Start();
