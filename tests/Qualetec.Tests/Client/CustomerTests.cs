@@ -28,16 +28,6 @@ namespace Qualetec.Tests.Client
             return form;
         }
 
-        static Button Button(Control form, string text)
-        {
-            return All(form).OfType<Button>().First(b => b.Text == text);
-        }
-
-        static System.Collections.Generic.IEnumerable<Control> All(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-        }
-
         [Fact]
         public void Customer_Added_IsHeldByTheServer_AndFound()
         {
@@ -64,7 +54,7 @@ namespace Qualetec.Tests.Client
             var find = Open<QualetecSearchForm>(() => manager.Execute(new SearchCommand()));
             var found = (IFindCustomerView)find;
             found.SearchCustomer.CustomerName = "Ana Brook";
-            Button(find, "&Search").PerformClick();
+            Dialogs.Button(find, "&Search").PerformClick();
             var rows = ((Qualetec.Windows.Controls.Grid.QualetecGrid)found.CustomerGrid).GridResult.Rows;
             Dialogs.WaitFor(() => rows.Count == 1 && found.CustomerGrid.SelectedCustomer != null);
             Assert.Equal(saved.Id, found.CustomerGrid.SelectedCustomer.Id);
@@ -118,7 +108,7 @@ namespace Qualetec.Tests.Client
             {
                 var find = (IFindVehicleView)f;
                 find.SearchVehicle.Plate = "FG456";
-                Button(f, "&Search").PerformClick();
+                Dialogs.Button(f, "&Search").PerformClick();
                 var grid = (Qualetec.Windows.Controls.Grid.QualetecGrid)find.VehicleGrid;
                 Dialogs.WaitFor(() => grid.GridResult.Rows.Count == 1 && grid.Buttons.ButtonSelect.Enabled);
                 grid.Buttons.ButtonSelect.PerformClick();
@@ -191,7 +181,7 @@ namespace Qualetec.Tests.Client
             var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<ICustomerManager>().Execute(new EditCommand(new CustomerCommandInfo { UniqueId = customer.Id })));
             var page = (TabPage)form.Controls.Find("tpHistory", true).Single();
             ((TabControl)page.Parent).SelectedTab = page;
-            var grid = All(page).OfType<DataGridView>().First();
+            var grid = Dialogs.All(page).OfType<DataGridView>().First();
             Dialogs.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Any(r => ((DorlaBex.Service.Common.DTO.AuditLogSummary)r.DataBoundItem).Description == "Customer Eve Ford created"));
             form.Close();
         }

@@ -32,20 +32,15 @@ namespace Qualetec.Tests.Client
     {
         static readonly FieldInfo Binding = typeof(QualetecMultiColumnComboBox).GetField("_binding", BindingFlags.Instance | BindingFlags.NonPublic);
 
-        static IEnumerable<Control> All(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-        }
-
         // Lets the screen's background loads (contact lists) end, so none calls the UI thread after the test.
         internal static void Settle(Control form)
         {
-            Dialogs.WaitFor(() => All(form).OfType<QualetecMultiColumnComboBox>().All(b => !(bool)Binding.GetValue(b)));
+            Dialogs.WaitFor(() => Dialogs.All(form).OfType<QualetecMultiColumnComboBox>().All(b => !(bool)Binding.GetValue(b)));
         }
 
         internal static void Press(Control form, string text)
         {
-            All(form).OfType<Button>().First(b => b.Text == text).PerformClick();
+            Dialogs.Button(form, text).PerformClick();
         }
 
         internal static T Open<T, TManager>(Command command) where T : Form where TManager : IWindowManager

@@ -28,16 +28,6 @@ namespace Qualetec.Tests.Client
             return form;
         }
 
-        static Button Button(Control form, string text)
-        {
-            return All(form).OfType<Button>().First(b => b.Text == text);
-        }
-
-        static System.Collections.Generic.IEnumerable<Control> All(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-        }
-
         static QualetecFormMode AddSupplierThroughScreen(string name, string email)
         {
             var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<ISupplierManager>().Execute(new AddCommand()));
@@ -104,7 +94,7 @@ namespace Qualetec.Tests.Client
                 var find = Open<QualetecSearchForm>(() => TestClient.Click(TestClient.RibbonButton("Suppliers")));
                 var found = (IFindSupplierView)find;
                 found.SearchSupplier.SupplierName = "Brake World";
-                Button(find, "&Search").PerformClick();
+                Dialogs.Button(find, "&Search").PerformClick();
                 var rows = ((Qualetec.Windows.Controls.Grid.QualetecGrid)found.SupplierGrid).GridResult.Rows;
                 Dialogs.WaitFor(() => rows.Count == 1 && found.SupplierGrid.SelectedSupplier != null, 120);
                 Assert.Equal(saved.Id, found.SupplierGrid.SelectedSupplier.Id);
@@ -225,7 +215,7 @@ namespace Qualetec.Tests.Client
             var form = Open<QualetecSearchForm>(() => ApplicationManager.Manager<ISupplierInvoiceStatementManager>().Execute(new SearchCommand()));
             var view = (Qualetec.Windows.View.SupplierInvoice.ISupplierInvoiceStatementView)form;
             view.SupplierId = supplier.Id;
-            Button(form, "&Search").PerformClick();
+            Dialogs.Button(form, "&Search").PerformClick();
             Assert.Single((System.Collections.IEnumerable)view.DataSource);
             form.Close();
         }

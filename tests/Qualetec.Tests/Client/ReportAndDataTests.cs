@@ -72,12 +72,7 @@ namespace Qualetec.Tests.Client
 
         static void Press(Control root, string text)
         {
-            All(root).OfType<Button>().First(b => b.Text == text).PerformClick();
-        }
-
-        static System.Collections.Generic.IEnumerable<Control> All(Control root)
-        {
-            return root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+            Dialogs.Button(root, text).PerformClick();
         }
 
         [Fact]
@@ -93,7 +88,7 @@ namespace Qualetec.Tests.Client
             File.WriteAllText(Path.Combine(folder, "bad.csv"), "Email\r\na@b.nz\r\n");
             using (var dialogs = new Dialogs(f =>
             {
-                var name = All(f).OfType<ComboBox>().FirstOrDefault(c => c.Text == "Customers.csv");
+                var name = Dialogs.All(f).OfType<ComboBox>().FirstOrDefault(c => c.Text == "Customers.csv");
                 if (name == null) { Dialogs.Close(f, DialogResult.OK); return; }
                 name.Text = export;   // the save-file dialog
                 Press(f, "Save");
@@ -103,7 +98,7 @@ namespace Qualetec.Tests.Client
                 {
                     Press((Form)hub, import[0]);
                     var form = TestClient.MainWindow.MdiChildren.OfType<IImportView>().Cast<Form>().Single(f => f.Visible);
-                    All(form).OfType<TextBox>().First(t => t.Parent.Controls.OfType<Label>().Any(l => l.Text == "File")).Text = Path.Combine(folder, import[1]);
+                    Dialogs.All(form).OfType<TextBox>().First(t => t.Parent.Controls.OfType<Label>().Any(l => l.Text == "File")).Text = Path.Combine(folder, import[1]);
                     Press(form, "&Import");
                     form.Close();
                     Application.DoEvents();
@@ -135,7 +130,7 @@ namespace Qualetec.Tests.Client
             Press((Form)gst, "&Print");
             var preview = (Form)Open<IPreviewReportView>();
             Dialogs.WaitFor(() => preview.Visible);
-            var text = All(preview).OfType<TextBox>().Single().Text;
+            var text = Dialogs.All(preview).OfType<TextBox>().Single().Text;
             Assert.Contains("DebitAdjustment=12;", text);
             Assert.Contains("CreditAdjustment=3;", text);
         }
@@ -144,7 +139,7 @@ namespace Qualetec.Tests.Client
         {
             TestClient.Click(TestClient.RibbonButton("Report Templates"));
             var list = Open<IManagerReportTemplateView>();
-            var types = All((Control)list.ReportTypeGrid).OfType<DataGridView>().Single();
+            var types = Dialogs.All((Control)list.ReportTypeGrid).OfType<DataGridView>().Single();
             Dialogs.WaitFor(() => types.Rows.Count == 19);
             types.CurrentCell = types.Rows.Cast<DataGridViewRow>().Single(r => ((Report)r.DataBoundItem).ReportTypeId == 19).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
             Dialogs.WaitFor(() => list.ReportTemplateGrid.SelectedReportTemplate != null && list.ReportTemplateGrid.SelectedReportTemplate.ReportTypeId == 19);

@@ -43,6 +43,18 @@ namespace Qualetec.Tests.Support
             return string.Join("\n", texts.Where(t => !string.IsNullOrEmpty(t)));
         }
 
+        /// <summary>Every control on a screen, at any depth.</summary>
+        public static IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        /// <summary>The button a screen shows with that text.</summary>
+        public static Button Button(Control form, string text)
+        {
+            return All(form).OfType<Button>().First(b => b.Text == text);
+        }
+
         /// <summary>Closes a dialog with the answer given, as its button would.</summary>
         public static void Close(Form form, DialogResult result)
         {
