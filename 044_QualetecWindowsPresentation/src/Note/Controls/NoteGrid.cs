@@ -5,19 +5,20 @@ using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Commands;
+using Qualetec.Windows.Controls.Button;
 using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.Presentation.Common;
 
 namespace Qualetec.Windows.Presentation.Note.Controls
 {
     /// <summary>
-    /// The notes of the record of the form it sits on; a double click opens the note.
+    /// The notes of the record of the form it sits on; Add adds a note to it, Edit or a double click opens the note.
     /// </summary>
     public class NoteGrid : RecordTabGrid<NoteSummary>
     {
         public NoteGrid()
         {
-            GridResult.DoubleClick += (s, e) => OpenNote();
+            ButtonClick += (s, t, e) => { if (t == ButtonType.Add) AddNote(); else if (t == ButtonType.Edit) OpenNote(); };
         }
 
         public bool ShowDateEntered { get; set; } = true;
@@ -31,6 +32,13 @@ namespace Qualetec.Windows.Presentation.Note.Controls
             if (GridResult.Columns.Contains("DateEntered")) GridResult.Columns["DateEntered"].Visible = ShowDateEntered;
             if (GridResult.Columns.Contains("Subject")) GridResult.Columns["Subject"].Visible = ShowSubject;
             return notes;
+        }
+
+        private void AddNote()
+        {
+            if (OwnerId == Guid.Empty) return;
+            ApplicationManager.Manager<INoteManager>().Execute(new AddCommand(SavingType.SaveAndClose, FormModal.Dialog, new NoteCommandInfo { OwnerId = OwnerId }));
+            RefreshData();
         }
 
         private void OpenNote()
