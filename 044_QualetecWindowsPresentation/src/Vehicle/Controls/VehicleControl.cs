@@ -1,7 +1,7 @@
 /*
  * The vehicle's details: owner, registration, make and model, identification numbers, warrant and
  * service dates, drive-train options and picture. Setup loads the owner, make, model and option
- * lists.
+ * lists; the make and model combos' Add/Edit menu items open the make and model screens.
  */
 using System;
 using System.Drawing;
@@ -10,7 +10,10 @@ using System.Windows.Forms;
 using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
+using Qualetec.Windows.Common.CommandInfos;
+using Qualetec.Windows.Common.Commands;
 using Qualetec.Windows.Desktop.Controls.Vehicle;
+using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.Presentation.Common;
 using Qualetec.Windows.View.Vehicle;
 
@@ -62,6 +65,10 @@ namespace Qualetec.Windows.Presentation.Vehicle.Controls
             var remove = Field("", new Button { Text = "&Remove picture" });
             remove.Click += (s, e) => { if (RemovePicture != null) RemovePicture(this, e); };
             _make.SelectedIndexChanged += (s, e) => _model.VehicleMakeId = _make.MakeId;
+            _make.Add += (s, e) => ApplicationManager.Manager<IMakeManager>().Execute(new AddCommand(SavingType.SaveAndClose, FormModal.Dialog, new MakeCommandInfo()));
+            _make.Edit += id => ApplicationManager.Manager<IMakeManager>().Execute(new EditCommand(new MakeCommandInfo { UniqueId = id }, FormModal.Dialog, SavingType.SaveAndClose));
+            _model.Add += (s, e) => ApplicationManager.Manager<IModelManager>().Execute(new AddCommand(SavingType.SaveAndClose, FormModal.Dialog, new ModelCommandInfo { MakeId = _make.MakeId.Value }));
+            _model.Edit += id => ApplicationManager.Manager<IModelManager>().Execute(new EditCommand(new ModelCommandInfo { UniqueId = id, MakeId = _make.MakeId ?? Guid.Empty }, FormModal.Dialog, SavingType.SaveAndClose));
         }
 
         public event EventHandler RemovePicture;
