@@ -3,15 +3,33 @@ using System.Collections.Generic;
 using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
+using Qualetec.Windows.Common.CommandInfos;
+using Qualetec.Windows.Common.Commands;
+using Qualetec.Windows.Controls.Button;
+using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.Presentation.Common;
 
 namespace Qualetec.Windows.Presentation.Vehicle.Controls
 {
     /// <summary>
-    /// The vehicles of the customer of the form it sits on.
+    /// The vehicles of the customer of the form it sits on; Add adds a vehicle to the customer, Edit or a double click opens one.
     /// </summary>
     public class VehicleCustomerGrid : RecordTabGrid<VehicleSummary>
     {
+        public VehicleCustomerGrid()
+        {
+            ButtonClick += (s, t, e) =>
+            {
+                if (t == ButtonType.Add && OwnerId != Guid.Empty)
+                {
+                    ApplicationManager.Manager<IVehicleManager>().Execute(new AddCommand(SavingType.SaveAndClose, FormModal.Dialog, new VehicleCommandInfo { OwnerId = OwnerId }));
+                    RefreshData();
+                }
+                else if (t == ButtonType.Edit && Selected != null)
+                    ApplicationManager.Manager<IVehicleManager>().Execute(new EditCommand(new VehicleCommandInfo { UniqueId = Selected.Id }, ApplicationManager.GetFormDisplayMode(FindForm())));
+            };
+        }
+
         protected override IEnumerable<VehicleSummary> FindRecords(Guid ownerId)
         {
             var response = Agent.AccountReceivableService.FindVehicleSummary(new FindVehicleSummaryRequest { CustomerId = ownerId });
