@@ -68,6 +68,7 @@ namespace Qualetec.Windows.Application
             AddSearchButton<IVehicleManager>("Sales", "Customer", "Vehicles");
             AddSearchButton<IQuoteManager>("Sales", "Sales", "Quotes");
             AddSearchButton<IWorkOrderManager>("Sales", "Sales", "Work Orders");
+            AddButton("Sales", "Sales", "Work Order Status", () => ApplicationManager.Manager<IWorkOrderManager>().Execute(new WorkOrderStatusCommand()));
             AddSearchButton<IEmployeeJobManager>("Sales", "Sales", "Employee Jobs");
             AddSearchButton<IInvoiceManager>("Sales", "Sales", "Invoices");
             AddSearchButton<IReceivePaymentManager>("Sales", "Sales", "Receive Payments");
@@ -170,6 +171,14 @@ namespace Qualetec.Windows.Application
         private void mnuExit_Click(object sender, EventArgs e)
         {
             this.Close();
+        }
+
+        private class WorkOrderStatusCommand : GeneralCommand
+        {
+            public override void CreatePresenter()
+            {
+                Presenter = ((IWorkOrderManager)Manager).CreateSearchWorkOrderStatusPresenter(this, CommandInfo);
+            }
         }
 
         private void AddSearchButton<T>(string tabName, string groupName, string text) where T : IWindowManager

@@ -1,6 +1,6 @@
 /*
- * Builder of the work order screens: the manage form when searching, else the
- * add/edit form.
+ * Builder of the work order screens: the manage form when searching, the status board as
+ * the general screen, else the add/edit form.
  */
 using Qualetec.Windows.Common.Manager;
 using Qualetec.Windows.Forms;
@@ -20,6 +20,8 @@ namespace Qualetec.Windows.Presentation.WorkOrder
             var info = FormInformation;
             if (info.FormType == FormType.Search || info.FormType == FormType.Select || info.FormMode == FormMode.Search || info.FormMode == FormMode.Select)
                 Form = new ManageWorkOrderForm();
+            else if (info.FormType == FormType.General)
+                Form = new WorkOrderStatusForm();
             else
                 Form = new WorkOrderForm();
             return Form;
