@@ -13,6 +13,7 @@ using Qualetec.Windows.Controls.Combos;
 using Qualetec.Windows.Desktop.Controls.LineItem;
 using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.Presentation.Quote.Forms;
+using Qualetec.Windows.Presentation.WorkOrder.Controls;
 using Qualetec.Windows.Presentation.WorkOrder.Forms;
 using Xunit;
 
@@ -65,6 +66,18 @@ namespace Qualetec.Tests.Client
             form.Save();
             Settle(TestClient.MainWindow);
             return Agent.AccountReceivableService.FindQuote(new FindQuoteRequest { QuoteId = Opened<QuoteForm>().UniqueId }).Quotes.Single();
+        }
+
+        // A work order added through its screen, as saved on the server; its edit screen stays open.
+        static WorkOrder SaveWorkOrder(Customer customer)
+        {
+            ApplicationManager.Manager<IWorkOrderManager>().Execute(new AddCommand(SavingType.SaveAndRemainOpen, FormModal.Normal, new WorkOrderCommandInfo { CustomerId = customer.Id }));
+            var form = Opened<WorkOrderForm>();
+            form.WorkOrderControl.Reference = "WO-9";
+            form.WorkOrderControl.PaymentTermId = Agent.AccountReceivableService.FindPaymentTerm(new FindPaymentTermRequest()).PaymentTerms.First().Id;
+            form.Save();
+            Settle(TestClient.MainWindow);
+            return Agent.AccountReceivableService.FindWorkOrder(new FindWorkOrderRequest { WorkOrderId = Opened<WorkOrderForm>().UniqueId }).WorkOrders.Single();
         }
 
         static LineItem Line(Guid actionId, TordeMex.LineItemType type)
@@ -186,13 +199,7 @@ namespace Qualetec.Tests.Client
         public void WorkOrder_AddedThroughItsScreen_IsConvertedToAnInvoice()
         {
             var customer = AddCustomer();
-            ApplicationManager.Manager<IWorkOrderManager>().Execute(new AddCommand(SavingType.SaveAndRemainOpen, FormModal.Normal, new WorkOrderCommandInfo { CustomerId = customer.Id }));
-            var form = Opened<WorkOrderForm>();
-            form.WorkOrderControl.Reference = "WO-9";
-            form.WorkOrderControl.PaymentTermId = Agent.AccountReceivableService.FindPaymentTerm(new FindPaymentTermRequest()).PaymentTerms.First().Id;
-            form.Save();
-            Settle(TestClient.MainWindow);
-            var workOrder = Agent.AccountReceivableService.FindWorkOrder(new FindWorkOrderRequest { WorkOrderId = Opened<WorkOrderForm>().UniqueId }).WorkOrders.Single();
+            var workOrder = SaveWorkOrder(customer);
             Assert.Equal(new object[] { customer.Id, "WO-9" }, new object[] { workOrder.CustomerId, workOrder.Reference });
 
             using (var d = new Dialogs(f => Dialogs.Close(f, DialogResult.Yes)))
@@ -207,6 +214,63 @@ namespace Qualetec.Tests.Client
             }
             var invoice = Agent.AccountReceivableService.FindInvoice(new FindInvoiceRequest { InvoiceId = Opened<Qualetec.Windows.Presentation.Invoice.Forms.InvoiceForm>().UniqueId }).Invoices.Single();
             Assert.Equal(new object[] { customer.Id, workOrder.Id }, new object[] { invoice.CustomerId, invoice.WorkOrderId });
+            CloseAll();
+        }
+        [Fact]
+        public void WorkOrder_TechnicianAssignedFromTheEmployeeList_IsUnassigned_AndTheStatusBoardListsTheWorkOrder()
+        {
+            var customer = AddCustomer();
+            var employee = Employee.CreateNew();
+            employee.EmployeeCode = customer.CustomerCode; employee.FirstName = "Hemi"; employee.LastName = customer.CustomerCode; employee.IsActive = true;
+            Assert.True(Agent.AccountReceivableService.AddEmployee(new AddEmployeeRequest { Employees = new[] { employee } }).Success);
+            var workOrder = SaveWorkOrder(customer);
+            var technicians = (TechnicianGrid)Opened<WorkOrderForm>().WorkOrderControl.MechanicControl;
+            technicians.Buttons.ButtonAdd.PerformClick();
+            var pick = Opened<Qualetec.Windows.Presentation.Employee.Forms.FindEmployeeForm>();
+            var employees = pick.EmployeeGrid as Qualetec.Windows.Presentation.Employee.Controls.EmployeeGrid;
+            Dialogs.WaitFor(() => employees.GridResult.Rows.Cast<DataGridViewRow>().Any(r => ((Employee)r.DataBoundItem).Id == employee.Id));
+            employees.CurrentRow = employee.Id;
+            Dialogs.Button(pick, "&OK").PerformClick();
+            Func<Guid[]> assigned = () => Agent.AccountReceivableService.FindEmployeeJob(new FindEmployeeJobRequest { JobId = workOrder.Id }).EmployeeJobs.Select(j => j.EmployeeId).ToArray();
+            Assert.Equal(new[] { employee.Id }, assigned());
+            Dialogs.WaitFor(() => technicians.GridResult.Rows.Count == 1);
+
+            technicians.GridResult.Rows[0].Selected = true;
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.Yes)))
+            {
+                technicians.Buttons.ButtonDelete.PerformClick();
+                Settle(TestClient.MainWindow);
+            }
+            Assert.Empty(assigned());
+            Dialogs.WaitFor(() => technicians.GridResult.Rows.Count == 0);
+
+            TestClient.Click(TestClient.RibbonButton("Work Order Status"));
+            var board = (WorkOrderStatusGrid)Opened<WorkOrderStatusForm>().WorkOrderGrid;
+            Dialogs.WaitFor(() => board.GridResult.Rows.Cast<DataGridViewRow>().Any(r => ((WorkOrderStatus)r.DataBoundItem).WorkOrderNumber == workOrder.WorkOrderNumber));
+            CloseAll();
+        }
+
+        [Fact]
+        public void WorkOrder_TickedLineOfASupplier_IsRaisedAsItsPurchaseOrder()
+        {
+            var customer = AddCustomer();
+            var supplier = PurchasingTests.NewSupplier(customer.CustomerCode.Substring(1) + " Parts");
+            var workOrder = SaveWorkOrder(customer);
+            var line = Line(workOrder.Id, TordeMex.LineItemType.WorkOrder);
+            line.SupplierId = supplier.Id;
+            Assert.True(Agent.LineItemService.AddLineItem(new AddLineItemRequest { LineItems = new[] { line } }).Success);
+            CloseAll();
+            ApplicationManager.Manager<IWorkOrderManager>().Execute(new EditCommand(new WorkOrderCommandInfo { UniqueId = workOrder.Id }));
+            var form = Opened<WorkOrderForm>();
+            var lines = (LineItemGrid)form.WorkOrderControl.LineItemsControl;
+            Dialogs.WaitFor(() => lines.GridResult.Rows.Count == 1);
+            Assert.True(lines.GridResult.Columns["Tick"].Visible);   // the user ticks the line
+            lines.GridResult.Rows[0].Cells["Tick"].Value = true;
+            Dialogs.Button(form, "&Purchase order").PerformClick();
+
+            var po = Agent.AccountPayableService.FindPurchaseOrder(new FindPurchaseOrderRequest { PurchaseOrderId = Opened<Qualetec.Windows.Presentation.PurchaseOrder.Forms.PurchaseOrderForm>().UniqueId }).PurchaseOrders.Single();
+            Assert.Equal(new object[] { supplier.Id, workOrder.Id }, new object[] { po.SupplierId, po.WorkOrderId });
+            Assert.Equal("Brake pads", Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = po.Id }).LineItems.Single().ProductDescription);
             CloseAll();
         }
     }

@@ -46,7 +46,7 @@ namespace Qualetec.Windows.Presentation.WorkOrder.Controls
             _policy = TextField("Insurance claim no.");
             _reference = TextField("Reference");
             _memo = TextField("Memo");
-            _lineItems = Field("Line items", new LineItemGrid { Height = 220 });
+            _lineItems = Field("Line items", new LineItemGrid { Height = 220, DisplayTick = true });
             _mechanics = Field("Technicians", new TechnicianGrid { Height = 120 });
             _subtotal = Field("Subtotal", new Label());
             _taxType = Field("Tax type", new Label());
