@@ -111,7 +111,7 @@ namespace Qualetec.Tests.Client
             var customer = AddCustomer();
             using (new Dialogs(f => Dialogs.Close(f, DialogResult.No)))
             {
-                var form = Open<InvoiceForm, IInvoiceManager>(new AddCommand(SavingType.Normal, FormModal.Normal, new InvoiceCommandInfo { CustomerId = customer.Id, InvoiceType = TordeMex.InvoiceType.TaxInvoice }));
+                var form = Open<InvoiceForm, IInvoiceManager>(new AddCommand(SavingType.Normal, FormModal.Normal, new InvoiceCommandInfo { CustomerId = customer.Id }));
                 form.InvoiceControl.Reference = "Brake pads";
                 form.InvoiceControl.Memo = "Front and rear";
                 form.Save();
@@ -119,7 +119,7 @@ namespace Qualetec.Tests.Client
                 form.Close();
             }
             var invoice = Invoices(customer.Id).Single();
-            Assert.Equal(new object[] { customer.Id, "Brake pads", "Front and rear" }, new object[] { invoice.InvoiceTo, invoice.Reference, invoice.Memo });
+            Assert.Equal(new object[] { customer.Id, "Brake pads", "Front and rear", (int)TordeMex.InvoiceType.Invoice }, new object[] { invoice.InvoiceTo, invoice.Reference, invoice.Memo, invoice.InvoiceType });
             Assert.NotEqual("<<Generated>>", invoice.InvoiceNumber);
         }
 
