@@ -59,7 +59,7 @@ namespace Qualetec.Tests.Client
         static SupplierInvoice NewBill(Supplier supplier, string number)
         {
             var bill = SupplierInvoice.CreateNew(TordeMex.InvoiceType.Bill);
-            bill.SupplierId = supplier.Id; bill.SupplierInvoiceNumber = number;
+            bill.SupplierId = supplier.Id; bill.SupplierInvoiceNumber = number; bill.SupplierInvoiceDate = bill.SupplierInvoiceDueDate = DateTime.Today;
             Assert.True(Agent.AccountPayableService.AddSupplierInvoice(new AddSupplierInvoiceRequest { SupplierInvoice = bill }).Success);
             AddLines(bill.Id, TordeMex.LineItemType.SupplierInvoice, null);
             return Bill(bill.Id);
@@ -154,6 +154,41 @@ namespace Qualetec.Tests.Client
                 // Saved, the bill reopens for editing and loads its lines in the background: let it settle.
                 var settle = System.Diagnostics.Stopwatch.StartNew();
                 Dialogs.WaitFor(() => settle.Elapsed.TotalSeconds > 5);
+            }
+        }
+
+        [Fact]
+        public void PurchaseOrder_Billed_BecomesASupplierInvoiceOfItsLines()
+        {
+            TestClient.Show();
+            var supplier = NewSupplier("Hose Mart");
+            var order = PurchaseOrder.CreateNew();
+            order.SupplierId = supplier.Id; order.OrderNumber = "PO-3001"; order.OrderDate = order.PromisedDate = DateTime.Today; order.StatusId = (int)TordeMex.PurchaseOrderStatus.Received;
+            Assert.True(Agent.AccountPayableService.AddPurchaseOrder(new AddPurchaseOrderRequest { PurchaseOrder = order }).Success);
+            AddLines(order.Id, TordeMex.LineItemType.PurchaseOrder, null);
+            Func<SupplierInvoiceSummary[]> bills = () => Agent.AccountPayableService.FindSupplierInvoiceSummary(new FindSupplierInvoiceSummaryRequest { SupplierId = supplier.Id }).SupplierInvoices;
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.Yes)))
+            {
+                var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<IPurchaseOrderManager>().Execute(new EditCommand(new PurchaseOrderCommandInfo { UniqueId = order.Id })));
+                var bill = Open<QualetecFormMode>(() => Dialogs.Button(form, "&Bill").PerformClick());
+                Dialogs.WaitFor(() => bills().Any(), 120);
+                bill.Close();
+                form.Close();
+            }
+            Assert.Equal(50m, Bill(bills().Single().Id).Subtotal);
+        }
+
+        [Fact]
+        public void SupplierInvoice_Voided_ThroughItsScreen()
+        {
+            TestClient.Show();
+            var bill = NewBill(NewSupplier("Glass Co"), "GC-4");
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.Yes)))
+            {
+                var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<ISupplierInvoiceManager>().Execute(new EditCommand(new SupplierInvoiceCommandInfo { UniqueId = bill.Id })));
+                Dialogs.Button(form, "&Void").PerformClick();
+                Dialogs.WaitFor(() => Bill(bill.Id).IsVoid, 120);
+                form.Close();
             }
         }
 
