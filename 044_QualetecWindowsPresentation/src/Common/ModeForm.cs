@@ -15,6 +15,7 @@ namespace Qualetec.Windows.Presentation.Common
 
         public ModeForm()
         {
+            Name = GetType().Name;
             _tabs.Name = "tab" + GetType().Name.Replace("Form", "");
             Controls.Add(_tabs);
             _tabs.BringToFront();

@@ -16,6 +16,7 @@ namespace Qualetec.Windows.Presentation.Common
 
         public SearchForm()
         {
+            Name = GetType().Name;
             ClientSize = new System.Drawing.Size(760, 520);
         }
 
