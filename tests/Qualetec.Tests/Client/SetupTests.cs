@@ -72,10 +72,11 @@ namespace Qualetec.Tests.Client
             term.PaymentName = "Net 14";
             term.Description = "Fourteen days";
             term.DueDays = 14;
+            term.Discount = 2.5m;
             Save(form);
 
             var saved = Agent.AccountReceivableService.FindPaymentTerm(new FindPaymentTermRequest()).PaymentTerms.Single(p => p.PaymentTermName == "Net 14");
-            Assert.Equal(new object[] { "Fourteen days", 14 }, new object[] { saved.Description, saved.DaysDue });
+            Assert.Equal(new object[] { "Fourteen days", 14, 0.025m }, new object[] { saved.Description, saved.DaysDue, saved.Discount });
             ((Form)Screen<IFindPaymentTermView>("Payment Terms")).Close();
         }
 

@@ -27,7 +27,7 @@ namespace Qualetec.Windows.Presentation.PaymentTerm.Controls
         public string Description { get { return _description.Text; } set { _description.Text = value; } }
         public int? DueId { get { return _due.SelectedValue as int?; } set { _due.SelectedValue = value ?? 0; } }
         public int DueDays { get { return (int)_dueDays.Value; } set { _dueDays.Value = value; } }
-        public decimal Discount { get { return _discount.Value; } set { _discount.Value = value; } }
+        public decimal Discount { get { return _discount.Value / 100; } set { _discount.Value = value; } }
         public int PayedWithinDays { get { return (int)_within.Value; } set { _within.Value = value; } }
         public bool PaymentNameMandatory { set { _name.BackColor = value ? System.Drawing.Color.LightYellow : System.Drawing.SystemColors.Window; } }
 
