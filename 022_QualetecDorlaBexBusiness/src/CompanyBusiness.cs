@@ -662,7 +662,7 @@ namespace Qualetec.DorlaBex.Business
         bool IsOkToDeleteEmailTemplate(DeleteEmailTemplateRequest request)
         {
             return !Repositories.PreferenceValueRepository.Find().Where(pv => 
-                pv.PreferenceDescription.Equals("DefaultEmailTemplateId") && pv.Value.Equals(request.EmailTemplateId)).Any();
+                pv.PreferenceDescription.Equals("DefaultEmailTemplateId") && pv.Value != null && pv.Value.Equals(request.EmailTemplateId)).Any();
         }
 
         void ProcessDeleteEmailTemplate(DeleteEmailTemplateRequest request, UnitOfWork uow)

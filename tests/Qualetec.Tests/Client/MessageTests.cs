@@ -92,6 +92,13 @@ namespace Qualetec.Tests.Client
             var saved = Agent.CompanyService.FindEmailTemplate(new FindEmailTemplateRequest()).EmailTemplates.Where(t => t.TemplateName.EndsWith(tag)).ToList();
             Assert.Equal(new[] { "Invoice " + tag + " for #Rego#", "Service " + tag + " for #Rego#" }, saved.Select(t => t.Subject).OrderBy(t => t));
 
+            // Deleted from its list (with no default e-mail template set in the preferences).
+            var list = Find<ListBox>(form, l => true);
+            list.SelectedItem = list.Items.Cast<EmailTemplate>().Single(t => t.TemplateName == "Invoice " + tag);
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.Yes)))
+                Find<Button>(form, b => b.Text == "&Delete").PerformClick();
+            Assert.Equal(new[] { "Service " + tag }, Agent.CompanyService.FindEmailTemplate(new FindEmailTemplateRequest()).EmailTemplates.Where(t => t.TemplateName.EndsWith(tag)).Select(t => t.TemplateName));
+
             Find<Button>(form, b => b.Text == "&Fields...").PerformClick();
             var library = Application.OpenForms.OfType<FieldLibraryForm>().Single();
             var keys = Field<ListView>(library, "lvFields").Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
