@@ -1,9 +1,11 @@
 /*
- * An SMS template's name and message; Fields asks for the merge-field library.
+ * An SMS template's name and message; Fields shows the merge-field library (or asks for it, when a
+ * presenter listens).
  */
 using System;
 using System.Windows.Forms;
 using Qualetec.Windows.Presentation.Common;
+using Qualetec.Windows.Presentation.Template.Forms;
 using Qualetec.Windows.View.SMS;
 
 namespace Qualetec.Windows.Presentation.SMS.Controls
@@ -17,7 +19,7 @@ namespace Qualetec.Windows.Presentation.SMS.Controls
             _name = TextField("Template");
             _message = Field("Message", new TextBox { Multiline = true, Height = 120 });
             var fields = Field("", new Button { Text = "&Fields..." });
-            fields.Click += (s, e) => { if (ListField != null) ListField(this, e); };
+            fields.Click += (s, e) => { if (ListField != null) ListField(this, e); else { var library = new FieldLibraryForm(); library.PrepareView(); library.Show(); } };
         }
 
         public event EventHandler ListField;
