@@ -1,6 +1,6 @@
 /*
- * Drives the send-SMS screen: the recipients come from the command info, the templates from the
- * company service. Picking a template merges it for the record the command names (unless no
+ * Drives the send-SMS screen: the recipients come from the command info, the templates and the
+ * provider's balance from the company service. Picking a template merges it for the record the command names (unless no
  * translator is set) into the message; sending passes the message and the recipients' mobile
  * numbers to the company service and closes the screen.
  */
@@ -41,6 +41,9 @@ namespace Qualetec.Windows.Presenter.SMS
         {
             if (_commandInfo != null && _commandInfo.To != null)
                 View.SmsControl.To = _commandInfo.To;
+            var provider = Agent.CompanyService.GetSmsProvider(new GetSmsProviderRequest());
+            if (provider.Success)
+                View.SmsControl.BalanceLeft = provider.Balance;
             base.InitializeData();
         }
 
