@@ -203,10 +203,16 @@ namespace Qualetec.Tests.Client
             var grid = Descendants((Form)view).OfType<DataGridView>().First(g => g.Rows.Cast<DataGridViewRow>().Any(r => "SendEmailFrom".Equals(r.Cells[0].Value)));
             var row = grid.Rows.Cast<DataGridViewRow>().First(r => "SendEmailFrom".Equals(r.Cells[0].Value));
             row.Cells[1].Value = "office@workshop.test";
+            // An empty template id (read by the maintenance reminders as a Guid) is kept as a Guid.
+            var template = Guid.NewGuid();
+            Descendants((Form)view).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>())
+                .First(r => "WarrantReminderEmailTemplateId".Equals(r.Cells[0].Value)).Cells[1].Value = template.ToString();
             Save((Form)view);
 
             var value = Agent.PreferenceService.FindPreferenceValue(new FindPreferenceValueRequest { PreferenceType = (int)TordeMex.PreferenceType.Email }).PreferenceValues.Single(v => v.PreferenceDescription == "SendEmailFrom");
             Assert.Equal("office@workshop.test", value.Value);
+            Assert.Equal(template, Agent.PreferenceService.FindPreferenceValue(new FindPreferenceValueRequest { PreferenceType = (int)TordeMex.PreferenceType.VehicleMaintenance })
+                .PreferenceValues.Single(v => v.PreferenceDescription == "WarrantReminderEmailTemplateId").Value);
             ((Form)view).Close();
         }
     }

@@ -1,7 +1,7 @@
 /*
  * The plain page of one preference: its values, loaded by Setup from the preference service, in a
  * two-column grid (description, value) where the value may be edited. An edited value keeps the
- * type it was loaded with.
+ * type it was loaded with; one given an id keeps it as a Guid.
  */
 using System;
 using System.Linq;
@@ -55,7 +55,9 @@ namespace Qualetec.Windows.Presentation.Preferences.Controls
                 return;
             var preferenceValue = _values[e.RowIndex];
             var text = _grid.Rows[e.RowIndex].Cells[1].Value;
-            preferenceValue.Value = preferenceValue.Value == null || text == null ? text : Convert.ChangeType(text, preferenceValue.Value.GetType());
+            Guid id;   // a template id: the server reads these as Guids
+            preferenceValue.Value = text is string && Guid.TryParse((string)text, out id) ? id
+                : preferenceValue.Value == null || text == null ? text : Convert.ChangeType(text, preferenceValue.Value.GetType());
             IsDirty = true;
             if (Changed != null) Changed(this, EventArgs.Empty);
         }
