@@ -52,12 +52,53 @@ namespace Qualetec.Tests.Client
             form.Close();
 
             var find = Open<QualetecSearchForm>(() => manager.Execute(new SearchCommand()));
+            Dialogs.WaitFor(() => find.Text.Contains("("));   // the screen's own first search is done, or its rows may join ours
             var found = (IFindCustomerView)find;
             found.SearchCustomer.CustomerName = "Ana Brook";
             Dialogs.Button(find, "&Search").PerformClick();
             var rows = ((Qualetec.Windows.Controls.Grid.QualetecGrid)found.CustomerGrid).GridResult.Rows;
             Dialogs.WaitFor(() => rows.Count == 1 && found.CustomerGrid.SelectedCustomer != null);
             Assert.Equal(saved.Id, found.CustomerGrid.SelectedCustomer.Id);
+            find.Close();
+        }
+
+        [Fact]
+        public void Customer_MergedThroughTheFindScreen_LeavesOneCustomerWithTheVehicles()
+        {
+            TestServer.Start();
+            TestServer.SignInAdministrator();
+            var from = (DorlaBex.Service.Common.DTO.Customer)DorlaBex.Service.Common.DTO.Customer.CreateNew();
+            from.CustomerName = "Gus Hale " + from.Id;   // other tests' customers stay in the database
+            var to = (DorlaBex.Service.Common.DTO.Customer)DorlaBex.Service.Common.DTO.Customer.CreateNew();
+            to.CustomerName = "Gus Hale Ltd";
+            Assert.True(Agent.AccountReceivableService.AddCustomer(new AddCustomerRequest { Customers = new[] { from, to } }).Success);
+            var vehicle = DorlaBex.Service.Common.DTO.Vehicle.CreateNew();
+            vehicle.ClientId = from.Id;
+            vehicle.RegistrationNo = "GH789";
+            Assert.True(Agent.AccountReceivableService.AddVehicle(new AddVehicleRequest { Vehicles = new[] { vehicle } }).Success);
+            TestClient.Show();
+            var find = Open<QualetecSearchForm>(() => ApplicationManager.Manager<ICustomerManager>().Execute(new SearchCommand()));
+            Dialogs.WaitFor(() => find.Text.Contains("("));
+            var view = (IFindCustomerView)find;
+            view.SearchCustomer.CustomerName = from.CustomerName;
+            Dialogs.Button(find, "&Search").PerformClick();
+            var merge = Dialogs.Button(find, "&Merge");
+            Dialogs.WaitFor(() => view.CustomerGrid.SelectedCustomer != null && view.CustomerGrid.SelectedCustomer.Id == from.Id && merge.Enabled);
+            using (new Dialogs(f =>
+            {
+                var mergeForm = f as QualetecFormMode;
+                if (mergeForm == null) { Dialogs.Close(f, DialogResult.Yes); return; }   // "Are you sure ...?"
+                Dialogs.All(f).OfType<ComboBox>().Single().SelectedValue = to.Id;
+                mergeForm.CommitButton.PerformClick();
+                f.Close();   // a merge refused leaves the form open
+            }))
+                merge.PerformClick();
+            // the screen drops the merged customer on a background thread that waits on this one: let it finish before closing
+            Dialogs.WaitFor(() => !merge.Enabled);
+            var settled = DateTime.Now.AddSeconds(1);
+            Dialogs.WaitFor(() => DateTime.Now > settled);
+            Assert.Empty(Agent.AccountReceivableService.FindCustomer(new FindCustomerRequest { CustomerId = from.Id }).Customers);
+            Assert.Equal(to.Id, Agent.AccountReceivableService.FindVehicle(new FindVehicleRequest { VehicleId = vehicle.Id }).Vehicles.Single().ClientId);
             find.Close();
         }
 
