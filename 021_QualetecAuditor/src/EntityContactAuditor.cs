@@ -44,6 +44,8 @@ namespace Qualetec.Auditor
                     return TordeMex.AuditableType.Company;
                     case TordeMex.EntityType.Customer:
                     return TordeMex.AuditableType.Customer;
+                case TordeMex.EntityType.Supplier:
+                    return TordeMex.AuditableType.Supplier;
                 case TordeMex.EntityType.InsuranceCompany:
                     return TordeMex.AuditableType.InsuranceCompany;
                 default:
