@@ -211,6 +211,27 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void Contact_AddedForASupplier_IsHeldByTheServer()
+        {
+            TestServer.Start();
+            TestServer.SignInAdministrator();
+            var supplier = PurchasingTests.NewSupplier("Dunn Spares");
+            TestClient.Show();
+            var info = new ContactCommandInfo { OwnerId = supplier.Id, OwnerType = TordeMex.EntityType.Supplier };
+            var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<IContactManager>().Execute(new AddCommand(SavingType.SaveAndRemainOpen, FormModal.Normal, info)));
+            var contact = ((Qualetec.Windows.View.Contact.IContactView)form).Contact;
+            contact.FirstName = "Eli";
+            contact.LastName = "Dunn";
+            using (var refusals = new Dialogs(f => Dialogs.Close(f, DialogResult.OK)))
+            {
+                form.CommitButton.PerformClick();
+                Dialogs.WaitFor(() => Agent.AccountReceivableService.FindContact(new FindContactRequest { OwnerId = supplier.Id }).Contacts.Any(c => c.LastName == "Dunn"));
+                Assert.Empty(refusals.Seen);   // the contact's history entry once failed the save for a supplier
+            }
+            form.Close();
+        }
+
+        [Fact]
         public void History_OfACustomer_ShowsItsAuditLog()
         {
             TestServer.Start();

@@ -70,7 +70,7 @@ namespace Qualetec.Tests.Client
             return Agent.AccountPayableService.FindSupplierInvoice(new FindSupplierInvoiceRequest { SupplierInvoiceId = id }).SupplierInvoices.Single();
         }
 
-        static Supplier NewSupplier(string name)
+        internal static Supplier NewSupplier(string name)
         {
             var supplier = Supplier.CreateNew();
             supplier.SupplierCode = name.Substring(0, 4); supplier.CompanyName = name; supplier.IsActive = true;
