@@ -35,7 +35,6 @@ namespace Qualetec.Tests.Client
             view.Supplier.SupplierCode = name.Substring(0, 4);
             view.Supplier.CompanyName = name;
             view.Supplier.Email = email;
-            view.Supplier.IsActive = true;
             form.CommitButton.PerformClick();
             return form;
         }

@@ -37,6 +37,7 @@ namespace Qualetec.Windows.Presentation.Supplier.Controls
             _since = Date("Supplier since");
             _specialist = Number("Specialist", 0);
             _active = Check("Active");
+            _active.Checked = true;   // the add screen shows no new supplier's values, and a new supplier is active
         }
 
         public Guid Id { set { _contact.OwnerId = value; } }
