@@ -19,6 +19,7 @@ namespace Qualetec.Windows.Controls.Editor
             _textBox.TextChanged += (s, e) => OnTextChanged(e);
             Controls.Add(_textBox);
             Controls.Add(_caption);   // docked last-added first, so the caption sits on top
+            Height = _caption.PreferredHeight + _textBox.Height;
         }
 
         public string Caption

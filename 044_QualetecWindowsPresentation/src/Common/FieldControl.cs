@@ -29,7 +29,8 @@ namespace Qualetec.Windows.Presentation.Common
 
         protected T Field<T>(string label, T control) where T : Control
         {
-            _table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left });
+            _table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            _table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left | AnchorStyles.Top, Margin = new Padding(3, 6, 3, 0) });
             control.Dock = DockStyle.Fill;
             _table.Controls.Add(control);
             control.TextChanged += (s, e) => OnChanged();
@@ -66,8 +67,9 @@ namespace Qualetec.Windows.Presentation.Common
 
         protected AddressControl AddressBox(string label)
         {
-            var box = Field(label, new AddressControl { Height = 130 });
-            _table.RowStyles.Add(new RowStyle(SizeType.Absolute, 135));
+            var box = Field(label, new AddressControl { Height = 190 });
+            _table.RowStyles[_table.RowStyles.Count - 1] = new RowStyle(SizeType.Absolute, 195);
+            foreach (Control part in box.Controls) part.TextChanged += (s, e) => OnChanged();
             return box;
         }
 
