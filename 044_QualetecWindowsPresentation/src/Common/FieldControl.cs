@@ -15,7 +15,7 @@ namespace Qualetec.Windows.Presentation.Common
 {
     public class FieldControl : UserControl, IControlDataBinding
     {
-        private readonly TableLayoutPanel _table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, AutoScroll = true };
+        private readonly TableLayoutPanel _table = new TableLayoutPanel { Dock = DockStyle.Top, ColumnCount = 2, AutoSize = true };
 
         public FieldControl()
         {
@@ -23,6 +23,7 @@ namespace Qualetec.Windows.Presentation.Common
             _table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
             Controls.Add(_table);
             Dock = DockStyle.Fill;
+            AutoScroll = true;
         }
 
         public event EventHandler Changed;
@@ -30,7 +31,7 @@ namespace Qualetec.Windows.Presentation.Common
         protected T Field<T>(string label, T control) where T : Control
         {
             _table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-            _table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left | AnchorStyles.Top, Margin = new Padding(3, 6, 3, 0) });
+            _table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left });
             control.Dock = DockStyle.Fill;
             _table.Controls.Add(control);
             control.TextChanged += (s, e) => OnChanged();
