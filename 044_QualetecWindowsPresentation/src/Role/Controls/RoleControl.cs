@@ -33,6 +33,7 @@ namespace Qualetec.Windows.Presentation.Role.Controls
                 if (_view == null) return;
                 _view.OnSave += (s, e) => SaveRoles();
                 LoadRoles();
+                _roles.ItemCheck += (s, e) => _view.AllowCommit = true;
             }
         }
 
