@@ -114,6 +114,7 @@ namespace Qualetec.Windows.Common.Commands
         public override void CreatePresenter()
         {
             ((IModeView)FormBuilder.Form).UniqueId = this.Key;
+            ((IModeView)FormBuilder.Form).FormMode = FormBuilder.FormInformation.FormMode;
             this.Presenter = this.Manager.CreateEditPresenter(this, this.CommandInfo);
             this.Presenter.Executed += new ExecuteItemHandler(Presenter_Executed);
             this.Presenter.ItemExecuted += new ExecuteItemHandler<ItemExecuteEventArgs>(Presenter_ItemExecuted);

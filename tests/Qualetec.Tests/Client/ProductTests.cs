@@ -99,7 +99,7 @@ namespace Qualetec.Tests.Client
             var grid = Find<DataGridView>(form);
             Dialogs.WaitFor(() => grid.Rows.Count > 0);
             grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Description"].Value == "Brake pad").Cells["NewQuantity"].Value = 7m;
-            form.Save();
+            form.CommitButton.PerformClick();
 
             var saved = Agent.ProductService.FindProductSummary(new FindProductSummaryRequest { ProductIds = new[] { item.Id } }).Products.Single();
             Assert.Equal(7m, saved.QtyAvailable);
