@@ -98,7 +98,7 @@ namespace Qualetec.Tests.Client
             var form = Open<AdjustInventoryForm>(() => ApplicationManager.Manager<IAdjustInventoryManager>().Execute(new AdjustInventoryCommand(new ProductCommandInfo { UniqueId = item.Id })));
             var grid = Find<DataGridView>(form);
             Dialogs.WaitFor(() => grid.Rows.Count > 0);
-            grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Description"].Value == "Brake pad").Cells["NewQuantity"].Value = 7m;
+            grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Description"].Value == "Brake pad").Cells["NewQuantity"].Value = "7";
             form.CommitButton.PerformClick();
 
             var saved = Agent.ProductService.FindProductSummary(new FindProductSummaryRequest { ProductIds = new[] { item.Id } }).Products.Single();

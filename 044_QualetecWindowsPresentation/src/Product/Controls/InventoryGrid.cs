@@ -46,9 +46,10 @@ namespace Qualetec.Windows.Presentation.Product.Controls
             get
             {
                 _grid.EndEdit();
+                decimal quantity = 0;
                 return _grid.Rows.Cast<DataGridViewRow>()
-                    .Where(r => r.Cells["NewQuantity"].Value is decimal)
-                    .Select(r => new StockAdjustment { Id = ((ProductItemSummary)r.Tag).Id, NewQuantity = (decimal)r.Cells["NewQuantity"].Value })
+                    .Where(r => decimal.TryParse(Convert.ToString(r.Cells["NewQuantity"].Value), out quantity))
+                    .Select(r => new StockAdjustment { Id = ((ProductItemSummary)r.Tag).Id, NewQuantity = quantity })
                     .ToList();
             }
         }
