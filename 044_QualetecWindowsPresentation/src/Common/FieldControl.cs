@@ -15,7 +15,7 @@ namespace Qualetec.Windows.Presentation.Common
 {
     public class FieldControl : UserControl, IControlDataBinding
     {
-        private readonly TableLayoutPanel _table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, AutoScroll = true };
+        private readonly TableLayoutPanel _table = new TableLayoutPanel { Dock = DockStyle.Top, ColumnCount = 2, AutoSize = true };
 
         public FieldControl()
         {
@@ -23,12 +23,14 @@ namespace Qualetec.Windows.Presentation.Common
             _table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
             Controls.Add(_table);
             Dock = DockStyle.Fill;
+            AutoScroll = true;
         }
 
         public event EventHandler Changed;
 
         protected T Field<T>(string label, T control) where T : Control
         {
+            _table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
             _table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left });
             control.Dock = DockStyle.Fill;
             _table.Controls.Add(control);
@@ -66,8 +68,9 @@ namespace Qualetec.Windows.Presentation.Common
 
         protected AddressControl AddressBox(string label)
         {
-            var box = Field(label, new AddressControl { Height = 130 });
-            _table.RowStyles.Add(new RowStyle(SizeType.Absolute, 135));
+            var box = Field(label, new AddressControl { Height = 190 });
+            _table.RowStyles[_table.RowStyles.Count - 1] = new RowStyle(SizeType.Absolute, 195);
+            foreach (Control part in box.Controls) part.TextChanged += (s, e) => OnChanged();
             return box;
         }
 
