@@ -147,7 +147,11 @@ namespace Qualetec.Windows.Desktop.Controls.CustomTextCombo
         public override ContextMenuStrip ContextMenuStrip
         {
             get { return _combo.ContextMenuStrip; }
-            set { _combo.ContextMenuStrip = value; }
+            set
+            {
+                _combo.ContextMenu = null;   // Mono's text box shows its own edit menu before a strip
+                _combo.ContextMenuStrip = value;
+            }
         }
 
         public override ContextMenu ContextMenu

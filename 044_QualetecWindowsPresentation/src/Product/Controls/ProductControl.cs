@@ -3,6 +3,7 @@
  */
 using System;
 using System.Windows.Forms;
+using Qualetec.Windows.Desktop.Controls.Product;
 using Qualetec.Windows.Presentation.Common;
 using Qualetec.Windows.View.Product;
 
@@ -13,11 +14,14 @@ namespace Qualetec.Windows.Presentation.Product.Controls
         private readonly TextBox _code, _description, _barcode, _partNumber, _website;
         private readonly NumericUpDown _unitCost, _percentage, _sell, _sell2, _sell3, _sell4;
         private readonly ComboBox _priceType, _taxType, _costingType;
+        private readonly CategoriesCombo _category;
+        private readonly LocationsCombo _location;
 
         public ProductControl()
         {
             _code = TextField("Product code");
             _description = TextField("Description");
+            _category = Field("Category", new CategoriesCombo { DisplayCaption = false, Height = 23 });
             _barcode = TextField("Barcode");
             _partNumber = TextField("Part number");
             _unitCost = Number("Unit cost");
@@ -30,11 +34,12 @@ namespace Qualetec.Windows.Presentation.Product.Controls
             _taxType = Combo("Tax type", EnumItems(typeof(TordeMex.TaxType)));
             _costingType = Combo("Costing type", EnumItems(typeof(TordeMex.CostingType)));
             _website = TextField("Website");
+            _location = Field("Bin location", new LocationsCombo { DisplayCaption = false, Height = 23 });
         }
 
         public string ProductCode { get { return _code.Text; } set { _code.Text = value; } }
         public string ProductDescription { get { return _description.Text; } set { _description.Text = value; } }
-        public Guid CategoryId { get; set; }
+        public Guid CategoryId { get { return _category.CategoryId ?? Guid.Empty; } set { _category.CategoryId = value; } }
         public string Barcode { get { return _barcode.Text; } set { _barcode.Text = value; } }
         public decimal UnitCost { get { return _unitCost.Value; } set { _unitCost.Value = value; } }
         public int PriceTypeId { get { return _priceType.SelectedValue is int ? (int)_priceType.SelectedValue : 0; } set { _priceType.SelectedValue = value; } }
@@ -48,13 +53,19 @@ namespace Qualetec.Windows.Presentation.Product.Controls
         public string PartNumber { get { return _partNumber.Text; } set { _partNumber.Text = value; } }
         public Guid DefaultSupplierId { get; set; }
         public string ProductWebsite { get { return _website.Text; } set { _website.Text = value; } }
-        public Guid? BinLocation { get; set; }
+        public Guid? BinLocation { get { return _location.LocationId; } set { _location.LocationId = value; } }
         public int TaxType { get { return _taxType.SelectedValue is int ? (int)_taxType.SelectedValue : 0; } set { _taxType.SelectedValue = value; } }
         public int? CostingType { get { return _costingType.SelectedValue as int?; } set { _costingType.SelectedValue = value ?? 0; } }
         public bool DisplayCostType { set { _costingType.Visible = value; } }
         public bool AllowEditCostType { set { _costingType.Enabled = value; } }
         public bool AllowEditSupplier { set; private get; }
         public bool AllowEditPartNumber { set { _partNumber.ReadOnly = !value; } }
+
+        public void Setup()
+        {
+            _category.Setup();
+            _location.Setup();
+        }
 
         public void InitialFocus()
         {

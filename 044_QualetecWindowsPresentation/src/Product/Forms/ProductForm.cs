@@ -27,5 +27,11 @@ namespace Qualetec.Windows.Presentation.Product.Forms
 
         public IProductControl ProductControl { get { return _product; } }
         public IProductInventoryControl InventoryControl { get { return _inventory; } }
+
+        public override void PrepareView()
+        {
+            _product.Setup();
+            base.PrepareView();
+        }
     }
 }
