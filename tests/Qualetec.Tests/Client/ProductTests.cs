@@ -9,6 +9,7 @@ using Qualetec.Windows;
 using Qualetec.Windows.Common;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Commands;
+using Qualetec.Windows.Desktop.Controls.Product;
 using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.Presentation.Category.Forms;
 using Qualetec.Windows.Presentation.Location.Forms;
@@ -123,14 +124,22 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
-        public void AddLocation_IsSavedOnTheServer()
+        public void AddLocation_FromTheProductsBinLocationMenu_IsSavedAndPicked()
         {
             Start();
-            var form = Open<LocationForm>(() => ApplicationManager.Manager<ILocationManager>().Execute(new AddCommand()));
-            form.Location.LocationName = "Back shelf";
-            form.Save();
+            using (new Dialogs(d => Dialogs.Close(d, DialogResult.OK)))
+            {
+                var product = Open<ProductForm>(() => ApplicationManager.Manager<IProductManager>().Execute(new AddCommand()));
+                Find<LocationsCombo>(product).ContextMenuStrip.Items[0].PerformClick();
+                Dialogs.WaitFor(() => Application.OpenForms.OfType<LocationForm>().Any());
+                var form = Application.OpenForms.OfType<LocationForm>().Single();
+                form.Location.LocationName = "Back shelf";
+                form.Save();
 
-            Assert.Single(Agent.ProductService.FindLocation(new FindLocationRequest()).Locations, l => l.LocationName == "Back shelf");
+                var saved = Agent.ProductService.FindLocation(new FindLocationRequest()).Locations.Single(l => l.LocationName == "Back shelf");
+                Dialogs.WaitFor(() => product.ProductControl.BinLocation == saved.Id);
+                product.Close();
+            }
         }
     }
 }
