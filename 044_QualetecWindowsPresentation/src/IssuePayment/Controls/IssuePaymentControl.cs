@@ -52,7 +52,7 @@ namespace Qualetec.Windows.Presentation.IssuePayment.Controls
                 if (value == TordeMex.EntityType.Supplier)
                 {
                     var response = Agent.AccountPayableService.FindSupplierSummary(new FindSupplierSummaryRequest());
-                    _entity.DisplayMember = "CompanyName";
+                    _entity.DisplayMember = "SupplierName";
                     _entity.ValueMember = "Id";
                     if (response.Success) _entity.DataSource = response.Suppliers;
                 }

@@ -23,7 +23,7 @@ namespace Qualetec.Windows.Presentation.LineItem.Controls
             _code = TextField("Product code");
             _description = TextField("Description");
             _category = Field("Category", new CategoriesCombo());
-            _supplier = Combo("Supplier", null, "CompanyName", "Id");
+            _supplier = Combo("Supplier", null, "SupplierName", "Id");
             _productType = Combo("Product type", EnumItems(typeof(TordeMex.ProductType)));
             _quantity = Number("Quantity");
             _cost = Number("Unit cost");

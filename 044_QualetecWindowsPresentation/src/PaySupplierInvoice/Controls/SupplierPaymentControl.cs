@@ -22,7 +22,7 @@ namespace Qualetec.Windows.Presentation.PaySupplierInvoice.Controls
 
         public SupplierPaymentControl()
         {
-            _supplier = Combo("Supplier", null, "CompanyName", "Id");
+            _supplier = Combo("Supplier", null, "SupplierName", "Id");
             _balance = Field("Balance", new Label());
             _amount = Number("Amount");
             _method = Combo("Payment method", EnumItems(typeof(TordeMex.PaymentMethod)));

@@ -28,7 +28,7 @@ namespace Qualetec.Windows.Presentation.SupplierInvoice.Controls
             _order = TextField("Order no.");
             _date = Field("Date", new DateTimePicker());
             _due = Date("Due");
-            _supplier = Combo("Supplier", null, "CompanyName", "Id");
+            _supplier = Combo("Supplier", null, "SupplierName", "Id");
             _term = Combo("Payment term", null, "Description", "Id");
             _status = Combo("Status", EnumItems(typeof(TordeMex.SupplierInvoiceStatus)));
             _status.Enabled = false;
