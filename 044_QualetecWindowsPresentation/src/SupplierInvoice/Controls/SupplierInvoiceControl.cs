@@ -75,6 +75,7 @@ namespace Qualetec.Windows.Presentation.SupplierInvoice.Controls
             if (suppliers.Success) _supplier.DataSource = suppliers.Suppliers;
             var terms = Agent.AccountReceivableService.FindPaymentTerm(new FindPaymentTermRequest());
             if (terms.Success) _term.DataSource = terms.PaymentTerms;
+            StatusId = (int)TordeMex.SupplierInvoiceStatus.Open;
         }
     }
 }
