@@ -151,6 +151,7 @@ namespace Qualetec.Tests.Client
                 Func<SupplierInvoiceSummary[]> held = () => Agent.AccountPayableService.FindSupplierInvoiceSummary(new FindSupplierInvoiceSummaryRequest { SupplierId = supplier.Id }).SupplierInvoices;
                 Dialogs.WaitFor(() => held().Any(), 120);
                 Assert.Equal("INV-77", held().Single().SupplierInvoiceNumber);
+                Assert.Equal((int)TordeMex.SupplierInvoiceStatus.Open, held().Single().StatusId);
                 // Saved, the bill reopens for editing and loads its lines in the background: let it settle.
                 var settle = System.Diagnostics.Stopwatch.StartNew();
                 Dialogs.WaitFor(() => settle.Elapsed.TotalSeconds > 5);
