@@ -76,6 +76,8 @@ namespace Qualetec.Tests.Client
             vehicle.ClientId = from.Id;
             vehicle.RegistrationNo = "GH789";
             Assert.True(Agent.AccountReceivableService.AddVehicle(new AddVehicleRequest { Vehicles = new[] { vehicle } }).Success);
+            // A vehicle without a make is listed too.
+            Assert.Contains(Agent.AccountReceivableService.FindVehicleSummary(new FindVehicleSummaryRequest { CustomerId = from.Id }).Vehicles, v => v.Id == vehicle.Id);
             TestClient.Show();
             var find = Open<QualetecSearchForm>(() => ApplicationManager.Manager<ICustomerManager>().Execute(new SearchCommand()));
             Dialogs.WaitFor(() => find.Text.Contains("("));

@@ -28,7 +28,7 @@ namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Queries
                                     join vc in QualetecSystem.Customers on v.ClientId equals vc.Id into VC
                                     from vc in VC.DefaultIfEmpty() //default is left outer join
                                     join vcm in QualetecSystem.VehicleMakes on v.MakeId equals vcm.Id into VCM
-                                    from vcm in VCM
+                                    from vcm in VCM.DefaultIfEmpty()
                                     join vmd in QualetecSystem.VehicleModels on v.ModelId equals vmd.Id into VMD
                                     from vcmd in VMD.DefaultIfEmpty()
 
@@ -39,7 +39,7 @@ namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Queries
                                         Color = getColor(v.Color),
                                         FuelType = getFuelType(v.FuelType),
                                         Id = v.Id,
-                                        Make = vcm.Make,
+                                        Make = vcm == null ? null : vcm.Make,
                                         Mileage = v.Mileage,
                                         Model = vcmd == null ? null : vcmd.Model,
                                         RegistrationNo = v.RegistrationNo,
