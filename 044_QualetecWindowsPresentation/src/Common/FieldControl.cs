@@ -9,6 +9,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Qualetec.ComplextType;
 using Qualetec.Windows.Desktop.Controls.Addres;
+using Qualetec.Windows.Desktop.Controls.CustomTextCombo;
 using Qualetec.Windows.Interfaces;
 
 namespace Qualetec.Windows.Presentation.Common
@@ -33,6 +34,12 @@ namespace Qualetec.Windows.Presentation.Common
             _table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
             _table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left });
             control.Dock = DockStyle.Fill;
+            var combo = control as CustomMultiColumnCombo;
+            if (combo != null)
+            {
+                combo.DisplayCaption = false;   // the row's label names it
+                combo.Height = 23;
+            }
             _table.Controls.Add(control);
             control.TextChanged += (s, e) => OnChanged();
             return control;

@@ -21,7 +21,7 @@ namespace Qualetec.Windows.Presentation.Product.Controls
         {
             _code = TextField("Product code");
             _description = TextField("Description");
-            _category = Field("Category", new CategoriesCombo { DisplayCaption = false, Height = 23 });
+            _category = Field("Category", new CategoriesCombo());
             _barcode = TextField("Barcode");
             _partNumber = TextField("Part number");
             _unitCost = Number("Unit cost");
@@ -34,7 +34,7 @@ namespace Qualetec.Windows.Presentation.Product.Controls
             _taxType = Combo("Tax type", EnumItems(typeof(TordeMex.TaxType)));
             _costingType = Combo("Costing type", EnumItems(typeof(TordeMex.CostingType)));
             _website = TextField("Website");
-            _location = Field("Bin location", new LocationsCombo { DisplayCaption = false, Height = 23 });
+            _location = Field("Bin location", new LocationsCombo());
         }
 
         public string ProductCode { get { return _code.Text; } set { _code.Text = value; } }
