@@ -212,9 +212,9 @@ namespace Qualetec.Windows.Presenter.Invoice
             View.LinkToCustomer += View_LinkToCustomer;
 
 
-            // Line item changes arrive on a background thread and payments on the UI thread; the
-            // link event uses the default thread option.
-            _lineItemToken = ObserverHelper.GetEvent<RecordChangedEvent<LineItem>>().Subscribe(OnLineItemChanged, ThreadOption.BackgroundThread);
+            // Line item changes and payments arrive on the UI thread (OnLineItemChanged updates the
+            // view); the link event uses the default thread option.
+            _lineItemToken = ObserverHelper.GetEvent<RecordChangedEvent<LineItem>>().Subscribe(OnLineItemChanged, ThreadOption.UIThread);
 
             _linkInvoiceToken = ObserverHelper.GetEvent<InvoiceLinkedToCustomerEvent>().Subscribe(this.OnInvoiceLinkedTocustomer);
 
