@@ -7,6 +7,9 @@ using Qualetec.Observer.EventArgs;
 using Qualetec.Observer.EventNotification;
 using Qualetec.Windows.Common;
 using Qualetec.Windows.Common.CommandInfos;
+using Qualetec.Windows.Common.Commands;
+using Qualetec.Windows.Controls.Button;
+using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.View.PurchaseOrder;
 
 namespace Qualetec.Windows.Presenter.PurchaseOrder
@@ -32,6 +35,7 @@ namespace Qualetec.Windows.Presenter.PurchaseOrder
         public override void PreparePresenter()
         {
             View.PurchaseOrder.SupplierChanged += PurchaseOrder_SupplierChanged;
+            View.PurchaseOrder.GridActionClick += PurchaseOrder_GridActionClick;
             base.PreparePresenter();
         }
 
@@ -85,6 +89,27 @@ namespace Qualetec.Windows.Presenter.PurchaseOrder
             OnSupplierChanged(View.PurchaseOrder.SupplierId);
         }
 
+        /// <summary>
+        /// The line grid's Add saves a new order first; Edit opens the selected line.
+        /// </summary>
+        private void PurchaseOrder_GridActionClick(object sender, ButtonType buttonType, EventArgs e)
+        {
+            var selected = buttonType == ButtonType.Edit ? View.PurchaseOrder.LineItemsControl.SelectedLineItem : null;
+            if (selected != null)
+            {
+                ApplicationManager.Manager<ILineItemManager>().Execute(new EditCommand(new LineItemCommandInfo { UniqueId = selected.Id, LineItemType = TordeMex.LineItemType.PurchaseOrder, LineItemSubType = (TordeMex.LineItemSubType)selected.LineItemSubType }, FormModal.Modal, SavingType.Text));
+            }
+            if (buttonType != ButtonType.Add || (View.FormMode == FormMode.CreateMode && !(View.IsValid() && SaveData(NotifyType.Auto))))
+            {
+                return;
+            }
+            if (View.FormMode == FormMode.CreateMode)
+            {
+                OnSaved();
+            }
+            ApplicationManager.Manager<ILineItemManager>().Execute(new AddCommand(SavingType.Manual, FormModal.Modal, new LineItemCommandInfo { ActionId = PurchaseOrder.Id, LineItemType = TordeMex.LineItemType.PurchaseOrder, DefaultSupplierId = PurchaseOrder.SupplierId }));
+        }
+
         protected void NotifyChanged(RecordState recordState = RecordState.Added)
         {
             ObserverHelper.GetEvent<RecordChangedEvent<PurchaseOrder>>().Publish(
@@ -96,6 +121,7 @@ namespace Qualetec.Windows.Presenter.PurchaseOrder
             if (disposing)
             {
                 View.PurchaseOrder.SupplierChanged -= PurchaseOrder_SupplierChanged;
+                View.PurchaseOrder.GridActionClick -= PurchaseOrder_GridActionClick;
             }
             base.Dispose(disposing);
         }
