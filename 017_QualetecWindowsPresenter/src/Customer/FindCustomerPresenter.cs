@@ -325,6 +325,8 @@ namespace Qualetec.Windows.Presenter.Customer
 
         protected virtual void OnCustomerLoadCompleted()
         {
+            if (_customers == null)
+                return;   // the screen closed while a load ran: closing ends the load, on a pool thread, after Dispose
             View.HeaderText(string.Format("{0} ({1})", this.ViewTextHeaderName, _totalRows));
             View.AllowEdit = View.AllowDelete =_customers.Any();
             SetupCommandActions(_customers.Any());
