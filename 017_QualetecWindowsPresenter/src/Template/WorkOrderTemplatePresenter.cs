@@ -157,7 +157,7 @@ namespace Qualetec.Windows.Presenter.Template
                             new LineItemCommandInfo()
                             {
                                 ActionId = WorkOrderTemplate.Id,
-                                LineItemType = TordeMex.LineItemType.WorkOrder,
+                                LineItemType = TordeMex.LineItemType.WorkOrderTemplate,
                             }
                         );
 
@@ -181,7 +181,7 @@ namespace Qualetec.Windows.Presenter.Template
                             new LineItemCommandInfo()
                             {
                                 ActionId = WorkOrderTemplate.Id,
-                                LineItemType = TordeMex.LineItemType.WorkOrder,
+                                LineItemType = TordeMex.LineItemType.WorkOrderTemplate,
                                 LineItemSubType = TordeMex.LineItemSubType.Text,
                                 AdjuscentRecordId = GetAdjuscentId()
                             }
@@ -216,7 +216,7 @@ namespace Qualetec.Windows.Presenter.Template
                     new EditCommand(new LineItemCommandInfo()
                     {
                         UniqueId = lineItem.Id,
-                        LineItemType = TordeMex.LineItemType.WorkOrder,
+                        LineItemType = TordeMex.LineItemType.WorkOrderTemplate,
                         LineItemSubType = (TordeMex.LineItemSubType)lineItem.LineItemSubType,
                     }, FormModal.Primary, SavingType.Automatic));
         }
