@@ -94,20 +94,37 @@ namespace Qualetec.Windows.Presenter.PurchaseOrder
         /// </summary>
         private void PurchaseOrder_GridActionClick(object sender, ButtonType buttonType, EventArgs e)
         {
-            var selected = buttonType == ButtonType.Edit ? View.PurchaseOrder.LineItemsControl.SelectedLineItem : null;
-            if (selected != null)
+            switch (buttonType)
             {
-                ApplicationManager.Manager<ILineItemManager>().Execute(new EditCommand(new LineItemCommandInfo { UniqueId = selected.Id, LineItemType = TordeMex.LineItemType.PurchaseOrder, LineItemSubType = (TordeMex.LineItemSubType)selected.LineItemSubType }, FormModal.Modal, SavingType.Text));
+                case ButtonType.Add:
+                    OnAddLineItem();
+                    break;
+                case ButtonType.Edit:
+                    OnEditLineItem();
+                    break;
             }
-            if (buttonType != ButtonType.Add || (View.FormMode == FormMode.CreateMode && !(View.IsValid() && SaveData(NotifyType.Auto))))
-            {
-                return;
-            }
-            if (View.FormMode == FormMode.CreateMode)
-            {
+        }
+
+        private bool AutoSaved()
+        {
+            var result = View.IsValid() && SaveData(NotifyType.Auto);
+            if (result)
                 OnSaved();
-            }
+            return result;
+        }
+
+        private void OnAddLineItem()
+        {
+            if (View.FormMode == FormMode.CreateMode && !AutoSaved())
+                return;
             ApplicationManager.Manager<ILineItemManager>().Execute(new AddCommand(SavingType.Manual, FormModal.Modal, new LineItemCommandInfo { ActionId = PurchaseOrder.Id, LineItemType = TordeMex.LineItemType.PurchaseOrder, DefaultSupplierId = PurchaseOrder.SupplierId }));
+        }
+
+        private void OnEditLineItem()
+        {
+            var selected = View.PurchaseOrder.LineItemsControl.SelectedLineItem;
+            if (selected != null)
+                ApplicationManager.Manager<ILineItemManager>().Execute(new EditCommand(new LineItemCommandInfo { UniqueId = selected.Id, LineItemType = TordeMex.LineItemType.PurchaseOrder, LineItemSubType = (TordeMex.LineItemSubType)selected.LineItemSubType }, FormModal.Modal, SavingType.Text));
         }
 
         protected void NotifyChanged(RecordState recordState = RecordState.Added)
