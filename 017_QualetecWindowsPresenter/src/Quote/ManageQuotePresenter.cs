@@ -274,6 +274,8 @@ namespace Qualetec.Windows.Presenter.Quote
 
         private void OnLoadQuoteCompleted()
         {
+            if (_quotes == null)
+                return;   // the screen closed while a load ran: closing ends the load, on a pool thread, after Dispose
             View.HeaderText(string.Format("{0} ({1})", ViewTextHeaderName, _totalRows));
             View.AllowEdit = View.AllowDelete = _quotes.Any();
             View.AllowDuplicate = _quotes.Any();

@@ -434,6 +434,8 @@ namespace Qualetec.Windows.Presenter.Supplier
 
         private void OnLoadSupplierCompleted()
         {
+            if (_suppliers == null)
+                return;   // the screen closed while a load ran: closing ends the load, on a pool thread, after Dispose
             View.HeaderText(String.Format("{0} ({1})", ViewTextHeaderName, _totalRows));
             var anySupplier = _suppliers.Any();
             View.AllowEdit = anySupplier;

@@ -300,6 +300,8 @@ namespace Qualetec.Windows.Presenter.Vehicle
 
         protected virtual void OnLoadVehicleCompleted()
         {
+            if (_vehicles == null)
+                return;   // the screen closed while a load ran: closing ends the load, on a pool thread, after Dispose
             View.HeaderText(string.Format("{0} ({1})", ViewTextHeaderName, _totalRows));
             View.AllowEdit = Vehicles.Any();
             View.AllowDelete = Vehicles.Any();
