@@ -59,6 +59,8 @@ namespace Qualetec.Tests.Client
             var rows = ((Qualetec.Windows.Controls.Grid.QualetecGrid)found.CustomerGrid).GridResult.Rows;
             Dialogs.WaitFor(() => rows.Count == 1 && found.CustomerGrid.SelectedCustomer != null);
             Assert.Equal(saved.Id, found.CustomerGrid.SelectedCustomer.Id);
+            var settled = DateTime.Now.AddSeconds(1);   // the load's last calls to the screen are done before it closes
+            Dialogs.WaitFor(() => DateTime.Now > settled);
             find.Close();
         }
 

@@ -91,12 +91,15 @@ namespace Qualetec.Tests.Client
                 Assert.Equal(new object[] { "Brak", "sales@brake.co.nz", true }, new object[] { supplier.SupplierCode, supplier.Email, supplier.IsActive });
 
                 var find = Open<QualetecSearchForm>(() => TestClient.Click(TestClient.RibbonButton("Suppliers")));
+                Dialogs.WaitFor(() => find.Text.Contains("("), 120);   // the screen's own first search is done
                 var found = (IFindSupplierView)find;
                 found.SearchSupplier.SupplierName = "Brake World";
                 Dialogs.Button(find, "&Search").PerformClick();
                 var rows = ((Qualetec.Windows.Controls.Grid.QualetecGrid)found.SupplierGrid).GridResult.Rows;
                 Dialogs.WaitFor(() => rows.Count == 1 && found.SupplierGrid.SelectedSupplier != null, 120);
                 Assert.Equal(saved.Id, found.SupplierGrid.SelectedSupplier.Id);
+                var settled = DateTime.Now.AddSeconds(1);   // the load's last calls to the screen are done before it closes
+                Dialogs.WaitFor(() => DateTime.Now > settled);
                 find.Close();
             }
         }
