@@ -178,7 +178,7 @@ namespace Qualetec.Windows.Presenter.LineItem
             OnSelectionChanged();
         }
 
-        private Qualetec.DorlaBex.Service.Common.DTO.ProductItem GetProduct(Guid productId)
+        protected Qualetec.DorlaBex.Service.Common.DTO.ProductItem GetProduct(Guid productId)
         {
             FindProductItemResponse response = Agent.ProductService.FindProductItem(new FindProductItemRequest() { ProductIds = new Guid[] { productId } });
 

@@ -92,7 +92,7 @@ namespace Qualetec.Windows.Presenter.Product
         /// </summary>
         private ProductKitItem[] GetKitChidren()
         {
-            return null;
+            return View.SelectedGrid.GetSelectedRecords().Select(i => GetKitChild(GetProduct(i.ProductId.Value))).ToArray();
         }
         /// <summary>
         /// Get kit child

@@ -3,9 +3,13 @@
  * editing and sends the kit header back as a one-element UpdateProductItem request.
  */
 using System;
+using System.Linq;
 using Qualetec.DorlaBex.Proxy;
+using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Observer;
+using Qualetec.Observer.EventArgs;
+using Qualetec.Observer.EventNotification;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.View.Product;
 
@@ -19,6 +23,21 @@ namespace Qualetec.Windows.Presenter.Product
         }
 
         public override event ExecuteItemHandler Executed;
+
+        private SubscriptionToken _kitItemToken;
+
+        public override void PreparePresenter()
+        {
+            _kitItemToken = ObserverHelper.GetEvent<RecordChangedEvent<ProductKitItem>>().Subscribe(OnKitItemChanged, ThreadOption.UIThread);
+            base.PreparePresenter();
+        }
+
+        // a component added, edited or deleted changes the kit's prices on the server: the kit is loaded again
+        private void OnKitItemChanged(RecordChangedEventArgs<ProductKitItem> args)
+        {
+            if (Product != null && args.Records.Any(i => i.KitsetHeaderId == Product.Id))
+                InitializeData();
+        }
 
         protected override void InitializeData()
         {
@@ -61,6 +80,13 @@ namespace Qualetec.Windows.Presenter.Product
                 Executed(Product.Id);
             }
             NotifyChanged(RecordState.EditData);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                ObserverHelper.GetEvent<RecordChangedEvent<ProductKitItem>>().Unsubscribe(_kitItemToken);
+            base.Dispose(disposing);
         }
 
         protected override void SetTitle()
