@@ -90,6 +90,38 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void AddKitComponent_FromTheKitsItemGrid_IsSavedUnderTheKit()
+        {
+            Start();
+            var products = new[] { 3, 2 }.Select(type => new ProductItem { Id = Guid.NewGuid(), ProductType = type, ProductCode = "KC" + type + Guid.NewGuid().ToString("N").Substring(0, 6), ProductDescription = type == 3 ? "Brake kit" : "Brake fluid", UnitSell = type == 3 ? 0m : 15m }).ToArray();
+            Assert.True(Agent.ProductService.AddProductItem(new AddProductItemRequest { Products = products }).Success);
+            var kit = products[0];
+            var fluid = products[1];
+
+            // opened as the product list opens a kit; on its Items page the grid's Add opens the line screen, where the fluid is picked and saved
+            var form = Open<ProductKitForm>(() => ApplicationManager.Manager<IProductManager>().Execute(new EditCommand(new ProductCommandInfo { UniqueId = kit.Id, ProductItemId = kit.Id, ProductType = TordeMex.ProductType.Kit })));
+            var items = (Windows.Controls.Grid.QualetecGrid)form.KitsetChild;
+            ((TabControl)items.Parent.Parent).SelectedTab = (TabPage)items.Parent;
+            using (new Dialogs(d =>
+            {
+                var grid = Find<DataGridView>(Find<Windows.Presentation.LineItem.Controls.ProductSelectionGrid>(d));
+                Func<DataGridViewRow> row = () => grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => ((ProductItem)r.DataBoundItem).Id == fluid.Id);
+                Dialogs.WaitFor(() => row() != null);
+                grid.ClearSelection();
+                row().Selected = true;
+                ((Windows.Forms.QualetecFormMode)d).CommitButton.PerformClick();
+                d.Close();
+            }))
+                items.Buttons.ButtonAdd.PerformClick();
+
+            var item = Agent.ProductService.FindProductKitItem(new FindProductKitItemRequest { KitsetHeaderId = kit.Id }).KitItems.Single();
+            Assert.Equal(fluid.Id, item.ProductItemId);
+            Assert.Equal(15m, Agent.ProductService.FindProductItem(new FindProductItemRequest { ProductIds = new[] { kit.Id } }).Products.Single().UnitSell);
+            Dialogs.WaitFor(() => form.KitsetChild.SelectedProduct != null);
+            form.Close();
+        }
+
+        [Fact]
         public void AdjustStock_NewQuantityInTheGrid_IsHeldOnTheServer()
         {
             Start();
