@@ -53,6 +53,11 @@ namespace Qualetec.Windows.Presenter.Product
             }
         }
 
+        protected override void ProcessDataTobeSaved()
+        {
+            Qualetec.Windows.Common.Utilities.DataUpdate(View.LineItemControl, _kitItem);
+        }
+
         protected override bool Execute()
         {
             var productItemService = Agent.ProductService;
