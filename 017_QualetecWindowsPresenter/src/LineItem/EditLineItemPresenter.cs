@@ -66,6 +66,11 @@ namespace Qualetec.Windows.Presenter.LineItem
             View.LineItemControl.DisplaySellPrice = Enable;            
         }
 
+        protected override void ProcessDataTobeSaved()
+        {
+            Qualetec.Windows.Common.Utilities.DataUpdate(View.LineItemControl, _lineItem);
+        }
+
         protected override bool Execute()
         {
             UpdateLineItemResponse response = Agent.LineItemService.UpdateLineItem(

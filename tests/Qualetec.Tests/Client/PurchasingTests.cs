@@ -193,6 +193,17 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void SupplierInvoiceLine_EditedOnItsScreen_KeepsTheNewQuantity()
+        {
+            TestClient.Show();
+            var bill = NewBill(NewSupplier("Belt Barn"), "BB-2");
+            var line = Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = bill.Id }).LineItems.Single(l => l.Quantity == 1);
+            using (new Dialogs(f => { ((Qualetec.Windows.View.LineItem.ILineItemView)f).LineItemControl.Quantity = 3; ((QualetecFormMode)f).CommitButton.PerformClick(); }))
+                ApplicationManager.Manager<ILineItemManager>().Execute(new EditCommand(new LineItemCommandInfo { UniqueId = line.Id, LineItemType = TordeMex.LineItemType.SupplierInvoiceTable, LineItemSubType = TordeMex.LineItemSubType.Custom }, FormModal.Modal, SavingType.Text));
+            Assert.Equal(70m, Bill(bill.Id).Subtotal);
+        }
+
+        [Fact]
         public void ReceiveItems_AgainstAnOrder_RaiseTheStockOnHand()
         {
             TestClient.Show();
