@@ -39,7 +39,7 @@ namespace Qualetec.Windows.Presenter.Product
                 var inventory = View as IProductInventory;
                 if (inventory != null && inventory.InventoryControl != null)
                 {
-                    Utilities.DataBind(Product, inventory.InventoryControl);
+                    Utilities.DataBind((ProductInventoryItem)Product, inventory.InventoryControl);
                     inventory.InventoryControl.AdjustInventory -= OnAdjustInventory;
                     inventory.InventoryControl.AdjustInventory += OnAdjustInventory;
                 }

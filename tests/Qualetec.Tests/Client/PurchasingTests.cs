@@ -228,6 +228,10 @@ namespace Qualetec.Tests.Client
             Assert.Equal((int)TordeMex.PurchaseOrderStatus.Received, Agent.AccountPayableService.FindPurchaseOrder(new FindPurchaseOrderRequest { PurchaseOrderId = order.Id }).PurchaseOrders.Single().StatusId);
             Assert.Equal(new decimal?[] { 4m, 1m }, Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = order.Id }).LineItems.OrderByDescending(l => l.Quantity).Select(l => l.QtyReceived));
             Assert.Equal(4m, Agent.ProductService.FindProductSummary(new FindProductSummaryRequest { ProductIds = new[] { item.Id } }).Products.Single().QtyAvailable);
+            // The product's Stock tab shows what the server holds.
+            var product = Open<Qualetec.Windows.Presentation.Product.Forms.ProductForm>(() => ApplicationManager.Manager<IProductManager>().Execute(new EditCommand(new ProductCommandInfo { UniqueId = item.Id, ProductItemId = item.Id, ProductType = TordeMex.ProductType.Inventory })));
+            Assert.Equal(4m, product.InventoryControl.QoH);
+            product.Close();
         }
 
         [Fact]
