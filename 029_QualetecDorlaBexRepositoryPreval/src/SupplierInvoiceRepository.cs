@@ -243,9 +243,9 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
                     query = query.Where(i => i.SupplierId == _request.SupplierId);
 
                 if (_request.DueFrom != null && _request.DueTo != null)
-                    query = query.Where(i => i.DueDate >= _request.DueFrom.Value && i.DueDate <= _request.DueTo.Value);
+                    query = query.Where(i => i.DueDate >= _request.DueFrom.Value && i.DueDate < _request.DueTo.Value);
                 else if (_request.OverDue != null)
-                    query = query.Where(i => i.DueDate <= _request.OverDue.Value );
+                    query = query.Where(i => i.DueDate < _request.OverDue.Value );
                 else if (_request.CurrentDue != null)
                     query = query.Where(i => i.DueDate >= _request.CurrentDue.Value );               
                 

@@ -261,12 +261,14 @@ namespace Qualetec.Tests.Client
         {
             TestClient.Show();
             var supplier = NewSupplier("Oil Traders");
-            NewBill(supplier, "OT-5");
+            var bill = NewBill(supplier, "OT-5");
             var form = Open<QualetecSearchForm>(() => ApplicationManager.Manager<ISupplierInvoiceStatementManager>().Execute(new SearchCommand()));
             var view = (Qualetec.Windows.View.SupplierInvoice.ISupplierInvoiceStatementView)form;
             view.SupplierId = supplier.Id;
             Dialogs.Button(form, "&Search").PerformClick();
-            Assert.Single((System.Collections.IEnumerable)view.DataSource);
+            var row = (FinanceSummary)Assert.Single((System.Collections.IEnumerable)view.DataSource);
+            // A bill due today falls in one ageing column only.
+            Assert.Equal(bill.Subtotal + bill.TaxTotal, row.BalanceDueLevel1 + row.BalanceDueLevel2 + row.BalanceDueLevel3 + row.BalanceDueLevel4 + row.BalanceDueLevel5);
             form.Close();
         }
     }
