@@ -196,6 +196,17 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void SupplierInvoiceLine_EditedOnItsScreen_KeepsTheNewQuantity()
+        {
+            TestClient.Show();
+            var bill = NewBill(NewSupplier("Belt Barn"), "BB-2");
+            var line = Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = bill.Id }).LineItems.Single(l => l.Quantity == 1);
+            using (new Dialogs(f => { ((Qualetec.Windows.View.LineItem.ILineItemView)f).LineItemControl.Quantity = 3; ((QualetecFormMode)f).CommitButton.PerformClick(); }))
+                ApplicationManager.Manager<ILineItemManager>().Execute(new EditCommand(new LineItemCommandInfo { UniqueId = line.Id, LineItemType = TordeMex.LineItemType.SupplierInvoiceTable, LineItemSubType = TordeMex.LineItemSubType.Custom }, FormModal.Modal, SavingType.Text));
+            Assert.Equal(70m, Bill(bill.Id).Subtotal);
+        }
+
+        [Fact]
         public void ReceiveItems_AgainstAnOrder_RaiseTheStockOnHand()
         {
             TestClient.Show();
@@ -220,6 +231,10 @@ namespace Qualetec.Tests.Client
             Assert.Equal((int)TordeMex.PurchaseOrderStatus.Received, Agent.AccountPayableService.FindPurchaseOrder(new FindPurchaseOrderRequest { PurchaseOrderId = order.Id }).PurchaseOrders.Single().StatusId);
             Assert.Equal(new decimal?[] { 4m, 1m }, Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = order.Id }).LineItems.OrderByDescending(l => l.Quantity).Select(l => l.QtyReceived));
             Assert.Equal(4m, Agent.ProductService.FindProductSummary(new FindProductSummaryRequest { ProductIds = new[] { item.Id } }).Products.Single().QtyAvailable);
+            // The product's Stock tab shows what the server holds.
+            var product = Open<Qualetec.Windows.Presentation.Product.Forms.ProductForm>(() => ApplicationManager.Manager<IProductManager>().Execute(new EditCommand(new ProductCommandInfo { UniqueId = item.Id, ProductItemId = item.Id, ProductType = TordeMex.ProductType.Inventory })));
+            Assert.Equal(4m, product.InventoryControl.QoH);
+            product.Close();
         }
 
         [Fact]
@@ -249,12 +264,14 @@ namespace Qualetec.Tests.Client
         {
             TestClient.Show();
             var supplier = NewSupplier("Oil Traders");
-            NewBill(supplier, "OT-5");
+            var bill = NewBill(supplier, "OT-5");
             var form = Open<QualetecSearchForm>(() => ApplicationManager.Manager<ISupplierInvoiceStatementManager>().Execute(new SearchCommand()));
             var view = (Qualetec.Windows.View.SupplierInvoice.ISupplierInvoiceStatementView)form;
             view.SupplierId = supplier.Id;
             Dialogs.Button(form, "&Search").PerformClick();
-            Assert.Single((System.Collections.IEnumerable)view.DataSource);
+            var row = (FinanceSummary)Assert.Single((System.Collections.IEnumerable)view.DataSource);
+            // A bill due today falls in one ageing column only.
+            Assert.Equal(bill.Subtotal + bill.TaxTotal, row.BalanceDueLevel1 + row.BalanceDueLevel2 + row.BalanceDueLevel3 + row.BalanceDueLevel4 + row.BalanceDueLevel5);
             form.Close();
         }
     }
