@@ -371,11 +371,11 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
 
                 if (_request.DueFrom.HasValue && _request.DueTo.HasValue)
                 {
-                    query = query.Where(i => i.DueDate >= _request.DueFrom.Value && i.DueDate <= _request.DueTo.Value);
+                    query = query.Where(i => i.DueDate >= _request.DueFrom.Value && i.DueDate < _request.DueTo.Value);
                 }
                 else if (_request.OverDue.HasValue)
                 {
-                    query = query.Where(i => i.DueDate <= _request.OverDue.Value);
+                    query = query.Where(i => i.DueDate < _request.OverDue.Value);
                 }
                 else if (_request.CurrentDue.HasValue)
                 {
