@@ -54,11 +54,15 @@ namespace Qualetec.Tests.Client
                 Assert.Equal(type == TordeMex.ProductType.Inventory, form.InventoryControl != null);
                 form.ProductControl.ProductDescription = "Oil filter " + type;
                 form.ProductControl.UnitSell = 12.5m;
+                if (form.InventoryControl != null)
+                    form.InventoryControl.MinimumReOrder = 4;
                 form.Save();
 
                 var saved = Agent.ProductService.FindProductSummary(new FindProductSummaryRequest()).Products.Single(p => p.Description == "Oil filter " + type);
                 Assert.Equal((int)type, saved.ProductTypeId);
                 Assert.Equal(12.5m, saved.UnitSell);
+                if (type == TordeMex.ProductType.Inventory)
+                    Assert.Equal(4, Agent.ProductService.FindProductInventory(new FindProductInventoryRequest { ProductId = saved.Id }).Products.Single().MinimumReOrder);
             }
         }
 
