@@ -226,6 +226,8 @@ namespace Qualetec.Windows.Presenter.ReceivePayment
 		}
 		void OnLoadPaymentsCompleted()
 		{
+			if (this._receivedPayments == null)
+				return;   // the screen closed while a load ran: closing ends the load, on a pool thread, after Dispose
 			int totalRecords = _totalRows;
 			this.View.HeaderText(string.Format("{0} ({1})", this.ViewTextHeaderName, totalRecords));
 			this.View.AllowEdit = (totalRecords > 0);

@@ -109,6 +109,8 @@ namespace Qualetec.Windows.Presenter.SMS
 
         void onCompleted()
         {
+            if (_items == null)
+                return;   // the screen closed while a load ran: the load completes on a pool thread after Dispose
             View.Title = string.Format(string.Format("{0} ({1})", ViewTextHeaderName, _items.Count));
         }
 

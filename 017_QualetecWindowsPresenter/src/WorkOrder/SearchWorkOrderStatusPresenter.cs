@@ -91,7 +91,8 @@ namespace Qualetec.Windows.Presenter.WorkOrder
 
         private void OnLoadWorkOrderCompleted()
         {
-            View.WorkOrderGrid.SelectAll();
+            if (_workOrders != null)   // the screen closed while a load ran: the load completes on a pool thread after Dispose
+                View.WorkOrderGrid.SelectAll();
             ApplicationManager.ApplicationBusy(false);
         }
 
