@@ -162,6 +162,7 @@ namespace Qualetec.Plugins.Core
 
 			BuildVehicleHistoryTab(condition);
 			BuildHistoryTab(condition);
+			BuildPhotoTab(condition);
 		}
 
 

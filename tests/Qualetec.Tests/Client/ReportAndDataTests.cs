@@ -15,6 +15,8 @@ using Qualetec.Windows.Controls.Grid;
 using Qualetec.Windows.Forms;
 using Qualetec.Windows.Interfaces;
 using Qualetec.Windows.Manager.Contracts;
+using Qualetec.Windows.Presentation.Document.Photo.Controls;
+using Qualetec.Windows.Presentation.Quote.Forms;
 using Qualetec.Windows.View.Data;
 using Qualetec.Windows.View.Document;
 using Qualetec.Windows.View.GST;
@@ -47,27 +49,37 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
-        public void Document_AttachedToARecord_IsStoredOnTheServer_AndAFileIsRequired()
+        public void Photo_AttachedFromAQuotesPhotosTab_IsStoredOnTheServerAndListed_AndAFileIsRequired()
         {
             TestClient.Show();
-            var owner = Guid.NewGuid();
             var file = Path.Combine(Path.GetTempPath(), "brake-pads.jpg");
             File.WriteAllBytes(file, new byte[] { 1, 2, 3, 4 });
-            ApplicationManager.Manager<IDocumentManager>().Execute(new AddCommand(SavingType.SaveAndClose, FormModal.Normal, new DocumentCommandInfo { UniqueId = owner }));
-            var view = Open<IDocumentView>();
-            using (var dialogs = new Dialogs(f => Dialogs.Close(f, DialogResult.OK)))
+            ApplicationManager.Manager<IQuoteManager>().Execute(new AddCommand(SavingType.SaveAndRemainOpen, FormModal.Normal, new QuoteCommandInfo { CustomerId = InvoiceTests.AddCustomer().Id }));
+            var quote = Open<QuoteForm>();
+            InvoiceTests.Settle(quote);
+            quote.Save();
+            quote = Open<QuoteForm>(f => f.Visible && f.UniqueId != Guid.Empty);   // saved, the quote opens for editing
+            var page = (TabPage)quote.Controls.Find("tpPhotos", true).Single();
+            ((TabControl)page.Parent).SelectedTab = page;
+            var grid = Dialogs.All(page).OfType<PhotoGrid>().Single();
+            using (var dialogs = new Dialogs(f =>
             {
+                var view = f as IDocumentView;
+                if (view == null) { Dialogs.Close(f, DialogResult.OK); return; }   // the refusal's message
                 view.Document.DocumentName = "Brake pads";
                 ((QualetecFormMode)view).Save();
-                Dialogs.WaitFor(() => dialogs.Seen.Count > 0);
-                Assert.Contains("Please select a file to attach.", dialogs.Seen.Single());
-
                 view.Document.FileName = file;
                 view.Document.Description = "Front left";
                 ((QualetecFormMode)view).Save();
+            }))
+            {
+                grid.Buttons.ButtonAdd.PerformClick();
+                Dialogs.WaitFor(() => grid.GridResult.Rows.Count == 1);
+                Assert.Contains(dialogs.Seen, t => t.Contains("Please select a file to attach."));
             }
-            var photo = Server(() => Agent.DocumentService.FindPhoto(new FindPhotoRequest { OwnerId = owner })).Photos.Single();
+            var photo = Server(() => Agent.DocumentService.FindPhoto(new FindPhotoRequest { OwnerId = quote.UniqueId })).Photos.Single();
             Assert.Equal(new object[] { "Brake pads", "Front left", "brake-pads.jpg", 4 }, new object[] { photo.DocumentName, photo.Description, photo.FileName, photo.Content.Length });
+            quote.Close();
         }
 
         static void Press(Control root, string text)
