@@ -88,8 +88,7 @@ namespace Qualetec.Tests.Client
                         var tabs = (TabControl)form.Controls.Find(e.tabs, true).Single();
                         var pages = string.Join(" ", tabs.TabPages.Cast<TabPage>().Select(p => p.Name).Where(n => n.StartsWith("tp")));
                         if (pages != e.pages) failed.Add(e.tabs + ": " + pages);
-                        var settled = DateTime.Now.AddSeconds(1);
-                        Dialogs.WaitFor(() => DateTime.Now > settled);
+                        Dialogs.RunFor(1);
                         form.Close();
                     }
                     catch (Exception ex) { failed.Add(e.tabs + ": " + ex); }

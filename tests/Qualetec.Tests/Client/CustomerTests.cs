@@ -59,8 +59,7 @@ namespace Qualetec.Tests.Client
             var rows = ((Qualetec.Windows.Controls.Grid.QualetecGrid)found.CustomerGrid).GridResult.Rows;
             Dialogs.WaitFor(() => rows.Count == 1 && found.CustomerGrid.SelectedCustomer != null);
             Assert.Equal(saved.Id, found.CustomerGrid.SelectedCustomer.Id);
-            var settled = DateTime.Now.AddSeconds(1);   // the load's last calls to the screen are done before it closes
-            Dialogs.WaitFor(() => DateTime.Now > settled);
+            Dialogs.RunFor(1);   // the load's last calls to the screen are done before it closes
             find.Close();
         }
 
@@ -99,8 +98,7 @@ namespace Qualetec.Tests.Client
                 merge.PerformClick();
             // the screen drops the merged customer on a background thread that waits on this one: let it finish before closing
             Dialogs.WaitFor(() => !merge.Enabled);
-            var settled = DateTime.Now.AddSeconds(1);
-            Dialogs.WaitFor(() => DateTime.Now > settled);
+            Dialogs.RunFor(1);
             Assert.Empty(Agent.AccountReceivableService.FindCustomer(new FindCustomerRequest { CustomerId = from.Id }).Customers);
             Assert.Equal(to.Id, Agent.AccountReceivableService.FindVehicle(new FindVehicleRequest { VehicleId = vehicle.Id }).Vehicles.Single().ClientId);
             find.Close();

@@ -98,8 +98,7 @@ namespace Qualetec.Tests.Client
                 var rows = ((Qualetec.Windows.Controls.Grid.QualetecGrid)found.SupplierGrid).GridResult.Rows;
                 Dialogs.WaitFor(() => rows.Count == 1 && found.SupplierGrid.SelectedSupplier != null, 120);
                 Assert.Equal(saved.Id, found.SupplierGrid.SelectedSupplier.Id);
-                var settled = DateTime.Now.AddSeconds(1);   // the load's last calls to the screen are done before it closes
-                Dialogs.WaitFor(() => DateTime.Now > settled);
+                Dialogs.RunFor(1);   // the load's last calls to the screen are done before it closes
                 find.Close();
             }
         }
@@ -155,8 +154,7 @@ namespace Qualetec.Tests.Client
                 Assert.Equal("INV-77", held().Single().SupplierInvoiceNumber);
                 Assert.Equal((int)TordeMex.SupplierInvoiceStatus.Open, held().Single().StatusId);
                 // Saved, the bill reopens for editing and loads its lines in the background: let it settle.
-                var settle = System.Diagnostics.Stopwatch.StartNew();
-                Dialogs.WaitFor(() => settle.Elapsed.TotalSeconds > 5);
+                Dialogs.RunFor(5);
             }
         }
 

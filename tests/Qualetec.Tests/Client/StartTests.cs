@@ -78,8 +78,7 @@ namespace Qualetec.Tests.Client
                 Assert.Empty(ApplicationSession.LoadCompanyServers());
                 Assert.Contains(dialogs.Seen, t => t.Contains("Do you want to remove Company Server"));
                 // The list's last reload hands its end to the UI thread; it is let through before the form goes.
-                var settled = DateTime.Now.AddSeconds(3);
-                Dialogs.WaitFor(() => DateTime.Now > settled);
+                Dialogs.RunFor(3);
             }
         }
 

@@ -75,6 +75,13 @@ namespace Qualetec.Tests.Support
             }
         }
 
+        /// <summary>Lets the UI thread run for that long, so that what screens handed to it is done.</summary>
+        public static void RunFor(double seconds)
+        {
+            var until = DateTime.Now.AddSeconds(seconds);
+            WaitFor(() => DateTime.Now > until);
+        }
+
         public void Dispose()
         {
             _timer.Dispose();
@@ -89,8 +96,7 @@ namespace Qualetec.Tests.Support
     {
         public override void After(MethodInfo methodUnderTest)
         {
-            var settled = DateTime.Now.AddSeconds(2);
-            Dialogs.WaitFor(() => DateTime.Now > settled);
+            Dialogs.RunFor(2);
         }
     }
 }
