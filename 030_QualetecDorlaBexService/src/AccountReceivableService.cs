@@ -150,7 +150,7 @@ namespace Qualetec.DorlaBex.Service
 
         public FindEntitySummaryNameResponse FindEmployeeNameSummary(FindEntitySummaryNameRequest request)
         {
-            return Execute(r => BusinessServices.CustomerBusinessService.FindEntitySummaryName(r), request);
+            return Execute(r => BusinessServices.EmployeeBusinessService.FindEmployeeNameSummary(r), request);
         }
 
         public AddEmployeeResponse AddEmployee(AddEmployeeRequest request)
@@ -184,7 +184,7 @@ namespace Qualetec.DorlaBex.Service
 
         public FindEntitySummaryNameResponse FindContactNameSummary(FindEntitySummaryNameRequest request)
         {
-            return Execute(r => BusinessServices.CustomerBusinessService.FindEntitySummaryName(r), request);
+            return Execute(r => BusinessServices.ContactBusinessService.FindContactNameSummary(r), request);
         }
 
         public AddContactResponse AddContact(AddContactRequest request)

@@ -209,6 +209,9 @@ namespace Qualetec.Tests.Client
             contact.LastName = "Dunn";
             form.CommitButton.PerformClick();
             Dialogs.WaitFor(() => Agent.AccountReceivableService.FindContact(new FindContactRequest { OwnerId = customer.Id }).Contacts.Any(c => c.FirstName == "Dee" && c.LastName == "Dunn"));
+            // The contact drop-downs (quote Contact, supplier Primary contact) list the owner's contacts alone.
+            var offered = Agent.AccountReceivableService.FindContactNameSummary(new FindEntitySummaryNameRequest { ParentId = customer.Id }).EntityNames;
+            Assert.Equal("Dee Dunn", Assert.Single(offered).Description);
             form.Close();
         }
 
