@@ -98,10 +98,26 @@ namespace Qualetec.Windows.Forms
             return ValidatorBase.Validate(this);
         }
 
+        /// <summary>
+        /// True while the user's own save runs; a save the presenter makes itself (before a first line) is not one.
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool IsCommitting { get; private set; }
+
         public virtual void Save()
         {
-            if (OnSave != null)
+            if (OnSave == null)
+                return;
+            IsCommitting = true;
+            try
+            {
                 OnSave(this, new SaveEventArgs(FormMode == FormMode.Delete ? NotifyType.Delete : NotifyType.Save));
+            }
+            finally
+            {
+                IsCommitting = false;
+            }
         }
 
         public virtual void NotifyCommit()

@@ -2,13 +2,15 @@ using System;
 using System.Data;
 using Qualetec.Windows.Builder;
 using Qualetec.Windows.CommandInfos;
+using Qualetec.Windows.Forms;
 
 namespace Qualetec.Windows.Common.Commands
 {
     /// <summary>
     /// Opens the manager's form for a new record. After a save the saving type decides what
     /// follows: SaveAndNew raises SaveAndNew for the presenter to start another record,
-    /// SaveAndClose closes the form, and SaveAndRemainOpen reopens the saved record for editing.
+    /// SaveAndClose closes the form, and SaveAndRemainOpen reopens the saved record for editing, as does a save the
+    /// presenter makes itself (before a first line) under SaveAndClose, since only the user's own Save closes.
     /// </summary>
     public class AddCommand : ModeCommand
     {
@@ -68,7 +70,9 @@ namespace Qualetec.Windows.Common.Commands
         protected override void OnExecuted(Guid id, SavingType? commandAfterExecuted)
         {
             SavingType savingType = FormBuilder.FormInformation.SavingType;
-            if (commandAfterExecuted == SavingType.SaveAndClose || savingType == SavingType.SaveAndClose
+            var form = FormBuilder.Form as QualetecFormMode;
+            bool userSave = form == null || form.IsCommitting;
+            if (commandAfterExecuted == SavingType.SaveAndClose || (savingType == SavingType.SaveAndClose && userSave)
                 || id == Guid.Empty || (savingType == SavingType.SaveAndNew && SaveAndNew != null))
             {
                 base.OnExecuted(id, commandAfterExecuted);

@@ -124,6 +124,39 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void Invoice_StartedFromACustomer_TakesTwoLinesWithoutClosing()
+        {
+            var customer = AddCustomer();
+            var product = new ProductInventoryItem { Id = Guid.NewGuid(), ProductType = (int)TordeMex.ProductType.Inventory, ProductCode = "<<Generated>>", ProductDescription = "Filter " + customer.CustomerCode, UnitSell = 40m };
+            Assert.True(Agent.ProductService.AddProductInventoryItem(new AddProductInventoryItemRequest { Products = new[] { product } }).Success);
+            // as the customer list's New invoice opens it: the user's Save closes it, the save before a first line does not
+            ApplicationManager.Manager<IInvoiceManager>().Execute(new AddCommand(SavingType.SaveAndClose, FormModal.Modeless,
+                new InvoiceCommandInfo { AllowEditCustomer = false, CustomerId = customer.Id }));
+            using (new Dialogs(f =>
+            {
+                var grid = Dialogs.All(f).OfType<DataGridView>().First();
+                Dialogs.WaitFor(() => grid.Rows.Count > 0);
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => ((ProductItem)r.DataBoundItem).ProductDescription == product.ProductDescription).Cells[0];
+                ((Qualetec.Windows.Forms.QualetecFormMode)f).Save();
+                f.Close();
+            }))
+            {
+                for (var count = 1; count <= 2; count++)
+                {
+                    var form = System.Windows.Forms.Application.OpenForms.OfType<InvoiceForm>().Single(f => f.Visible);
+                    Settle(form);
+                    ((Qualetec.Windows.Desktop.Controls.LineItem.LineItemGrid)form.InvoiceControl.LineItemsControl).Buttons.ButtonAdd.PerformClick();
+                    Dialogs.WaitFor(() => Invoices(customer.Id).Any(i => Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = i.Id }).LineItems.Length == count));
+                }
+            }
+            var open = System.Windows.Forms.Application.OpenForms.OfType<InvoiceForm>().Single(f => f.Visible);
+            Assert.Equal(FormMode.Edit, open.FormMode);
+            Assert.Equal(80m, Invoices(customer.Id).Single().Subtotal);
+            Settle(open);
+            open.Close();
+        }
+
+        [Fact]
         public void ReceivePayment_ForAnInvoice_PaysIt_AndACreditNoteIsRefunded()
         {
             var customer = AddCustomer();
