@@ -3,6 +3,7 @@
  * assigns the selected employees to the job named by the command info through the accounts
  * receivable service, announces the new employee jobs and closes the screen.
  */
+using System;
 using System.Linq;
 using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.DTO;
@@ -56,6 +57,7 @@ namespace Qualetec.Windows.Presenter.Employee
 
             var jobs = employees.Select(e => new EmployeeJob
             {
+                Id = Guid.NewGuid(),
                 EmployeeId = e.Id,
                 JobId = _commandInfo.JobId,
                 EmployeeName = string.Format("{0} {1}", e.FirstName, e.LastName)

@@ -1,13 +1,14 @@
 /*
  * Loads an existing stock product (with its quantities) by the command's UniqueId, shows it for
  * editing and sends it back as a one-element UpdateProductInventory request. The stock control's
- * Adjust button opens the stock adjustment for this product.
+ * Adjust button opens the stock adjustment for this product; once that is saved the product is reloaded.
  */
 using System;
 using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Observer;
+using Qualetec.Windows.Args;
 using Qualetec.Windows.Common;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Commands;
@@ -18,6 +19,8 @@ namespace Qualetec.Windows.Presenter.Product
 {
     public class EditProductInventoryPresenter : ProductInventoryPresenter
     {
+        private AdjustInventoryCommand adjustCommand;
+
         public EditProductInventoryPresenter(IProductView view, ProductCommandInfo commandInfo)
             : base(view, commandInfo)
         {
@@ -53,11 +56,19 @@ namespace Qualetec.Windows.Presenter.Product
 
         void OnAdjustInventory(object sender, EventArgs e)
         {
-            ApplicationManager.Manager<IAdjustInventoryManager>().Execute(new AdjustInventoryCommand(new ProductCommandInfo
+            adjustCommand = new AdjustInventoryCommand(new ProductCommandInfo
             {
                 UniqueId = Product.Id,
                 ProductType = TordeMex.ProductType.Inventory
-            }));
+            });
+            adjustCommand.Executed += OnInventoryAdjusted;
+            ApplicationManager.Manager<IAdjustInventoryManager>().Execute(adjustCommand);
+        }
+
+        // the saved adjustment changed the quantities: the form reloads the product, so it shows them and saves them back
+        void OnInventoryAdjusted(object sender, CommandExecuteEventArgs e)
+        {
+            InitializeData();
         }
 
         protected override void Dispose(bool disposing)
@@ -65,6 +76,8 @@ namespace Qualetec.Windows.Presenter.Product
             var inventory = View as IProductInventory;
             if (disposing && inventory != null && inventory.InventoryControl != null)
                 inventory.InventoryControl.AdjustInventory -= OnAdjustInventory;
+            if (disposing && adjustCommand != null)
+                adjustCommand.Executed -= OnInventoryAdjusted;
             base.Dispose(disposing);
         }
 

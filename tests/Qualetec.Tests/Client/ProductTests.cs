@@ -143,6 +143,28 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void AdjustStock_FromTheProductForm_IsShownThere_AndItsSaveKeepsIt()
+        {
+            Start();
+            var item = new ProductInventoryItem { Id = Guid.NewGuid(), ProductType = (int)TordeMex.ProductType.Inventory, ProductCode = "<<Generated>>", ProductDescription = "Wiper blade" };
+            Assert.True(Agent.ProductService.AddProductInventoryItem(new AddProductInventoryItemRequest { Products = new[] { item } }).Success);
+            var product = Open<ProductForm>(() => ApplicationManager.Manager<IProductManager>().Execute(new EditCommand(new ProductCommandInfo { UniqueId = item.Id, ProductType = TordeMex.ProductType.Inventory })));
+
+            var stock = (Control)product.InventoryControl;
+            ((TabControl)stock.Parent.Parent).SelectedTab = (TabPage)stock.Parent;
+            var form = Open<AdjustInventoryForm>(() => Find<Button>(stock).PerformClick());
+            var grid = Find<DataGridView>(form);
+            Dialogs.WaitFor(() => grid.Rows.Count > 0);
+            grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Description"].Value == "Wiper blade").Cells["NewQuantity"].Value = "7";
+            form.CommitButton.PerformClick();
+            Assert.Equal(7m, product.InventoryControl.QoH);
+
+            product.InventoryControl.MinimumReOrder = 2;
+            product.Save();
+            Assert.Equal(7m, Agent.ProductService.FindProductInventory(new FindProductInventoryRequest { ProductId = item.Id }).Products.Single().QoH);
+        }
+
+        [Fact]
         public void AddCategory_IsSaved_AndTheSameNameAgainIsRefused()
         {
             Start();

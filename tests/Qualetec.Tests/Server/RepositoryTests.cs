@@ -4,6 +4,7 @@ using System.Linq.Dynamic;
 using Bamboo.Prevalence;
 using Qualetec.DorlaBex.Domain.Collections;
 using Qualetec.DorlaBex.Domain.DomainObjects;
+using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Repository;
 using Qualetec.DorlaBex.Repository.Loader;
 using Qualetec.DorlaBex.Service.Common.Exceptions;
@@ -86,6 +87,19 @@ namespace Qualetec.Tests.Server
             Assert.Contains("Customer Audit Motors created", entries);
             Assert.Contains(entries, e => e.EndsWith("changed to garage.example"));
             Assert.Equal(2, entries.Count);
+        }
+
+        [Fact]
+        public void ARenamedLocationKeepsItsNewNameWhenTheJournalIsReplayed()
+        {
+            TestServer.SignInAdministrator();
+            var location = new Qualetec.DorlaBex.Service.Common.DTO.Location { Id = Guid.NewGuid(), LocationName = "Shelf " + Guid.NewGuid().ToString("N") };
+            Assert.True(Agent.ProductService.AddLocation(new AddLocationRequest { Locations = new[] { location } }).Success);
+            location.LocationName = "Bin " + Guid.NewGuid().ToString("N");
+            Assert.True(Agent.ProductService.UpdateLocation(new UpdateLocationRequest { Locations = new[] { location } }).Success);
+
+            var stored = (DorlaBexSystem)PrevalenceActivator.CreateTransparentEngine(typeof(DorlaBexSystem), TestServer.DatabaseFolder).PrevalentSystem;
+            Assert.Equal(location.LocationName, stored.Locations[location.Id].LocationName);
         }
 
         [Fact]

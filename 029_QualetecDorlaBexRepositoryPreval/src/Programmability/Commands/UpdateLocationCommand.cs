@@ -25,8 +25,8 @@ namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands
 
         object ICommand.Execute(object system)
         {
-            ILocation item = (system as DorlaBexSystem).Locations.FirstOrDefault(l => l.LocationName.Equals(obj.LocationName, StringComparison.InvariantCultureIgnoreCase));
-            if (item is ILocation && item.Id != obj.Id)
+            ILocation item = (system as DorlaBexSystem).Locations[obj.Id];
+            if ((system as DorlaBexSystem).Locations.Any(l => l.LocationName.Equals(obj.LocationName, StringComparison.InvariantCultureIgnoreCase) && l.Id != obj.Id))
                 throw new DuplicateRecordException("Duplicate location");
 
             if (item == null)

@@ -21,6 +21,7 @@ namespace Qualetec.Windows.Presentation.Employee.Controls
             _review = Date("Last review");
             _gender = Combo("Gender", EnumItems(typeof(TordeMex.Gender)));
             _active = Check("Active");
+            _active.Checked = true;   // the add screen shows no new employee's values, and a new employee is active
         }
 
         public DateTime? BirthDate { get { return GetDate(_birth); } set { SetDate(_birth, value); } }
