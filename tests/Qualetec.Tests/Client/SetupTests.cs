@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.Request;
+using Privilege = Qualetec.DorlaBex.Service.Common.DTO.Privilege;
 using Qualetec.Tests.Support;
 using Qualetec.Windows.Commands;
 using Qualetec.Windows.Common.CommandInfos;
@@ -122,7 +123,7 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
-        public void Role_AddedThroughItsForm_IsOnTheServer_AndTheAdministratorsRoleShowsItsPrivileges()
+        public void Role_AddedThroughItsForm_IsOnTheServer_AndKeepsThePrivilegesMovedOnItsPermissionTab()
         {
             var form = Open<IRoleManager>(new AddCommand());
             var role = ((IRoleView)form).Role;
@@ -130,14 +131,35 @@ namespace Qualetec.Tests.Client
             role.Description = "Bookings and invoices";
             role.IsActive = true;
             Assert.Empty(Save(form));
-            var roles = Agent.SecurityService.FindRole(new FindSecurityGroupRequest()).Roles;
-            Assert.Equal("Bookings and invoices", roles.Single(r => r.Name == "Front desk").Description);
+            var saved = Agent.SecurityService.FindRole(new FindSecurityGroupRequest()).Roles.Single(r => r.Name == "Front desk");
+            Assert.Equal("Bookings and invoices", saved.Description);
 
-            var admin = roles.Single(r => r.Name == "Administrators").Id;
-            form = Open<IRoleManager>(new EditCommand(new RoleCommandInfo { UniqueId = admin }));
-            var privileges = form.Controls.Find("tpPrivilege", true).Single().Controls.OfType<QualetecGrid>().Single();
-            ((TabControl)privileges.Parent.Parent).SelectedTab = (TabPage)privileges.Parent;
-            Dialogs.WaitFor(() => privileges.GridResult.Rows.Count == 46);
+            // the add form gives way to the role's edit form: three privileges given on its Permission tab, one taken back, saved
+            Form edit = null;
+            Dialogs.WaitFor(() => (edit = TestClient.MainWindow.MdiChildren.FirstOrDefault(f => f.Visible && f is IRoleView)) != null);
+            Func<Form, ListBox[]> lists = f =>
+            {
+                var page = (TabPage)f.Controls.Find("tpPrivilege", true).Single();
+                ((TabControl)page.Parent).SelectedTab = page;
+                return Dialogs.All(page).OfType<ListBox>().ToArray();   // has, has not
+            };
+            var privileges = lists(edit);
+            Assert.Empty(privileges[0].Items);
+            privileges[1].ClearSelected();
+            foreach (var i in new[] { 0, 1, 2 }) privileges[1].SetSelected(i, true);
+            Dialogs.Button(edit, "< Include").PerformClick();
+            privileges[0].ClearSelected();
+            privileges[0].SetSelected(0, true);
+            Dialogs.Button(edit, "Exclude >").PerformClick();
+            var kept = privileges[0].Items.Cast<Privilege>().ToArray();
+            Assert.Equal(2, kept.Length);
+            Assert.Empty(Save(edit));
+            edit.Close();
+
+            var held = Agent.SecurityService.FindGroupPrivilege(new FindSecurityGroupPrivilegeRequest { SecurityGroupId = saved.Id }).SecurityGroupPrevileges;
+            Assert.Equal(kept.Select(p => p.PrivilegeId).OrderBy(i => i), held.Select(p => p.PrevilegeId).OrderBy(i => i));
+            form = Open<IRoleManager>(new EditCommand(new RoleCommandInfo { UniqueId = saved.Id }));
+            Assert.Equal(kept.Select(p => p.Name), lists(form)[0].Items.Cast<Privilege>().Select(p => p.Name));
             form.Close();
         }
 

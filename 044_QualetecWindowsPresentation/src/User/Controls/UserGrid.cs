@@ -1,5 +1,5 @@
 /*
- * The login list.
+ * The login list, without the passwords.
  */
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.Windows.Presentation.Common;
@@ -9,6 +9,14 @@ namespace Qualetec.Windows.Presentation.User.Controls
 {
     public class UserGrid : GridControl<UserCredential>, IUserGrid
     {
+        public UserGrid()
+        {
+            GridResult.DataBindingComplete += (s, e) =>
+            {
+                if (GridResult.Columns.Contains("Password")) GridResult.Columns["Password"].Visible = false;
+            };
+        }
+
         public UserCredential SelectedUser { get { return Selected; } }
     }
 }
