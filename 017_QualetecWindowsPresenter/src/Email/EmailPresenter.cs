@@ -137,8 +137,8 @@ namespace Qualetec.Windows.Presenter.Email
         {
             _email = new EmailClient();
             _email.From = View.EmailHeader.MailFrom;
-            _email.To = new[] { View.EmailHeader.MailTo };
-            _email.Cc = new[] { View.EmailHeader.MailCc };
+            _email.To = View.EmailHeader.MailTo.Split(';');
+            _email.Cc = View.EmailHeader.MailCc.Split(';');
             _email.Subject = View.EmailHeader.Subject;
 
             _email.IsBodyHtml = true;

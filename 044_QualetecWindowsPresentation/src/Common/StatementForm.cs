@@ -1,13 +1,12 @@
 /*
  * The plain statement screen shared by customer and supplier statements: the party (or all), the
- * period and the outstanding-only flag above the transaction list and its total. Search and
- * Print raise Search and OnButtonClick(Print).
+ * period and the outstanding-only flag above the transaction list and its total. Search raises
+ * Search.
  */
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Qualetec.DorlaBex.Service.Common.DTO;
-using Qualetec.Windows.Controls.Button;
 
 namespace Qualetec.Windows.Presentation.Common
 {
@@ -29,7 +28,6 @@ namespace Qualetec.Windows.Presentation.Common
             Controls.Add(_total);
             Arrange(criteria, null);
             Action("&Search", () => Search);
-            Action("&Print", () => (s, e) => RaiseButtonClick(ButtonType.Print));
         }
 
         public event EventHandler Search;

@@ -2,8 +2,8 @@
  * Stands in for Microsoft.Reporting.WinForms' LocalReport (the ReportViewer library, which no
  * registry serves and Mono lacks), written for this project with only the members callers use.
  * There is no RDLC renderer: Render lays the report's data sources out as plain text, one row a
- * line: "Image" draws the lines on plain pages (one PNG stream a page), other formats write them
- * into the single stream the caller hands out.
+ * line, money (decimal) to the cent: "Image" draws the lines on plain pages (one PNG stream a
+ * page), other formats write them into the single stream the caller hands out.
  */
 using System;
 using System.Collections;
@@ -52,7 +52,10 @@ namespace Microsoft.Reporting.WinForms
                     foreach (var property in row.GetType().GetProperties())
                     {
                         if (property.GetIndexParameters().Length == 0)
-                            cells.Append(property.Name).Append('=').Append(property.GetValue(row, null)).Append("; ");
+                        {
+                            var value = property.GetValue(row, null);
+                            cells.Append(property.Name).Append('=').Append(value is decimal ? ((decimal)value).ToString("N2") : value).Append("; ");
+                        }
                     }
                     lines.Add(cells.ToString());
                 }

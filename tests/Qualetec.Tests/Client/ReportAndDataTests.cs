@@ -57,6 +57,9 @@ namespace Qualetec.Tests.Client
             ApplicationManager.Manager<IQuoteManager>().Execute(new AddCommand(SavingType.SaveAndRemainOpen, FormModal.Normal, new QuoteCommandInfo { CustomerId = InvoiceTests.AddCustomer().Id }));
             var quote = Open<QuoteForm>();
             InvoiceTests.Settle(quote);
+            var unsaved = (TabPage)quote.Controls.Find("tpPhotos", true).Single();
+            ((TabControl)unsaved.Parent).SelectedTab = unsaved;
+            Assert.False(Dialogs.All(unsaved).OfType<PhotoGrid>().Single().Buttons.ButtonAdd.Enabled);   // nothing to attach to before the save
             quote.Save();
             quote = Open<QuoteForm>(f => f.Visible && f.UniqueId != Guid.Empty);   // saved, the quote opens for editing
             var page = (TabPage)quote.Controls.Find("tpPhotos", true).Single();
@@ -143,8 +146,30 @@ namespace Qualetec.Tests.Client
             var preview = (Form)Open<IPreviewReportView>();
             Dialogs.WaitFor(() => preview.Visible);
             var text = Dialogs.All(preview).OfType<TextBox>().Single().Text;
-            Assert.Contains("DebitAdjustment=12;", text);
-            Assert.Contains("CreditAdjustment=3;", text);
+            Assert.Contains("DebitAdjustment=12.00;", text);
+            Assert.Contains("CreditAdjustment=3.00;", text);
+        }
+
+        [Fact]
+        public void GstReturn_ForAPeriodEndingToday_CountsABillEnteredToday()
+        {
+            TestClient.Show();
+            var bill = SupplierInvoice.CreateNew(InvoiceType.Bill);
+            bill.SupplierId = Server(() => PurchasingTests.NewSupplier("Gst Parts")).Id; bill.SupplierInvoiceNumber = "GP-1";
+            bill.SupplierInvoiceDate = bill.SupplierInvoiceDueDate = DateTime.Now;   // as the bill screen enters it
+            bill.Subtotal = 1000; bill.TaxTotal = 150;
+            Assert.True(Server(() => Agent.AccountPayableService.AddSupplierInvoice(new AddSupplierInvoiceRequest { SupplierInvoice = bill })).Success);
+            ((IWindowManager)ApplicationManager.Manager<IGSTReturnManager>()).Execute(new SearchCommand(pCommandInfo: new GSTCommandInfo { CultureName = "en-NZ" }));
+            var gst = Open<IManageGSTReturnView>();
+            var before = TestClient.MainWindow.MdiChildren;
+            gst.GstReturnQueryControl.Start = gst.GstReturnQueryControl.End = DateTime.Today;
+            Press((Form)gst, "&Print");
+            var preview = (Form)Open<IPreviewReportView>(f => !before.Contains(f as Form));
+            Dialogs.WaitFor(() => preview.Visible);
+            var purchases = System.Text.RegularExpressions.Regex.Match(Dialogs.All(preview).OfType<TextBox>().Single().Text, "TotalPurchaseAndExpenses=([^;]*);").Groups[1].Value;
+            preview.Close();
+            ((Form)gst).Close();
+            Assert.True(decimal.Parse(purchases) >= 1150, purchases);
         }
             [Fact]
         public void ReportTemplate_CopiedFromTheGstReturnDefault_IsAddedForThatReport()
@@ -179,7 +204,7 @@ namespace Qualetec.Tests.Client
             var email = Open<IEmailReportView>();
             var attachment = (string)email.EmailHeader.Attachments.Items[0].Tag;
             Assert.Matches(@"^GST Return(\(\d+\))?\.pdf$", Path.GetFileName(attachment));
-            Assert.Contains("DebitAdjustment=7;", File.ReadAllText(attachment));
+            Assert.Contains("DebitAdjustment=7.00;", File.ReadAllText(attachment));
             ((Form)email).Close();
 
             // No printer is installed here: the print dialog is offered over the rendered pages, and cancelled.

@@ -1,10 +1,11 @@
 /*
- * The e-mail's addresses, subject and attachment list. The To/Cc buttons ask for the address
- * picker; the attachment buttons ask the presenter to add, open or remove a file.
+ * The e-mail's addresses, subject and attachment list; To is required. The To/Cc buttons ask for
+ * the address picker; the attachment buttons ask the presenter to add, open or remove a file.
  */
 using System;
 using System.Windows.Forms;
 using Qualetec.Windows.Presentation.Common;
+using Qualetec.Windows.Validator;
 using Qualetec.Windows.View.Email;
 
 namespace Qualetec.Windows.Presentation.Email.Controls
@@ -19,6 +20,7 @@ namespace Qualetec.Windows.Presentation.Email.Controls
         {
             _from = TextField("From");
             _to = TextField("To");
+            new RequiredFieldValidator { ControlToValidate = _to, ErrorMessage = "Enter the address to send the e-mail to." };
             Button("Select &To...", () => SelectTo);
             _cc = TextField("Cc");
             Button("Select &Cc...", () => SelectCc);

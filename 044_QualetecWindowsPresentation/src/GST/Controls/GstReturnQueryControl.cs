@@ -24,7 +24,7 @@ namespace Qualetec.Windows.Presentation.GST.Controls
         }
 
         public DateTime Start { get { return _start.Value.Date; } set { _start.Value = value; } }
-        public DateTime End { get { return _end.Value.Date; } set { _end.Value = value; } }
+        public DateTime End { get { return _end.Value.Date.AddDays(1).AddTicks(-1); } set { _end.Value = value; } }
         public int GstMethod { get { return _method.SelectedIndex; } set { _method.SelectedIndex = value; } }
         public decimal DebitAdjustment { get { return _debit.Value; } set { _debit.Value = value; } }
         public decimal CreditAdjustment { get { return _credit.Value; } set { _credit.Value = value; } }

@@ -26,7 +26,7 @@ namespace Qualetec.Windows.Presentation.SMS.Controls
 
         public int? DateTypeFilter { get; set; }
         public DateTime? StartDate { get { return GetDate(_start); } set { SetDate(_start, value); } }
-        public DateTime? EndDate { get { return _end.Checked ? _end.Value : (DateTime?)null; } set { SetDate(_end, value); } }
+        public DateTime? EndDate { get { return _end.Checked ? _end.Value.Date.AddDays(1).AddTicks(-1) : (DateTime?)null; } set { SetDate(_end, value); } }
         public int? Period { get; set; }
     }
 }

@@ -12,12 +12,13 @@ using Qualetec.Windows.Presentation.Common;
 namespace Qualetec.Windows.Presentation.Document.Photo.Controls
 {
     /// <summary>
-    /// The photos of the record of the form it sits on; Add attaches one to the record.
+    /// The photos of the record of the form it sits on; Add, its only button, attaches one to the record once it is saved.
     /// </summary>
     public class PhotoGrid : RecordTabGrid<Qualetec.DorlaBex.Service.Common.DTO.Document>
     {
         public PhotoGrid()
         {
+            DisplayEditButton = DisplayDeleteButton = DisplayViewButton = DisplayCloseButton = false;
             ButtonClick += (s, t, e) =>
             {
                 if (t == ButtonType.Add && OwnerId != Guid.Empty)
@@ -26,6 +27,12 @@ namespace Qualetec.Windows.Presentation.Document.Photo.Controls
                     RefreshData();
                 }
             };
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            AllowAdd = OwnerId != Guid.Empty;   // a record not yet saved has nothing to attach a photo to
+            base.OnVisibleChanged(e);
         }
 
         protected override IEnumerable<Qualetec.DorlaBex.Service.Common.DTO.Document> FindRecords(Guid ownerId)
