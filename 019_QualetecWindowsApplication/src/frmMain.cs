@@ -69,7 +69,6 @@ namespace Qualetec.Windows.Application
             AddSearchButton<IQuoteManager>("Sales", "Sales", "Quotes");
             AddSearchButton<IWorkOrderManager>("Sales", "Sales", "Work Orders");
             AddButton("Sales", "Sales", "Work Order Status", () => ApplicationManager.Manager<IWorkOrderManager>().Execute(new WorkOrderStatusCommand()));
-            AddSearchButton<IEmployeeJobManager>("Sales", "Sales", "Employee Jobs");
             AddSearchButton<IInvoiceManager>("Sales", "Sales", "Invoices");
             AddSearchButton<IReceivePaymentManager>("Sales", "Sales", "Receive Payments");
             AddSearchButton<IInvoiceStatementManager>("Sales", "Sales", "Statements");

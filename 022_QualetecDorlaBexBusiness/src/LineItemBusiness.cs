@@ -1362,6 +1362,7 @@ namespace Qualetec.DorlaBex.Business
         {
             switch (command)
             {
+                case TordeMex.SequenceCommand.AboveParent:
                 case TordeMex.SequenceCommand.MoveUp:
                     MoveUp(lineItemsToMove, existingLineItems, adjuscentRecordId, uow);
                     break;

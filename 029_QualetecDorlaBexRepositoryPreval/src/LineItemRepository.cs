@@ -50,6 +50,8 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
                 records = records.Where(i => i.ActionId == request.ActionId);
             }
 
+            records = records.OrderBy(i => i.Sequence);
+
             if (paging != null)
             {
                 totalRows = records.Count();

@@ -103,7 +103,7 @@ namespace Qualetec.Windows.Desktop.Controls.LineItem
         [Browsable(false)]
         public LineItem SelectedLineItem
         {
-            get { return SelectedRecord as LineItem; }
+            get { return _grid.CurrentRow == null ? null : SelectedRecord as LineItem; }
         }
 
         [Browsable(false)]
@@ -224,8 +224,25 @@ namespace Qualetec.Windows.Desktop.Controls.LineItem
 
         public void EndDataBinding()
         {
+            ControlHelper.SynchronizeContext(s => ShowInSequence(), null);
             _grid.EndUpdate();
             IsBinding = false;
+        }
+
+        /// <summary>
+        /// Puts the lines in their Sequence order: the server hands them over, and back from a move, in any order.
+        /// </summary>
+        private void ShowInSequence()
+        {
+            var source = CreateSource();
+            var lines = source.OrderBy(l => l.Sequence).ToList();
+            if (lines.SequenceEqual(source))
+                return;
+            source.RaiseListChangedEvents = false;
+            source.Clear();
+            lines.ForEach(source.Add);
+            source.RaiseListChangedEvents = true;
+            source.ResetBindings();
         }
 
         /// <summary>

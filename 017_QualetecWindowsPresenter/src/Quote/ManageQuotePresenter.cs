@@ -405,6 +405,11 @@ namespace Qualetec.Windows.Presenter.Quote
                 View.AllowAcceptQuote = (selectedQuote.StatusId == 1);
                 View.AllowRejectQuote = (selectedQuote.StatusId == 1);
             }
+            else
+            {
+                View.AllowAcceptQuote = false;
+                View.AllowRejectQuote = false;
+            }
         }
 
         private void RejectCustomerQuote(object sender, EventArgs e)

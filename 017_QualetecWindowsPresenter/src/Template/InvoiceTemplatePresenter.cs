@@ -206,7 +206,7 @@ namespace Qualetec.Windows.Presenter.Template
         void OnAddLineItem()
         {
             bool saveMode = true;
-            if (this.View.FormMode == FormMode.Edit)
+            if (this.View.FormMode == FormMode.Add)
             {
                 saveMode = this.AutoSaved();
             }
@@ -224,7 +224,7 @@ namespace Qualetec.Windows.Presenter.Template
         void LineItemsControl_AddTextHeading(object sender, EventArgs e)
         {
             bool saveMode = true;
-            if (this.View.FormMode == FormMode.Edit)
+            if (this.View.FormMode == FormMode.Add)
             {
                 saveMode = this.AutoSaved();
             };

@@ -140,7 +140,7 @@ namespace Qualetec.Windows.Presenter.Template
         private void OnAddLineItem()
         {
             var saved                               = true;
-            if (View.FormMode == FormMode.Edit)
+            if (View.FormMode == FormMode.Add)
             {
                 saved                               = AutoSaved();
             }
@@ -157,7 +157,7 @@ namespace Qualetec.Windows.Presenter.Template
         private void LineItemsControl_AddTextHeading(object sender, EventArgs e)
         {
             var saved                               = true;
-            if (View.FormMode == FormMode.Edit)
+            if (View.FormMode == FormMode.Add)
             {
                 saved                               = AutoSaved();
             }

@@ -402,7 +402,7 @@ namespace Qualetec.Windows.Presenter.WorkOrder
         private void OnAddLineItem()
         {
             bool isSaved = true;
-            if (View.FormMode == global::FormMode.Edit)
+            if (View.FormMode == global::FormMode.Add)
             {
                 isSaved = AutoSaved();
             }
@@ -422,7 +422,7 @@ namespace Qualetec.Windows.Presenter.WorkOrder
         private void LineItemsControl_AddTextHeading(object sender, EventArgs e)
         {
             bool isSaved = true;
-            if (View.FormMode == global::FormMode.Edit)
+            if (View.FormMode == global::FormMode.Add)
             {
                 isSaved = AutoSaved();
             }
@@ -505,7 +505,7 @@ namespace Qualetec.Windows.Presenter.WorkOrder
         private void OnAssignedMechanic()
         {
             bool isSaved = true;
-            if (View.FormMode == global::FormMode.Edit)
+            if (View.FormMode == global::FormMode.Add)
             {
                 isSaved = AutoSaved();
             }

@@ -12,9 +12,11 @@ using Qualetec.Windows.Common.Commands;
 using Qualetec.Windows.Controls.Combos;
 using Qualetec.Windows.Desktop.Controls.LineItem;
 using Qualetec.Windows.Manager.Contracts;
+using Qualetec.Windows.Presentation.LineItem.Forms;
 using Qualetec.Windows.Presentation.Quote.Forms;
 using Qualetec.Windows.Presentation.WorkOrder.Controls;
 using Qualetec.Windows.Presentation.WorkOrder.Forms;
+using Qualetec.Windows.View.LineItem;
 using Xunit;
 
 namespace Qualetec.Tests.Client
@@ -193,6 +195,75 @@ namespace Qualetec.Tests.Client
             Assert.Equal(40m, saved.Single(l => l.ProductId == product.Id).UnitSell);
             form.Close();
             Settle(TestClient.MainWindow);
+        }
+
+        [Fact]
+        public void LineItems_MovedUpOnTheQuote_AreListedInTheirNewOrder_AlsoWhenReopened()
+        {
+            var quote = SaveQuote(AddCustomer());
+            foreach (var text in new[] { "Labour", "Brake pads" })
+            {
+                var line = Line(quote.Id, TordeMex.LineItemType.Quote);
+                line.ProductDescription = text;
+                Assert.True(Agent.LineItemService.AddLineItem(new AddLineItemRequest { LineItems = new[] { line } }).Success);
+            }
+            Func<LineItemGrid> open = () =>
+            {
+                CloseAll();
+                ApplicationManager.Manager<IQuoteManager>().Execute(new EditCommand(new QuoteCommandInfo { UniqueId = quote.Id }));
+                var grid = (LineItemGrid)Opened<QuoteForm>().QuoteControl.LineItemsControl;
+                Dialogs.WaitFor(() => grid.GridResult.Rows.Count == 2);
+                return grid;
+            };
+            Func<LineItemGrid, string> shown = g => string.Join(", ", g.GridResult.Rows.Cast<DataGridViewRow>().Select(r => ((LineItem)r.DataBoundItem).ProductDescription));
+            var lines = open();
+            lines.CurrentRow = lines.LineItems.Single(l => l.ProductDescription == "Brake pads").Id;
+            Find<Button>(lines, b => b.Text == "Up").PerformClick();
+            Dialogs.WaitFor(() => shown(lines) == "Brake pads, Labour", 10);
+            Assert.Equal("Brake pads, Labour", shown(open()));
+            CloseAll();
+        }
+
+        // A new work order's screen, filled in but not yet saved.
+        static WorkOrderForm NewWorkOrder(Customer customer)
+        {
+            ApplicationManager.Manager<IWorkOrderManager>().Execute(new AddCommand(SavingType.SaveAndRemainOpen, FormModal.Normal, new WorkOrderCommandInfo { CustomerId = customer.Id }));
+            var form = Opened<WorkOrderForm>();
+            form.WorkOrderControl.PaymentTermId = Agent.AccountReceivableService.FindPaymentTerm(new FindPaymentTermRequest()).PaymentTerms.First().Id;
+            return form;
+        }
+
+        [Fact]
+        public void WorkOrder_NotYetSaved_IsSavedByItsLinesAdd_AndTakesTheLine()
+        {
+            var customer = AddCustomer();
+            var form = NewWorkOrder(customer);
+            ((LineItemGrid)form.WorkOrderControl.LineItemsControl).Buttons.ButtonAdd.PerformClick();
+            var add = Opened<AddLineItemForm>();
+            add.AddMode = LineItemMode.Custom;
+            add.LineItemControl.ProductDescription = "Wiper blades";
+            add.LineItemControl.Quantity = 2;
+            add.LineItemControl.UnitSell = 30m;
+            add.Save();
+            Settle(TestClient.MainWindow);
+            var workOrder = Agent.AccountReceivableService.FindWorkOrder(new FindWorkOrderRequest { WorkOrderId = Opened<WorkOrderForm>().UniqueId }).WorkOrders.Single();
+            Assert.Equal(customer.Id, workOrder.CustomerId);
+            Assert.Equal("Wiper blades", Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = workOrder.Id }).LineItems.Single().ProductDescription);
+            CloseAll();
+        }
+
+        [Fact]
+        public void WorkOrder_NotYetSaved_IsSavedByItsAddTextHeading_AndTakesTheHeading()
+        {
+            var customer = AddCustomer();
+            var form = NewWorkOrder(customer);
+            ((LineItemGrid)form.WorkOrderControl.LineItemsControl).GridResult.ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Add Text Heading").PerformClick();
+            var heading = Opened<TextHeadingForm>();
+            heading.TextHeading = "Brakes";
+            heading.Save();
+            Settle(TestClient.MainWindow);
+            Assert.Equal("Brakes", Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = Opened<WorkOrderForm>().UniqueId }).LineItems.Single().ProductDescription);
+            CloseAll();
         }
 
         [Fact]

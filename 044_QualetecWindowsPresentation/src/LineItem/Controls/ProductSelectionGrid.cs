@@ -56,6 +56,8 @@ namespace Qualetec.Windows.Presentation.LineItem.Controls
                     p.SetValue(lineItem, from.GetValue(product));
             }
             lineItem.ProductId = product.Id;
+            lineItem.LineItemSubType = (int)TordeMex.LineItemSubType.Product;
+            lineItem.Quantity = decimal.One;   // a picked product starts at one, as a custom line does
             return lineItem;
         }
     }

@@ -20,6 +20,7 @@ namespace Qualetec.Windows.Presentation.Quote.Forms
             Arrange(_search, _grid);
             _accept = Action("&Accept", () => AcceptQuote);
             _reject = Action("&Reject", () => RejectQuote);
+            _accept.Enabled = _reject.Enabled = false;   // until a new quote is selected
             _duplicate = Action("D&uplicate", () => Duplicate);
         }
 
