@@ -169,6 +169,8 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
                 {
                     query = query.Where(q => request.PaymentIds.Contains(q.PaymentId));
                 } 
+                // the payment join gives a bill a row per payment: list it once
+                query = query.GroupBy(q => q.Id).Select(g => g.First());
 
                 if(!request.IncludeExported)
                 {

@@ -12,7 +12,7 @@ namespace TordeMex
 
         PartiallyPaid = 4,
         UnPaid = Open, Void = Voided, PaidInFull = Paid, PartialPayment = PartiallyPaid,
-        Draft = 5
+        Draft = Open
     }
 
 }

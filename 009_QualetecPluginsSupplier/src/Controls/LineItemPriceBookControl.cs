@@ -1,9 +1,11 @@
 /*
  * The "Price Books" page of the add-line-item screen: product criteria above the price-book list.
- * Setup hands the control to its controller, which loads the list.
+ * Setup hands the control to its controller, which loads the list and makes the selected rows line items.
  */
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
+using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.Plugins.Supplier.Contracts;
 using Qualetec.Plugins.Supplier.Controllers;
 using Qualetec.Windows.Controls;
@@ -15,6 +17,7 @@ namespace Qualetec.Plugins.Supplier.Controls
     {
         private readonly FindProductControl _find = new FindProductControl { Dock = DockStyle.Top };
         private readonly ProductPriceBookGrid _grid = new ProductPriceBookGrid { Dock = DockStyle.Fill };
+        private LineItemPriceBookController _controller;
 
         public LineItemPriceBookControl()
         {
@@ -32,10 +35,13 @@ namespace Qualetec.Plugins.Supplier.Controls
 
         public bool MultiSelect { set { _grid.GridResult.MultiSelect = value; } }
 
+        /// <summary>The selected price-book rows as the line items they make.</summary>
+        public IList<LineItem> GetPriceBooksAsLineItems() { return _controller.GetPriceBooksAsLineItems(); }
+
         public void Setup()
         {
             _find.Setup();
-            new LineItemPriceBookController(this);
+            _controller = new LineItemPriceBookController(this);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Qualetec.Plugins.Supplier.Controls
     public class ProductImportControl : QualetecControl, IImportProductControl
     {
         private readonly SupplierFormatCombo _format = new SupplierFormatCombo { Dock = DockStyle.Fill };
-        private readonly ComboBox _supplier = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "CompanyName", ValueMember = "Id" };
+        private readonly ComboBox _supplier = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "SupplierName", ValueMember = "Id" };
         private readonly TextBox _path = new TextBox { Dock = DockStyle.Fill };
 
         public ProductImportControl()

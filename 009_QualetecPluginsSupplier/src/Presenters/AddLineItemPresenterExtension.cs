@@ -82,6 +82,7 @@ namespace Qualetec.Plugins.Supplier.Presenters
 
         private void OnSelectionChanged()
         {
+            _presenter.PriceBookLineItem = null;
             if (!_priceBookControl.PriceBookGrid.SelectedProductPriceBooks.Any())
             {
                 _presenter.View.LineItemControl.AllowEdit = false;
@@ -116,6 +117,8 @@ namespace Qualetec.Plugins.Supplier.Presenters
             lineItemView.DisplayCostType = true;
             //allEditCostType
             lineItemView.AllowEditCostType = false;
+
+            _presenter.PriceBookLineItem = _priceBookControl.GetPriceBooksAsLineItems().FirstOrDefault();
         }
 
         private ProductPriceBook GetProduct(Guid productId)

@@ -21,6 +21,10 @@ namespace Qualetec.Windows.Presenter.LineItem
         private LineItem[] lineItems;
 
         public event Action DataInitializing;
+
+        /// <summary>The line a plug-in page (the price book) filled the line control from; saved instead of the picked product until a product is picked again.</summary>
+        public LineItem PriceBookLineItem { get; set; }
+
         public AddLineItemPresenter(IAddLineItemView view, LineItemCommandInfo commandInfo): base(view, commandInfo)        
         {
         }
@@ -122,6 +126,7 @@ namespace Qualetec.Windows.Presenter.LineItem
         private void OnSelectionChanged()
         {
             IList<LineItem> records = View.SelectedGrid.GetSelectedRecords();
+            PriceBookLineItem = null;
 
             if (!records.Any())
             {
@@ -195,6 +200,10 @@ namespace Qualetec.Windows.Presenter.LineItem
             {
                 return GetCustomLineItems();
             }
+            else if (PriceBookLineItem != null)
+            {
+                return new [] {GetSingleLineItemToSave(PriceBookLineItem)};
+            }
             else
             {
                 IList<LineItem> SelectedLineItems = View.SelectedGrid.GetSelectedRecords();
@@ -205,7 +214,7 @@ namespace Qualetec.Windows.Presenter.LineItem
                 }
                 else
                 {
-                    return new [] {GetLineItemToSave(SelectedLineItems.FirstOrDefault())};
+                    return new [] {GetSingleLineItemToSave(SelectedLineItems.FirstOrDefault())};
                 }
             }
         }
@@ -269,7 +278,20 @@ namespace Qualetec.Windows.Presenter.LineItem
 
             return lineItem;
         }
-       
+
+        private LineItem GetSingleLineItemToSave(LineItem sourceLineItem)
+        {
+            LineItem lineItem = GetLineItemToSave(sourceLineItem);
+            decimal? discount = lineItem.Discount;
+
+            //Values from view, as the user left them
+            Qualetec.Windows.Common.Utilities.DataUpdate(View.LineItemControl, lineItem);
+
+            lineItem.Discount = discount;
+            SetProductSupplier(lineItem, View.LineItemControl.DefaultSupplierId);
+
+            return lineItem;
+        }
 
         private void SetProductSupplier(LineItem lineItem, Guid? supplierId)
         {

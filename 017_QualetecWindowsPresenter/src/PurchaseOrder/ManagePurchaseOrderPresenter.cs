@@ -15,6 +15,7 @@ using Qualetec.Observer.EventArgs;
 using Qualetec.Observer.EventNotification;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Commands;
+using Qualetec.Windows.Common.Events;
 using Qualetec.Windows.Common.Presenter;
 using Qualetec.Windows.Controls;
 using Qualetec.Windows.Controls.Button;
@@ -29,6 +30,7 @@ namespace Qualetec.Windows.Presenter.PurchaseOrder
         private const int PageSize = 100;
         private AsyncBindingList<PurchaseOrderSummary> _orders;
         private SubscriptionToken _orderToken;
+        private SubscriptionToken _receivedToken;
 
         public ManagePurchaseOrderPresenter(IFindPurchaseOrderView view, PurchaseOrderCommandInfo commandInfo)
             : base(view)
@@ -45,8 +47,11 @@ namespace Qualetec.Windows.Presenter.PurchaseOrder
             View.FindPuchaseOrderControl.Search += OnSearch;
             View.ReceiveItem += OnReceiveItem;
             View.BillOrder += OnBillOrder;
+            View.OrderGrid.SelectionChanged += OnSelectionChanged;
             View.OrderGrid.LoadData += OnLoadData;
             _orderToken = ObserverHelper.GetEvent<RecordChangedEvent<DorlaBex.Service.Common.DTO.PurchaseOrder>>().Subscribe(OnOrderChanged, ThreadOption.UIThread);
+            // receiving changes the order's status, which decides Bill and Receive items
+            _receivedToken = ObserverHelper.GetEvent<ItemReceivedEvent>().Subscribe(a => OnOrderChanged(new RecordChangedEventArgs<DorlaBex.Service.Common.DTO.PurchaseOrder>(new[] { a.Order }, RecordState.Updated)), ThreadOption.UIThread);
             base.PreparePresenter();
         }
 
@@ -181,10 +186,19 @@ namespace Qualetec.Windows.Presenter.PurchaseOrder
             EnableActions();
         }
 
+        private void OnSelectionChanged(object sender, EventArgs e)
+        {
+            EnableActions();
+        }
+
         private void EnableActions()
         {
             bool any = _orders != null && _orders.Any();
-            View.AllowEdit = View.AllowDelete = View.AllowReceiveItem = View.AllowBillOrder = any;
+            var selected = any ? View.OrderGrid.SelectedOrder : null;
+            View.AllowEdit = View.AllowDelete = any;
+            // as on the order's own screen: billing once received, receiving until received or billed
+            View.AllowBillOrder = selected != null && selected.StatusId == 4;
+            View.AllowReceiveItem = selected != null && selected.StatusId != 4 && selected.StatusId != 5 && !selected.IsVoid;
         }
 
         protected override void Dispose(bool disposing)
@@ -194,8 +208,10 @@ namespace Qualetec.Windows.Presenter.PurchaseOrder
                 View.FindPuchaseOrderControl.Search -= OnSearch;
                 View.ReceiveItem -= OnReceiveItem;
                 View.BillOrder -= OnBillOrder;
+                View.OrderGrid.SelectionChanged -= OnSelectionChanged;
                 View.OrderGrid.LoadData -= OnLoadData;
                 ObserverHelper.GetEvent<RecordChangedEvent<DorlaBex.Service.Common.DTO.PurchaseOrder>>().Unsubscribe(_orderToken);
+                ObserverHelper.GetEvent<ItemReceivedEvent>().Unsubscribe(_receivedToken);
                 _orders = null;
             }
             base.Dispose(disposing);

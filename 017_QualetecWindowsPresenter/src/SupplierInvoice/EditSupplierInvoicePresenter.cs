@@ -272,7 +272,6 @@ namespace Qualetec.Windows.Presenter.SupplierInvoice
             // text.
             switch ((TordeMex.SupplierInvoiceStatus)SupplierInvoice.StatusId)
             {
-                case TordeMex.SupplierInvoiceStatus.Draft:
                 case TordeMex.SupplierInvoiceStatus.UnPaid:
                     status = "Un-Paid";
                     break;

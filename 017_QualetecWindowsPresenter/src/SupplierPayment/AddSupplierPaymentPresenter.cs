@@ -68,6 +68,8 @@ namespace Qualetec.Windows.Presenter.SupplierPayment
             PrepareDefaultCommandInfo();
             InitializePaymentHeader();
             AddEventHandlers();
+            // The preset supplier was set before the handlers, so its invoices load here.
+            PopulateInvoiceDue();
             base.InitializeData();
             View.PaymentControl.InitialFocus();
             SetTitle();

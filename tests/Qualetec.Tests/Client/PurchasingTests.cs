@@ -173,10 +173,110 @@ namespace Qualetec.Tests.Client
                 var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<IPurchaseOrderManager>().Execute(new EditCommand(new PurchaseOrderCommandInfo { UniqueId = order.Id })));
                 var bill = Open<QualetecFormMode>(() => Dialogs.Button(form, "&Bill").PerformClick());
                 Dialogs.WaitFor(() => bills().Any(), 120);
+                Assert.True(Dialogs.Button(bill, "&Pay").Enabled);   // the new bill is open to pay
                 bill.Close();
                 form.Close();
             }
             Assert.Equal(50m, Bill(bills().Single().Id).Subtotal);
+        }
+
+        // The purchase order list searched by order number, once it shows the rows awaited.
+        static QualetecSearchForm OpenOrderList(string number, int rows, out Qualetec.Windows.Presentation.PurchaseOrder.Controls.OrderGrid grid)
+        {
+            var form = Open<QualetecSearchForm>(() => ApplicationManager.Manager<IPurchaseOrderManager>().Execute(new SearchCommand()));
+            var view = (Qualetec.Windows.View.PurchaseOrder.IFindPurchaseOrderView)form;
+            view.FindPuchaseOrderControl.OrderNumber = number;
+            Dialogs.Button(form, "&Search").PerformClick();
+            var shown = grid = (Qualetec.Windows.Presentation.PurchaseOrder.Controls.OrderGrid)view.OrderGrid;
+            Dialogs.WaitFor(() => shown.GridResult.Rows.Count == rows, 120);
+            return form;
+        }
+
+        [Fact]
+        public void PurchaseOrderList_OffersBill_OnlyForTheSelectedReceivedOrder()
+        {
+            TestClient.Show();
+            var supplier = NewSupplier("Lamp Land");
+            var orders = new[] { TordeMex.PurchaseOrderStatus.Received, TordeMex.PurchaseOrderStatus.Billed }.Select(status =>
+            {
+                var order = PurchaseOrder.CreateNew();
+                order.SupplierId = supplier.Id; order.OrderNumber = "PO-500" + (int)status; order.OrderDate = order.PromisedDate = DateTime.Today; order.StatusId = (int)status;
+                Assert.True(Agent.AccountPayableService.AddPurchaseOrder(new AddPurchaseOrderRequest { PurchaseOrder = order }).Success);
+                return order;
+            }).ToArray();
+            Qualetec.Windows.Presentation.PurchaseOrder.Controls.OrderGrid grid;
+            var form = OpenOrderList("PO-500", 2, out grid);
+            grid.CurrentRow = orders[1].Id;
+            Assert.Equal(new[] { false, false }, new[] { Dialogs.Button(form, "&Bill").Enabled, Dialogs.Button(form, "&Receive items").Enabled });
+            grid.CurrentRow = orders[0].Id;
+            Assert.True(Dialogs.Button(form, "&Bill").Enabled);
+            form.Close();
+        }
+
+        [Fact]
+        public void SupplierInvoice_PaidFromItsScreen_ListsItselfToPay()
+        {
+            TestClient.Show();
+            var bill = NewBill(NewSupplier("Seat Store"), "SS-3");
+            Guid[] listed = null;
+            using (new Dialogs(f =>
+            {
+                var payment = f as Qualetec.Windows.View.SupplierPayment.ISupplierPaymentView;
+                if (payment == null) { Dialogs.Close(f, DialogResult.No); return; }
+                var grid = ((Qualetec.Windows.Controls.Grid.QualetecGrid)payment.PaymentControl.InvoiceDueGrid).GridResult;
+                Dialogs.WaitFor(() => grid.Rows.Count > 0);
+                listed = grid.Rows.Cast<DataGridViewRow>().Select(r => ((SupplierInvoiceDueSummary)r.DataBoundItem).Id).ToArray();
+                f.Close();
+            }))
+            {
+                var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<ISupplierInvoiceManager>().Execute(new EditCommand(new SupplierInvoiceCommandInfo { UniqueId = bill.Id })));
+                Dialogs.Button(form, "&Pay").PerformClick();
+                form.Close();
+            }
+            Assert.Equal(new[] { bill.Id }, listed);
+        }
+
+        [Fact]
+        public void SupplierInvoice_PaidInTwoPayments_IsListedOnce()
+        {
+            TestClient.Show();
+            var supplier = NewSupplier("Wiper World");
+            var bill = NewBill(supplier, "WW-1");
+            foreach (var amount in new[] { 20m, 30m })
+            {
+                var payment = Payment.CreateNew();
+                payment.EntityId = supplier.Id; payment.Amount = amount; payment.PaymentDate = DateTime.Today; payment.PaymentNumber = "<<Generated>>";
+                payment.PaymentStatus = (int)TordeMex.PaymentStatus.Applied; payment.PaymentType = (int)TordeMex.PaymentType.Supplier;
+                var due = Agent.AccountPayableService.FindSupplierInvoiceDueSummary(new FindSupplierInvoiceDueRequest { SupplierId = supplier.Id }).SupplierInvoicesDue.Single();
+                due.Ticked = true; due.AmountApplied = amount;
+                Assert.True(Agent.AccountPayableService.PaySupplierInvoice(new PaySupplierInvoiceRequest { Payment = payment, SupplierInvoices = new[] { due } }).Success);
+            }
+            Assert.Equal(new[] { bill.Id }, Agent.AccountPayableService.FindSupplierInvoiceSummary(new FindSupplierInvoiceSummaryRequest { SupplierId = supplier.Id }).SupplierInvoices.Select(i => i.Id));
+        }
+
+        [Fact]
+        public void PurchaseOrderList_OffersBill_OnceItsOrderIsReceivedFromTheList()
+        {
+            TestClient.Show();
+            var order = PurchaseOrder.CreateNew();
+            order.SupplierId = NewSupplier("Horn Hall").Id; order.OrderNumber = "PO-6001"; order.OrderDate = order.PromisedDate = DateTime.Today; order.StatusId = (int)TordeMex.PurchaseOrderStatus.Open;
+            Assert.True(Agent.AccountPayableService.AddPurchaseOrder(new AddPurchaseOrderRequest { PurchaseOrder = order }).Success);
+            AddLines(order.Id, TordeMex.LineItemType.PurchaseOrder, null);
+            Qualetec.Windows.Presentation.PurchaseOrder.Controls.OrderGrid grid;
+            var form = OpenOrderList("PO-6001", 1, out grid);
+            // The list's Receive items opens the receive screen modally: every line received in full, then Save.
+            using (new Dialogs(f =>
+            {
+                var receive = f as Qualetec.Windows.Presentation.PurchaseOrder.Forms.ReceiveItemForm;
+                if (receive == null) { Dialogs.Close(f, DialogResult.OK); return; }
+                foreach (DataGridViewRow row in ((Qualetec.Windows.Controls.Grid.QualetecGrid)receive.ReceiveItem.LineItemsControl).GridResult.Rows)
+                    row.Cells["QtyReceived"].Value = ((LineItem)row.DataBoundItem).Quantity;
+                receive.CommitButton.PerformClick();
+            }))
+                Dialogs.Button(form, "&Receive items").PerformClick();
+            Dialogs.WaitFor(() => Dialogs.Button(form, "&Bill").Enabled, 60);
+            Assert.False(Dialogs.Button(form, "&Receive items").Enabled);
+            form.Close();
         }
 
         [Fact]
@@ -202,6 +302,36 @@ namespace Qualetec.Tests.Client
             using (new Dialogs(f => { ((Qualetec.Windows.View.LineItem.ILineItemView)f).LineItemControl.Quantity = 3; ((QualetecFormMode)f).CommitButton.PerformClick(); }))
                 ApplicationManager.Manager<ILineItemManager>().Execute(new EditCommand(new LineItemCommandInfo { UniqueId = line.Id, LineItemType = TordeMex.LineItemType.SupplierInvoiceTable, LineItemSubType = TordeMex.LineItemSubType.Custom }, FormModal.Modal, SavingType.Text));
             Assert.Equal(70m, Bill(bill.Id).Subtotal);
+        }
+
+        [Fact]
+        public void PurchaseOrderLine_ProductPickedWithAQuantity_IsSavedWithIt()
+        {
+            TestClient.Show();
+            var supplier = NewSupplier("Spark Hub");
+            var item = new ProductInventoryItem { Id = Guid.NewGuid(), ProductType = (int)TordeMex.ProductType.Inventory, ProductCode = "<<Generated>>", ProductDescription = "Plug " + supplier.Id.ToString("N"), UnitCost = 8m };
+            Assert.True(Agent.ProductService.AddProductInventoryItem(new AddProductInventoryItemRequest { Products = new[] { item } }).Success);
+            var order = PurchaseOrder.CreateNew();
+            order.SupplierId = supplier.Id; order.OrderNumber = "PO-4001"; order.OrderDate = order.PromisedDate = DateTime.Today; order.StatusId = (int)TordeMex.PurchaseOrderStatus.Open;
+            Assert.True(Agent.AccountPayableService.AddPurchaseOrder(new AddPurchaseOrderRequest { PurchaseOrder = order }).Success);
+            var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<IPurchaseOrderManager>().Execute(new EditCommand(new PurchaseOrderCommandInfo { UniqueId = order.Id })));
+            // The line grid's Add opens the line screen: the product is picked, 10 typed as its quantity, then Save.
+            using (new Dialogs(f =>
+            {
+                var view = (Qualetec.Windows.View.LineItem.IAddLineItemView)f;
+                var products = ((Control)view.SelectedGrid).Controls.OfType<DataGridView>().Single();
+                Dialogs.WaitFor(() => products.Rows.Count > 0);
+                products.CurrentCell = products.Rows.Cast<DataGridViewRow>().Single(r => ((ProductItem)r.DataBoundItem).Id == item.Id).Cells[0];
+                view.LineItemControl.Quantity = 10;
+                ((QualetecFormMode)f).Save();
+                f.Close();
+            }))
+                ((Qualetec.Windows.Controls.Grid.QualetecGrid)((Qualetec.Windows.View.PurchaseOrder.IPurchaseOrderView)form).PurchaseOrder.LineItemsControl).Buttons.ButtonAdd.PerformClick();
+            form.Close();
+
+            var line = Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = order.Id }).LineItems.Single();
+            Assert.Equal(new object[] { item.Id, 10m }, new object[] { line.ProductId, line.Quantity });
+            Assert.Equal(80m, Agent.AccountPayableService.FindPurchaseOrder(new FindPurchaseOrderRequest { PurchaseOrderId = order.Id }).PurchaseOrders.Single().Subtotal);
         }
 
         [Fact]

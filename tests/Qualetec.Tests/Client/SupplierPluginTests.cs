@@ -131,5 +131,33 @@ namespace Qualetec.Tests.Client
                     new Windows.Common.CommandInfos.LineItemCommandInfo { ActionId = Guid.NewGuid(), LineItemType = TordeMex.LineItemType.Invoice }));
             Assert.Equal(new object[] { "F1", "Fuel filter", supplierId, 12.50m, 9m }, filled);
         }
+
+        [Fact]
+        public void AddLineItem_PriceBookRowPickedWithAQuantity_IsTheLineSaved()
+        {
+            var supplierId = Import("G1,Glow plug,each,$20,15").Item1;
+            var order = PurchaseOrder.CreateNew();
+            order.SupplierId = supplierId; order.OrderNumber = "PO-G1"; order.OrderDate = order.PromisedDate = DateTime.Today; order.StatusId = (int)TordeMex.PurchaseOrderStatus.Open;
+            Assert.True(Agent.AccountPayableService.AddPurchaseOrder(new AddPurchaseOrderRequest { PurchaseOrder = order }).Success);
+            // On the Price Books page the row is picked and 2 typed as its quantity, then Save.
+            using (new Dialogs(form =>
+            {
+                var page = (TabPage)form.Controls.Find("tpPriceBooks", true).Single();
+                ((TabControl)page.Parent).SelectedTab = page;
+                var grid = ((LineItemPriceBookControl)page.Controls[0]).PriceBookGrid as ProductPriceBookGrid;
+                Func<DataGridViewRow> g1 = () => grid.GridResult.Rows.Cast<DataGridViewRow>().SingleOrDefault(r => ((ProductPriceBookSummary)r.DataBoundItem).SupplierId == supplierId);
+                Dialogs.WaitFor(() => g1() != null);
+                grid.GridResult.ClearSelection();
+                g1().Selected = true;
+                ((Windows.View.LineItem.IAddLineItemView)form).LineItemControl.Quantity = 2;
+                ((Windows.Forms.QualetecFormMode)form).Save();
+                form.Close();
+            }))
+                ApplicationManager.Manager<Windows.Manager.Contracts.ILineItemManager>().Execute(new AddCommand(SavingType.Manual, FormModal.Modal,
+                    new Windows.Common.CommandInfos.LineItemCommandInfo { ActionId = order.Id, LineItemType = TordeMex.LineItemType.PurchaseOrder, DefaultSupplierId = supplierId }));
+            var line = Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = order.Id }).LineItems.Single();
+            Assert.Equal(new object[] { (int)TordeMex.LineItemSubType.PriceBook, "G1", "Glow plug", 2m, 15m }, new object[] { line.LineItemSubType, line.ProductCode, line.ProductDescription, line.Quantity, line.UnitCost });
+            Assert.Equal(30m, Agent.AccountPayableService.FindPurchaseOrder(new FindPurchaseOrderRequest { PurchaseOrderId = order.Id }).PurchaseOrders.Single().Subtotal);
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace Qualetec.Windows.Presentation.SupplierInvoice.Forms
 {
     public class SupplierInvoiceStatementForm : StatementForm, ISupplierInvoiceStatementView
     {
-        public SupplierInvoiceStatementForm() : base("CompanyName")
+        public SupplierInvoiceStatementForm() : base("SupplierName")
         {
         }
 
