@@ -13,7 +13,8 @@ namespace Qualetec.Try
     /// Starts the server in this process on the database folder given (first argument), creates a session for the
     /// seeded Administrator behind the licence check, and opens the client's main window as Program does after a login.
     /// The words "Bookings" and "GSTReturn" after the folder open those licence-gated screens through their managers,
-    /// as the tests do, since their ribbon buttons stay hidden behind the refused licence.
+    /// as the tests do, since their ribbon buttons stay hidden behind the refused licence; "Marketing" sets up the
+    /// licence-gated Marketing plug-in as the tests do (its Sync button and preference page).
     /// </summary>
     static class Program
     {
@@ -26,6 +27,8 @@ namespace Qualetec.Try
             {
                 if (Array.IndexOf(args, "Bookings") > 0)
                     ((IWindowManager)ApplicationManager.Manager<IBookingManager>()).Execute(new SearchCommand());
+                if (Array.IndexOf(args, "Marketing") > 0)
+                    TestClient.AddMarketing();
                 if (Array.IndexOf(args, "GSTReturn") > 0)
                     ((IWindowManager)ApplicationManager.Manager<IGSTReturnManager>()).Execute(
                         new SearchCommand(pCommandInfo: new GSTCommandInfo { CultureName = "en-NZ" }));

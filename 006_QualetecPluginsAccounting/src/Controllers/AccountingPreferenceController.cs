@@ -4,10 +4,10 @@ using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.Plugins.Accounting.Contracts;
-using Qualetec.Plugins.Accounting.Forms;
 using Qualetec.Plugins.Accounting.Preference;
 using Qualetec.Windows;
 using Qualetec.Windows.Plugins;
+using Qualetec.Windows.Plugins.Dialogs;
 
 namespace Qualetec.Plugins.Accounting.Controllers
 {
@@ -57,20 +57,30 @@ namespace Qualetec.Plugins.Accounting.Controllers
 
         private void OnSetupWizard(object sender, System.EventArgs e)
         {
-            var packages = ((PluginGroup) ApplicationManager.Plugins["Accounting"]).Plugins.OfType<IPluginAccounting>().ToArray();
-            using (var wizard = new frmAccountingWizard(packages))
+            var packages = ((PluginGroup) ApplicationManager.Plugins["Accounting"]).Plugins.Where(p => p is IPluginAccounting).ToArray();
+            using (var wizard = new frmPackageWizard("accounting", packages, CreateSetting,
+                p => ((IPluginAccounting) p).Label.GetAccountingLabelDescription(AccountingEnum.LabelType.AccountingPackageSetting)))
             {
                 if (wizard.ShowDialog() != DialogResult.OK) return;
                 var values = Agent.PreferenceService.FindPreferenceValue(new FindPreferenceValueRequest
                                                                          {PreferenceType = (int) ArgsType.Accounting}).PreferenceValues;
-                values.Single(p => p.PreferenceDescription == "AccountingPackage").Value = ((Plugin) wizard.Package).Name;
-                values.Single(p => p.PreferenceDescription == "AccountingValues").Value = wizard.Values;
+                var setting = (IAccountingSettingControl) wizard.Setting;
+                values.Single(p => p.PreferenceDescription == "AccountingPackage").Value = wizard.Package.Name;
+                values.Single(p => p.PreferenceDescription == "AccountingValues").Value = setting == null ? null : setting.GetValues();
                 UpdatePreferenceValueResponse response =
                     Agent.PreferenceService.UpdatePreferenceValue(new UpdatePreferenceValueRequest {PreferenceValues = values});
                 if (!response.Success) MessageBox.Show(response.Message);
             }
             _control.AccountingContainer.Controls.Clear();
             LoadPreference();
+        }
+
+        private static object CreateSetting(Plugin package)
+        {
+            var label = ((IPluginAccounting) package).Label;
+            var setting = label == null ? null : label.CreateLabel(AccountingEnum.LabelType.AccountingPackageSetting);
+            if (setting != null) setting.Setup();
+            return setting;
         }
     }
 }

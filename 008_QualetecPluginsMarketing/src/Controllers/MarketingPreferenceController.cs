@@ -5,12 +5,15 @@ using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.DorlaBex.Service.Common.Response;
 using Qualetec.Plugins.Marketing.Contracts;
 using Qualetec.Plugins.Marketing.Preference;
+using Qualetec.Windows.Plugins;
+using Qualetec.Windows.Plugins.Dialogs;
 
 namespace Qualetec.Plugins.Marketing.Controllers
 {
     /// <summary>
     /// Fills the marketing preference page: the chosen package's name, and the package's own
-    /// setting control (from its label) loaded with the stored values.
+    /// setting control (from its label) loaded with the stored values;
+    /// its Setup Wizard chooses the package and its settings and stores them.
     /// </summary>
     public class MarketingPreferenceController
     {
@@ -19,6 +22,7 @@ namespace Qualetec.Plugins.Marketing.Controllers
         public MarketingPreferenceController(IMarketingPreferenceControl control)
         {
             _control = control;
+            _control.SetupWizard += OnSetupWizard;
             LoadPreference();
         }
 
@@ -47,6 +51,33 @@ namespace Qualetec.Plugins.Marketing.Controllers
                 control.Dock = DockStyle.Fill;
                 _control.AccountingContainer.Controls.Add(control);
             }
+        }
+
+        private void OnSetupWizard(object sender, System.EventArgs e)
+        {
+            using (var wizard = new frmPackageWizard("marketing", MarketingPluginLoader.GetProviders().Where(p => p is IPluginMarketing).ToArray(), CreateSetting,
+                p => ((IPluginMarketing) p).Label.GetAccountingLabelDescription(MarketingEnum.LabelType.MarketingPackageSetting)))
+            {
+                if (wizard.ShowDialog() != DialogResult.OK) return;
+                var values = Agent.PreferenceService.FindPreferenceValue(new FindPreferenceValueRequest
+                                                                         {PreferenceType = (int) ArgsType.Marketing}).PreferenceValues;
+                var setting = (IMarketingSettingControl) wizard.Setting;
+                values.Single(p => p.PreferenceDescription == "MarketingPackage").Value = wizard.Package.Name;
+                values.Single(p => p.PreferenceDescription == "MarketingValues").Value = setting == null ? null : setting.GetValues();
+                UpdatePreferenceValueResponse response =
+                    Agent.PreferenceService.UpdatePreferenceValue(new UpdatePreferenceValueRequest {PreferenceValues = values});
+                if (!response.Success) MessageBox.Show(response.Message);
+            }
+            _control.AccountingContainer.Controls.Clear();
+            LoadPreference();
+        }
+
+        private static object CreateSetting(Plugin package)
+        {
+            var label = ((IPluginMarketing) package).Label;
+            var setting = label == null ? null : label.CreateLabel(MarketingEnum.LabelType.MarketingPackageSetting);
+            if (setting != null) setting.Setup();
+            return setting;
         }
     }
 }

@@ -67,6 +67,32 @@ namespace Qualetec.Plugins.Marketing.LocalList
             return Load().Select(l => new SubscriberList {Id = l.Id, Name = l.Name}).ToList();
         }
 
+        public override MarketingLabel Label
+        {
+            get { return new ListLabel(); }
+        }
+
+        // The package's one setting: its list file's path, entered in a text box.
+        private class ListLabel : MarketingLabel
+        {
+            public override string GetAccountingLabelDescription(MarketingEnum.LabelType label)
+            {
+                return "List file (JSON), kept by the package:";
+            }
+
+            public override Contracts.IMarketingSettingControl CreateLabel(MarketingEnum.LabelType label)
+            {
+                return new ListFileBox();
+            }
+        }
+
+        private class ListFileBox : TextBox, Contracts.IMarketingSettingControl
+        {
+            public void Setup() { Name = "txtListFile"; }
+            public void SetValues(string value) { Text = value; }
+            public string GetValues() { return Text; }
+        }
+
         public override void SetDefaultValue(string preferenceValue)
         {
             _path = preferenceValue;

@@ -35,24 +35,24 @@ namespace Qualetec.Tests.Client
             return file;
         }
 
-        // Chooses the local ledger on the file given as the user does: Tools > Preferences, Accounting page, Setup Wizard.
-        static void ChooseInWizard(string file)
+        // Chooses a package on the file given as the user does: Tools > Preferences, the group's page, Setup Wizard.
+        internal static void ChooseInWizard<TPage>(string package, string fileBox, string file) where TPage : Control
         {
             var prefs = SupplierPluginTests.Open<PreferenceForm>(() => TestClient.Click(TestClient.RibbonButton("Preferences")));
-            var page = SupplierPluginTests.Find<AccountingPreferenceControl>(prefs);
+            var page = SupplierPluginTests.Find<TPage>(prefs);
             ((TabControl)page.Parent.Parent).SelectedTab = (TabPage)page.Parent;
             using (new Dialogs(d =>
             {
                 Action next = () => ((Button)d.Controls.Find("btnNext", true).Single()).PerformClick();
                 next();
-                ((ListBox)d.Controls.Find("lstPackage", true).Single()).SelectedItem = "LocalLedger";
+                ((ListBox)d.Controls.Find("lstPackage", true).Single()).SelectedItem = package;
                 next();
-                d.Controls.Find("txtLedgerFile", true).Single().Text = file;
+                d.Controls.Find(fileBox, true).Single().Text = file;
                 next();
                 next();
             }))
                 ((Button)page.Controls.Find("btnSetupWizard", true).Single()).PerformClick();
-            Assert.Equal(file, page.Controls.Find("txtLedgerFile", true).Single().Text);
+            Assert.Equal(file, page.Controls.Find(fileBox, true).Single().Text);
             prefs.Close();
         }
 
@@ -133,7 +133,7 @@ namespace Qualetec.Tests.Client
         {
             UseLedger(package: "");
             var ledger = Path.GetTempFileName();
-            ChooseInWizard(ledger);
+            ChooseInWizard<AccountingPreferenceControl>("LocalLedger", "txtLedgerFile", ledger);
             var invoices = new[] { AddCustomer("A" + Code()), AddCustomer("B" + Code()) }.Select(customer =>
             {
                 var invoice = Invoice.CreateNew(TordeMex.InvoiceType.TaxInvoice);

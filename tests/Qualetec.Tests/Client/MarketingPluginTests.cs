@@ -8,6 +8,7 @@ using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Plugins.Marketing;
 using Qualetec.Plugins.Marketing.Forms;
+using Qualetec.Plugins.Marketing.Preference.Controls;
 using Qualetec.Tests.Support;
 using Qualetec.Windows;
 using Xunit;
@@ -20,19 +21,15 @@ namespace Qualetec.Tests.Client
     {
         static readonly string ListFile = Path.GetTempFileName();
 
-        // Behind the licence: the group is set up as the loader does once validation passes, and LocalList is the chosen package.
+        // Behind the licence: the group is set up as the loader does once validation passes, and LocalList is chosen on its preference page.
         static frmSync OpenSync()
         {
             TestClient.Show();
             if (!ApplicationManager.Plugins.ContainsKey("Marketing"))
             {
                 File.WriteAllText(ListFile, "[{Id:'L1',Name:'Newsletter',Subscribers:[{Email:'new.subscriber@example.com',Name:'New Subscriber'}]}]");
-                MessageTests.SetPreferences(TordeMex.PreferenceType.Marketing, new { MarketingPackage = "LocalList", MarketingValues = ListFile });
-                var group = new MarketingPluginLoader();
-                group.PluginInitialize();
-                ApplicationManager.Plugins.PluginGroups.Add(group);
-                ApplicationManager.Providers["frmMain"].ProviderInitialise(group);
-                ApplicationManager.Plugins.Add(group.Name, group);
+                TestClient.AddMarketing();
+                AccountingPluginTests.ChooseInWizard<MarketingPreferenceControl>("LocalList", "txtListFile", ListFile);
             }
             return SupplierPluginTests.Open<frmSync>(() => TestClient.Click(TestClient.RibbonButton("Sync")));
         }

@@ -67,6 +67,16 @@ namespace Qualetec.Tests.Support
             return MainWindow;
         }
 
+        /// <summary>Behind the licence: the Marketing group set up as its loader does once validation passes.</summary>
+        public static void AddMarketing()
+        {
+            var group = new Qualetec.Plugins.Marketing.MarketingPluginLoader();
+            group.PluginInitialize();
+            Windows.ApplicationManager.Plugins.PluginGroups.Add(group);
+            Windows.ApplicationManager.Providers["frmMain"].ProviderInitialise(group);
+            Windows.ApplicationManager.Plugins.Add(group.Name, group);
+        }
+
         public static RibbonButton RibbonButton(string text)
         {
             return Show().RibbonBar.Tabs.SelectMany(t => t.Panels).SelectMany(p => p.Items).OfType<RibbonButton>().First(b => b.Text == text);
