@@ -77,6 +77,24 @@ namespace Qualetec.Tests.Client
             return supplier;
         }
 
+        internal static PurchaseOrder NewOrder(Guid supplierId, string number, TordeMex.PurchaseOrderStatus status)
+        {
+            var order = PurchaseOrder.CreateNew();
+            order.SupplierId = supplierId; order.OrderNumber = number; order.OrderDate = order.PromisedDate = DateTime.Today; order.StatusId = (int)status;
+            Assert.True(Agent.AccountPayableService.AddPurchaseOrder(new AddPurchaseOrderRequest { PurchaseOrder = order }).Success);
+            return order;
+        }
+
+        // Answers the receive screen, opened modally: every line received in full, then Save; other dialogs with OK.
+        static void ReceiveInFull(Form f)
+        {
+            var receive = f as Qualetec.Windows.Presentation.PurchaseOrder.Forms.ReceiveItemForm;
+            if (receive == null) { Dialogs.Close(f, DialogResult.OK); return; }
+            foreach (DataGridViewRow row in ((Qualetec.Windows.Controls.Grid.QualetecGrid)receive.ReceiveItem.LineItemsControl).GridResult.Rows)
+                row.Cells["QtyReceived"].Value = ((LineItem)row.DataBoundItem).Quantity;
+            receive.CommitButton.PerformClick();
+        }
+
         [Fact]
         public void Supplier_AddedThroughItsScreen_IsHeldByTheServer_AndFound()
         {
@@ -163,9 +181,7 @@ namespace Qualetec.Tests.Client
         {
             TestClient.Show();
             var supplier = NewSupplier("Hose Mart");
-            var order = PurchaseOrder.CreateNew();
-            order.SupplierId = supplier.Id; order.OrderNumber = "PO-3001"; order.OrderDate = order.PromisedDate = DateTime.Today; order.StatusId = (int)TordeMex.PurchaseOrderStatus.Received;
-            Assert.True(Agent.AccountPayableService.AddPurchaseOrder(new AddPurchaseOrderRequest { PurchaseOrder = order }).Success);
+            var order = NewOrder(supplier.Id, "PO-3001", TordeMex.PurchaseOrderStatus.Received);
             AddLines(order.Id, TordeMex.LineItemType.PurchaseOrder, null);
             Func<SupplierInvoiceSummary[]> bills = () => Agent.AccountPayableService.FindSupplierInvoiceSummary(new FindSupplierInvoiceSummaryRequest { SupplierId = supplier.Id }).SupplierInvoices;
             using (new Dialogs(f => Dialogs.Close(f, DialogResult.Yes)))
@@ -197,13 +213,7 @@ namespace Qualetec.Tests.Client
         {
             TestClient.Show();
             var supplier = NewSupplier("Lamp Land");
-            var orders = new[] { TordeMex.PurchaseOrderStatus.Received, TordeMex.PurchaseOrderStatus.Billed }.Select(status =>
-            {
-                var order = PurchaseOrder.CreateNew();
-                order.SupplierId = supplier.Id; order.OrderNumber = "PO-500" + (int)status; order.OrderDate = order.PromisedDate = DateTime.Today; order.StatusId = (int)status;
-                Assert.True(Agent.AccountPayableService.AddPurchaseOrder(new AddPurchaseOrderRequest { PurchaseOrder = order }).Success);
-                return order;
-            }).ToArray();
+            var orders = new[] { TordeMex.PurchaseOrderStatus.Received, TordeMex.PurchaseOrderStatus.Billed }.Select(status => NewOrder(supplier.Id, "PO-500" + (int)status, status)).ToArray();
             Qualetec.Windows.Presentation.PurchaseOrder.Controls.OrderGrid grid;
             var form = OpenOrderList("PO-500", 2, out grid);
             grid.CurrentRow = orders[1].Id;
@@ -258,21 +268,12 @@ namespace Qualetec.Tests.Client
         public void PurchaseOrderList_OffersBill_OnceItsOrderIsReceivedFromTheList()
         {
             TestClient.Show();
-            var order = PurchaseOrder.CreateNew();
-            order.SupplierId = NewSupplier("Horn Hall").Id; order.OrderNumber = "PO-6001"; order.OrderDate = order.PromisedDate = DateTime.Today; order.StatusId = (int)TordeMex.PurchaseOrderStatus.Open;
-            Assert.True(Agent.AccountPayableService.AddPurchaseOrder(new AddPurchaseOrderRequest { PurchaseOrder = order }).Success);
+            var order = NewOrder(NewSupplier("Horn Hall").Id, "PO-6001", TordeMex.PurchaseOrderStatus.Open);
             AddLines(order.Id, TordeMex.LineItemType.PurchaseOrder, null);
             Qualetec.Windows.Presentation.PurchaseOrder.Controls.OrderGrid grid;
             var form = OpenOrderList("PO-6001", 1, out grid);
-            // The list's Receive items opens the receive screen modally: every line received in full, then Save.
-            using (new Dialogs(f =>
-            {
-                var receive = f as Qualetec.Windows.Presentation.PurchaseOrder.Forms.ReceiveItemForm;
-                if (receive == null) { Dialogs.Close(f, DialogResult.OK); return; }
-                foreach (DataGridViewRow row in ((Qualetec.Windows.Controls.Grid.QualetecGrid)receive.ReceiveItem.LineItemsControl).GridResult.Rows)
-                    row.Cells["QtyReceived"].Value = ((LineItem)row.DataBoundItem).Quantity;
-                receive.CommitButton.PerformClick();
-            }))
+            // The list's Receive items opens the receive screen modally.
+            using (new Dialogs(ReceiveInFull))
                 Dialogs.Button(form, "&Receive items").PerformClick();
             Dialogs.WaitFor(() => Dialogs.Button(form, "&Bill").Enabled, 60);
             Assert.False(Dialogs.Button(form, "&Receive items").Enabled);
@@ -311,9 +312,7 @@ namespace Qualetec.Tests.Client
             var supplier = NewSupplier("Spark Hub");
             var item = new ProductInventoryItem { Id = Guid.NewGuid(), ProductType = (int)TordeMex.ProductType.Inventory, ProductCode = "<<Generated>>", ProductDescription = "Plug " + supplier.Id.ToString("N"), UnitCost = 8m };
             Assert.True(Agent.ProductService.AddProductInventoryItem(new AddProductInventoryItemRequest { Products = new[] { item } }).Success);
-            var order = PurchaseOrder.CreateNew();
-            order.SupplierId = supplier.Id; order.OrderNumber = "PO-4001"; order.OrderDate = order.PromisedDate = DateTime.Today; order.StatusId = (int)TordeMex.PurchaseOrderStatus.Open;
-            Assert.True(Agent.AccountPayableService.AddPurchaseOrder(new AddPurchaseOrderRequest { PurchaseOrder = order }).Success);
+            var order = NewOrder(supplier.Id, "PO-4001", TordeMex.PurchaseOrderStatus.Open);
             var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<IPurchaseOrderManager>().Execute(new EditCommand(new PurchaseOrderCommandInfo { UniqueId = order.Id })));
             // The line grid's Add opens the line screen: the product is picked, 10 typed as its quantity, then Save.
             using (new Dialogs(f =>
@@ -341,19 +340,10 @@ namespace Qualetec.Tests.Client
             var supplier = NewSupplier("Filter Co");
             var item = new ProductInventoryItem { Id = Guid.NewGuid(), ProductType = (int)TordeMex.ProductType.Inventory, ProductCode = "<<Generated>>", ProductDescription = "Air filter" };
             Assert.True(Agent.ProductService.AddProductInventoryItem(new AddProductInventoryItemRequest { Products = new[] { item } }).Success);
-            var order = PurchaseOrder.CreateNew();
-            order.SupplierId = supplier.Id; order.OrderNumber = "PO-2001"; order.OrderDate = DateTime.Today; order.StatusId = (int)TordeMex.PurchaseOrderStatus.Open;
-            Assert.True(Agent.AccountPayableService.AddPurchaseOrder(new AddPurchaseOrderRequest { PurchaseOrder = order }).Success);
+            var order = NewOrder(supplier.Id, "PO-2001", TordeMex.PurchaseOrderStatus.Open);
             var lines = AddLines(order.Id, TordeMex.LineItemType.PurchaseOrder, item.Id);
-            // The order's Receive opens the receive screen modally: each line gets its quantity received, then Save.
-            using (new Dialogs(f =>
-            {
-                var receive = f as Qualetec.Windows.Presentation.PurchaseOrder.Forms.ReceiveItemForm;
-                if (receive == null) { Dialogs.Close(f, DialogResult.OK); return; }
-                foreach (DataGridViewRow row in ((Qualetec.Windows.Controls.Grid.QualetecGrid)receive.ReceiveItem.LineItemsControl).GridResult.Rows)
-                    row.Cells["QtyReceived"].Value = ((LineItem)row.DataBoundItem).Quantity;
-                receive.CommitButton.PerformClick();
-            }))
+            // The order's Receive opens the receive screen modally.
+            using (new Dialogs(ReceiveInFull))
                 ApplicationManager.Manager<IReceiveItemManager>().Execute(new EditCommand(new ReceiveItemCommandInfo { UniqueId = order.Id }, FormModal.True, SavingType.CustomEvent));
 
             Assert.Equal((int)TordeMex.PurchaseOrderStatus.Received, Agent.AccountPayableService.FindPurchaseOrder(new FindPurchaseOrderRequest { PurchaseOrderId = order.Id }).PurchaseOrders.Single().StatusId);

@@ -108,6 +108,18 @@ namespace Qualetec.Tests.Client
             list.Close();
         }
 
+        // On the add-line-item screen's Price Books page, the supplier's price-book row picked.
+        static void PickPriceBookRow(Form form, Guid supplierId)
+        {
+            var page = (TabPage)form.Controls.Find("tpPriceBooks", true).Single();
+            ((TabControl)page.Parent).SelectedTab = page;
+            var grid = ((LineItemPriceBookControl)page.Controls[0]).PriceBookGrid as ProductPriceBookGrid;
+            Func<DataGridViewRow> row = () => grid.GridResult.Rows.Cast<DataGridViewRow>().SingleOrDefault(r => ((ProductPriceBookSummary)r.DataBoundItem).SupplierId == supplierId);
+            Dialogs.WaitFor(() => row() != null);
+            grid.GridResult.ClearSelection();
+            row().Selected = true;
+        }
+
         [Fact]
         public void AddLineItem_PickingAPriceBookRow_FillsTheLineFromIt()
         {
@@ -116,13 +128,7 @@ namespace Qualetec.Tests.Client
             // The add-line-item screen opens modally; its Price Books page lists the price book, and picking a row fills the line.
             using (new Dialogs(form =>
             {
-                var page = (TabPage)form.Controls.Find("tpPriceBooks", true).Single();
-                ((TabControl)page.Parent).SelectedTab = page;
-                var grid = ((LineItemPriceBookControl)page.Controls[0]).PriceBookGrid as ProductPriceBookGrid;
-                Func<DataGridViewRow> f1 = () => grid.GridResult.Rows.Cast<DataGridViewRow>().SingleOrDefault(r => ((ProductPriceBookSummary)r.DataBoundItem).SupplierId == supplierId);
-                Dialogs.WaitFor(() => f1() != null);
-                grid.GridResult.ClearSelection();
-                f1().Selected = true;
+                PickPriceBookRow(form, supplierId);
                 var line = ((Windows.View.LineItem.IAddLineItemView)form).LineItemControl;
                 filled = new object[] { line.ProductCode, line.ProductDescription, line.DefaultSupplierId, line.UnitSell, line.UnitCost };
                 form.Close();
@@ -136,19 +142,11 @@ namespace Qualetec.Tests.Client
         public void AddLineItem_PriceBookRowPickedWithAQuantity_IsTheLineSaved()
         {
             var supplierId = Import("G1,Glow plug,each,$20,15").Item1;
-            var order = PurchaseOrder.CreateNew();
-            order.SupplierId = supplierId; order.OrderNumber = "PO-G1"; order.OrderDate = order.PromisedDate = DateTime.Today; order.StatusId = (int)TordeMex.PurchaseOrderStatus.Open;
-            Assert.True(Agent.AccountPayableService.AddPurchaseOrder(new AddPurchaseOrderRequest { PurchaseOrder = order }).Success);
+            var order = PurchasingTests.NewOrder(supplierId, "PO-G1", TordeMex.PurchaseOrderStatus.Open);
             // On the Price Books page the row is picked and 2 typed as its quantity, then Save.
             using (new Dialogs(form =>
             {
-                var page = (TabPage)form.Controls.Find("tpPriceBooks", true).Single();
-                ((TabControl)page.Parent).SelectedTab = page;
-                var grid = ((LineItemPriceBookControl)page.Controls[0]).PriceBookGrid as ProductPriceBookGrid;
-                Func<DataGridViewRow> g1 = () => grid.GridResult.Rows.Cast<DataGridViewRow>().SingleOrDefault(r => ((ProductPriceBookSummary)r.DataBoundItem).SupplierId == supplierId);
-                Dialogs.WaitFor(() => g1() != null);
-                grid.GridResult.ClearSelection();
-                g1().Selected = true;
+                PickPriceBookRow(form, supplierId);
                 ((Windows.View.LineItem.IAddLineItemView)form).LineItemControl.Quantity = 2;
                 ((Windows.Forms.QualetecFormMode)form).Save();
                 form.Close();
