@@ -39,6 +39,7 @@ namespace Qualetec.Windows.Presentation.Common
             {
                 combo.DisplayCaption = false;   // the row's label names it
                 combo.Height = 23;
+                combo.SelectedIndexChanged += (s, e) => OnChanged();
             }
             _table.Controls.Add(control);
             control.TextChanged += (s, e) => OnChanged();

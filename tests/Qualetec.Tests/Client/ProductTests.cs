@@ -165,6 +165,24 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void BinLocation_PickedAloneOnTheProductForm_EnablesSave_AndIsSaved()
+        {
+            Start();
+            var location = new Location { Id = Guid.NewGuid(), LocationName = "Top shelf" };
+            Assert.True(Agent.ProductService.AddLocation(new AddLocationRequest { Locations = new[] { location } }).Success);
+            var item = new ProductInventoryItem { Id = Guid.NewGuid(), ProductType = (int)TordeMex.ProductType.Inventory, ProductCode = "<<Generated>>", ProductDescription = "Oil filter" };
+            Assert.True(Agent.ProductService.AddProductInventoryItem(new AddProductInventoryItemRequest { Products = new[] { item } }).Success);
+            var product = Open<ProductForm>(() => ApplicationManager.Manager<IProductManager>().Execute(new EditCommand(new ProductCommandInfo { UniqueId = item.Id, ProductType = TordeMex.ProductType.Inventory })));
+            Dialogs.WaitFor(() => product.ProductControl.ProductDescription == "Oil filter");
+            Assert.False(product.CommitButton.Enabled);
+
+            Find<LocationsCombo>(product).LocationId = location.Id;
+            Assert.True(product.CommitButton.Enabled);
+            product.Save();
+            Assert.Equal(location.Id, Agent.ProductService.FindProductInventory(new FindProductInventoryRequest { ProductId = item.Id }).Products.Single().BinLocation);
+        }
+
+        [Fact]
         public void AddCategory_IsSaved_AndTheSameNameAgainIsRefused()
         {
             Start();
