@@ -10,7 +10,8 @@ namespace Qualetec.Windows.Common.Commands
     /// Opens the manager's form for a new record. After a save the saving type decides what
     /// follows: SaveAndNew raises SaveAndNew for the presenter to start another record,
     /// SaveAndClose closes the form, and SaveAndRemainOpen reopens the saved record for editing, as does a save the
-    /// presenter makes itself (before a first line) under SaveAndClose, since only the user's own Save closes.
+    /// presenter makes itself (before a first line) under SaveAndClose; the edit form keeps that saving type, and
+    /// only the user's own Save closes it.
     /// </summary>
     public class AddCommand : ModeCommand
     {
@@ -70,9 +71,7 @@ namespace Qualetec.Windows.Common.Commands
         protected override void OnExecuted(Guid id, SavingType? commandAfterExecuted)
         {
             SavingType savingType = FormBuilder.FormInformation.SavingType;
-            var form = FormBuilder.Form as QualetecFormMode;
-            bool userSave = form == null || form.IsCommitting;
-            if (commandAfterExecuted == SavingType.SaveAndClose || (savingType == SavingType.SaveAndClose && userSave)
+            if (commandAfterExecuted == SavingType.SaveAndClose || (savingType == SavingType.SaveAndClose && IsUserSave)
                 || id == Guid.Empty || (savingType == SavingType.SaveAndNew && SaveAndNew != null))
             {
                 base.OnExecuted(id, commandAfterExecuted);
@@ -87,7 +86,8 @@ namespace Qualetec.Windows.Common.Commands
             commandInfo.UniqueId = id;
             var manager = Manager;
             FormModal formModal = FormModal;
-            FormBuilder.FormClosed += (s, e) => manager.Execute(new EditCommand(commandInfo, formModal, SavingType.SaveAndRemainOpen));
+            var edit = new EditCommand(commandInfo, formModal, savingType) { OnlyUserSaveCloses = true };
+            FormBuilder.FormClosed += (s, e) => manager.Execute(edit);
             FormBuilder.Form.Close();
         }
     }

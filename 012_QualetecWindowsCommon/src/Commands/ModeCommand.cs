@@ -31,6 +31,23 @@ namespace Qualetec.Windows.Common.Commands
         public SavingType SavingType { get; protected set; }
 
         /// <summary>
+        /// Set on the edit form that replaces an add form: only the user's own Save closes it under SaveAndClose.
+        /// </summary>
+        internal bool OnlyUserSaveCloses { get; set; }
+
+        /// <summary>
+        /// True unless the save is one the presenter makes itself (before a first line), not the user's own.
+        /// </summary>
+        protected bool IsUserSave
+        {
+            get
+            {
+                var form = FormBuilder.Form as Qualetec.Windows.Forms.QualetecFormMode;
+                return form == null || form.IsCommitting;
+            }
+        }
+
+        /// <summary>
         /// The form's entry in the holder: the record's id, or the holder's own key for a screen
         /// that shows no single record.
         /// </summary>
@@ -111,7 +128,8 @@ namespace Qualetec.Windows.Common.Commands
             var view = FormBuilder.Form as IModeView;
             if (view != null)
                 view.AllowCommit = false;
-            if (commandAfterExecuted == SavingType.SaveAndClose || FormBuilder.FormInformation.SavingType == SavingType.SaveAndClose)
+            if (commandAfterExecuted == SavingType.SaveAndClose
+                || (FormBuilder.FormInformation.SavingType == SavingType.SaveAndClose && (!OnlyUserSaveCloses || IsUserSave)))
             {
                 FormBuilder.Form.Close();
             }

@@ -124,7 +124,7 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
-        public void Invoice_StartedFromACustomer_TakesTwoLinesWithoutClosing()
+        public void Invoice_StartedFromACustomer_TakesTwoLinesWithoutClosing_AndClosesOnSave()
         {
             var customer = AddCustomer();
             var product = new ProductInventoryItem { Id = Guid.NewGuid(), ProductType = (int)TordeMex.ProductType.Inventory, ProductCode = "<<Generated>>", ProductDescription = "Filter " + customer.CustomerCode, UnitSell = 40m };
@@ -153,7 +153,8 @@ namespace Qualetec.Tests.Client
             Assert.Equal(FormMode.Edit, open.FormMode);
             Assert.Equal(80m, Invoices(customer.Id).Single().Subtotal);
             Settle(open);
-            open.Close();
+            open.Save();
+            Dialogs.WaitFor(() => open.IsDisposed);
         }
 
         [Fact]
