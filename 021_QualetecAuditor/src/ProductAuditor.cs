@@ -95,7 +95,7 @@ namespace Qualetec.Auditor
                 case TordeMex.ProductType.Inventory:
                     productType = "inventory product";
                     break;
-                case TordeMex.ProductType.NoneInventory:
+                case TordeMex.ProductType.NonInventory:
                     productType = "non inventory product";
                     break;
             }

@@ -145,7 +145,7 @@ namespace Qualetec.Auditor
                 case TordeMex.PaymentMethod.Cheque:
                     paymentMethodName = "cheque";
                     break;
-                case TordeMex.PaymentMethod.Credit:
+                case TordeMex.PaymentMethod.CreditCard:
                     paymentMethodName = "credit card";
                     break;
                 case TordeMex.PaymentMethod.Eftpos:

@@ -35,7 +35,7 @@ namespace Qualetec.Auditor
 
             // add
             Audit(session, desc, TordeMex.AuditableType.Customer, wo.CustomerId, TordeMex.AuditableType.WorkOrder, wo.Id);
-            Audit(session, desc, TordeMex.AuditableType.Job, wo.Id);
+            Audit(session, desc, TordeMex.AuditableType.WorkOrder, wo.Id);
         }
 
         void AuditModifiedWO(IWorkOrder wo, List<IModifiedMemberInfo> modifiedMembers, IApplicationSession session)

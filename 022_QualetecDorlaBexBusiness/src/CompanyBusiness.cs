@@ -532,19 +532,19 @@ namespace Qualetec.DorlaBex.Business
 
                     switch (provider)
                     {
-                        case TordeMex.SmsProvider.Clickatell:
+                        case TordeMex.SmsProvider.CLICKATELL:
                             sp = new Clickatell(pref);
                             break;
 
-                        case TordeMex.SmsProvider.VodafoneNZ:
+                        case TordeMex.SmsProvider.VODAFONENZ:
                             sp = new VodafoneNZ(pref);
                             break;
 
-                        case TordeMex.SmsProvider.Qualetec:
+                        case TordeMex.SmsProvider.QUALETEC:
                             sp = new QualetecNZ(pref);
                             break;
 
-                        case TordeMex.SmsProvider.BurstSMS:
+                        case TordeMex.SmsProvider.BURSTSMSNZ:
                             sp = new BurstSMS(pref);
                             break;
                     }
@@ -712,7 +712,7 @@ namespace Qualetec.DorlaBex.Business
                     translator = new Translators.InvoiceTemplateTranslator(request.TranslatorInfo);
                     break;
 
-                case TordeMex.TranslatorType.PurchaseOrder:
+                case TordeMex.TranslatorType.Order:
                     translator = new Translators.PurchaseOrderTemplateTranslator(request.TranslatorInfo);
                     break;
 
@@ -890,7 +890,7 @@ namespace Qualetec.DorlaBex.Business
         decimal GetInvoicedZeroRatedItems(Guid[] invIds)
         {
             var query = Repositories.LineItemRepository.Find()
-                .Where(x => invIds.Contains(x.ActionId) && x.TaxType == (int)TordeMex.TaxType.GST_Zero);
+                .Where(x => invIds.Contains(x.ActionId) && x.TaxType == (int)TordeMex.TaxType.None);
 
             var zero = query.Sum(x => ((x.UnitSell ?? 0) * (x.Quantity ?? 0)));
             var discount = zero * query.Sum(x => (x.Discount ?? 0)) / 100;

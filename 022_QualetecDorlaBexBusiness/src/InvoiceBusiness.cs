@@ -333,7 +333,7 @@ namespace Qualetec.DorlaBex.Business {
 
             IInvoiceBusiness invcoiceBusiness = ObjectFactory.Resolve<InvoiceBusiness>();
             ILineItemBusiness lineItemBusiness = ObjectFactory.Resolve<LineItemBusiness>();
-            var prefType = Repositories.PreferenceRepository.Find().FirstOrDefault(x => x.PreferenceType == ((int)(TordeMex.PreferenceType.Sales)));
+            var prefType = Repositories.PreferenceRepository.Find().FirstOrDefault(x => x.PreferenceType == ((int)(TordeMex.PreferenceType.Customer)));
             var preferenceValues = Repositories.PreferenceValueRepository.Find().Where(x => x.PreferenceId == prefType.Id);
             foreach(var invoiceRecord in request.InvoiceRecords) {
                 if( !request.HasLineItem || (invoiceRecord.LineItems != null && invoiceRecord.LineItems.Any())) {
@@ -342,13 +342,13 @@ namespace Qualetec.DorlaBex.Business {
                         if(invoiceRepo.Find().FirstOrDefault(x => x.InvoiceTo == existingCustomer.Id
                                 && x.InvoiceNumber.Equals(invoiceRecord.InvoiceNumber, StringComparison.InvariantCultureIgnoreCase)
                                 && x.IsVoid == false) == null) {
-                            var newInvoice = Invoice.CreateNew(TordeMex.InvoiceType.TaxInvoice);
+                            var newInvoice = Invoice.CreateNew(TordeMex.InvoiceType.Invoice);
                             newInvoice.ContactId = existingCustomer.PrimaryContactId;
                             newInvoice.CustomerId = existingCustomer.Id;
                             newInvoice.InvoiceDate = invoiceRecord.InvoiceDate;
                             newInvoice.InvoiceNumber = invoiceRecord.InvoiceNumber;
                             newInvoice.InvoiceTo = existingCustomer.Id;
-                            newInvoice.InvoiceType = (int) TordeMex.InvoiceType.TaxInvoice;
+                            newInvoice.InvoiceType = (int) TordeMex.InvoiceType.Invoice;
                             newInvoice.Subtotal = Math.Round(invoiceRecord.TotalExcGst, 2, MidpointRounding.AwayFromZero);
                             newInvoice.TaxTotal = Math.Round(invoiceRecord.GstAmount, 2, MidpointRounding.AwayFromZero);
                             newInvoice.DueDate = invoiceRecord.InvoiceDate;
@@ -362,7 +362,7 @@ namespace Qualetec.DorlaBex.Business {
                                 }
                             }
                             
-                            newInvoice.StatusId = (int) TordeMex.InvoiceStatus.New;
+                            newInvoice.StatusId = (int) TordeMex.InvoiceStatus.Open;
                             var addInvoiceResponse = invcoiceBusiness.AddInvoice(new AddInvoiceRequest {
                                 Invoice = newInvoice, 
                                 SessionId = request.SessionId
@@ -373,7 +373,7 @@ namespace Qualetec.DorlaBex.Business {
                                 if (!request.HasLineItem){
                                     var newLineItem = LineItem.CreateNew();
                                     newLineItem.ActionId = newInvoice.Id;
-                                    newLineItem.LineItemSubType = (int)TordeMex.LineItemSubType.OtherCharge;
+                                    newLineItem.LineItemSubType = (int)TordeMex.LineItemSubType.Custom;
                                     newLineItem.LineItemType = (int)TordeMex.LineItemType.Invoice;
                                     newLineItem.PriceTypeId = (int) TordeMex.PriceType.NormalRetail;
                                     newLineItem.ProductDescription = request.ItemDescriptionForLineItemLess;
@@ -390,7 +390,7 @@ namespace Qualetec.DorlaBex.Business {
                                     foreach(var invoiceItemLine in invoiceRecord.LineItems) {
                                         var newLineItem = LineItem.CreateNew();
                                         newLineItem.ActionId = newInvoice.Id;
-                                        newLineItem.LineItemSubType = (int)TordeMex.LineItemSubType.OtherCharge;
+                                        newLineItem.LineItemSubType = (int)TordeMex.LineItemSubType.Custom;
                                         newLineItem.LineItemType = (int)TordeMex.LineItemType.Invoice;
                                         newLineItem.PriceTypeId = (int)TordeMex.PriceType.NormalRetail;
                                         newLineItem.ProductDescription = request.ItemDescriptionForLineItemLess;
@@ -493,7 +493,7 @@ namespace Qualetec.DorlaBex.Business {
                                       .FirstOrDefault(i => i.Id.Equals(request.InvoiceId) && i.InvoiceType != (int) TordeMex.InvoiceType.CreditNote);
             if(invoice != null) {
                 var creditNote = CreateNewCreditNote(invoice);
-                creditNote.StatusId = (int) TordeMex.InvoiceStatus.New;
+                creditNote.StatusId = (int) TordeMex.InvoiceStatus.Open;
                 uow.RegisterNew(creditNote, invoiceRepository);
                 // copy line items and calculate the invoice
                 ILineItemBusiness lineItemBusiness = ObjectFactory.Resolve<LineItemBusiness>();
@@ -514,7 +514,7 @@ namespace Qualetec.DorlaBex.Business {
         }
 
         private IInvoice CreateNewCreditNote(IInvoice invoice) {
-            var source = Invoice.CreateNew(TordeMex.InvoiceType.TaxInvoice);
+            var source = Invoice.CreateNew(TordeMex.InvoiceType.Invoice);
             Helper.Convert(invoice, source);
             source.Id = Guid.NewGuid();
             source.InvoiceType = (int) TordeMex.InvoiceType.CreditNote;
@@ -775,7 +775,7 @@ namespace Qualetec.DorlaBex.Business {
             var lineItemRepo = Repositories.LineItemRepository;
             var invoiceTemplate = Repositories.InvoiceTemplate.Find().FirstOrDefault(t => t.Id.Equals(request.InvoiceTemplateId));
             if (invoiceTemplate != null) {
-                var source = Invoice.CreateNew(TordeMex.InvoiceType.TaxInvoice);
+                var source = Invoice.CreateNew(TordeMex.InvoiceType.Invoice);
                 var customer = Repositories.CustomerRepository.All().FirstOrDefault(c => c.Id.Equals(request.CustomerId));
                 source.InvoiceNumber = "<<Generated>>";
                 source.CustomerId = request.CustomerId;
@@ -786,7 +786,7 @@ namespace Qualetec.DorlaBex.Business {
                 source.PaymentTermId = customer.PaymentTermId.GetValueOrDefault();
                 source.DueDate = DateTime.Now;
                 source.InvoiceDate = DateTime.Now;
-                source.StatusId = (int)TordeMex.InvoiceStatus.New;
+                source.StatusId = (int)TordeMex.InvoiceStatus.Open;
                 source.EnsureFieldValid();
                 var newInvoice = CreateNewInvoice(source);
                 uow.RegisterNew(newInvoice, repo);
@@ -843,7 +843,7 @@ namespace Qualetec.DorlaBex.Business {
         #region DuplicateInvoice
 
         private Invoice DuplicateInvoice(IInvoice invoice) {
-            var duplInvoice = Invoice.CreateNew(TordeMex.InvoiceType.TaxInvoice);
+            var duplInvoice = Invoice.CreateNew(TordeMex.InvoiceType.Invoice);
             var duplInvoiceId = duplInvoice.Id;
             Helper.Convert(invoice, duplInvoice);
             duplInvoice.Id = duplInvoiceId;
@@ -851,7 +851,7 @@ namespace Qualetec.DorlaBex.Business {
             duplInvoice.ExportedDate = null;
             duplInvoice.PaidAmount = 0;
             duplInvoice.InvoiceNumber = "<<Generated>>";
-            duplInvoice.StatusId = (int) TordeMex.InvoiceStatus.New;
+            duplInvoice.StatusId = (int) TordeMex.InvoiceStatus.Open;
             duplInvoice.InvoiceDate = DateTime.Now;
             duplInvoice.DueDate = CalculateInvoiceDueDate(duplInvoice.InvoiceDate, duplInvoice.PaymentTermId);
             return duplInvoice;

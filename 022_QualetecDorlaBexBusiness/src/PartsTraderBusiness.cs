@@ -500,7 +500,7 @@ namespace Qualetec.DorlaBex.Business
                 var poLineItem = LineItem.CreateNew();
                 poLineItem.ActionId = purchaseOrder.Id;
                 poLineItem.CostingType = originalLineItem == null ? (Int32)CostingType.Average : originalLineItem.CostingType;
-                poLineItem.LineItemSubType = originalLineItem == null ? (Int32)LineItemSubType.Spare : originalLineItem.LineItemSubType;
+                poLineItem.LineItemSubType = originalLineItem == null ? (Int32)LineItemSubType.Custom : originalLineItem.LineItemSubType;
                 poLineItem.LineItemType = (Int32)LineItemType.PurchaseOrder;
                 poLineItem.PriceTypeId = (Int32)PriceType.Cost;
                 poLineItem.ProductCode = originalLineItem == null ? null : originalLineItem.ProductCode;
@@ -520,7 +520,7 @@ namespace Qualetec.DorlaBex.Business
                 var freightLineItem = LineItem.CreateNew();
                 freightLineItem.ActionId = purchaseOrder.Id;
                 freightLineItem.CostingType = (Int32)CostingType.Markup;
-                freightLineItem.LineItemSubType = (Int32)LineItemSubType.Spare;
+                freightLineItem.LineItemSubType = (Int32)LineItemSubType.Custom;
                 freightLineItem.LineItemType = (Int32)LineItemType.PurchaseOrder;
                 freightLineItem.PriceTypeId = (Int32)PriceType.Cost;
                 freightLineItem.ProductDescription = "Freight";
@@ -536,7 +536,7 @@ namespace Qualetec.DorlaBex.Business
                 var successFeeLineItem = LineItem.CreateNew();
                 successFeeLineItem.ActionId = purchaseOrder.Id;
                 successFeeLineItem.CostingType = (Int32)CostingType.Markup;
-                successFeeLineItem.LineItemSubType = (Int32)LineItemSubType.Spare;
+                successFeeLineItem.LineItemSubType = (Int32)LineItemSubType.Custom;
                 successFeeLineItem.LineItemType = (Int32)LineItemType.PurchaseOrder;
                 successFeeLineItem.PriceTypeId = (Int32)PriceType.Cost;
                 successFeeLineItem.ProductDescription = "Success Fee";

@@ -653,7 +653,7 @@ namespace Qualetec.DorlaBex.Business
                 IProductItem destination = GetProductToUpdate(source);
                 uow.RegisterChanged(destination, repo);
 
-                if (destination.ProductType != (int)TordeMex.ProductType.KitSet)
+                if (destination.ProductType != (int)TordeMex.ProductType.Kit)
                 {
                     otherProducts.Add(source);
                 }
@@ -685,7 +685,7 @@ namespace Qualetec.DorlaBex.Business
                 IProductInventoryItem productInv = GetInventoryToUpdate(source);
                 uow.RegisterChanged(productInv, repoInventory);
 
-                if (destination.ProductType != (int)TordeMex.ProductType.KitSet)
+                if (destination.ProductType != (int)TordeMex.ProductType.Kit)
                 {
                     otherProducts.Add(source);
                 }

@@ -122,8 +122,8 @@ namespace Qualetec.DorlaBex.Business
             {
                 throw new RecordNotFoundException("Purchase Order not found");
             }
-            var cannotDelete = ((int)TordeMex.PurchaseOrderStatus.Cancel |
-                                (int)TordeMex.PurchaseOrderStatus.Complete);
+            var cannotDelete = ((int)TordeMex.PurchaseOrderStatus.Voided |
+                                (int)TordeMex.PurchaseOrderStatus.Billed);
             var statusEnum = (TordeMex.PurchaseOrderStatus)purchaseOrder.StatusId;
             if(purchaseOrder.StatusId != 0
                 && (cannotDelete & (int) statusEnum) > 2)
@@ -277,7 +277,7 @@ namespace Qualetec.DorlaBex.Business
                 }, uow);
 
                 //change po status to invoiced
-                purchaseOrder.StatusId = (int)TordeMex.PurchaseOrderStatus.Invoiced;
+                purchaseOrder.StatusId = (int)TordeMex.PurchaseOrderStatus.Billed;
 
                 uow.RegisterChanged(purchaseOrder, Repositories.PurchaseOrderRepository);
             }
@@ -307,7 +307,7 @@ namespace Qualetec.DorlaBex.Business
             supplierInvoice.SupplierInvoiceDueDate = CalculateSupplierInvoiceDueDate(purchaseOrder.OrderDate, purchaseOrder.PaymentTermId);
             supplierInvoice.SupplierInvoiceNumber = "<<Generated>>";
             supplierInvoice.Memo = purchaseOrder.Memo;
-            supplierInvoice.StatusId = (int)TordeMex.SupplierInvoiceStatus.Draft;
+            supplierInvoice.StatusId = (int)TordeMex.SupplierInvoiceStatus.Open;
             supplierInvoice.Subtotal = purchaseOrder.Subtotal;
             supplierInvoice.TaxTotal = purchaseOrder.TaxTotal;
             supplierInvoice.WorkOrderId = purchaseOrder.WorkOrderId;

@@ -638,7 +638,7 @@ namespace Qualetec.DorlaBex.Business
             Helper.Convert(quote, destination);
             destination.Id = id;
             destination.QuoteNumber = "<<Generated>>";
-            destination.StatusId = (int)QuoteStatus.New;
+            destination.StatusId = (int)QuoteStatus.Open;
 
             return destination;
         }

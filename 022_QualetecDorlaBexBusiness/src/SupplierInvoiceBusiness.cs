@@ -331,7 +331,7 @@ namespace Qualetec.DorlaBex.Business
                     var purchaserOrderDTO = new PurchaseOrder();
                     purchaserOrder.Convert(purchaserOrderDTO);
 
-                    purchaserOrderDTO.StatusId = (int)PurchaseOrderStatus.Invoiced;
+                    purchaserOrderDTO.StatusId = (int)PurchaseOrderStatus.Billed;
 
                     IPurchaseOrderBusiness businessService = ObjectFactory.Resolve<PurchaseOrderBusiness>();
                     businessService.UpdatePurchaseOrder(new UpdatePurchaseOrderRequest { PurchaseOrder = purchaserOrderDTO }, uow);
@@ -374,7 +374,7 @@ namespace Qualetec.DorlaBex.Business
                 var totalPaid = invoiceToBeRetrievedToUpdateStatus.PaidAmount + supplierInvoicePayment.PaymentAmount;
 
                 invoiceToBeRetrievedToUpdateStatus.PaidAmount = totalPaid;
-                invoiceToBeRetrievedToUpdateStatus.StatusId = totalPaid < invoiceToBeRetrievedToUpdateStatus.Subtotal + invoiceToBeRetrievedToUpdateStatus.TaxTotal ? (int)SupplierInvoiceStatus.PartialPayment : (int)SupplierInvoiceStatus.PaidInFull;
+                invoiceToBeRetrievedToUpdateStatus.StatusId = totalPaid < invoiceToBeRetrievedToUpdateStatus.Subtotal + invoiceToBeRetrievedToUpdateStatus.TaxTotal ? (int)SupplierInvoiceStatus.PartiallyPaid : (int)SupplierInvoiceStatus.Paid;
 
                 uow.RegisterChanged(invoiceToBeRetrievedToUpdateStatus, supplierInvoiceRepository);
             }
@@ -396,7 +396,7 @@ namespace Qualetec.DorlaBex.Business
 
                 var invoiceToBeRetrievedToUpdateStatus = invoicesToBePayed.FirstOrDefault(inv => inv.Id == invoiceToBeRefund.Id);
                 invoiceToBeRetrievedToUpdateStatus.PaidAmount = supplierInvoicePayment.PaymentAmount;
-                invoiceToBeRetrievedToUpdateStatus.StatusId = supplierInvoicePayment.PaymentAmount < invoiceToBeRetrievedToUpdateStatus.Subtotal + invoiceToBeRetrievedToUpdateStatus.TaxTotal ? (int)InvoiceStatus.PartialPayment : (int)InvoiceStatus.PaidInFull;
+                invoiceToBeRetrievedToUpdateStatus.StatusId = supplierInvoicePayment.PaymentAmount < invoiceToBeRetrievedToUpdateStatus.Subtotal + invoiceToBeRetrievedToUpdateStatus.TaxTotal ? (int)InvoiceStatus.PartiallyPaid : (int)InvoiceStatus.Paid;
 
                 uow.RegisterChanged(invoiceToBeRetrievedToUpdateStatus, invoiceToBeRetrievedRepository);
             }

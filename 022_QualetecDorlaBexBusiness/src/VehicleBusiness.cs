@@ -632,7 +632,7 @@ namespace Qualetec.DorlaBex.Business
 
             }
 
-            var typeId = Repositories.CustomList.Find().Where(cl => cl.CustomListTypeId == (int)CustomListType.Fuel && cl.Description.Equals(sfuel,StringComparison.InvariantCultureIgnoreCase)).FirstOrDefault();
+            var typeId = Repositories.CustomList.Find().Where(cl => cl.CustomListTypeId == (int)CustomListType.FuelType && cl.Description.Equals(sfuel,StringComparison.InvariantCultureIgnoreCase)).FirstOrDefault();
             if(typeId!=null)
             {
                 return typeId.CustomListId;

@@ -435,7 +435,7 @@ namespace Qualetec.DorlaBex.Business
                 lineItems.ToList().ForEach(l =>{
                     l.Id = Guid.NewGuid();
                     l.ActionId = workOrder.Id;
-                    l.LineItemType = (int)TordeMex.LineItemType.CurrentAction;
+                    l.LineItemType = (int)TordeMex.LineItemType.WorkOrder;
                     l.TaxAmount = null;
                 });
 
@@ -654,7 +654,7 @@ namespace Qualetec.DorlaBex.Business
                 updateableWorkOrder.StatusId = (int)TordeMex.ItemStatus.Completed;
                 uow.RegisterChanged(updateableWorkOrder, Repositories.WorkOrderRepository);
 
-                invoice = Invoice.CreateNew(TordeMex.InvoiceType.TaxInvoice);
+                invoice = Invoice.CreateNew(TordeMex.InvoiceType.Invoice);
                 ConvertWorkOrderToInvoice(updateableWorkOrder, invoice);
 
                 LineItem[] updateableLineItems = CopyWorkOrderLineItemsToInvoice(updateableWorkOrder, invoice);
@@ -711,7 +711,7 @@ namespace Qualetec.DorlaBex.Business
 
                 invoiceLineItem.ActionId = invoice.Id;
                 invoiceLineItem.RelatedLineItemId = lineItem.Id;
-                invoiceLineItem.LineItemType = (int)TordeMex.LineItemType.PreviousAction;
+                invoiceLineItem.LineItemType = (int)TordeMex.LineItemType.Invoice;
                 invoiceLineItem.TaxAmount = null;
                 copyLineItems.Add(invoiceLineItem);
                 invoiceLineItem = null;

@@ -257,16 +257,16 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
                         case TordeMex.BalanceOverdue.Current:
                             custBalDueIds = QualetecSystem.Invoices.Where(i => (i.DueDate >= today) && (i.IsVoid == false)).Select(i => i.InvoiceTo);
                             break;
-                        case TordeMex.BalanceOverdue.Overdue30Days:
+                        case TordeMex.BalanceOverdue.OneToThirtyDays:
                             custBalDueIds = QualetecSystem.Invoices.Where(i => (i.DueDate >= today.AddDays(-30)) && (i.DueDate <= today) && (i.IsVoid == false)).Select(i => i.InvoiceTo);
                             break;
-                        case TordeMex.BalanceOverdue.Overdue60Days:
+                        case TordeMex.BalanceOverdue.ThirtyOneToSixtyDays:
                             custBalDueIds = QualetecSystem.Invoices.Where(i => (i.DueDate >= today.AddDays(-60)) && (i.DueDate <= today.AddDays(-30)) && (i.IsVoid == false)).Select(i => i.InvoiceTo);
                             break;
-                        case TordeMex.BalanceOverdue.Overdue90Days:
+                        case TordeMex.BalanceOverdue.SixtyOneToNinetyDays:
                             custBalDueIds = QualetecSystem.Invoices.Where(i => (i.DueDate >= today.AddDays(-89)) && (i.DueDate <= today.AddDays(-60)) && (i.IsVoid == false)).Select(i => i.InvoiceTo);
                             break;
-                        case TordeMex.BalanceOverdue.Overdue90DaysandOver:
+                        case TordeMex.BalanceOverdue.OverNinetyDays:
                             custBalDueIds = QualetecSystem.Invoices.Where(i => (i.DueDate <= today.AddDays(-89))).Select(i => i.InvoiceTo);
                             break;
                         default:

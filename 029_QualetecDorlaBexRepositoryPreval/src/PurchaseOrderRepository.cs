@@ -123,7 +123,7 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
             {
                 string status = "";
 
-                if (statusId == (int)TordeMex.PurchaseOrderStatus.InRepair)
+                if (statusId == (int)TordeMex.PurchaseOrderStatus.InProgress)
                     status = "In Progress";
                 else
                     status = Enum.GetName(typeof(TordeMex.PurchaseOrderStatus), statusId);
@@ -150,7 +150,7 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
 
                 if (request.StatusId != null)
                 {
-                    if (request.StatusId.Value == (int)TordeMex.PurchaseOrderStatus.Void)
+                    if (request.StatusId.Value == (int)TordeMex.PurchaseOrderStatus.Voided)
                         query = query.Where(x => x.IsVoid == true);
                     else
                     {

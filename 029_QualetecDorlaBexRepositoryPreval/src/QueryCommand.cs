@@ -90,13 +90,13 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
                         {
                             switch ((DatePeriod)request.DatePeriod)
                             {
-                                case DatePeriod.LessThan:
+                                case DatePeriod.Before:
                                     query.AddQuery(new TheCriteria<DateTime>(Operator.LessThan) { Field = dateType, Value = startDate });
                                     break;
-                                case DatePeriod.MoreThan:
+                                case DatePeriod.After:
                                     query.AddQuery(new TheCriteria<DateTime>(Operator.GreaterThan) { Field = dateType, Value = startDate });
                                     break;
-                                case DatePeriod.Equal:
+                                case DatePeriod.Day:
                                     query.AddQuery(TheCriteria<string>.BeginBrecket())
                                         .AddQuery(new TheCriteria<DateTime>(Operator.GreaterThanOrEqual) { Field = dateType, Value = startDate.Date })
                                         .AddQuery(TheCriteria<string>.AndAlso())
@@ -104,8 +104,8 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
                                         .AddQuery(TheCriteria<string>.EndBrecket());
                                     break;
                                 case DatePeriod.Today:
-                                case DatePeriod.ThisWeek:
-                                case DatePeriod.ThisMonth:
+                                case DatePeriod.Week:
+                                case DatePeriod.Month:
                                 case DatePeriod.ThisYear:
                                     query.AddQuery(TheCriteria<string>.BeginBrecket())
                                         .AddQuery(new TheCriteria<DateTime>(Operator.GreaterThanOrEqual) { Field = dateType, Value = startDate })

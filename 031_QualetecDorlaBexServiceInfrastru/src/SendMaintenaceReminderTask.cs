@@ -88,7 +88,7 @@ namespace Qualetec.DorlaBex.Service.Infrastructure
         {
             this.sendBySms = GetMaintenancePreference<bool>(SENDREMINDERBYSMS);
             this.sendByEmail = GetMaintenancePreference<bool>(SENDREMINDERBYEMAIL);
-            this.emailSettings = GetPreferenceValues(TordeMex.PreferenceType.SMTPSetup);
+            this.emailSettings = GetPreferenceValues(TordeMex.PreferenceType.Email);
 
             if (sendBySms)
             {
@@ -420,7 +420,7 @@ namespace Qualetec.DorlaBex.Service.Infrastructure
                                                {
                                                    TranslatorInfo = new TranslatorInfo 
                                                                         {
-                                                                            TranslatorType = (int)TordeMex.TranslatorType.VehicleDue,
+                                                                            TranslatorType = (int)TordeMex.TranslatorType.Vehicle,
                                                                             ObjectId = vehicleId 
                                                                         },
                                                    Template = template.Message.BytesToString()
@@ -436,7 +436,7 @@ namespace Qualetec.DorlaBex.Service.Infrastructure
                 TranslatorInfo = new TranslatorInfo
                 {
                     ObjectId = vehicle.Id,
-                    TranslatorType = (int)TordeMex.TranslatorType.VehicleDue
+                    TranslatorType = (int)TordeMex.TranslatorType.Vehicle
                 },
                 Template = body
             };
@@ -503,9 +503,9 @@ namespace Qualetec.DorlaBex.Service.Infrastructure
 
         private bool SmsOrEmailHasBeenSetup()
         {
-            var smsEnabled = GetPreferenceValue<bool>(SMSENABLED, TordeMex.PreferenceType.CarServicewarrant);
+            var smsEnabled = GetPreferenceValue<bool>(SMSENABLED, TordeMex.PreferenceType.SMS);
 
-            var smtpEnabled = GetPreferenceValue<bool>(EMAILENABLED, TordeMex.PreferenceType.SMTPSetup);
+            var smtpEnabled = GetPreferenceValue<bool>(EMAILENABLED, TordeMex.PreferenceType.Email);
 
             return smsEnabled || smtpEnabled;
         }
@@ -527,7 +527,7 @@ namespace Qualetec.DorlaBex.Service.Infrastructure
             var result = BusinessServices.PreferenceValueBusinessService.FindPreferenceValue(new FindPreferenceValueRequest
                                                                                                     {
                                                                                                         PreferenceDescription = preferenceName,
-                                                                                                        PreferenceType = (int)TordeMex.PreferenceType.Maintenance
+                                                                                                        PreferenceType = (int)TordeMex.PreferenceType.VehicleMaintenance
                                                                                                     });
 
             return (T)result.PreferenceValues.First().Value;

@@ -27,7 +27,6 @@ namespace TordeMex
         SupplierInvoice = 11,
 
         Quote = 12,
-        Client = Customer, Job = WorkOrder,
         User = 13,
         InsuranceCompany = 14
     }

@@ -12,8 +12,7 @@ namespace TordeMex
 
         SixtyOneToNinetyDays = 4,
 
-        OverNinetyDays = 5,
-        Overdue30Days = OneToThirtyDays, Overdue60Days = ThirtyOneToSixtyDays, Overdue90Days = SixtyOneToNinetyDays, Overdue90DaysandOver = OverNinetyDays
+        OverNinetyDays = 5
         
     }
 

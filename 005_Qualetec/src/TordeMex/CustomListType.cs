@@ -18,8 +18,7 @@ namespace TordeMex
 
         JobType = 8,
 
-        InvoiceCategory = 9,
-        Fuel = FuelType
+        InvoiceCategory = 9
 
     }
 

@@ -20,7 +20,6 @@ namespace TordeMex
         Range = 6,
 
         Week = 7,
-        MoreThan = After, LessThan = Before, Equal = Day, PaymentDate = After, ExitDate = Before, WeekDate = Forthnight, MonthDate = Range, ThisWeek = Week, ThisMonth = Month,
         Today = 8,
         ThisYear = 9
         

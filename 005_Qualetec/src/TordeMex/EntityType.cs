@@ -9,7 +9,6 @@ namespace TordeMex
         Customer = 2,
 
         Supplier = 3,
-        Blank = None, Store = Company, Client = Customer,
         InsuranceCompany = 4
     }
 

@@ -7,7 +7,6 @@ namespace TordeMex
         Invoice = 1,
 
         CreditNote = 2,
-        TaxInvoice = Invoice, CustomerInvoice = Invoice, Bill = Invoice, Order = Invoice, Credit = CreditNote, CustomerCreditNote = CreditNote,
         DirectCash = 3
     }
 }

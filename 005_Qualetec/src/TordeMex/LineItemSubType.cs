@@ -19,7 +19,6 @@ namespace TordeMex
         SubtotalFooter = 7,
         
         PriceBook = 8,
-        Text = TextHeader, TextHeading = TextHeader, Heading = TextHeader, HeaderText = TextHeader, Comment = TextHeader, OtherCharge = Custom, Spare = Custom,
         Error = 9
 
     }

@@ -18,9 +18,7 @@ namespace TordeMex
 
         WorkOrderTemplate = 7,
 
-        InvoiceTemplate = 8,
-        CurrentAction = WorkOrder, Production = WorkOrder, QuoteInvoice = WorkOrder, Purchase = PurchaseOrder, OutofProductList = PurchaseOrder, Sales = Invoice, PreviousAction = Invoice,
-        SupplierInvoiceTable = SupplierInvoice, WDONone = SupplierInvoice, CA = QuoteTemplate, ProductInvoice = InvoiceTemplate
+        InvoiceTemplate = 8
     }
 
 }

@@ -3,7 +3,7 @@ namespace TordeMex
     public enum LineItemTypeSub
     {
         Item = LineItemSubType.Custom,
-        Comment = LineItemSubType.Comment,
+        Comment = LineItemSubType.TextHeader,
         QuoteHeader = LineItemSubType.SubtotalHeader,
         QuoteFooter = LineItemSubType.SubtotalFooter,
         Error = LineItemSubType.Error

@@ -11,8 +11,7 @@ namespace TordeMex
 
         YearMonthStamp = 3,
 
-        YearDayOfYear = 4,
-        Year = YearStamp, YearMonth = YearMonthStamp, YearDate = YearDayOfYear
+        YearDayOfYear = 4
 
     }
 

@@ -14,8 +14,7 @@ namespace TordeMex
 
         DebitCard = 6,
 
-        BankTransfer = 7,
-        Credit = CreditCard
+        BankTransfer = 7
     }
 
 }

@@ -31,8 +31,7 @@ namespace TordeMex
 
         WorkOrder = 13,
 
-        Quote = 14,
-        Sales = Customer, SMTPSetup = Email, CarServicewarrant = SMS, Maintenance = VehicleMaintenance
+        Quote = 14
 
     }
 

@@ -14,7 +14,6 @@ namespace TordeMex
         KitChild = 4,
 
         Service = 5,
-        Stock = Inventory, NonStockItem = NonInventory, NoneInventory = NonInventory, KitSet = Kit, KITSET = Kit, ServiceItem = Service
     }
 
 }

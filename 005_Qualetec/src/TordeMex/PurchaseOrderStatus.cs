@@ -14,8 +14,7 @@ namespace TordeMex
 
         Billed = 5,
 
-        Voided = 6,
-        InRepair = InProgress, Invoiced = Billed, Complete = Billed, Closed = Billed, Void = Voided, Cancel = Voided
+        Voided = 6
     }
 
 }

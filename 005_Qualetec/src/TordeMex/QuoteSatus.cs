@@ -10,8 +10,7 @@ namespace TordeMex
 
         Accepted = 3,
 
-        Expired = 4,
-        New = Open
+        Expired = 4
     }
 
 }

@@ -10,8 +10,7 @@ namespace TordeMex
 
         QUALETEC = 3,
 
-        BURSTSMSNZ = 4,
-        Clickatell = CLICKATELL, VodafoneNZ = VODAFONENZ, Qualetec = QUALETEC, BurstSMS = BURSTSMSNZ
+        BURSTSMSNZ = 4
         
 
     }

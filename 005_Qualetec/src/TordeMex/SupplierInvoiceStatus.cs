@@ -10,9 +10,7 @@ namespace TordeMex
 
         Voided = 3,
 
-        PartiallyPaid = 4,
-        UnPaid = Open, Void = Voided, PaidInFull = Paid, PartialPayment = PartiallyPaid,
-        Draft = Open
+        PartiallyPaid = 4
     }
 
 }

@@ -8,7 +8,6 @@ namespace TordeMex
 
         Taxable = 2,
 
-        Inclusive = 3,
-        GST_Zero = None
+        Inclusive = 3
     }
 }

@@ -18,8 +18,7 @@ namespace TordeMex
         
         SupplierInvoice = 7,
         
-        InvoiceStatement = 8,
-        WorkOrderCode = WorkOrder, VehicleDue = Vehicle, PurchaseOrder = Order
+        InvoiceStatement = 8
         
     }
 

@@ -18,7 +18,7 @@ namespace Qualetec.Windows.Common.CommandInfos
 
         public SupplierInvoiceCommandInfo()
         {
-            InvoiceType = TordeMex.InvoiceType.Order;
+            InvoiceType = TordeMex.InvoiceType.Invoice;
         } 
         #endregion
 

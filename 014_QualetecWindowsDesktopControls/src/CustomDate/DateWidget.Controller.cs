@@ -67,16 +67,16 @@ namespace Qualetec.Windows.Desktop.Controls.CustomDate
             switch ((TordeMex.DatePeriod)periodId.Value)
             {
                 case TordeMex.DatePeriod.Day:
-                case TordeMex.DatePeriod.ExitDate:
-                case TordeMex.DatePeriod.PaymentDate:
+                case TordeMex.DatePeriod.Before:
+                case TordeMex.DatePeriod.After:
                     dateWidget.EndDateControl.Visible = false;
                     dateWidget.EndDate = null;
                     dateWidget.StartDateControl.Caption = ((TordeMex.DatePeriod)periodId.Value).ToString();
                     dateWidget.StartDate = DateTime.Now;
                     break;
-                case TordeMex.DatePeriod.WeekDate:
+                case TordeMex.DatePeriod.Forthnight:
                 case TordeMex.DatePeriod.Month:
-                case TordeMex.DatePeriod.MonthDate:
+                case TordeMex.DatePeriod.Range:
                 case TordeMex.DatePeriod.Week:
                     dateWidget.EndDateControl.Visible = true;
                     dateWidget.StartDateControl.Caption = "From";
@@ -99,7 +99,7 @@ namespace Qualetec.Windows.Desktop.Controls.CustomDate
                 if (!test) return;
                 switch (tmp)
                 {
-                    case TordeMex.DatePeriod.WeekDate:
+                    case TordeMex.DatePeriod.Forthnight:
                         {
                             if (input == InputDate.none)
                             {
@@ -156,7 +156,7 @@ namespace Qualetec.Windows.Desktop.Controls.CustomDate
                             }
                             break;
                         }
-                    case TordeMex.DatePeriod.MonthDate:
+                    case TordeMex.DatePeriod.Range:
                         {
                             {
                                 if (dateWidget.EndDate != null)

@@ -32,7 +32,7 @@ namespace Qualetec.Windows.Manager.LineItem
 
         public override IPresenter CreateAddPresenter(Command command, ICommandInfo commandInfo)
         {
-            if ((commandInfo as LineItemCommandInfo).LineItemSubType == TordeMex.LineItemSubType.TextHeading)
+            if ((commandInfo as LineItemCommandInfo).LineItemSubType == TordeMex.LineItemSubType.TextHeader)
             {
                 return new AddTextHeadingPresenter(command);
             }
@@ -50,7 +50,7 @@ namespace Qualetec.Windows.Manager.LineItem
 
         public override IPresenter CreateEditPresenter(Command command, ICommandInfo commandInfo)
         {
-            if ((commandInfo as LineItemCommandInfo).LineItemSubType == TordeMex.LineItemSubType.TextHeading)
+            if ((commandInfo as LineItemCommandInfo).LineItemSubType == TordeMex.LineItemSubType.TextHeader)
             {
                 return new EditTextHeadingLineItemPresenter(command);
 

@@ -54,10 +54,10 @@ namespace Qualetec.Windows.Manager.Product
                 case TordeMex.ProductType.Kit:
                     presenter = new AddProductKitPresenter(command.FormBuilder.Form as IProductKitView, productCI);
                     break;
-                case TordeMex.ProductType.NonStockItem:
+                case TordeMex.ProductType.NonInventory:
                     presenter = new AddProductPresenter(command as Common.Commands.AddCommand, productCI);
                     break;
-                case TordeMex.ProductType.ServiceItem:
+                case TordeMex.ProductType.Service:
                     presenter = new AddServiceItemPresenter(command, productCI);
                     break;
                 case TordeMex.ProductType.KitChild:
@@ -91,10 +91,10 @@ namespace Qualetec.Windows.Manager.Product
                 case TordeMex.ProductType.Kit:
                     presenter = new EditProductKitPresenter(command.FormBuilder.Form as IProductKitView, productCI);
                     break;
-                case TordeMex.ProductType.NonStockItem:
+                case TordeMex.ProductType.NonInventory:
                     presenter = new EditProductPresenter(command.FormBuilder.Form as IProductView, productCI);
                     break;
-                case TordeMex.ProductType.ServiceItem:
+                case TordeMex.ProductType.Service:
                     presenter = new EditServiceItemPresenter(command, productCI);
                     break;
                 case TordeMex.ProductType.KitChild:

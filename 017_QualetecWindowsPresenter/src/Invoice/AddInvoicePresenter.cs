@@ -166,7 +166,7 @@ namespace Qualetec.Windows.Presenter.Invoice
 
         protected override void SetTitle()
         {
-            if (CommandInfo!=null && CommandInfo.InvoiceType == TordeMex.InvoiceType.CustomerCreditNote)
+            if (CommandInfo!=null && CommandInfo.InvoiceType == TordeMex.InvoiceType.CreditNote)
             {
                 View.Title = "Add Customer Credit Note";
             }
@@ -184,7 +184,7 @@ namespace Qualetec.Windows.Presenter.Invoice
             }
             else
             {
-                return TordeMex.InvoiceType.CustomerInvoice;
+                return TordeMex.InvoiceType.Invoice;
             }
         }
         private void InitializeDefaultCustomerVehicle()

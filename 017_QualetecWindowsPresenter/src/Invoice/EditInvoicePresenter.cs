@@ -88,9 +88,9 @@ namespace Qualetec.Windows.Presenter.Invoice
             _lineItems = View.InvoiceControl.LineItemsControl.CreateSource();
           
 
-            // All three must hold: a PartialPaid invoice, a void one or an exported one gives
+            // All three must hold: a PartiallyPaid invoice, a void one or an exported one gives
             // false and switches the form to LimitedForm.
-            bool allowEditInvoice =Invoice.StatusId == (int)TordeMex.InvoiceStatus.NotPaid && !Invoice.IsVoid && !Invoice.ExportedDate.HasValue ;
+            bool allowEditInvoice =Invoice.StatusId == (int)TordeMex.InvoiceStatus.Open && !Invoice.IsVoid && !Invoice.ExportedDate.HasValue ;
 
 
             if (!allowEditInvoice)
@@ -403,15 +403,15 @@ namespace Qualetec.Windows.Presenter.Invoice
 
         private string GetInvoicetatus()
         {
-            // An unlisted status stays empty, so a void invoice then reads " -- VOID"; PartialPaid
+            // An unlisted status stays empty, so a void invoice then reads " -- VOID"; PartiallyPaid
             // and void gives "Partially Paid -- VOID".
             var status = "";
 
             switch ((TordeMex.InvoiceStatus)Invoice.StatusId)
             {    
-                case TordeMex.InvoiceStatus.NotPaid: status = "Not Paid"; break;
+                case TordeMex.InvoiceStatus.Open: status = "Not Paid"; break;
                 case TordeMex.InvoiceStatus.Paid: status = "Paid"; break;
-                case TordeMex.InvoiceStatus.PartialPaid: status = "Partially Paid"; break;
+                case TordeMex.InvoiceStatus.PartiallyPaid: status = "Partially Paid"; break;
             }
 
             if (Invoice.IsVoid)
@@ -473,10 +473,10 @@ namespace Qualetec.Windows.Presenter.Invoice
 
                         this.Invoice = this.GetInvoice();
 
-                        // Payments stay allowed while NotPaid or PartialPaid and are turned off
+                        // Payments stay allowed while Open or PartiallyPaid and are turned off
                         // once the invoice is fully paid.
-                        View.AllowReceivePayment = this.Invoice.StatusId == (int)TordeMex.InvoiceStatus.NotPaid
-                            || this.Invoice.StatusId == (int)TordeMex.InvoiceStatus.PartialPaid;
+                        View.AllowReceivePayment = this.Invoice.StatusId == (int)TordeMex.InvoiceStatus.Open
+                            || this.Invoice.StatusId == (int)TordeMex.InvoiceStatus.PartiallyPaid;
 
                         this.PrepareDefaultValues();
 

@@ -98,7 +98,7 @@ namespace Qualetec.Windows.Presenter.Invoice
 			Windows.Common.Utilities.DataBind<IInvoice, IInvoiceControl>(Invoice, View.InvoiceControl);
 			View.InvoiceControl.DefaultInvoiceTo = Invoice.CustomerId;
 			View.AllowReceivePayment = (Invoice.StatusId == (int)TordeMex.InvoiceStatus.Open || Invoice.StatusId == (int)TordeMex.InvoiceStatus.PartiallyPaid);
-			View.AllowIssuePayment = (Invoice.InvoiceType == (int)TordeMex.InvoiceType.Credit
+			View.AllowIssuePayment = (Invoice.InvoiceType == (int)TordeMex.InvoiceType.CreditNote
 				&& Invoice.StatusId == (int)TordeMex.InvoiceStatus.Open && View.FormMode != FormMode.View) ? true : false;
 			InitializeInvoiceTotal();
 		}
@@ -294,8 +294,8 @@ namespace Qualetec.Windows.Presenter.Invoice
 				View.InvoiceControl.IsCashSaleInvoice = invoiceTo;
 			}
 
-			if ((CommandInfo != null && CommandInfo.InvoiceType == TordeMex.InvoiceType.Credit) ||
-				(Invoice != null && Invoice.InvoiceType == (int)TordeMex.InvoiceType.Credit))
+			if ((CommandInfo != null && CommandInfo.InvoiceType == TordeMex.InvoiceType.CreditNote) ||
+				(Invoice != null && Invoice.InvoiceType == (int)TordeMex.InvoiceType.CreditNote))
 			{
 				View.InvoiceControl.DisplayDueDate = false;
 				View.DisplayIssuePayment = true;
@@ -322,7 +322,7 @@ namespace Qualetec.Windows.Presenter.Invoice
 			}
 			else
 			{
-				if (Invoice.InvoiceType == (int)TordeMex.InvoiceType.Credit ||
+				if (Invoice.InvoiceType == (int)TordeMex.InvoiceType.CreditNote ||
 					Invoice.StatusId == (int)TordeMex.InvoiceStatus.Open ||
 						Invoice.StatusId == (int)TordeMex.InvoiceStatus.PartiallyPaid)
 				{
@@ -369,7 +369,7 @@ namespace Qualetec.Windows.Presenter.Invoice
 				{
 					ActionId = Invoice.Id,
 					LineItemType = TordeMex.LineItemType.Invoice,
-					LineItemSubType = TordeMex.LineItemSubType.TextHeading,
+					LineItemSubType = TordeMex.LineItemSubType.TextHeader,
 					AdjuscentRecordId = GetAdjuscentId()
 				};
 

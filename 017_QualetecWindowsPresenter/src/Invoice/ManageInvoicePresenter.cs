@@ -287,7 +287,7 @@ namespace Qualetec.Windows.Presenter.Invoice
             var selected = any ? View.InvoiceGrid.SelectedInvoice : null;
             bool open = selected != null && !selected.IsVoid &&
                 (selected.InvoiceStatus == (int)TordeMex.InvoiceStatus.Open || selected.InvoiceStatus == (int)TordeMex.InvoiceStatus.PartiallyPaid);
-            bool credit = selected != null && selected.InvoiceType == (int)TordeMex.InvoiceType.Credit;
+            bool credit = selected != null && selected.InvoiceType == (int)TordeMex.InvoiceType.CreditNote;
             View.AllowReceivePayment = open && !credit;
             View.AllowIssuePayment = open && credit && selected.InvoiceStatus == (int)TordeMex.InvoiceStatus.Open;
             View.AllowCreateCreditNote = selected != null && !selected.IsVoid && !credit && selected.InvoiceStatus == (int)TordeMex.InvoiceStatus.Paid;

@@ -55,7 +55,7 @@ namespace Qualetec.Windows.Presenter.IssuePayment
             // Set before the base preparation so the control already knows whether to list clients
             // or suppliers; receivable means client, and any other transaction type means
             // supplier.
-            View.PaymentControl.EntityType = CommandInfo.TransactionType == TransactionType.Invoice ? TordeMex.EntityType.Client : TordeMex.EntityType.Supplier;
+            View.PaymentControl.EntityType = CommandInfo.TransactionType == TransactionType.Invoice ? TordeMex.EntityType.Customer : TordeMex.EntityType.Supplier;
 
             base.PreparePresenter();
         }

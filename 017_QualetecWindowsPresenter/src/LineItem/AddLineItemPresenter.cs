@@ -35,8 +35,8 @@ namespace Qualetec.Windows.Presenter.LineItem
         {
             if (CommandInfo != null)
             {
-                bool Enable = (CommandInfo.LineItemType != TordeMex.LineItemType.OutofProductList) 
-                    && (CommandInfo.LineItemType != TordeMex.LineItemType.WDONone); // WDO None 
+                bool Enable = (CommandInfo.LineItemType != TordeMex.LineItemType.PurchaseOrder) 
+                    && (CommandInfo.LineItemType != TordeMex.LineItemType.SupplierInvoice); // WDO None 
 
                 View.LineItemControl.EnabledCategory = Enable;
                 View.LineItemControl.EnabledSupplier = Enable;
@@ -148,8 +148,8 @@ namespace Qualetec.Windows.Presenter.LineItem
         private void View_Custom(object sender, EventArgs e)
         {
             View.LineItemControl.AllowEdit = true;
-            bool Enable = (CommandInfo.LineItemType != TordeMex.LineItemType.OutofProductList) 
-                    && (CommandInfo.LineItemType != TordeMex.LineItemType.WDONone);// WDO None 
+            bool Enable = (CommandInfo.LineItemType != TordeMex.LineItemType.PurchaseOrder) 
+                    && (CommandInfo.LineItemType != TordeMex.LineItemType.SupplierInvoice);// WDO None 
 
             View.AddMode = LineItemMode.Custom;
 
@@ -170,8 +170,8 @@ namespace Qualetec.Windows.Presenter.LineItem
 
         private void View_Normal(object sender, EventArgs e)
         {
-            bool Enable = (CommandInfo.LineItemType != TordeMex.LineItemType.OutofProductList) 
-                    && (CommandInfo.LineItemType != TordeMex.LineItemType.WDONone);// WDO None 
+            bool Enable = (CommandInfo.LineItemType != TordeMex.LineItemType.PurchaseOrder) 
+                    && (CommandInfo.LineItemType != TordeMex.LineItemType.SupplierInvoice);// WDO None 
 
             View.AddMode = LineItemMode.Product;
 
@@ -295,8 +295,8 @@ namespace Qualetec.Windows.Presenter.LineItem
 
         private void SetProductSupplier(LineItem lineItem, Guid? supplierId)
         {
-            if (CommandInfo.LineItemType == TordeMex.LineItemType.OutofProductList
-                    || CommandInfo.LineItemType == TordeMex.LineItemType.WDONone)// WDO None 
+            if (CommandInfo.LineItemType == TordeMex.LineItemType.PurchaseOrder
+                    || CommandInfo.LineItemType == TordeMex.LineItemType.SupplierInvoice)// WDO None 
             {
                 lineItem.SupplierId = CommandInfo.DefaultSupplierId;
             }

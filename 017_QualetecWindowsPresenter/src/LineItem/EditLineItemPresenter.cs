@@ -52,8 +52,8 @@ namespace Qualetec.Windows.Presenter.LineItem
 
         private void InitializeControls()
         {
-            bool Enable = (CommandInfo.LineItemType != TordeMex.LineItemType.OutofProductList) 
-                    && (CommandInfo.LineItemType != TordeMex.LineItemType.WDONone);// WDO None 
+            bool Enable = (CommandInfo.LineItemType != TordeMex.LineItemType.PurchaseOrder) 
+                    && (CommandInfo.LineItemType != TordeMex.LineItemType.SupplierInvoice);// WDO None 
 
             bool IsCustom = _lineItem.LineItemSubType == (int)TordeMex.LineItemSubType.Custom;
 

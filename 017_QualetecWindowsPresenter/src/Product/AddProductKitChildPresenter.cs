@@ -111,7 +111,7 @@ namespace Qualetec.Windows.Presenter.Product
                 }
             }
             result.Id = Guid.NewGuid();
-            result.ProductType = (int)TordeMex.ProductType.KITSET;
+            result.ProductType = (int)TordeMex.ProductType.Kit;
             result.ProductItemId = product.Id;
             result.KitsetHeaderId = commandInfo.ProductItemId;
             result.Quantity = 1m;

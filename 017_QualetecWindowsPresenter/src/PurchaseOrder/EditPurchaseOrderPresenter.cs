@@ -538,7 +538,6 @@ namespace Qualetec.Windows.Presenter.PurchaseOrder
             var hasAny = _lineItems.Any();
             var purchaseOrderStatus = (TordeMex.PurchaseOrderStatus)this.PurchaseOrder.StatusId;
             var allowEdit = purchaseOrderStatus != TordeMex.PurchaseOrderStatus.Billed
-                            && purchaseOrderStatus != TordeMex.PurchaseOrderStatus.Closed
                             && !PurchaseOrder.IsVoid;
             View.PurchaseOrder.LineItemsControl.AllowDelete = hasAny && allowEdit;
             View.PurchaseOrder.LineItemsControl.AllowEdit = hasAny && allowEdit;

@@ -73,7 +73,7 @@ namespace Qualetec.Windows.Presenter.Quote
 
             _lineItems = View.QuoteControl.LineItemsControl.CreateSource();
 
-            var itemAddAllowed = Quote.StatusId == (int)TordeMex.QuoteSatus.New ||
+            var itemAddAllowed = Quote.StatusId == (int)TordeMex.QuoteSatus.Open ||
                           Quote.StatusId == (int)TordeMex.QuoteSatus.Rejected;
 
             if (!itemAddAllowed)

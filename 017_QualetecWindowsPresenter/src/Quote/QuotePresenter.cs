@@ -159,7 +159,7 @@ namespace Qualetec.Windows.Presenter.Quote
                                                      {
                                                          ActionId = Quote.Id,
                                                          LineItemType = TordeMex.LineItemType.Quote,
-                                                          LineItemSubType=TordeMex.LineItemSubType.Comment,
+                                                          LineItemSubType=TordeMex.LineItemSubType.TextHeader,
                                                           AdjuscentRecordId=GetAdjuscentId()
                                                      });
 

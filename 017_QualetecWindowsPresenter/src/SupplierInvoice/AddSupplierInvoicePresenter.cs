@@ -155,7 +155,7 @@ namespace Qualetec.Windows.Presenter.SupplierInvoice
             {
                 return CommandInfo.InvoiceType;
             }
-            return TordeMex.InvoiceType.Bill;
+            return TordeMex.InvoiceType.Invoice;
         }
 
         protected override void Dispose(bool disposing)

@@ -34,7 +34,7 @@ namespace Qualetec.Windows.Presenter.SupplierInvoice
 {
     using LineItem = Qualetec.DorlaBex.Service.Common.DTO.LineItem;
     /// <summary>
-    /// Edit-mode presenter; editing is allowed only while the invoice is UnPaid and not void,
+    /// Edit-mode presenter; editing is allowed only while the invoice is Open and not void,
     /// otherwise the form switches to view mode.
     /// </summary>
     public class EditSupplierInvoicePresenter : SupplierInvoicePresenter
@@ -72,9 +72,9 @@ namespace Qualetec.Windows.Presenter.SupplierInvoice
             SupplierInvoice = GetSupplierInvoice();
             _lineItems = View.SupplierInvoice.LineItemsControl.CreateSource();
 
-            // Both conditions must hold; for example a Paid invoice, or an UnPaid one with IsVoid
+            // Both conditions must hold; for example a Paid invoice, or an Open one with IsVoid
             // set, opens read-only.
-            bool canEdit = SupplierInvoice.StatusId == (int)TordeMex.SupplierInvoiceStatus.UnPaid && SupplierInvoice.IsVoid == false;
+            bool canEdit = SupplierInvoice.StatusId == (int)TordeMex.SupplierInvoiceStatus.Open && SupplierInvoice.IsVoid == false;
             if (!canEdit) View.FormMode = FormMode.View;
             // FormMode must be settled first because AllowAdd reads it.
             View.SupplierInvoice.LineItemsControl.AllowAdd = View.FormMode != FormMode.View;
@@ -268,11 +268,11 @@ namespace Qualetec.Windows.Presenter.SupplierInvoice
         private string GetStatus()
         {
             string status = "";
-            // Draft and UnPaid share one label; any other status leaves the title without a status
+            // A status not listed leaves the title without a status
             // text.
             switch ((TordeMex.SupplierInvoiceStatus)SupplierInvoice.StatusId)
             {
-                case TordeMex.SupplierInvoiceStatus.UnPaid:
+                case TordeMex.SupplierInvoiceStatus.Open:
                     status = "Un-Paid";
                     break;
                 case TordeMex.SupplierInvoiceStatus.Paid:
@@ -281,7 +281,7 @@ namespace Qualetec.Windows.Presenter.SupplierInvoice
                 case TordeMex.SupplierInvoiceStatus.PartiallyPaid:
                     status = "Partially Paid";
                     break;
-                case TordeMex.SupplierInvoiceStatus.Void:
+                case TordeMex.SupplierInvoiceStatus.Voided:
                     status = "Void";
                     break;
             }

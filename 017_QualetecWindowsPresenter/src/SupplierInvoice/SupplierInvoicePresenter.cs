@@ -125,7 +125,7 @@ namespace Qualetec.Windows.Presenter.SupplierInvoice
                 var command = new AddCommand(SavingType.Manual, FormModal.Modal, new LineItemCommandInfo
                 {
                     ActionId = SupplierInvoice.Id,
-                    LineItemType = LineItemType.SupplierInvoiceTable,
+                    LineItemType = LineItemType.SupplierInvoice,
                     DefaultSupplierId = SupplierInvoice.SupplierId
                 });
                 ApplicationManager.Manager<ILineItemManager>().Execute(command);
@@ -145,8 +145,8 @@ namespace Qualetec.Windows.Presenter.SupplierInvoice
                 var command = new AddCommand(SavingType.Text, FormModal.Modal, new LineItemCommandInfo
                 {
                     ActionId = SupplierInvoice.Id,
-                    LineItemType = LineItemType.SupplierInvoiceTable,
-                    LineItemSubType = LineItemSubType.Text,
+                    LineItemType = LineItemType.SupplierInvoice,
+                    LineItemSubType = LineItemSubType.TextHeader,
                     AdjuscentRecordId = GetAdjuscentId()
                 });
                 ApplicationManager.Manager<ILineItemManager>().Execute(command);
@@ -211,7 +211,7 @@ namespace Qualetec.Windows.Presenter.SupplierInvoice
             var commandInfo = new LineItemCommandInfo()
                                 {
                                     UniqueId = lineItemSelected.Id,
-                                    LineItemType = LineItemType.SupplierInvoiceTable,
+                                    LineItemType = LineItemType.SupplierInvoice,
                                     LineItemSubType = (LineItemSubType)lineItemSelected.LineItemSubType
                                 };
 

@@ -215,7 +215,7 @@ namespace Qualetec.Windows.Presenter.Template
                 AddCommand command = new AddCommand(SavingType.System, FormModal.FormDialog, new LineItemCommandInfo
                 {
                     ActionId = InvoiceTemplate.Id,
-                    LineItemType = TordeMex.LineItemType.ProductInvoice
+                    LineItemType = TordeMex.LineItemType.InvoiceTemplate
                 });
                 ApplicationManager.Manager<ILineItemManager>().Execute(command);
             }
@@ -233,8 +233,8 @@ namespace Qualetec.Windows.Presenter.Template
                 AddCommand command = new AddCommand(SavingType.Manual, FormModal.FormDialog, new LineItemCommandInfo
                 {
                     ActionId = InvoiceTemplate.Id,
-                    LineItemType = TordeMex.LineItemType.ProductInvoice,
-                    LineItemSubType = TordeMex.LineItemSubType.Heading,
+                    LineItemType = TordeMex.LineItemType.InvoiceTemplate,
+                    LineItemSubType = TordeMex.LineItemSubType.TextHeader,
                     AdjuscentRecordId = GetAdjuscentId()
                 });
                 ApplicationManager.Manager<ILineItemManager>().Execute(command);
@@ -256,7 +256,7 @@ namespace Qualetec.Windows.Presenter.Template
             EditCommand command = new EditCommand(new LineItemCommandInfo
             {
                 UniqueId = lineItem.Id,
-                LineItemType = TordeMex.LineItemType.ProductInvoice,
+                LineItemType = TordeMex.LineItemType.InvoiceTemplate,
                 LineItemSubType = (TordeMex.LineItemSubType)lineItem.LineItemSubType
             }, FormModal.FormDialog, SavingType.Manual);
 

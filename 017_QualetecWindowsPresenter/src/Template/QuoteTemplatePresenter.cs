@@ -148,7 +148,7 @@ namespace Qualetec.Windows.Presenter.Template
             if (saved)
             {
                 var addCommand                          = new AddCommand(SavingType.Master, FormModal.Modal,
-                    new LineItemCommandInfo() { ActionId = QuoteTemplate.Id, LineItemType = TordeMex.LineItemType.CA });
+                    new LineItemCommandInfo() { ActionId = QuoteTemplate.Id, LineItemType = TordeMex.LineItemType.QuoteTemplate });
 
                 ApplicationManager.Manager<ILineItemManager>().Execute(addCommand);
             }
@@ -165,7 +165,7 @@ namespace Qualetec.Windows.Presenter.Template
             if (saved)
             {
                 var addCommand                          = new AddCommand(SavingType.Detail, FormModal.Modal,
-                    new LineItemCommandInfo() { ActionId = QuoteTemplate.Id, LineItemType = TordeMex.LineItemType.CA, LineItemSubType = TordeMex.LineItemSubType.Text, AdjuscentRecordId = GetAdjuscentId() });
+                    new LineItemCommandInfo() { ActionId = QuoteTemplate.Id, LineItemType = TordeMex.LineItemType.QuoteTemplate, LineItemSubType = TordeMex.LineItemSubType.TextHeader, AdjuscentRecordId = GetAdjuscentId() });
 
                 ApplicationManager.Manager<ILineItemManager>().Execute(addCommand);
             }
@@ -186,7 +186,7 @@ namespace Qualetec.Windows.Presenter.Template
             }
 
             var editCommand = new EditCommand(
-                new LineItemCommandInfo() { UniqueId = lineItem.Id, LineItemType = TordeMex.LineItemType.CA, LineItemSubType = (TordeMex.LineItemSubType)lineItem.LineItemSubType }, FormModal.Modal, SavingType.Detail);
+                new LineItemCommandInfo() { UniqueId = lineItem.Id, LineItemType = TordeMex.LineItemType.QuoteTemplate, LineItemSubType = (TordeMex.LineItemSubType)lineItem.LineItemSubType }, FormModal.Modal, SavingType.Detail);
 
             ApplicationManager.Manager<ILineItemManager>().Execute(editCommand);
         }

@@ -182,7 +182,7 @@ namespace Qualetec.Windows.Presenter.Template
                             {
                                 ActionId = WorkOrderTemplate.Id,
                                 LineItemType = TordeMex.LineItemType.WorkOrderTemplate,
-                                LineItemSubType = TordeMex.LineItemSubType.Text,
+                                LineItemSubType = TordeMex.LineItemSubType.TextHeader,
                                 AdjuscentRecordId = GetAdjuscentId()
                             }
                         );

@@ -245,7 +245,7 @@ namespace Qualetec.Windows.Presenter.WorkOrder
         {
             ApplicationManager.Manager<ISmsManager>().Execute(new SmsCommand(FormModal.Show, 
                                                               new SmsCommandInfo() {
-                                                                   TemplateTranslator = TordeMex.TranslatorType.WorkOrderCode,
+                                                                   TemplateTranslator = TordeMex.TranslatorType.WorkOrder,
                                                                    ObjectId = this.WorkOrder.Id,
                                                                    To = GetCustomerMobile(this.WorkOrder.CustomerId)
                                                               }));
@@ -255,7 +255,7 @@ namespace Qualetec.Windows.Presenter.WorkOrder
         {        
             ApplicationManager.Manager<IEmailManager>().Execute(new EmailCommand(FormModal.Show, 
                                                                 new EmailCommandInfo() {
-                                                                    TemplateTranslator = TordeMex.TranslatorType.WorkOrderCode, 
+                                                                    TemplateTranslator = TordeMex.TranslatorType.WorkOrder, 
                                                                     MailTo = GetCustomerEmail(this.WorkOrder.CustomerId),
                                                                     ObjectId = this.WorkOrder.Id
                                                                 }));
@@ -412,7 +412,7 @@ namespace Qualetec.Windows.Presenter.WorkOrder
                 var addCommand = new AddCommand(global::SavingType.Detail, global::FormModal.Show,
                                             new LineItemCommandInfo() {
                                                 ActionId = this.WorkOrder.Id,
-                                                LineItemType = TordeMex.LineItemType.QuoteInvoice, 
+                                                LineItemType = TordeMex.LineItemType.WorkOrder, 
                                                 DefaultPricingLevel = GetCustomerDefaultPricingLevel(this.WorkOrder.InvoiceTo)
                                             });
                 ApplicationManager.Manager<ILineItemManager>().Execute(addCommand);
@@ -433,8 +433,8 @@ namespace Qualetec.Windows.Presenter.WorkOrder
                                             new LineItemCommandInfo()
                                             {
                                                 ActionId = this.WorkOrder.Id,
-                                                LineItemType = TordeMex.LineItemType.QuoteInvoice,
-                                                LineItemSubType = TordeMex.LineItemSubType.HeaderText,
+                                                LineItemType = TordeMex.LineItemType.WorkOrder,
+                                                LineItemSubType = TordeMex.LineItemSubType.TextHeader,
                                                 AdjuscentRecordId = GetAdjuscentId()
                                             });
                 ApplicationManager.Manager<ILineItemManager>().Execute(addCommand);
@@ -458,7 +458,7 @@ namespace Qualetec.Windows.Presenter.WorkOrder
             
             var commandInfo = new LineItemCommandInfo() { 
                                     UniqueId = lineItem.Id, 
-                                    LineItemType = TordeMex.LineItemType.QuoteInvoice,
+                                    LineItemType = TordeMex.LineItemType.WorkOrder,
                                     LineItemSubType = (TordeMex.LineItemSubType)lineItem.LineItemSubType
             };
 

@@ -21,7 +21,7 @@ namespace Qualetec.Windows.Presentation.LineItem
 
         protected override QualetecForm CreateForm()
         {
-            if (_commandInfo != null && _commandInfo.LineItemSubType == TordeMex.LineItemSubType.TextHeading)
+            if (_commandInfo != null && _commandInfo.LineItemSubType == TordeMex.LineItemSubType.TextHeader)
                 Form = new TextHeadingForm();
             else if (FormInformation.FormMode == FormMode.Add)
                 Form = new AddLineItemForm();

@@ -29,12 +29,12 @@ namespace Qualetec.Windows.Presentation.Product
                 Form = new FindProductForm();
             else
             {
-                switch (productInfo == null ? TordeMex.ProductType.NonStockItem : productInfo.ProductType)
+                switch (productInfo == null ? TordeMex.ProductType.NonInventory : productInfo.ProductType)
                 {
                     case TordeMex.ProductType.Inventory:
                         Form = new ProductForm(true);
                         break;
-                    case TordeMex.ProductType.ServiceItem:
+                    case TordeMex.ProductType.Service:
                         Form = new ServiceItemForm();
                         break;
                     case TordeMex.ProductType.Kit:

@@ -136,7 +136,7 @@ namespace Qualetec.Tests.Client
             ChooseInWizard<AccountingPreferenceControl>("LocalLedger", "txtLedgerFile", ledger);
             var invoices = new[] { AddCustomer("A" + Code()), AddCustomer("B" + Code()) }.Select(customer =>
             {
-                var invoice = Invoice.CreateNew(TordeMex.InvoiceType.TaxInvoice);
+                var invoice = Invoice.CreateNew(TordeMex.InvoiceType.Invoice);
                 invoice.InvoiceNumber = "<<Generated>>";
                 invoice.CustomerId = invoice.InvoiceTo = customer.Id;
                 invoice.InvoiceDate = invoice.DueDate = DateTime.Today;

@@ -66,7 +66,7 @@ namespace Qualetec.Tests.Client
         // An invoice with two lines (100.00 and 2 x 25.00 before tax), as its screen's line item dialog leaves it.
         static Invoice AddInvoice(Customer customer)
         {
-            var invoice = Invoice.CreateNew(TordeMex.InvoiceType.TaxInvoice);
+            var invoice = Invoice.CreateNew(TordeMex.InvoiceType.Invoice);
             invoice.InvoiceNumber = "<<Generated>>";
             invoice.CustomerId = invoice.InvoiceTo = customer.Id;
             invoice.InvoiceDate = DateTime.Today;

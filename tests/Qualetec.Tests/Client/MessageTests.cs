@@ -71,7 +71,7 @@ namespace Qualetec.Tests.Client
             Directory.CreateDirectory(gateway);
             File.Delete(Path.Combine(gateway, "sms.json"));
             File.WriteAllText(Path.Combine(gateway, "balance.json"), "{\"garage\": 20}");
-            SetPreferences(TordeMex.PreferenceType.SMS, new { SMSEnabled = true, SMSProvider = (int)TordeMex.SmsProvider.VodafoneNZ, SMSJsonSetting = "{\"UserName\":\"garage\",\"Password\":\"pw\"}" });
+            SetPreferences(TordeMex.PreferenceType.SMS, new { SMSEnabled = true, SMSProvider = (int)TordeMex.SmsProvider.VODAFONENZ, SMSJsonSetting = "{\"UserName\":\"garage\",\"Password\":\"pw\"}" });
             return Path.Combine(gateway, "sms.json");
         }
 

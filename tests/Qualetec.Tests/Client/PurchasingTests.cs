@@ -57,7 +57,7 @@ namespace Qualetec.Tests.Client
 
         static SupplierInvoice NewBill(Supplier supplier, string number)
         {
-            var bill = SupplierInvoice.CreateNew(TordeMex.InvoiceType.Bill);
+            var bill = SupplierInvoice.CreateNew(TordeMex.InvoiceType.Invoice);
             bill.SupplierId = supplier.Id; bill.SupplierInvoiceNumber = number; bill.SupplierInvoiceDate = bill.SupplierInvoiceDueDate = DateTime.Today;
             Assert.True(Agent.AccountPayableService.AddSupplierInvoice(new AddSupplierInvoiceRequest { SupplierInvoice = bill }).Success);
             AddLines(bill.Id, TordeMex.LineItemType.SupplierInvoice, null);
@@ -295,13 +295,29 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void SupplierInvoiceLine_AddScreen_IsTitledByTheDocumentType()
+        {
+            TestClient.Show();
+            var bill = NewBill(NewSupplier("Lamp Land"), "LL-1");
+            string title = null;
+            // The bill's line grid Add opens the line screen modally.
+            using (new Dialogs(f => { title = f.Text; f.Close(); }))
+            {
+                var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<ISupplierInvoiceManager>().Execute(new EditCommand(new SupplierInvoiceCommandInfo { UniqueId = bill.Id })));
+                ((Qualetec.Windows.Controls.Grid.QualetecGrid)((Qualetec.Windows.View.SupplierInvoice.ISupplierInvoiceView)form).SupplierInvoice.LineItemsControl).Buttons.ButtonAdd.PerformClick();
+                form.Close();
+            }
+            Assert.Equal("Add SupplierInvoice Line Item", title);
+        }
+
+        [Fact]
         public void SupplierInvoiceLine_EditedOnItsScreen_KeepsTheNewQuantity()
         {
             TestClient.Show();
             var bill = NewBill(NewSupplier("Belt Barn"), "BB-2");
             var line = Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = bill.Id }).LineItems.Single(l => l.Quantity == 1);
             using (new Dialogs(f => { ((Qualetec.Windows.View.LineItem.ILineItemView)f).LineItemControl.Quantity = 3; ((QualetecFormMode)f).CommitButton.PerformClick(); }))
-                ApplicationManager.Manager<ILineItemManager>().Execute(new EditCommand(new LineItemCommandInfo { UniqueId = line.Id, LineItemType = TordeMex.LineItemType.SupplierInvoiceTable, LineItemSubType = TordeMex.LineItemSubType.Custom }, FormModal.Modal, SavingType.Text));
+                ApplicationManager.Manager<ILineItemManager>().Execute(new EditCommand(new LineItemCommandInfo { UniqueId = line.Id, LineItemType = TordeMex.LineItemType.SupplierInvoice, LineItemSubType = TordeMex.LineItemSubType.Custom }, FormModal.Modal, SavingType.Text));
             Assert.Equal(70m, Bill(bill.Id).Subtotal);
         }
 
@@ -374,7 +390,7 @@ namespace Qualetec.Tests.Client
                 form.CommitButton.PerformClick();
                 Dialogs.WaitFor(() => Bill(bill.Id).PaidAmount > 0, 120);
             }
-            Assert.Equal((int)TordeMex.SupplierInvoiceStatus.PaidInFull, Bill(bill.Id).StatusId);
+            Assert.Equal((int)TordeMex.SupplierInvoiceStatus.Paid, Bill(bill.Id).StatusId);
         }
 
         [Fact]

@@ -154,7 +154,7 @@ namespace Qualetec.Tests.Client
         public void GstReturn_ForAPeriodEndingToday_CountsABillEnteredToday()
         {
             TestClient.Show();
-            var bill = SupplierInvoice.CreateNew(InvoiceType.Bill);
+            var bill = SupplierInvoice.CreateNew(InvoiceType.Invoice);
             bill.SupplierId = Server(() => PurchasingTests.NewSupplier("Gst Parts")).Id; bill.SupplierInvoiceNumber = "GP-1";
             bill.SupplierInvoiceDate = bill.SupplierInvoiceDueDate = DateTime.Now;   // as the bill screen enters it
             bill.Subtotal = 1000; bill.TaxTotal = 150;

@@ -77,7 +77,7 @@ namespace Qualetec.Tests.Server
                     Line(invoice.Id, 2m, 50m, TaxType.Taxable, 10m),               // 90.00 + 13.50 GST
                     Line(invoice.Id, 1m, 115m, TaxType.Inclusive, null),           // 100.00 + 15.00 GST
                     Line(invoice.Id, 1m, 20m, TaxType.None, null),                 // 20.00, exempt
-                    Line(invoice.Id, 1m, 999m, TaxType.Taxable, null, LineItemSubType.Comment),
+                    Line(invoice.Id, 1m, 999m, TaxType.Taxable, null, LineItemSubType.TextHeader),
                 };
                 var added = Agent.LineItemService.AddLineItem(new AddLineItemRequest { LineItems = lines });
                 Assert.True(added.Success, added.Message);
@@ -140,7 +140,7 @@ namespace Qualetec.Tests.Server
 
         static Invoice AddInvoice(Customer customer)
         {
-            var invoice = Invoice.CreateNew(InvoiceType.TaxInvoice);
+            var invoice = Invoice.CreateNew(InvoiceType.Invoice);
             invoice.InvoiceNumber = "<<Generated>>";
             invoice.CustomerId = customer.Id;
             invoice.InvoiceTo = customer.Id;

@@ -68,7 +68,7 @@ namespace Qualetec.Tests.Server
             Directory.CreateDirectory(gateway);
             File.Delete(Path.Combine(gateway, "sms.json"));
             File.WriteAllText(Path.Combine(gateway, "balance.json"), JsonConvert.SerializeObject(new Dictionary<string, decimal> { { user, 50m } }));
-            SetPreferences(PreferenceType.SMS, new { SMSEnabled = true, SMSProvider = (int)SmsProvider.VodafoneNZ, SMSJsonSetting = JsonConvert.SerializeObject(new { UserName = user, Password = "pw" }) });
+            SetPreferences(PreferenceType.SMS, new { SMSEnabled = true, SMSProvider = (int)SmsProvider.VODAFONENZ, SMSJsonSetting = JsonConvert.SerializeObject(new { UserName = user, Password = "pw" }) });
             SetPreferences(PreferenceType.VehicleMaintenance, new
             {
                 RemindCustomerForService = true, RemindForServiceInterval = 1, ServiceReminderTemplateId = (Guid?)service,

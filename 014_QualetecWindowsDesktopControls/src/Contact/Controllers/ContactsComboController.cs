@@ -37,7 +37,7 @@ namespace Qualetec.Windows.Desktop.Controls.Contact.Controllers
         {
             if (combo == null)
                 throw new ArgumentNullException("combo");
-            if(combo.OwnerType == TordeMex.EntityType.Blank)
+            if(combo.OwnerType == TordeMex.EntityType.None)
                 throw new ArgumentException("Ownertype");
 
             _combo = combo;

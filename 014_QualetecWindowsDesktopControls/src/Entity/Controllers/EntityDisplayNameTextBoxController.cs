@@ -28,7 +28,7 @@ namespace Qualetec.Windows.Desktop.Controls.Entity.Controllers
                 case TordeMex.EntityType.Supplier:
                     InitializeSupplierData();
                     break;
-                case TordeMex.EntityType.Store:
+                case TordeMex.EntityType.Company:
                     break;
                 default:
                     throw new NotSupportedException(Enum.GetName(typeof(TordeMex.EntityType), _control.EntityType));

@@ -112,13 +112,13 @@ namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands
             var result = "";
             switch ((TordeMex.NumberFormat)Enum.ToObject(typeof(TordeMex.NumberFormat), format))
             {
-                case TordeMex.NumberFormat.YearDate:
+                case TordeMex.NumberFormat.YearDayOfYear:
                     result = string.Format("{0:yy}{1}", date, date.DayOfYear.ToString("000"));
                     break;
-                case TordeMex.NumberFormat.YearMonth:
+                case TordeMex.NumberFormat.YearMonthStamp:
                     result = date.ToString("yyMM");
                     break;
-                case TordeMex.NumberFormat.Year:
+                case TordeMex.NumberFormat.YearStamp:
                     result = date.ToString("yyyy");
                     break;
                 default:

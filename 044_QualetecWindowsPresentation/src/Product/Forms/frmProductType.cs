@@ -44,9 +44,9 @@ namespace Qualetec.Windows.Presentation.Product.Forms
             get
             {
                 if (_inventory.Checked && AllowInventoryItem) return TordeMex.ProductType.Inventory;
-                if (_service.Checked) return TordeMex.ProductType.ServiceItem;
+                if (_service.Checked) return TordeMex.ProductType.Service;
                 if (_kit.Checked) return TordeMex.ProductType.Kit;
-                return TordeMex.ProductType.NonStockItem;
+                return TordeMex.ProductType.NonInventory;
             }
         }
     }
