@@ -24,6 +24,7 @@ namespace Qualetec.Windows.Presentation.Common
             var criteria = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
             criteria.Controls.AddRange(new Control[] { _party, _period, _outstanding });
             _grid.Dock = DockStyle.Fill;
+            _grid.ColumnAdded += (s, e) => { if (e.Column.ValueType == typeof(decimal)) e.Column.DefaultCellStyle.Format = "N2"; };
             Controls.Add(_grid);
             Controls.Add(_total);
             Arrange(criteria, null);
