@@ -128,13 +128,17 @@ namespace Qualetec.Windows.Desktop.Controls.LineItem
         {
             set
             {
-                var row = _grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => ((LineItem)r.DataBoundItem).Id == value);
-                if (row != null)
+                // The presenters set it from their load thread; the rows are read on the grid's own.
+                ControlHelper.SynchronizeContext(s =>
                 {
-                    _grid.ClearSelection();
-                    _grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-                    row.Selected = true;
-                }
+                    var row = _grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => ((LineItem)r.DataBoundItem).Id == value);
+                    if (row != null)
+                    {
+                        _grid.ClearSelection();
+                        _grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                        row.Selected = true;
+                    }
+                }, null);
             }
         }
 
