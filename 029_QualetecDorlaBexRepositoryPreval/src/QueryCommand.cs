@@ -91,10 +91,10 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
                             switch ((DatePeriod)request.DatePeriod)
                             {
                                 case DatePeriod.Before:
-                                    query.AddQuery(new TheCriteria<DateTime>(Operator.LessThan) { Field = dateType, Value = startDate });
+                                    query.AddQuery(new TheCriteria<DateTime>(Operator.LessThan) { Field = dateType, Value = startDate.Date });
                                     break;
                                 case DatePeriod.After:
-                                    query.AddQuery(new TheCriteria<DateTime>(Operator.GreaterThan) { Field = dateType, Value = startDate });
+                                    query.AddQuery(new TheCriteria<DateTime>(Operator.GreaterThan) { Field = dateType, Value = startDate.Date.AddHours(23).AddMinutes(59).AddSeconds(59) });
                                     break;
                                 case DatePeriod.Day:
                                     query.AddQuery(TheCriteria<string>.BeginBrecket())

@@ -13,6 +13,7 @@ namespace Qualetec.Windows.Presentation.Common
     public class SearchForm : QualetecSearchForm
     {
         private readonly FlowLayoutPanel _actions = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
+        private DateSearchControl _criteria;
 
         public SearchForm()
         {
@@ -31,12 +32,19 @@ namespace Qualetec.Windows.Presentation.Common
                 grid.ButtonClick += (s, t, e) => RaiseButtonClick(t);
             }
             Controls.Add(_actions);
+            _criteria = criteria as DateSearchControl;
             if (criteria != null)
             {
                 criteria.Dock = DockStyle.Top;
-                criteria.Height = Math.Min(criteria.Height, 200);
+                criteria.Height = Math.Min(criteria.Height, 250);
                 Controls.Add(criteria);
             }
+        }
+
+        public override void PrepareView()
+        {
+            if (_criteria != null) _criteria.Setup();
+            base.PrepareView();
         }
 
         protected void RaiseButtonClick(ButtonType type)

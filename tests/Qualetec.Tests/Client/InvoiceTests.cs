@@ -12,9 +12,11 @@ using Qualetec.Windows.Commands;
 using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Commands;
 using Qualetec.Windows.Controls.Combos;
+using Qualetec.Windows.Desktop.Controls.CustomDate;
 using Qualetec.Windows.Interfaces;
 using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.Presentation.CustomerVehicle.Forms;
+using Qualetec.Windows.Presentation.Invoice.Controls;
 using Qualetec.Windows.Presentation.Invoice.Forms;
 using Qualetec.Windows.Presentation.IssuePayment.Forms;
 using Qualetec.Windows.Presentation.ReceivePayment.Forms;
@@ -64,13 +66,13 @@ namespace Qualetec.Tests.Client
         }
 
         // An invoice with two lines (100.00 and 2 x 25.00 before tax), as its screen's line item dialog leaves it.
-        static Invoice AddInvoice(Customer customer)
+        static Invoice AddInvoice(Customer customer, DateTime? date = null)
         {
             var invoice = Invoice.CreateNew(TordeMex.InvoiceType.Invoice);
             invoice.InvoiceNumber = "<<Generated>>";
             invoice.CustomerId = invoice.InvoiceTo = customer.Id;
-            invoice.InvoiceDate = DateTime.Today;
-            invoice.DueDate = DateTime.Today.AddDays(7);
+            invoice.InvoiceDate = date ?? DateTime.Today;
+            invoice.DueDate = invoice.InvoiceDate.AddDays(7);
             invoice.PaymentTermId = customer.PaymentTermId.Value;
             Assert.True(Agent.AccountReceivableService.AddInvoice(new AddInvoiceRequest { Invoice = invoice }).Success);
             var lines = new[] { 1m, 2m }.Select(quantity =>
@@ -258,6 +260,29 @@ namespace Qualetec.Tests.Client
             var row = rows.Single();
             Assert.Equal(new[] { Total(invoice), 0m }, new[] { row.BalanceDueLevel1, row.BalanceDueLevel2 + row.BalanceDueLevel3 + row.BalanceDueLevel4 + row.BalanceDueLevel5 });
             Assert.Contains(Total(invoice).ToString("N2"), Dialogs.TextOf(form));
+            form.Close();
+        }
+
+        [Fact]
+        public void ManageInvoices_DatePeriods_ListOnlyTheInvoicesOfThatDayOrAfterIt()
+        {
+            var customer = AddCustomer();
+            var earlier = AddInvoice(customer, DateTime.Now.AddDays(-9));
+            var later = AddInvoice(customer, DateTime.Now);
+            var form = Open<ManageInvoiceForm, IInvoiceManager>(new SearchCommand());
+            var rows = Dialogs.All(form).OfType<InvoiceGrid>().Single().GridResult.Rows;
+            Dialogs.WaitFor(() => rows.Count > 0);   // the list's own first search is done
+            form.FindInvoiceControl.CustomerName = customer.CustomerName;
+            var date = Dialogs.All(form).OfType<DateWidget>().Single();
+            date.DateTypeFilter = (int)TordeMex.InvoiceFilterDate.InvoiceDate;
+            foreach (var period in new[] { TordeMex.DatePeriod.Day, TordeMex.DatePeriod.After })
+            {
+                date.DatePeriod = (int)period;
+                date.StartDate = earlier.InvoiceDate.Date;   // a day picked on the calendar
+                Press(form, "&Search");
+                var listed = period == TordeMex.DatePeriod.Day ? earlier.Id : later.Id;
+                Dialogs.WaitFor(() => rows.Count == 1 && ((InvoiceSummary)rows[0].DataBoundItem).Id == listed);
+            }
             form.Close();
         }
 

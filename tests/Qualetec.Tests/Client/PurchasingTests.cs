@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Qualetec.DorlaBex.Proxy;
@@ -10,6 +11,7 @@ using Qualetec.Windows.Common.CommandInfos;
 using Qualetec.Windows.Common.Commands;
 using Qualetec.Windows.Forms;
 using Qualetec.Windows.Manager.Contracts;
+using Qualetec.Windows.Presentation.SupplierInvoice.Forms;
 using Qualetec.Windows.View.Supplier;
 using Xunit;
 
@@ -292,6 +294,25 @@ namespace Qualetec.Tests.Client
                 Dialogs.WaitFor(() => Bill(bill.Id).IsVoid, 120);
                 form.Close();
             }
+        }
+
+        [Fact]
+        public void BillList_WithTheVoidedStatus_ListsAVoidedBill_ThatTheUntouchedSearchLeavesOut()
+        {
+            TestClient.Show();
+            var bill = NewBill(NewSupplier("Mat Mart"), "MM-7");
+            Assert.True(Agent.AccountPayableService.VoidSupplierInvoice(new VoidSupplierInvoiceRequest { SupplierInvoiceId = bill.Id }).Success);
+            var form = Open<FindSupplierInvoiceForm>(() => ApplicationManager.Manager<ISupplierInvoiceManager>().Execute(new SearchCommand()));
+            var rows = ((Qualetec.Windows.Controls.Grid.QualetecGrid)form.SupplierInvoiceGrid).GridResult.Rows;
+            form.FindSupplierInvoice.InvoiceNumber = "MM-7";
+            Dialogs.Button(form, "&Search").PerformClick();
+            Dialogs.RunFor(2);
+            Assert.Equal(0, rows.Count);
+            var status = Dialogs.All(form).OfType<ComboBox>().Single(b => b.Items.OfType<KeyValuePair<int, string>>().Any(p => p.Value == "Voided"));
+            status.SelectedValue = (int)TordeMex.SupplierInvoiceStatus.Voided;
+            Dialogs.Button(form, "&Search").PerformClick();
+            Dialogs.WaitFor(() => rows.Count == 1 && ((SupplierInvoiceSummary)rows[0].DataBoundItem).Id == bill.Id);
+            form.Close();
         }
 
         [Fact]

@@ -8,10 +8,11 @@ using Qualetec.Windows.View.Invoice;
 
 namespace Qualetec.Windows.Presentation.Invoice.Controls
 {
-    public class FindInvoiceControl : FieldControl, IFindInvoiceControl
+    public class FindInvoiceControl : DateSearchControl, IFindInvoiceControl
     {
         private readonly TextBox _number, _customer, _invoiceTo, _plate;
-        private readonly DateTimePicker _start, _end;
+        private readonly ComboBox _status;
+        private readonly NumericUpDown _category;
         private readonly Button _search;
 
         public FindInvoiceControl()
@@ -20,12 +21,12 @@ namespace Qualetec.Windows.Presentation.Invoice.Controls
             _customer = TextField("Customer");
             _invoiceTo = TextField("Invoice to");
             _plate = TextField("Registration");
-            _start = Date("From");
-            _end = Date("To");
-            _start.Checked = _end.Checked = false;
+            _status = Choice("Status", typeof(TordeMex.InvoiceStatus));
+            _category = Number("Category", 0);
+            DateFilter(TordeMex.FilterDateType.Invoice);
             _search = Field("", new Button { Text = "&Search" });
             _search.Click += (s, e) => { if (Search != null) Search(this, e); };
-            Height = 220;
+            Height = 250;
         }
 
         public event EventHandler Search;
@@ -36,11 +37,7 @@ namespace Qualetec.Windows.Presentation.Invoice.Controls
         public string InvoiceToName { get { return _invoiceTo.Text; } set { _invoiceTo.Text = value; } }
         public string VehiclePlateNumber { get { return _plate.Text; } set { _plate.Text = value; } }
         public bool AllowSearch { set { _search.Enabled = value; } }
-        public int? StatusId { get; set; }
-        public int? InvoiceCategory { get; set; }
-        public int? DateTypeFilter { get; set; }
-        public DateTime? StartDate { get { return GetDate(_start); } set { SetDate(_start, value); } }
-        public DateTime? EndDate { get { return GetDate(_end); } set { SetDate(_end, value); } }
-        public int? Period { get; set; }
+        public int? StatusId { get { return Chosen(_status); } set { Choose(_status, value); } }
+        public int? InvoiceCategory { get { return _category.Value == 0 ? (int?)null : (int)_category.Value; } set { _category.Value = value ?? 0; } }
     }
 }

@@ -3,35 +3,39 @@
  */
 using System;
 using System.Windows.Forms;
+using Qualetec.DorlaBex.Proxy;
+using Qualetec.DorlaBex.Service.Common.DTO;
+using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Windows.Presentation.Common;
 using Qualetec.Windows.View.SupplierPayment;
 
 namespace Qualetec.Windows.Presentation.PaySupplierInvoice.Controls
 {
-    public class FindPaidPaymentControl : FieldControl, IFindPaidPaymentControl
+    public class FindPaidPaymentControl : DateSearchControl, IFindPaidPaymentControl
     {
         private readonly TextBox _number;
-        private readonly DateTimePicker _start, _end;
+        private readonly ComboBox _supplier;
 
         public FindPaidPaymentControl()
         {
             _number = TextField("Payment no.");
-            _start = Date("From");
-            _end = Date("To");
-            _start.Checked = _end.Checked = false;
+            _supplier = Combo("Supplier", null, "SupplierName", "Id");
+            DateFilter(TordeMex.FilterDateType.IssuePayment);
             var search = Field("", new Button { Text = "&Search" });
             search.Click += (s, e) => { if (Search != null) Search(this, e); };
-            Height = 130;
+            Height = 140;
         }
 
         public event EventHandler Search;
         public event EventHandler Clear;
 
-        public Guid? SupplierId { get; set; }
+        public Guid? SupplierId { get { return _supplier.SelectedValue as Guid?; } set { _supplier.SelectedValue = value ?? Guid.Empty; } }
         public string PaymentNumber { get { return _number.Text; } set { _number.Text = value; } }
-        public int? DateTypeFilter { get; set; }
-        public DateTime? StartDate { get { return GetDate(_start); } set { SetDate(_start, value); } }
-        public DateTime? EndDate { get { return GetDate(_end); } set { SetDate(_end, value); } }
-        public int? Period { get; set; }
+
+        public override void Setup()
+        {
+            var suppliers = Agent.AccountPayableService.FindSupplierSummary(new FindSupplierSummaryRequest());
+            if (suppliers.Success) List(_supplier, new SupplierSummary { SupplierName = "" }, suppliers.Suppliers);
+        }
     }
 }

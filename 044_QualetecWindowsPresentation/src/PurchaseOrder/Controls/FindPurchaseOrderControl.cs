@@ -3,35 +3,40 @@
  */
 using System;
 using System.Windows.Forms;
+using Qualetec.DorlaBex.Proxy;
+using Qualetec.DorlaBex.Service.Common.DTO;
+using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Windows.Presentation.Common;
 using Qualetec.Windows.View.PurchaseOrder;
 
 namespace Qualetec.Windows.Presentation.PurchaseOrder.Controls
 {
-    public class FindPurchaseOrderControl : FieldControl, IFindPurchaseOrderControl
+    public class FindPurchaseOrderControl : DateSearchControl, IFindPurchaseOrderControl
     {
         private readonly TextBox _number;
-        private readonly DateTimePicker _start, _end;
+        private readonly ComboBox _supplier, _status;
 
         public FindPurchaseOrderControl()
         {
             _number = TextField("Order no.");
-            _start = Date("From");
-            _end = Date("To");
-            _start.Checked = _end.Checked = false;
+            _supplier = Combo("Supplier", null, "SupplierName", "Id");
+            _status = Choice("Status", typeof(TordeMex.PurchaseOrderStatus));
+            DateFilter(TordeMex.FilterDateType.Order);
             var search = Field("", new Button { Text = "&Search" });
             search.Click += (s, e) => { if (Search != null) Search(this, e); };
-            Height = 130;
+            Height = 170;
         }
 
         public event EventHandler Search;
 
         public string OrderNumber { get { return _number.Text; } set { _number.Text = value; } }
-        public Guid SupplierId { get; set; }
-        public int? StatusId { get; set; }
-        public int? DateTypeFilter { get; set; }
-        public DateTime? StartDate { get { return GetDate(_start); } set { SetDate(_start, value); } }
-        public DateTime? EndDate { get { return GetDate(_end); } set { SetDate(_end, value); } }
-        public int? Period { get; set; }
+        public Guid SupplierId { get { return _supplier.SelectedValue as Guid? ?? Guid.Empty; } set { _supplier.SelectedValue = value; } }
+        public int? StatusId { get { return Chosen(_status); } set { Choose(_status, value); } }
+
+        public override void Setup()
+        {
+            var suppliers = Agent.AccountPayableService.FindSupplierSummary(new FindSupplierSummaryRequest());
+            if (suppliers.Success) List(_supplier, new SupplierSummary { SupplierName = "" }, suppliers.Suppliers);
+        }
     }
 }

@@ -3,41 +3,49 @@
  */
 using System;
 using System.Windows.Forms;
+using Qualetec.DorlaBex.Proxy;
+using Qualetec.DorlaBex.Service.Common.DTO;
+using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Windows.Presentation.Common;
 using Qualetec.Windows.View.Quote;
 
 namespace Qualetec.Windows.Presentation.Quote.Controls
 {
-    public class FindQuoteControl : FieldControl, IFindQuoteControl
+    public class FindQuoteControl : DateSearchControl, IFindQuoteControl
     {
         private readonly TextBox _number, _plate;
-        private readonly DateTimePicker _start, _end;
+        private readonly ComboBox _customer, _quoteTo, _status;
         private readonly Button _search;
 
         public FindQuoteControl()
         {
             _number = TextField("Quote no.");
             _plate = TextField("Registration");
-            _start = Date("From");
-            _end = Date("To");
-            _start.Checked = _end.Checked = false;
+            _customer = Combo("Customer", null, "CustomerName", "Id");
+            _quoteTo = Combo("Quote to", null, "CustomerName", "Id");
+            _status = Choice("Status", typeof(TordeMex.QuoteSatus));
+            DateFilter(TordeMex.FilterDateType.Quote);
             _search = Field("", new Button { Text = "&Search" });
             _search.Click += (s, e) => { if (Search != null) Search(this, e); };
-            Height = 160;
+            Height = 235;
         }
 
         public event EventHandler Search;
         public event EventHandler Clear;
 
         public string QuoteNumber { get { return _number.Text; } set { _number.Text = value; } }
-        public Guid? CustomerId { get; set; }
-        public Guid? QuoteTo { get; set; }
+        public Guid? CustomerId { get { return _customer.SelectedValue as Guid?; } set { _customer.SelectedValue = value ?? Guid.Empty; } }
+        public Guid? QuoteTo { get { return _quoteTo.SelectedValue as Guid?; } set { _quoteTo.SelectedValue = value ?? Guid.Empty; } }
         public string VehiclePlateNumber { get { return _plate.Text; } set { _plate.Text = value; } }
-        public int? DateTypeFilter { get; set; }
-        public DateTime? StartDate { get { return GetDate(_start); } set { SetDate(_start, value); } }
-        public DateTime? EndDate { get { return GetDate(_end); } set { SetDate(_end, value); } }
-        public int? Period { get; set; }
         public bool AllowSearch { set { _search.Enabled = value; } }
-        public int? StatusId { get; set; }
+        public int? StatusId { get { return Chosen(_status); } set { Choose(_status, value); } }
+
+        public override void Setup()
+        {
+            var customers = Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest());
+            if (!customers.Success) return;
+            List(_customer, new CustomerSummary { CustomerName = "" }, customers.Customers);
+            List(_quoteTo, new CustomerSummary { CustomerName = "" }, customers.Customers);
+        }
     }
 }

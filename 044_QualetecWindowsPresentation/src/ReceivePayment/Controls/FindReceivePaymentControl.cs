@@ -3,35 +3,40 @@
  */
 using System;
 using System.Windows.Forms;
+using Qualetec.DorlaBex.Proxy;
+using Qualetec.DorlaBex.Service.Common.DTO;
+using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Windows.Presentation.Common;
 using Qualetec.Windows.View.ReceivePayment;
 
 namespace Qualetec.Windows.Presentation.ReceivePayment.Controls
 {
-    public class FindReceivePaymentControl : FieldControl, IFindReceivePaymentControl
+    public class FindReceivePaymentControl : DateSearchControl, IFindReceivePaymentControl
     {
         private readonly TextBox _number;
-        private readonly DateTimePicker _start, _end;
+        private readonly ComboBox _customer;
 
         public FindReceivePaymentControl()
         {
             _number = TextField("Payment no.");
-            _start = Date("From");
-            _end = Date("To");
-            _start.Checked = _end.Checked = false;
+            _customer = Combo("Customer", null, "CustomerName", "Id");
+            DateFilter(TordeMex.FilterDateType.ReceivedPayment);
             var search = Field("", new Button { Text = "&Search" });
             search.Click += (s, e) => { if (Search != null) Search(this, e); };
-            Height = 130;
+            Height = 140;
         }
 
         public event EventHandler Search;
         public event EventHandler Clear;
 
-        public Guid? CustomerId { get; set; }
+        public Guid? CustomerId { get { return _customer.SelectedValue as Guid?; } set { _customer.SelectedValue = value ?? Guid.Empty; } }
         public string PaymentNumber { get { return _number.Text; } set { _number.Text = value; } }
-        public int? DateTypeFilter { get; set; }
-        public DateTime? StartDate { get { return GetDate(_start); } set { SetDate(_start, value); } }
-        public DateTime? EndDate { get { return GetDate(_end); } set { SetDate(_end, value); } }
-        public int? Period { get; set; }
+
+        public override void Setup()
+        {
+            var customers = Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest());
+            if (!customers.Success) return;
+            List(_customer, new CustomerSummary { CustomerName = "" }, customers.Customers);
+        }
     }
 }

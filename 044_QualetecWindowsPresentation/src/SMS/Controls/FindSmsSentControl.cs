@@ -8,14 +8,11 @@ using Qualetec.Windows.View.SMS;
 
 namespace Qualetec.Windows.Presentation.SMS.Controls
 {
-    public class FindSmsSentControl : FieldControl, IFindSmsSentControl
+    public class FindSmsSentControl : DateSearchControl, IFindSmsSentControl
     {
-        private readonly DateTimePicker _start, _end;
-
         public FindSmsSentControl()
         {
-            _start = Date("From");
-            _end = Date("To");
+            DateFilter(TordeMex.FilterDateType.SmsLog);
             var search = Field("", new Button { Text = "&Search" });
             search.Click += (s, e) => { if (Search != null) Search(this, e); };
             Height = 100;
@@ -23,10 +20,5 @@ namespace Qualetec.Windows.Presentation.SMS.Controls
 
         public event EventHandler Search;
         public event EventHandler Clear;
-
-        public int? DateTypeFilter { get; set; }
-        public DateTime? StartDate { get { return GetDate(_start); } set { SetDate(_start, value); } }
-        public DateTime? EndDate { get { return _end.Checked ? _end.Value.Date.AddDays(1).AddTicks(-1) : (DateTime?)null; } set { SetDate(_end, value); } }
-        public int? Period { get; set; }
     }
 }

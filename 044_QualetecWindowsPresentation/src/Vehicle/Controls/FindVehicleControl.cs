@@ -8,7 +8,7 @@ using Qualetec.Windows.View.Vehicle;
 
 namespace Qualetec.Windows.Presentation.Vehicle.Controls
 {
-    public class FindVehicleControl : FieldControl, IFindVehicleControl
+    public class FindVehicleControl : DateSearchControl, IFindVehicleControl
     {
         private readonly TextBox _plate, _vin, _customer;
         private readonly CheckBox _discontinued;
@@ -19,9 +19,10 @@ namespace Qualetec.Windows.Presentation.Vehicle.Controls
             _vin = TextField("VIN");
             _customer = TextField("Customer");
             _discontinued = Check("Include discontinued");
+            DateFilter(TordeMex.FilterDateType.Vehicle);
             var search = Field("", new Button { Text = "&Search" });
             search.Click += (s, e) => { if (Search != null) Search(this, e); };
-            Height = 150;
+            Height = 200;
         }
 
         public event EventHandler Search;
@@ -31,10 +32,6 @@ namespace Qualetec.Windows.Presentation.Vehicle.Controls
         public string Vin { get { return _vin.Text; } set { _vin.Text = value; } }
         public string CustomerName { get { return _customer.Text; } set { _customer.Text = value; } }
         public bool IncludeDiscontinued { get { return _discontinued.Checked; } set { _discontinued.Checked = value; } }
-        public int? DateTypeFilter { get; set; }
-        public DateTime? StartDate { get; set; }
-        public DateTime? EndDate { get; set; }
-        public int? Period { get; set; }
         public bool AllowEditCustomer { set { _customer.Enabled = value; } }
     }
 }

@@ -3,42 +3,52 @@
  */
 using System;
 using System.Windows.Forms;
+using Qualetec.DorlaBex.Proxy;
+using Qualetec.DorlaBex.Service.Common.DTO;
+using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Windows.Presentation.Common;
 using Qualetec.Windows.View.WorkOrder;
 
 namespace Qualetec.Windows.Presentation.WorkOrder.Controls
 {
-    public class FindWorkOrderControl : FieldControl, IFindWorkOrderControl
+    public class FindWorkOrderControl : DateSearchControl, IFindWorkOrderControl
     {
         private readonly TextBox _number, _plate;
-        private readonly DateTimePicker _start, _end;
+        private readonly ComboBox _customer, _invoiceTo, _status;
+        private readonly NumericUpDown _jobType;
         private readonly Button _search;
 
         public FindWorkOrderControl()
         {
             _number = TextField("Work order no.");
             _plate = TextField("Registration");
-            _start = Date("From");
-            _end = Date("To");
-            _start.Checked = _end.Checked = false;
+            _customer = Combo("Customer", null, "CustomerName", "Id");
+            _invoiceTo = Combo("Invoice to", null, "CustomerName", "Id");
+            _status = Choice("Status", typeof(TordeMex.WorkOrderStatus));
+            _jobType = Number("Job type", 0);
+            DateFilter(TordeMex.FilterDateType.WorkOrder);
             _search = Field("", new Button { Text = "&Search" });
             _search.Click += (s, e) => { if (Search != null) Search(this, e); };
-            Height = 160;
+            Height = 250;
         }
 
         public event EventHandler Search;
         public event EventHandler Clear;
 
         public string WorkOrderNumber { get { return _number.Text; } set { _number.Text = value; } }
-        public Guid? CustomerId { get; set; }
-        public Guid? InvoiceTo { get; set; }
+        public Guid? CustomerId { get { return _customer.SelectedValue as Guid?; } set { _customer.SelectedValue = value ?? Guid.Empty; } }
+        public Guid? InvoiceTo { get { return _invoiceTo.SelectedValue as Guid?; } set { _invoiceTo.SelectedValue = value ?? Guid.Empty; } }
         public string VehiclePlateNumber { get { return _plate.Text; } set { _plate.Text = value; } }
-        public int? DateTypeFilter { get; set; }
-        public DateTime? StartDate { get { return GetDate(_start); } set { SetDate(_start, value); } }
-        public DateTime? EndDate { get { return GetDate(_end); } set { SetDate(_end, value); } }
-        public int? Period { get; set; }
         public bool AllowSearch { set { _search.Enabled = value; } }
-        public int? StatusId { get; set; }
-        public int? JobType { get; set; }
+        public int? StatusId { get { return Chosen(_status); } set { Choose(_status, value); } }
+        public int? JobType { get { return _jobType.Value == 0 ? (int?)null : (int)_jobType.Value; } set { _jobType.Value = value ?? 0; } }
+
+        public override void Setup()
+        {
+            var customers = Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest());
+            if (!customers.Success) return;
+            List(_customer, new CustomerSummary { CustomerName = "" }, customers.Customers);
+            List(_invoiceTo, new CustomerSummary { CustomerName = "" }, customers.Customers);
+        }
     }
 }

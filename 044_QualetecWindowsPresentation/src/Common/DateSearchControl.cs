@@ -1,0 +1,56 @@
+/*
+ * A search control with the desktop controls' DateWidget in one row: the date type, period and
+ * dates that the search presenters send and the server filters by. Its other drop-downs leave their
+ * first choice blank, which sends no criterion (null or Guid.Empty); SearchForm calls Setup, which
+ * lists the customers or suppliers, when it prepares its view.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Qualetec.Windows.Desktop.Controls.CustomDate;
+
+namespace Qualetec.Windows.Presentation.Common
+{
+    public class DateSearchControl : FieldControl
+    {
+        private DateWidget _date;
+
+        protected void DateFilter(TordeMex.FilterDateType type)
+        {
+            _date = Field("Date", new DateWidget { DateType = type, Height = 50 });
+            _date.Setup();
+        }
+
+        public int? DateTypeFilter { get { return _date.DateTypeFilter; } set { _date.DateTypeFilter = value; } }
+        public int? Period { get { return _date.DatePeriod; } set { _date.DatePeriod = value; } }
+        public DateTime? StartDate { get { return _date.StartDate; } set { _date.StartDate = value; } }
+        public DateTime? EndDate { get { return _date.EndDate; } set { _date.EndDate = value; } }
+
+        public virtual void Setup()
+        {
+        }
+
+        // The enum's members; its None (0) is the blank first choice.
+        protected ComboBox Choice(string label, Type enumType)
+        {
+            return Combo(label, EnumItems(enumType).Select(p => p.Key == 0 ? new KeyValuePair<int, string>(0, "") : p).ToList());
+        }
+
+        protected static int? Chosen(ComboBox box)
+        {
+            var key = box.SelectedValue as int?;
+            return key == 0 ? null : key;
+        }
+
+        protected static void Choose(ComboBox box, int? key)
+        {
+            box.SelectedValue = key ?? 0;
+        }
+
+        protected static void List<T>(ComboBox box, T blank, IEnumerable<T> parties)
+        {
+            box.DataSource = new[] { blank }.Concat(parties).ToList();
+        }
+    }
+}
