@@ -179,14 +179,23 @@ namespace Qualetec.Windows.Desktop.Controls.CustomTextCombo
             _combo.SelectedValue = null;
         }
 
+        /// <summary>
+        /// True from BeginBinding until EndBinding has put the value back once the list is loaded.
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool IsBinding { get; private set; }
+
         public void BeginBinding()
         {
+            IsBinding = true;
             _combo.BeginBinding();
         }
 
         public void EndBinding()
         {
             _combo.EndBinding();
+            IsBinding = false;
         }
 
         public void BeginUpdate()

@@ -39,7 +39,7 @@ namespace Qualetec.Windows.Presentation.Common
             {
                 combo.DisplayCaption = false;   // the row's label names it
                 combo.Height = 23;
-                combo.SelectedIndexChanged += (s, e) => OnChanged();
+                combo.SelectedIndexChanged += (s, e) => { if (!combo.IsBinding) OnChanged(); };   // not the value it puts back once its list is loaded
             }
             _table.Controls.Add(control);
             control.TextChanged += (s, e) => OnChanged();
@@ -57,9 +57,20 @@ namespace Qualetec.Windows.Presentation.Common
 
         protected NumericUpDown Number(string label, int decimals = 2)
         {
-            var box = Field(label, new NumericUpDown { DecimalPlaces = decimals, Maximum = decimal.MaxValue, Minimum = decimal.MinValue });
+            var box = Field(label, new NumberBox { DecimalPlaces = decimals, Maximum = decimal.MaxValue, Minimum = decimal.MinValue });
             box.ValueChanged += (s, e) => OnChanged();
             return box;
+        }
+
+        // Takes the typed text into Value when the box is left: on Mono a whole-number box that
+        // still shows its first 0 does not take a single typed digit otherwise.
+        private class NumberBox : NumericUpDown
+        {
+            protected override void OnLeave(EventArgs e)
+            {
+                ValidateEditText();
+                base.OnLeave(e);
+            }
         }
 
         protected DateTimePicker Date(string label) { return Field(label, new DateTimePicker { ShowCheckBox = true }); }
@@ -130,6 +141,12 @@ namespace Qualetec.Windows.Presentation.Common
         protected void OnChanged()
         {
             if (!_binding && Changed != null) Changed(this, EventArgs.Empty);
+        }
+
+        // Raises a change event of the screen, but not while the presenter fills the form from a record.
+        protected void Raise(EventHandler handler, EventArgs e)
+        {
+            if (!_binding && handler != null) handler(this, e);
         }
 
         private bool _binding;

@@ -66,14 +66,14 @@ namespace Qualetec.Tests.Client
         }
 
         // An invoice with two lines (100.00 and 2 x 25.00 before tax), as its screen's line item dialog leaves it.
-        static Invoice AddInvoice(Customer customer, DateTime? date = null)
+        static Invoice AddInvoice(Customer customer, DateTime? date = null, Guid? termId = null)
         {
             var invoice = Invoice.CreateNew(TordeMex.InvoiceType.Invoice);
             invoice.InvoiceNumber = "<<Generated>>";
             invoice.CustomerId = invoice.InvoiceTo = customer.Id;
             invoice.InvoiceDate = date ?? DateTime.Today;
             invoice.DueDate = invoice.InvoiceDate.AddDays(7);
-            invoice.PaymentTermId = customer.PaymentTermId.Value;
+            invoice.PaymentTermId = termId ?? customer.PaymentTermId.Value;
             Assert.True(Agent.AccountReceivableService.AddInvoice(new AddInvoiceRequest { Invoice = invoice }).Success);
             var lines = new[] { 1m, 2m }.Select(quantity =>
             {
@@ -260,6 +260,23 @@ namespace Qualetec.Tests.Client
             var row = rows.Single();
             Assert.Equal(new[] { Total(invoice), 0m }, new[] { row.BalanceDueLevel1, row.BalanceDueLevel2 + row.BalanceDueLevel3 + row.BalanceDueLevel4 + row.BalanceDueLevel5 });
             Assert.Contains(Total(invoice).ToString("N2"), Dialogs.TextOf(form));
+            form.Close();
+        }
+
+        [Fact]
+        public void Invoice_SavedWithATermOtherThanTheCustomersDefault_ReopensWithItsOwnTerm()
+        {
+            var customers = new[] { AddCustomer(), AddCustomer() };
+            var first = Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest()).Customers.First().Id;
+            var customer = customers.First(c => c.Id != first);   // the invoice's customer is not the one its drop-downs open on
+            var term = PaymentTerm.CreateNew();
+            term.PaymentTermName = "Net 7 " + customer.CustomerCode;
+            term.DaysDue = 7;
+            Assert.True(Agent.AccountReceivableService.AddPaymentTerm(new AddPaymentTermRequest { PaymentTerm = term }).Success);
+            var invoice = AddInvoice(customer, null, term.Id);
+            var form = Open<InvoiceForm, IInvoiceManager>(new EditCommand(new InvoiceCommandInfo { UniqueId = invoice.Id }));
+            Dialogs.WaitFor(() => form.InvoiceControl.InvoiceTo == customer.Id);
+            Assert.Equal(term.Id, form.InvoiceControl.PaymentTermId);
             form.Close();
         }
 

@@ -82,6 +82,19 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void PaymentTerm_DueDaysTypedAsOneDigit_IsTheValueTheFormReads()
+        {
+            var form = Open<IPaymentTermManager>(new AddCommand());
+            var dueDays = Descendants(form).OfType<NumericUpDown>().First();
+            dueDays.Focus();
+            Descendants(dueDays).OfType<TextBox>().Single().Text = "7";   // typed over its 0
+            ((QualetecFormMode)form).CommitButton.Focus();
+            Assert.Equal(7, ((IPaymentTermView)form).PaymentTerm.DueDays);
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.No)))
+                form.Close();
+        }
+
+        [Fact]
         public void InsuranceCompany_AddedThroughItsForm_IsListedOnTheManageScreen()
         {
             var form = Open<IInsuranceCompanyManager>(new AddCommand());

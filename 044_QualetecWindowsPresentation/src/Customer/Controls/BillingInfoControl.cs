@@ -39,8 +39,10 @@ namespace Qualetec.Windows.Presentation.Customer.Controls
 
         public void Setup()
         {
+            BeginDataBinding();   // the terms listed here are not the user's change
             var response = Agent.AccountReceivableService.FindPaymentTerm(new FindPaymentTermRequest());
             if (response.Success) _term.DataSource = response.PaymentTerms;
+            EndDataBinding();
         }
     }
 }

@@ -47,11 +47,11 @@ namespace Qualetec.Windows.Presentation.Invoice.Controls
             _taxType = Field("Tax type", new Label());
             _tax = Field("Tax", new Label());
             _total = Field("Total", new Label());
-            _customer.SelectedIndexChanged += (s, e) => { LoadVehicles(); if (SalesCustomerChanged != null) SalesCustomerChanged(this, e); };
-            _invoiceTo.SelectedIndexChanged += (s, e) => { if (InvoiceToChanged != null) InvoiceToChanged(this, e); };
-            _vehicle.SelectedIndexChanged += (s, e) => { if (VehicleChanged != null) VehicleChanged(this, e); };
-            _term.SelectedIndexChanged += (s, e) => { if (PaymentTermChanged != null) PaymentTermChanged(this, e); };
-            _date.ValueChanged += (s, e) => { if (InvoiceDateChanged != null) InvoiceDateChanged(this, e); };
+            _customer.SelectedIndexChanged += (s, e) => { LoadVehicles(); Raise(SalesCustomerChanged, e); };
+            _invoiceTo.SelectedIndexChanged += (s, e) => Raise(InvoiceToChanged, e);
+            _vehicle.SelectedIndexChanged += (s, e) => Raise(VehicleChanged, e);
+            _term.SelectedIndexChanged += (s, e) => Raise(PaymentTermChanged, e);
+            _date.ValueChanged += (s, e) => Raise(InvoiceDateChanged, e);
             _lineItems.ButtonClick += (s, t, e) => { if (GridActionClick != null) GridActionClick(s, t, e); };
         }
 

@@ -47,8 +47,8 @@ namespace Qualetec.Windows.Presentation.Quote.Controls
             _taxType = Field("Tax type", new Label());
             _tax = Field("Tax", new Label());
             _total = Field("Total", new Label());
-            _customer.SelectedIndexChanged += (s, e) => { LoadVehicles(); if (SalesCustomerChanged != null) SalesCustomerChanged(this, e); };
-            _quoteTo.SelectedIndexChanged += (s, e) => { if (QuoteToChanged != null) QuoteToChanged(this, e); };
+            _customer.SelectedIndexChanged += (s, e) => { LoadVehicles(); Raise(SalesCustomerChanged, e); };
+            _quoteTo.SelectedIndexChanged += (s, e) => Raise(QuoteToChanged, e);
             _lineItems.ButtonClick += (s, t, e) => { if (GridActionClick != null) GridActionClick(s, t, e); };
         }
 

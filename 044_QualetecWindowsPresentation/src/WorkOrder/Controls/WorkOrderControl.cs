@@ -52,8 +52,8 @@ namespace Qualetec.Windows.Presentation.WorkOrder.Controls
             _taxType = Field("Tax type", new Label());
             _tax = Field("Tax", new Label());
             _total = Field("Total", new Label());
-            _customer.SelectedIndexChanged += (s, e) => { LoadVehicles(); if (SalesCustomerChanged != null) SalesCustomerChanged(this, e); };
-            _quoteTo.SelectedIndexChanged += (s, e) => { if (InvoiceToChanged != null) InvoiceToChanged(this, e); };
+            _customer.SelectedIndexChanged += (s, e) => { LoadVehicles(); Raise(SalesCustomerChanged, e); };
+            _quoteTo.SelectedIndexChanged += (s, e) => Raise(InvoiceToChanged, e);
             _lineItems.ButtonClick += (s, t, e) => { if (GridActionClick != null) GridActionClick(s, t, e); };
             _mechanics.ButtonClick += (s, t, e) => { if (MechanicActionClick != null) MechanicActionClick(s, t, e); };
         }
