@@ -8,6 +8,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Qualetec.DorlaBex.Proxy;
+using Qualetec.DorlaBex.Service.Common.DTO;
+using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Windows.Desktop.Controls.CustomDate;
 
 namespace Qualetec.Windows.Presentation.Common
@@ -15,6 +18,7 @@ namespace Qualetec.Windows.Presentation.Common
     public class DateSearchControl : FieldControl
     {
         private DateWidget _date;
+        private readonly List<ComboBox> _customers = new List<ComboBox>(), _suppliers = new List<ComboBox>();
 
         protected void DateFilter(TordeMex.FilterDateType type)
         {
@@ -27,8 +31,35 @@ namespace Qualetec.Windows.Presentation.Common
         public DateTime? StartDate { get { return _date.StartDate; } set { _date.StartDate = value; } }
         public DateTime? EndDate { get { return _date.EndDate; } set { _date.EndDate = value; } }
 
-        public virtual void Setup()
+        public void Setup()
         {
+            if (_customers.Any())
+            {
+                var response = Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest());
+                if (response.Success)
+                    foreach (var box in _customers) box.DataSource = new[] { new CustomerSummary { CustomerName = "" } }.Concat(response.Customers).ToList();
+            }
+            if (_suppliers.Any())
+            {
+                var response = Agent.AccountPayableService.FindSupplierSummary(new FindSupplierSummaryRequest());
+                if (response.Success)
+                    foreach (var box in _suppliers) box.DataSource = new[] { new SupplierSummary { SupplierName = "" } }.Concat(response.Suppliers).ToList();
+            }
+        }
+
+        // Drop-downs that Setup fills with the customers or suppliers.
+        protected ComboBox Customers(string label)
+        {
+            var box = Combo(label, null, "CustomerName", "Id");
+            _customers.Add(box);
+            return box;
+        }
+
+        protected ComboBox Suppliers(string label)
+        {
+            var box = Combo(label, null, "SupplierName", "Id");
+            _suppliers.Add(box);
+            return box;
         }
 
         // The enum's members; its None (0) is the blank first choice.
@@ -46,11 +77,6 @@ namespace Qualetec.Windows.Presentation.Common
         protected static void Choose(ComboBox box, int? key)
         {
             box.SelectedValue = key ?? 0;
-        }
-
-        protected static void List<T>(ComboBox box, T blank, IEnumerable<T> parties)
-        {
-            box.DataSource = new[] { blank }.Concat(parties).ToList();
         }
     }
 }

@@ -140,7 +140,7 @@ namespace Qualetec.Windows.Presentation.Common
 
         protected void OnChanged()
         {
-            if (!_binding && Changed != null) Changed(this, EventArgs.Empty);
+            Raise(Changed, EventArgs.Empty);
         }
 
         // Raises a change event of the screen, but not while the presenter fills the form from a record.

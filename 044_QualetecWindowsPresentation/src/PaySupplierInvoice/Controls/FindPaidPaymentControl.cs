@@ -3,9 +3,6 @@
  */
 using System;
 using System.Windows.Forms;
-using Qualetec.DorlaBex.Proxy;
-using Qualetec.DorlaBex.Service.Common.DTO;
-using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Windows.Presentation.Common;
 using Qualetec.Windows.View.SupplierPayment;
 
@@ -19,7 +16,7 @@ namespace Qualetec.Windows.Presentation.PaySupplierInvoice.Controls
         public FindPaidPaymentControl()
         {
             _number = TextField("Payment no.");
-            _supplier = Combo("Supplier", null, "SupplierName", "Id");
+            _supplier = Suppliers("Supplier");
             DateFilter(TordeMex.FilterDateType.IssuePayment);
             var search = Field("", new Button { Text = "&Search" });
             search.Click += (s, e) => { if (Search != null) Search(this, e); };
@@ -31,11 +28,5 @@ namespace Qualetec.Windows.Presentation.PaySupplierInvoice.Controls
 
         public Guid? SupplierId { get { return _supplier.SelectedValue as Guid?; } set { _supplier.SelectedValue = value ?? Guid.Empty; } }
         public string PaymentNumber { get { return _number.Text; } set { _number.Text = value; } }
-
-        public override void Setup()
-        {
-            var suppliers = Agent.AccountPayableService.FindSupplierSummary(new FindSupplierSummaryRequest());
-            if (suppliers.Success) List(_supplier, new SupplierSummary { SupplierName = "" }, suppliers.Suppliers);
-        }
     }
 }

@@ -3,9 +3,6 @@
  */
 using System;
 using System.Windows.Forms;
-using Qualetec.DorlaBex.Proxy;
-using Qualetec.DorlaBex.Service.Common.DTO;
-using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Windows.Presentation.Common;
 using Qualetec.Windows.View.PurchaseOrder;
 
@@ -19,7 +16,7 @@ namespace Qualetec.Windows.Presentation.PurchaseOrder.Controls
         public FindPurchaseOrderControl()
         {
             _number = TextField("Order no.");
-            _supplier = Combo("Supplier", null, "SupplierName", "Id");
+            _supplier = Suppliers("Supplier");
             _status = Choice("Status", typeof(TordeMex.PurchaseOrderStatus));
             DateFilter(TordeMex.FilterDateType.Order);
             var search = Field("", new Button { Text = "&Search" });
@@ -32,11 +29,5 @@ namespace Qualetec.Windows.Presentation.PurchaseOrder.Controls
         public string OrderNumber { get { return _number.Text; } set { _number.Text = value; } }
         public Guid SupplierId { get { return _supplier.SelectedValue as Guid? ?? Guid.Empty; } set { _supplier.SelectedValue = value; } }
         public int? StatusId { get { return Chosen(_status); } set { Choose(_status, value); } }
-
-        public override void Setup()
-        {
-            var suppliers = Agent.AccountPayableService.FindSupplierSummary(new FindSupplierSummaryRequest());
-            if (suppliers.Success) List(_supplier, new SupplierSummary { SupplierName = "" }, suppliers.Suppliers);
-        }
     }
 }

@@ -3,9 +3,6 @@
  */
 using System;
 using System.Windows.Forms;
-using Qualetec.DorlaBex.Proxy;
-using Qualetec.DorlaBex.Service.Common.DTO;
-using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Windows.Presentation.Common;
 using Qualetec.Windows.View.Quote;
 
@@ -21,8 +18,8 @@ namespace Qualetec.Windows.Presentation.Quote.Controls
         {
             _number = TextField("Quote no.");
             _plate = TextField("Registration");
-            _customer = Combo("Customer", null, "CustomerName", "Id");
-            _quoteTo = Combo("Quote to", null, "CustomerName", "Id");
+            _customer = Customers("Customer");
+            _quoteTo = Customers("Quote to");
             _status = Choice("Status", typeof(TordeMex.QuoteSatus));
             DateFilter(TordeMex.FilterDateType.Quote);
             _search = Field("", new Button { Text = "&Search" });
@@ -39,13 +36,5 @@ namespace Qualetec.Windows.Presentation.Quote.Controls
         public string VehiclePlateNumber { get { return _plate.Text; } set { _plate.Text = value; } }
         public bool AllowSearch { set { _search.Enabled = value; } }
         public int? StatusId { get { return Chosen(_status); } set { Choose(_status, value); } }
-
-        public override void Setup()
-        {
-            var customers = Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest());
-            if (!customers.Success) return;
-            List(_customer, new CustomerSummary { CustomerName = "" }, customers.Customers);
-            List(_quoteTo, new CustomerSummary { CustomerName = "" }, customers.Customers);
-        }
     }
 }

@@ -3,9 +3,6 @@
  */
 using System;
 using System.Windows.Forms;
-using Qualetec.DorlaBex.Proxy;
-using Qualetec.DorlaBex.Service.Common.DTO;
-using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Windows.Presentation.Common;
 using Qualetec.Windows.View.ReceivePayment;
 
@@ -19,7 +16,7 @@ namespace Qualetec.Windows.Presentation.ReceivePayment.Controls
         public FindReceivePaymentControl()
         {
             _number = TextField("Payment no.");
-            _customer = Combo("Customer", null, "CustomerName", "Id");
+            _customer = Customers("Customer");
             DateFilter(TordeMex.FilterDateType.ReceivedPayment);
             var search = Field("", new Button { Text = "&Search" });
             search.Click += (s, e) => { if (Search != null) Search(this, e); };
@@ -31,12 +28,5 @@ namespace Qualetec.Windows.Presentation.ReceivePayment.Controls
 
         public Guid? CustomerId { get { return _customer.SelectedValue as Guid?; } set { _customer.SelectedValue = value ?? Guid.Empty; } }
         public string PaymentNumber { get { return _number.Text; } set { _number.Text = value; } }
-
-        public override void Setup()
-        {
-            var customers = Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest());
-            if (!customers.Success) return;
-            List(_customer, new CustomerSummary { CustomerName = "" }, customers.Customers);
-        }
     }
 }

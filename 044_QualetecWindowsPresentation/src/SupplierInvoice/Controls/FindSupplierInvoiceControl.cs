@@ -3,9 +3,6 @@
  */
 using System;
 using System.Windows.Forms;
-using Qualetec.DorlaBex.Proxy;
-using Qualetec.DorlaBex.Service.Common.DTO;
-using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Windows.Presentation.Common;
 using Qualetec.Windows.View.SupplierInvoice;
 
@@ -19,7 +16,7 @@ namespace Qualetec.Windows.Presentation.SupplierInvoice.Controls
         public FindSupplierInvoiceControl()
         {
             _number = TextField("Invoice no.");
-            _supplier = Combo("Supplier", null, "SupplierName", "Id");
+            _supplier = Suppliers("Supplier");
             _status = Choice("Status", typeof(TordeMex.SupplierInvoiceStatus));
             DateFilter(TordeMex.FilterDateType.Bill);
             var search = Field("", new Button { Text = "&Search" });
@@ -33,11 +30,5 @@ namespace Qualetec.Windows.Presentation.SupplierInvoice.Controls
         public string InvoiceNumber { get { return _number.Text; } set { _number.Text = value; } }
         public Guid SupplierId { get { return _supplier.SelectedValue as Guid? ?? Guid.Empty; } set { _supplier.SelectedValue = value; } }
         public int? StatusId { get { return Chosen(_status); } set { Choose(_status, value); } }
-
-        public override void Setup()
-        {
-            var suppliers = Agent.AccountPayableService.FindSupplierSummary(new FindSupplierSummaryRequest());
-            if (suppliers.Success) List(_supplier, new SupplierSummary { SupplierName = "" }, suppliers.Suppliers);
-        }
     }
 }

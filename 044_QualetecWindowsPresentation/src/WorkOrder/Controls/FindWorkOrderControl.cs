@@ -3,9 +3,6 @@
  */
 using System;
 using System.Windows.Forms;
-using Qualetec.DorlaBex.Proxy;
-using Qualetec.DorlaBex.Service.Common.DTO;
-using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Windows.Presentation.Common;
 using Qualetec.Windows.View.WorkOrder;
 
@@ -22,8 +19,8 @@ namespace Qualetec.Windows.Presentation.WorkOrder.Controls
         {
             _number = TextField("Work order no.");
             _plate = TextField("Registration");
-            _customer = Combo("Customer", null, "CustomerName", "Id");
-            _invoiceTo = Combo("Invoice to", null, "CustomerName", "Id");
+            _customer = Customers("Customer");
+            _invoiceTo = Customers("Invoice to");
             _status = Choice("Status", typeof(TordeMex.WorkOrderStatus));
             _jobType = Number("Job type", 0);
             DateFilter(TordeMex.FilterDateType.WorkOrder);
@@ -42,13 +39,5 @@ namespace Qualetec.Windows.Presentation.WorkOrder.Controls
         public bool AllowSearch { set { _search.Enabled = value; } }
         public int? StatusId { get { return Chosen(_status); } set { Choose(_status, value); } }
         public int? JobType { get { return _jobType.Value == 0 ? (int?)null : (int)_jobType.Value; } set { _jobType.Value = value ?? 0; } }
-
-        public override void Setup()
-        {
-            var customers = Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest());
-            if (!customers.Success) return;
-            List(_customer, new CustomerSummary { CustomerName = "" }, customers.Customers);
-            List(_invoiceTo, new CustomerSummary { CustomerName = "" }, customers.Customers);
-        }
     }
 }
