@@ -266,9 +266,7 @@ namespace Qualetec.Tests.Client
         [Fact]
         public void Invoice_SavedWithATermOtherThanTheCustomersDefault_ReopensWithItsOwnTerm()
         {
-            var customers = new[] { AddCustomer(), AddCustomer() };
-            var first = Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest()).Customers.First().Id;
-            var customer = customers.First(c => c.Id != first);   // the invoice's customer is not the one its drop-downs open on
+            var customer = CustomerNotFirstInTheLists();
             var term = PaymentTerm.CreateNew();
             term.PaymentTermName = "Net 7 " + customer.CustomerCode;
             term.DaysDue = 7;
@@ -278,6 +276,28 @@ namespace Qualetec.Tests.Client
             Dialogs.WaitFor(() => form.InvoiceControl.InvoiceTo == customer.Id);
             Assert.Equal(term.Id, form.InvoiceControl.PaymentTermId);
             form.Close();
+        }
+
+        [Fact]
+        public void NewInvoice_ACustomerChosenThatIsNotFirstInTheList_BecomesItsInvoiceTo()
+        {
+            var customer = CustomerNotFirstInTheLists();
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.No)))
+            {
+                var form = Open<InvoiceForm, IInvoiceManager>(new AddCommand(SavingType.Normal, FormModal.Normal, new InvoiceCommandInfo()));
+                form.InvoiceControl.CustomerId = customer.Id;
+                Assert.Equal(customer.Id, form.InvoiceControl.InvoiceTo);
+                Settle(form);
+                form.Close();
+            }
+        }
+
+        // A customer that the drop-downs do not show first, so that a screen left on its first entry is seen.
+        static Customer CustomerNotFirstInTheLists()
+        {
+            var customers = new[] { AddCustomer(), AddCustomer() };
+            var first = Agent.AccountReceivableService.FindCustomerSummary(new FindCustomerSummaryRequest()).Customers.First().Id;
+            return customers.First(c => c.Id != first);
         }
 
         [Fact]

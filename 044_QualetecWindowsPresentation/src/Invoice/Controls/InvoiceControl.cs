@@ -106,6 +106,7 @@ namespace Qualetec.Windows.Presentation.Invoice.Controls
             }
             var terms = Agent.AccountReceivableService.FindPaymentTerm(new FindPaymentTermRequest());
             if (terms.Success) _term.DataSource = terms.PaymentTerms;
+            foreach (var box in new[] { _customer, _invoiceTo, _term }) box.SelectedIndex = -1;   // a new document starts with none chosen
         }
 
         public Dictionary<DTO.Invoice, DTO.LineItem[]> GetData()

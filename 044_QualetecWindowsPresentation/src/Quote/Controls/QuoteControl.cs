@@ -96,6 +96,7 @@ namespace Qualetec.Windows.Presentation.Quote.Controls
             }
             var terms = Agent.AccountReceivableService.FindPaymentTerm(new FindPaymentTermRequest());
             if (terms.Success) _term.DataSource = terms.PaymentTerms;
+            foreach (var box in new[] { _customer, _quoteTo, _term }) box.SelectedIndex = -1;   // a new document starts with none chosen
         }
 
         public Dictionary<DTO.Quote, DTO.LineItem[]> GetData()
