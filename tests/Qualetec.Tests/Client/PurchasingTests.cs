@@ -198,6 +198,19 @@ namespace Qualetec.Tests.Client
             Assert.Equal(50m, Bill(bills().Single().Id).Subtotal);
         }
 
+        [Fact]
+        public void PurchaseOrder_LineGrid_ShowsTheLinesCost()
+        {
+            TestClient.Show();
+            var order = NewOrder(NewSupplier("Cost Corner").Id, "PO-3002", TordeMex.PurchaseOrderStatus.Open);
+            AddLines(order.Id, TordeMex.LineItemType.PurchaseOrder, null);
+            var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<IPurchaseOrderManager>().Execute(new EditCommand(new PurchaseOrderCommandInfo { UniqueId = order.Id })));
+            var rows = ((Qualetec.Windows.Controls.Grid.QualetecGrid)((Qualetec.Windows.View.PurchaseOrder.IPurchaseOrderView)form).PurchaseOrder.LineItemsControl).GridResult.Rows;
+            Dialogs.WaitFor(() => rows.Count == 2);
+            Assert.Contains("10.00", rows[0].Cells.Cast<DataGridViewCell>().Where(c => c.OwningColumn.Visible).Select(c => c.FormattedValue));
+            form.Close();
+        }
+
         // The purchase order list searched by order number, once it shows the rows awaited.
         static QualetecSearchForm OpenOrderList(string number, int rows, out Qualetec.Windows.Presentation.PurchaseOrder.Controls.OrderGrid grid)
         {

@@ -20,7 +20,7 @@ namespace Qualetec.Windows.Presentation.PurchaseOrder.Controls
             _status = Choice("Status", typeof(TordeMex.PurchaseOrderStatus));
             DateFilter(TordeMex.FilterDateType.Order);
             var search = Field("", new Button { Text = "&Search" });
-            search.Click += (s, e) => { if (Search != null) Search(this, e); };
+            search.Click += (s, e) => { if (Search != null && DatesValid()) Search(this, e); };
             Height = 170;
         }
 

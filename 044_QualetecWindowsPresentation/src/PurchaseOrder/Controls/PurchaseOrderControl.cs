@@ -35,7 +35,7 @@ namespace Qualetec.Windows.Presentation.PurchaseOrder.Controls
             _shipTo = TextField("Ship to");
             _promised = Field("Promised", new DateTimePicker());
             _memo = TextField("Memo");
-            _lineItems = Field("Line items", new LineItemGrid { Height = 240 });
+            _lineItems = Field("Line items", new LineItemGrid { Height = 240, IsCostLineItem = true });
             _subtotal = Field("Subtotal", new Label());
             _taxType = Field("Tax type", new Label());
             _tax = Field("Tax", new Label());

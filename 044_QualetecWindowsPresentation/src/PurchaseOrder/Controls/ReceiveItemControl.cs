@@ -23,7 +23,7 @@ namespace Qualetec.Windows.Presentation.PurchaseOrder.Controls
             _number = TextField("Order no.");
             _number.ReadOnly = true;
             _date = Field("Date", new DateTimePicker { Enabled = false });
-            _lineItems = Field("Line items", new LineItemGrid { Height = 260 });
+            _lineItems = Field("Line items", new LineItemGrid { Height = 260, IsCostLineItem = true });
             _subtotal = Field("Subtotal", new Label());
             _taxType = Field("Tax type", new Label());
             _tax = Field("Tax", new Label());
