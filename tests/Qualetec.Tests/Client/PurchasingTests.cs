@@ -411,7 +411,7 @@ namespace Qualetec.Tests.Client
             TestClient.Show();
             var supplier = NewSupplier("Paint Shop");
             var bill = NewBill(supplier, "PS-9");
-            // Ticking the bill sets the amount, which asks whether to distribute it: No.
+            // Ticking the bill sets the amount, as the presenter's own value: no question is asked.
             using (new Dialogs(f => Dialogs.Close(f, DialogResult.No)))
             {
                 var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<IPaySupplierInvoiceManager>().Execute(new AddCommand()));
@@ -425,6 +425,26 @@ namespace Qualetec.Tests.Client
                 Dialogs.WaitFor(() => Bill(bill.Id).PaidAmount > 0, 120);
             }
             Assert.Equal((int)TordeMex.SupplierInvoiceStatus.Paid, Bill(bill.Id).StatusId);
+        }
+
+        [Fact]
+        public void SupplierPayment_AmountTyped_AsksOnceToDistributeIt()
+        {
+            TestClient.Show();
+            var supplier = NewSupplier("Seal Depot");
+            NewBill(supplier, "SD-1");
+            var asked = 0;
+            using (new Dialogs(f => { asked++; Dialogs.Close(f, DialogResult.No); }))
+            {
+                var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<IPaySupplierInvoiceManager>().Execute(new AddCommand()));
+                var payment = ((Qualetec.Windows.View.SupplierPayment.ISupplierPaymentView)form).PaymentControl;
+                payment.SupplierId = supplier.Id;
+                var grid = ((Qualetec.Windows.Controls.Grid.QualetecGrid)payment.InvoiceDueGrid).GridResult;
+                Dialogs.WaitFor(() => grid.Rows.Count == 1, 120);
+                Dialogs.All(form).OfType<NumericUpDown>().Single().Value = 20m;   // typed; No leaves the sum applied, 0, which the presenter sets
+                Assert.Equal(new object[] { 1, 0m }, new object[] { asked, payment.Amount });
+                form.Close();
+            }
         }
 
         [Fact]

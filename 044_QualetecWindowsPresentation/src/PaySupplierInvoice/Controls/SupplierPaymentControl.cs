@@ -17,6 +17,7 @@ namespace Qualetec.Windows.Presentation.PaySupplierInvoice.Controls
         private readonly NumericUpDown _amount;
         private readonly TextBox _reference, _memo;
         private readonly DateTimePicker _date;
+        private bool _settingAmount;
         private readonly Label _balance, _invoiceAmount, _paid, _outOfBalance;
         private readonly SupplierInvoiceDueGrid _invoices;
 
@@ -34,14 +35,14 @@ namespace Qualetec.Windows.Presentation.PaySupplierInvoice.Controls
             _paid = Field("Total paid", new Label());
             _outOfBalance = Field("Out of balance", new Label());
             _supplier.SelectedIndexChanged += (s, e) => { if (SupplierChanged != null) SupplierChanged(this, e); };
-            _amount.ValueChanged += (s, e) => { if (PaymentAmountChanged != null) PaymentAmountChanged(this, e); };
+            _amount.ValueChanged += (s, e) => { if (!_settingAmount && PaymentAmountChanged != null) PaymentAmountChanged(this, e); };   // the user's change, not the presenter's
         }
 
         public event EventHandler PaymentAmountChanged;
         public event EventHandler SupplierChanged;
 
         public Guid SupplierId { get { return _supplier.SelectedValue as Guid? ?? Guid.Empty; } set { _supplier.SelectedValue = value; } }
-        public decimal Amount { get { return _amount.Value; } set { _amount.Value = value; } }
+        public decimal Amount { get { return _amount.Value; } set { _settingAmount = true; _amount.Value = value; _settingAmount = false; } }
         public int PaymentMethodId { get { return _method.SelectedValue as int? ?? 0; } set { _method.SelectedValue = value; } }
         public decimal SupplierBalance { set { _balance.Text = value.ToString("N2"); } }
         public string Reference { get { return _reference.Text; } set { _reference.Text = value; } }

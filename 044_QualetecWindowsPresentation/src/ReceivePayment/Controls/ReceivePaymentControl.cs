@@ -17,6 +17,7 @@ namespace Qualetec.Windows.Presentation.ReceivePayment.Controls
         private readonly NumericUpDown _amount;
         private readonly TextBox _reference, _memo;
         private readonly DateTimePicker _date;
+        private bool _settingAmount;
         private readonly Label _balance, _invoiceAmount, _paid, _outOfBalance;
         private readonly InvoiceDueGrid _invoices;
         private Guid _customerId;
@@ -35,7 +36,7 @@ namespace Qualetec.Windows.Presentation.ReceivePayment.Controls
             _paid = Field("Total received", new Label());
             _outOfBalance = Field("Out of balance", new Label());
             _customer.SelectedIndexChanged += (s, e) => { if (CustomerChanged != null) CustomerChanged(this, e); };
-            _amount.ValueChanged += (s, e) => { if (ReceiveAmountChanged != null) ReceiveAmountChanged(this, e); };
+            _amount.ValueChanged += (s, e) => { if (!_settingAmount && ReceiveAmountChanged != null) ReceiveAmountChanged(this, e); };   // the user's change, not the presenter's
         }
 
         public event EventHandler ReceiveAmountChanged;
@@ -43,7 +44,7 @@ namespace Qualetec.Windows.Presentation.ReceivePayment.Controls
 
         // A customer missing from the list (the cash sales customer) is kept as it was set.
         public Guid CustomerId { get { return _customer.SelectedValue as Guid? ?? _customerId; } set { _customerId = value; _customer.SelectedValue = value; } }
-        public decimal Amount { get { return _amount.Value; } set { _amount.Value = value; } }
+        public decimal Amount { get { return _amount.Value; } set { _settingAmount = true; _amount.Value = value; _settingAmount = false; } }
         public int PaymentMethodId { get { return _method.SelectedValue as int? ?? 0; } set { _method.SelectedValue = value; } }
         public decimal CustomerBalance { set { _balance.Text = value.ToString("N2"); } }
         public string Reference { get { return _reference.Text; } set { _reference.Text = value; } }
