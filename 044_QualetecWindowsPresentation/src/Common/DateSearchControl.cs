@@ -31,6 +31,19 @@ namespace Qualetec.Windows.Presentation.Common
         public DateTime? StartDate { get { return _date.StartDate; } set { _date.StartDate = value; } }
         public DateTime? EndDate { get { return _date.EndDate; } set { _date.EndDate = value; } }
 
+        // The date row's own check, which shows its message beside the field, once a date type or a period
+        // is chosen (the untouched row, whose pickers start on today, sends no dates).
+        protected bool DatesValid()
+        {
+            return DateTypeFilter == null && Period == null || _date.IsValid();
+        }
+
+        protected override void ClearCriteria()
+        {
+            base.ClearCriteria();
+            DateTypeFilter = Period = null;
+        }
+
         public void Setup()
         {
             if (_customers.Any())

@@ -83,6 +83,25 @@ namespace Qualetec.Windows.Presentation.Common
             return box;
         }
 
+        // A Clear button, as the product search's: empties the criteria, then raises the screen's Clear.
+        protected void ClearButton(Func<EventHandler> clear)
+        {
+            var button = Field("", new Button { Text = "&Clear" });
+            button.Click += (s, e) => { ClearCriteria(); Raise(clear(), e); };
+        }
+
+        protected virtual void ClearCriteria()
+        {
+            foreach (Control box in _table.Controls)
+            {
+                if (box is TextBox) box.Text = "";
+                var check = box as CheckBox;
+                if (check != null) check.Checked = false;
+                var combo = box as ComboBox;
+                if (combo != null && combo.Items.Count > 0) combo.SelectedIndex = 0;   // the blank first choice
+            }
+        }
+
         protected PhoneTextBox PhoneBox(string label) { return Field(label, new PhoneTextBox()); }
 
         protected AddressControl AddressBox(string label)

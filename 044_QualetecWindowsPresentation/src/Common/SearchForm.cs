@@ -36,7 +36,7 @@ namespace Qualetec.Windows.Presentation.Common
             if (criteria != null)
             {
                 criteria.Dock = DockStyle.Top;
-                criteria.Height = Math.Min(criteria.Height, 250);
+                criteria.Height = Math.Min(criteria.Height, 270);
                 Controls.Add(criteria);
             }
         }

@@ -324,6 +324,19 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void ManageInvoices_ADateTypeWithNoPeriod_IsNotSearched()
+        {
+            TestClient.Show();
+            var form = Open<ManageInvoiceForm, IInvoiceManager>(new SearchCommand());
+            var searched = 0;
+            form.FindInvoiceControl.Search += (s, e) => searched++;
+            Dialogs.All(form).OfType<DateWidget>().Single().DateTypeFilter = (int)TordeMex.InvoiceFilterDate.InvoiceDate;
+            Press(form, "&Search");
+            Assert.Equal(0, searched);
+            form.Close();
+        }
+
+        [Fact]
         public void Invoice_WithoutACustomer_IsRefused()
         {
             AddCustomer();

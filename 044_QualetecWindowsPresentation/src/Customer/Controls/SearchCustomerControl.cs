@@ -23,7 +23,7 @@ namespace Qualetec.Windows.Presentation.Customer.Controls
             _balance = Choice("Balance overdue", typeof(TordeMex.BalanceOverdue));
             DateFilter(TordeMex.FilterDateType.Customer);
             var search = Field("", new Button { Text = "&Search" });
-            search.Click += (s, e) => { if (Search != null) Search(this, e); };
+            search.Click += (s, e) => { if (Search != null && DatesValid()) Search(this, e); };
             Height = 235;
         }
 

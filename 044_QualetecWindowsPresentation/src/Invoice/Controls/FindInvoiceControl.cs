@@ -25,7 +25,7 @@ namespace Qualetec.Windows.Presentation.Invoice.Controls
             _category = Number("Category", 0);
             DateFilter(TordeMex.FilterDateType.Invoice);
             _search = Field("", new Button { Text = "&Search" });
-            _search.Click += (s, e) => { if (Search != null) Search(this, e); };
+            _search.Click += (s, e) => { if (Search != null && DatesValid()) Search(this, e); };
             Height = 250;
         }
 

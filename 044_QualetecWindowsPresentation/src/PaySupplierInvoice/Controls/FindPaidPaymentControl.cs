@@ -1,5 +1,5 @@
 /*
- * The supplier payment search criteria; Search is raised by its button.
+ * The supplier payment search criteria; Search and Clear are raised by their buttons.
  */
 using System;
 using System.Windows.Forms;
@@ -19,8 +19,9 @@ namespace Qualetec.Windows.Presentation.PaySupplierInvoice.Controls
             _supplier = Suppliers("Supplier");
             DateFilter(TordeMex.FilterDateType.IssuePayment);
             var search = Field("", new Button { Text = "&Search" });
-            search.Click += (s, e) => { if (Search != null) Search(this, e); };
-            Height = 140;
+            search.Click += (s, e) => { if (Search != null && DatesValid()) Search(this, e); };
+            ClearButton(() => Clear);
+            Height = 170;
         }
 
         public event EventHandler Search;

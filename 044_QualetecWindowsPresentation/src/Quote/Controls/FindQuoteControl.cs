@@ -1,5 +1,5 @@
 /*
- * The quote search criteria; Search is raised by its button.
+ * The quote search criteria; Search and Clear are raised by their buttons.
  */
 using System;
 using System.Windows.Forms;
@@ -23,8 +23,9 @@ namespace Qualetec.Windows.Presentation.Quote.Controls
             _status = Choice("Status", typeof(TordeMex.QuoteSatus));
             DateFilter(TordeMex.FilterDateType.Quote);
             _search = Field("", new Button { Text = "&Search" });
-            _search.Click += (s, e) => { if (Search != null) Search(this, e); };
-            Height = 235;
+            _search.Click += (s, e) => { if (Search != null && DatesValid()) Search(this, e); };
+            ClearButton(() => Clear);
+            Height = 265;
         }
 
         public event EventHandler Search;

@@ -1,5 +1,5 @@
 /*
- * The received payment search criteria; Search is raised by its button.
+ * The received payment search criteria; Search and Clear are raised by their buttons.
  */
 using System;
 using System.Windows.Forms;
@@ -19,8 +19,9 @@ namespace Qualetec.Windows.Presentation.ReceivePayment.Controls
             _customer = Customers("Customer");
             DateFilter(TordeMex.FilterDateType.ReceivedPayment);
             var search = Field("", new Button { Text = "&Search" });
-            search.Click += (s, e) => { if (Search != null) Search(this, e); };
-            Height = 140;
+            search.Click += (s, e) => { if (Search != null && DatesValid()) Search(this, e); };
+            ClearButton(() => Clear);
+            Height = 170;
         }
 
         public event EventHandler Search;

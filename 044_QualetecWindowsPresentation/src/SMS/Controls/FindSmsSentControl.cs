@@ -14,7 +14,7 @@ namespace Qualetec.Windows.Presentation.SMS.Controls
         {
             DateFilter(TordeMex.FilterDateType.SmsLog);
             var search = Field("", new Button { Text = "&Search" });
-            search.Click += (s, e) => { if (Search != null) Search(this, e); };
+            search.Click += (s, e) => { if (Search != null && DatesValid()) Search(this, e); };
             Height = 100;
         }
 

@@ -1,5 +1,5 @@
 /*
- * The supplier search criteria; Search is raised by its button.
+ * The supplier search criteria; Search and Clear are raised by their buttons.
  */
 using System;
 using System.Windows.Forms;
@@ -20,7 +20,8 @@ namespace Qualetec.Windows.Presentation.Supplier.Controls
             _inactive = Check("Include inactive");
             var search = Field("", new Button { Text = "&Search" });
             search.Click += (s, e) => { if (Search != null) Search(this, e); };
-            Height = 120;
+            ClearButton(() => Clear);
+            Height = 150;
         }
 
         public event EventHandler Search;

@@ -20,7 +20,7 @@ namespace Qualetec.Windows.Presentation.SupplierInvoice.Controls
             _status = Choice("Status", typeof(TordeMex.SupplierInvoiceStatus));
             DateFilter(TordeMex.FilterDateType.Bill);
             var search = Field("", new Button { Text = "&Search" });
-            search.Click += (s, e) => { if (Search != null) Search(this, e); };
+            search.Click += (s, e) => { if (Search != null && DatesValid()) Search(this, e); };
             Height = 170;
         }
 

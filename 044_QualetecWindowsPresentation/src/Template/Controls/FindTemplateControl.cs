@@ -1,5 +1,5 @@
 /*
- * The template search criteria; Search is raised by its button.
+ * The template search criteria; Search and Clear are raised by their buttons.
  */
 using System;
 using System.Windows.Forms;
@@ -19,7 +19,8 @@ namespace Qualetec.Windows.Presentation.Template.Controls
             _description = TextField("Description");
             _search = Field("", new Button { Text = "&Search" });
             _search.Click += (s, e) => { if (Search != null) Search(this, e); };
-            Height = 100;
+            ClearButton(() => Clear);
+            Height = 130;
         }
 
         public event EventHandler Search;

@@ -1,5 +1,5 @@
 /*
- * The vehicle search criteria; Search is raised by its button.
+ * The vehicle search criteria; Search and Clear are raised by their buttons.
  */
 using System;
 using System.Windows.Forms;
@@ -21,8 +21,9 @@ namespace Qualetec.Windows.Presentation.Vehicle.Controls
             _discontinued = Check("Include discontinued");
             DateFilter(TordeMex.FilterDateType.Vehicle);
             var search = Field("", new Button { Text = "&Search" });
-            search.Click += (s, e) => { if (Search != null) Search(this, e); };
-            Height = 200;
+            search.Click += (s, e) => { if (Search != null && DatesValid()) Search(this, e); };
+            ClearButton(() => Clear);
+            Height = 230;
         }
 
         public event EventHandler Search;

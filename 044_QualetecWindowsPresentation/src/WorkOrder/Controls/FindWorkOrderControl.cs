@@ -25,7 +25,7 @@ namespace Qualetec.Windows.Presentation.WorkOrder.Controls
             _jobType = Number("Job type", 0);
             DateFilter(TordeMex.FilterDateType.WorkOrder);
             _search = Field("", new Button { Text = "&Search" });
-            _search.Click += (s, e) => { if (Search != null) Search(this, e); };
+            _search.Click += (s, e) => { if (Search != null && DatesValid()) Search(this, e); };
             Height = 250;
         }
 
