@@ -114,7 +114,7 @@ namespace Qualetec.Windows.Presenter.ReceivePayment
 
         protected override void OnSaved()
         {
-            NotifyChanged(RecordState.ModeCommited);
+            NotifyChanged(RecordState.New);
             // Executed carries the saved payment's Id and is raised only when something has
             // subscribed.
             if (Executed != null)

@@ -196,6 +196,24 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void ReceivePayment_FromAnOpenInvoice_BringsThatInvoiceToItsNewStatus()
+        {
+            var invoice = AddInvoice(AddCustomer());
+            var edit = Open<InvoiceForm, IInvoiceManager>(new EditCommand(new InvoiceCommandInfo { UniqueId = invoice.Id }));
+            using (new Dialogs(f =>
+            {
+                var payment = (ReceivePaymentForm)f;
+                Dialogs.WaitFor(() => payment.PaymentControl.InvoiceDueGrid.SelectedInvoices.Length == 1);
+                payment.Save();
+            }))
+                Press(edit, "&Receive payment");
+            Dialogs.WaitFor(() => edit.Text.EndsWith("-- Paid"));
+            Assert.False(Dialogs.Button(edit, "&Receive payment").Enabled);
+            Settle(edit);
+            edit.Close();
+        }
+
+        [Fact]
         public void CashSale_MadeFromATemplate_IsLinkedToACustomerAndVehicle()
         {
             var customer = AddCustomer();
