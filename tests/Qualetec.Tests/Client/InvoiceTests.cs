@@ -310,6 +310,23 @@ namespace Qualetec.Tests.Client
             }
         }
 
+        [Fact]
+        public void NewInvoice_PaymentTermDropDown_ShowsATermWithNoDescriptionByItsName()
+        {
+            TestClient.Show();
+            var term = PaymentTerm.CreateNew();
+            term.PaymentTermName = "Net 5 " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Assert.True(Agent.AccountReceivableService.AddPaymentTerm(new AddPaymentTermRequest { PaymentTerm = term }).Success);
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.No)))
+            {
+                var form = Open<InvoiceForm, IInvoiceManager>(new AddCommand(SavingType.Normal, FormModal.Normal, new InvoiceCommandInfo()));
+                form.InvoiceControl.PaymentTermId = term.Id;
+                var box = Dialogs.All(form).OfType<ComboBox>().Single(b => term.Id.Equals(b.SelectedValue));
+                Assert.Equal(term.PaymentTermName, box.GetItemText(box.SelectedItem));
+                form.Close();
+            }
+        }
+
         // A customer that the drop-downs do not show first, so that a screen left on its first entry is seen.
         static Customer CustomerNotFirstInTheLists()
         {

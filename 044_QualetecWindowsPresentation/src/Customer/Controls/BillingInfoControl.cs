@@ -21,7 +21,7 @@ namespace Qualetec.Windows.Presentation.Customer.Controls
         {
             _limit = Number("Credit limit");
             _hold = Check("Credit on hold");
-            _term = Combo("Payment term", null, "Description", "Id");
+            _term = Combo("Payment term", null, "PaymentTermName", "Id");
             _method = Combo("Payment method", EnumItems(typeof(TordeMex.PaymentMethod)));
             _pricing = Combo("Pricing level", new[] { "Basic", "Retailer", "Premium", "Ultimate" });
         }

@@ -36,7 +36,7 @@ namespace Qualetec.Windows.Presentation.Invoice.Controls
             _invoiceTo = Combo("Invoice to", null, "CustomerName", "Id");
             _vehicle = Combo("Vehicle", null, "RegistrationNo", "Id");
             _contact = Field("Contact", new ContactsCombo { OwnerType = TordeMex.EntityType.Customer });
-            _term = Combo("Payment term", null, "Description", "Id");
+            _term = Combo("Payment term", null, "PaymentTermName", "Id");
             _due = Field("Due", new DateTimePicker());
             _mileage = TextField("Mileage");
             _claim = TextField("Insurance claim no.");

@@ -30,7 +30,7 @@ namespace Qualetec.Windows.Presentation.PurchaseOrder.Controls
             _number = TextField("Order no.");
             _date = Field("Date", new DateTimePicker());
             _supplier = Combo("Supplier", null, "SupplierName", "Id");
-            _term = Combo("Payment term", null, "Description", "Id");
+            _term = Combo("Payment term", null, "PaymentTermName", "Id");
             _orderBy = Combo("Ordered by", null, "FirstName", "Id");
             _shipTo = TextField("Ship to");
             _promised = Field("Promised", new DateTimePicker());

@@ -36,7 +36,7 @@ namespace Qualetec.Windows.Presentation.Quote.Controls
             _quoteTo = Combo("Quote to", null, "CustomerName", "Id");
             _vehicle = Combo("Vehicle", null, "RegistrationNo", "Id");
             _contact = Field("Contact", new ContactsCombo { OwnerType = TordeMex.EntityType.Customer });
-            _term = Combo("Payment term", null, "Description", "Id");
+            _term = Combo("Payment term", null, "PaymentTermName", "Id");
             _delivery = Field("Delivery", new DateTimePicker());
             _expiry = Field("Expiry", new DateTimePicker());
             _policy = TextField("Insurance policy no.");

@@ -16,7 +16,7 @@ namespace Qualetec.Windows.Presentation.Supplier.Controls
 
         public SupplierBillingInfoControl()
         {
-            _term = Combo("Payment term", null, "Description", "Id");
+            _term = Combo("Payment term", null, "PaymentTermName", "Id");
             _method = Combo("Payment method", EnumItems(typeof(TordeMex.PaymentMethod)));
         }
 

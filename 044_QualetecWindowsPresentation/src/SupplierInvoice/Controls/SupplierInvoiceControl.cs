@@ -29,7 +29,7 @@ namespace Qualetec.Windows.Presentation.SupplierInvoice.Controls
             _date = Field("Date", new DateTimePicker());
             _due = Date("Due");
             _supplier = Combo("Supplier", null, "SupplierName", "Id");
-            _term = Combo("Payment term", null, "Description", "Id");
+            _term = Combo("Payment term", null, "PaymentTermName", "Id");
             _status = Combo("Status", EnumItems(typeof(TordeMex.SupplierInvoiceStatus)));
             _status.Enabled = false;
             _workOrder = TextField("Work order no.");

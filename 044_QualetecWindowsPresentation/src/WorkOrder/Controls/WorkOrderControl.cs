@@ -39,7 +39,7 @@ namespace Qualetec.Windows.Presentation.WorkOrder.Controls
             _quoteTo = Combo("Invoice to", null, "CustomerName", "Id");
             _vehicle = Combo("Vehicle", null, "RegistrationNo", "Id");
             _contact = Field("Contact", new ContactsCombo { OwnerType = TordeMex.EntityType.Customer });
-            _term = Combo("Payment term", null, "Description", "Id");
+            _term = Combo("Payment term", null, "PaymentTermName", "Id");
             _due = Date("Due");
             _status = Combo("Status", EnumItems(typeof(TordeMex.WorkOrderStatus)));
             _jobType = Number("Job type", 0);
