@@ -13,6 +13,12 @@ namespace Qualetec.Windows.Presentation.Common
 {
     public abstract class RecordTabGrid<T> : GridControl<T>, IPluginControl
     {
+        protected RecordTabGrid()
+        {
+            // a tab's list shows only the buttons that its own class handles
+            DisplayAddButton = DisplayEditButton = DisplayDeleteButton = DisplayViewButton = DisplayCloseButton = false;
+        }
+
         public IFormHandler FormHandler { get; set; }
 
         public Guid OwnerId

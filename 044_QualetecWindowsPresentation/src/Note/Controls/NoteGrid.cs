@@ -18,6 +18,7 @@ namespace Qualetec.Windows.Presentation.Note.Controls
     {
         public NoteGrid()
         {
+            DisplayAddButton = DisplayEditButton = true;
             ButtonClick += (s, t, e) => { if (t == ButtonType.Add) AddNote(); else if (t == ButtonType.Edit) OpenNote(); };
         }
 

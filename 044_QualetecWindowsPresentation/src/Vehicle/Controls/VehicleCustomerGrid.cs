@@ -18,6 +18,7 @@ namespace Qualetec.Windows.Presentation.Vehicle.Controls
     {
         public VehicleCustomerGrid()
         {
+            DisplayAddButton = DisplayEditButton = true;
             ButtonClick += (s, t, e) =>
             {
                 if (t == ButtonType.Add && OwnerId != Guid.Empty)

@@ -18,7 +18,7 @@ namespace Qualetec.Windows.Presentation.Document.Photo.Controls
     {
         public PhotoGrid()
         {
-            DisplayEditButton = DisplayDeleteButton = DisplayViewButton = DisplayCloseButton = false;
+            DisplayAddButton = true;
             ButtonClick += (s, t, e) =>
             {
                 if (t == ButtonType.Add && OwnerId != Guid.Empty)
