@@ -158,6 +158,28 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void NewPurchaseOrder_ShowsThePaymentTermOfTheSupplierItShows()
+        {
+            TestClient.Show();
+            NewSupplier("Term Traders");
+            var term = PaymentTerm.CreateNew();
+            term.PaymentTermName = "Net 9"; term.DaysDue = 9;
+            Assert.True(Agent.AccountReceivableService.AddPaymentTerm(new AddPaymentTermRequest { PaymentTerm = term }).Success);
+            var first = Agent.AccountPayableService.FindSupplierSummary(new FindSupplierSummaryRequest()).Suppliers.First();
+            var supplier = Agent.AccountPayableService.FindSupplier(new FindSupplierRequest { SupplierId = first.Id }).Suppliers.Single();
+            supplier.PaymentTermId = term.Id;
+            Assert.True(Agent.AccountPayableService.UpdateSupplier(new UpdateSupplierRequest { Suppliers = new[] { supplier } }).Success);
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.No)))
+            {
+                var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<IPurchaseOrderManager>().Execute(new AddCommand()));
+                var order = ((Qualetec.Windows.View.PurchaseOrder.IPurchaseOrderView)form).PurchaseOrder;
+                Assert.Equal(supplier.Id, order.SupplierId);
+                Assert.Equal(term.Id, order.PaymentTermId);
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void SupplierInvoice_AddedThroughItsScreen_IsHeldByTheServer()
         {
             TestClient.Show();

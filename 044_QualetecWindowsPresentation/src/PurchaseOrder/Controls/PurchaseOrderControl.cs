@@ -66,10 +66,11 @@ namespace Qualetec.Windows.Presentation.PurchaseOrder.Controls
         public void Setup()
         {
             _lineItems.Setup();
-            var suppliers = Agent.AccountPayableService.FindSupplierSummary(new FindSupplierSummaryRequest());
-            if (suppliers.Success) _supplier.DataSource = suppliers.Suppliers;
             var terms = Agent.AccountReceivableService.FindPaymentTerm(new FindPaymentTermRequest());
             if (terms.Success) _term.DataSource = terms.PaymentTerms;
+            // after the terms: the supplier that the list selects brings its own term
+            var suppliers = Agent.AccountPayableService.FindSupplierSummary(new FindSupplierSummaryRequest());
+            if (suppliers.Success) _supplier.DataSource = suppliers.Suppliers;
             var employees = Agent.AccountReceivableService.FindEmployee(new FindEmployeeRequest());
             if (employees.Success) _orderBy.DataSource = employees.Employees;
         }
