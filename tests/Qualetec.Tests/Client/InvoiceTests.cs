@@ -18,6 +18,7 @@ using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.Presentation.CustomerVehicle.Forms;
 using Qualetec.Windows.Presentation.Invoice.Controls;
 using Qualetec.Windows.Presentation.Invoice.Forms;
+using Qualetec.Windows.Presentation.PaymentTerm.Forms;
 using Qualetec.Windows.Presentation.IssuePayment.Forms;
 using Qualetec.Windows.Presentation.ReceivePayment.Forms;
 using Qualetec.Windows.Presentation.Template.Forms;
@@ -372,9 +373,18 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
-        public void Invoice_WithoutACustomer_IsRefused()
+        public void PaymentTermWithNoName_AndInvoiceWithNoCustomer_AreNotSaved()
         {
             AddCustomer();
+            Func<int> terms = () => Agent.AccountReceivableService.FindPaymentTerm(new FindPaymentTermRequest()).PaymentTerms.Length;
+            var termCount = terms();
+            var term = Open<PaymentTermForm, IPaymentTermManager>(new AddCommand());
+            term.PaymentTerm.DueDays = 7;
+            term.Save();
+            Assert.Equal(termCount, terms());
+            using (new Dialogs(f => Dialogs.Close(f, DialogResult.No)))
+                term.Close();
+
             var count = Agent.AccountReceivableService.FindInvoiceSummary(new FindInvoiceSummaryRequest()).TotalRows;
             var form = Open<InvoiceForm, IInvoiceManager>(new AddCommand(SavingType.Normal, FormModal.Normal, new InvoiceCommandInfo()));
             form.InvoiceControl.CustomerId = Guid.Empty;

@@ -12,6 +12,7 @@ using Qualetec.Windows.Controls.Button;
 using Qualetec.Windows.Desktop.Controls.Contact;
 using Qualetec.Windows.Desktop.Controls.LineItem;
 using Qualetec.Windows.Presentation.Common;
+using Qualetec.Windows.Validator;
 using Qualetec.Windows.View.Invoice;
 using Qualetec.Windows.View.LineItem;
 using DTO = Qualetec.DorlaBex.Service.Common.DTO;
@@ -33,6 +34,7 @@ namespace Qualetec.Windows.Presentation.Invoice.Controls
             _number = TextField("Invoice no.");
             _date = Field("Date", new DateTimePicker());
             _customer = Combo("Customer", null, "CustomerName", "Id");
+            new RequiredFieldValidator { ControlToValidate = _customer, ErrorMessage = "Choose the customer of the invoice." };
             _invoiceTo = Combo("Invoice to", null, "CustomerName", "Id");
             _vehicle = Combo("Vehicle", null, "RegistrationNo", "Id");
             _contact = Field("Contact", new ContactsCombo { OwnerType = TordeMex.EntityType.Customer });

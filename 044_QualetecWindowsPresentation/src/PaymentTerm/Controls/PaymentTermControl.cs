@@ -3,6 +3,7 @@
  */
 using System.Windows.Forms;
 using Qualetec.Windows.Presentation.Common;
+using Qualetec.Windows.Validator;
 using Qualetec.Windows.View.PaymentTerm;
 
 namespace Qualetec.Windows.Presentation.PaymentTerm.Controls
@@ -12,10 +13,12 @@ namespace Qualetec.Windows.Presentation.PaymentTerm.Controls
         private readonly TextBox _name, _description;
         private readonly ComboBox _due;
         private readonly NumericUpDown _dueDays, _discount, _within;
+        private readonly RequiredFieldValidator _nameRequired;
 
         public PaymentTermControl()
         {
             _name = TextField("Name");
+            _nameRequired = new RequiredFieldValidator { ControlToValidate = _name, ErrorMessage = "Enter the name of the payment term.", NeedToValidate = false };
             _description = TextField("Description");
             _due = Combo("Due", EnumItems(typeof(TordeMex.PaymentTermType)));
             _dueDays = Number("Due in days", 0);
@@ -29,7 +32,7 @@ namespace Qualetec.Windows.Presentation.PaymentTerm.Controls
         public int DueDays { get { return (int)_dueDays.Value; } set { _dueDays.Value = value; } }
         public decimal Discount { get { return _discount.Value / 100; } set { _discount.Value = value; } }
         public int PayedWithinDays { get { return (int)_within.Value; } set { _within.Value = value; } }
-        public bool PaymentNameMandatory { set { _name.BackColor = value ? System.Drawing.Color.LightYellow : System.Drawing.SystemColors.Window; } }
+        public bool PaymentNameMandatory { set { _nameRequired.NeedToValidate = value; _name.BackColor = value ? System.Drawing.Color.LightYellow : System.Drawing.SystemColors.Window; } }
 
         public void Setup()
         {
