@@ -198,6 +198,29 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void EmployeeLogin_AddedFromTheLoginTab_IsListedOnThatTab()
+        {
+            TestClient.Show();
+            var employee = Qualetec.DorlaBex.Service.Common.DTO.Employee.CreateNew();
+            employee.EmployeeCode = "E01"; employee.FirstName = "Eve"; employee.LastName = "Mechanic"; employee.IsActive = true;
+            Assert.True(Agent.AccountReceivableService.AddEmployee(new AddEmployeeRequest { Employees = new[] { employee } }).Success);
+            var form = Open<IEmployeeManager>(new EditCommand(new EmployeeCommandInfo { UniqueId = employee.Id }));
+            var page = (TabPage)form.Controls.Find("tpLogin", true).Single();
+            ((TabControl)page.Parent).SelectedTab = page;
+            var logins = Dialogs.All(page).OfType<QualetecGrid>().Single();
+            using (new Dialogs(f =>
+            {
+                var user = ((IUserView)f).User;
+                user.UserName = "eve"; user.Password = "secret"; user.FirstName = "Eve"; user.LastName = "Mechanic";
+                ((QualetecFormMode)f).CommitButton.PerformClick();
+            }))
+                logins.Buttons.ButtonAdd.PerformClick();
+            Dialogs.WaitFor(() => logins.GridResult.Rows.Count == 1);
+            Assert.Equal("eve", ((Qualetec.DorlaBex.Service.Common.DTO.UserCredential)logins.GridResult.Rows[0].DataBoundItem).UserName);
+            form.Close();
+        }
+
+        [Fact]
         public void CustomList_EntryAddedOnTheScreen_IsOnTheServer()
         {
             var screen = Screen<ICustomListView>("Custom Lists");
