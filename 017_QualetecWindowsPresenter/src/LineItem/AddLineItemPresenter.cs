@@ -57,7 +57,9 @@ namespace Qualetec.Windows.Presenter.LineItem
 
         protected override void InitializeProductData()
         {
-            Qualetec.Windows.Common.Utilities.DataBind(View.SelectedGrid.GetSelectedRecords().First(), View.LineItemControl);
+            var lineItem = View.SelectedGrid.GetSelectedRecords().First();
+            Qualetec.Windows.Common.Utilities.DataBind(lineItem, View.LineItemControl);
+            View.LineItemControl.DefaultSupplierId = lineItem.SupplierId;
         }
 
         protected override void ProcessDataTobeSaved()

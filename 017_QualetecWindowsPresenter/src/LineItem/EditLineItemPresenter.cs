@@ -29,6 +29,7 @@ namespace Qualetec.Windows.Presenter.LineItem
         protected override void InitializeProductData()
         {
             Qualetec.Windows.Common.Utilities.DataBind(_lineItem, View.LineItemControl);
+            View.LineItemControl.DefaultSupplierId = _lineItem.SupplierId;
         }
 
         protected override void InitializeData()
@@ -69,6 +70,8 @@ namespace Qualetec.Windows.Presenter.LineItem
         protected override void ProcessDataTobeSaved()
         {
             Qualetec.Windows.Common.Utilities.DataUpdate(View.LineItemControl, _lineItem);
+            if (CommandInfo.LineItemType != TordeMex.LineItemType.PurchaseOrder && CommandInfo.LineItemType != TordeMex.LineItemType.SupplierInvoice)
+                _lineItem.SupplierId = View.LineItemControl.DefaultSupplierId;   // a purchase order's or bill's line keeps its order's supplier
         }
 
         protected override bool Execute()

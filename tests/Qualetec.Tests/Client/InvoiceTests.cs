@@ -161,6 +161,36 @@ namespace Qualetec.Tests.Client
         }
 
         [Fact]
+        public void InvoiceLine_OfAPickedProduct_CarriesTheProductsSupplier_OrNone()
+        {
+            var customer = AddCustomer();
+            PurchasingTests.NewSupplier("Parts Co");
+            var supplier = PurchasingTests.NewSupplier("Zed Motors");
+            var products = new Guid?[] { supplier.Id, null }.Select(id => new ProductInventoryItem { Id = Guid.NewGuid(), ProductType = (int)TordeMex.ProductType.Inventory, ProductCode = "<<Generated>>",
+                ProductDescription = (id.HasValue ? "Brake pad " : "Oil filter ") + customer.CustomerCode, UnitSell = 40m, DefaultSupplierId = id }).ToArray();
+            Assert.True(Agent.ProductService.AddProductInventoryItem(new AddProductInventoryItemRequest { Products = products }).Success);
+            var invoice = AddInvoice(customer);
+            var form = Open<InvoiceForm, IInvoiceManager>(new EditCommand(new InvoiceCommandInfo { UniqueId = invoice.Id }));
+            using (new Dialogs(f =>
+            {
+                var grid = Dialogs.All(f).OfType<DataGridView>().First();
+                Dialogs.WaitFor(() => grid.Rows.Count > 0);
+                Action<ProductItem> pick = product => grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => ((ProductItem)r.DataBoundItem).Id == product.Id).Cells[0];
+                pick(products[0]);   // looked at first, then the product with no supplier is saved
+                pick(products[1]);
+                ((Qualetec.Windows.Forms.QualetecFormMode)f).Save();
+                pick(products[0]);
+                ((Qualetec.Windows.Forms.QualetecFormMode)f).Save();
+                f.Close();
+            }))
+                ((Qualetec.Windows.Desktop.Controls.LineItem.LineItemGrid)form.InvoiceControl.LineItemsControl).Buttons.ButtonAdd.PerformClick();
+            var lines = Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = invoice.Id }).LineItems;
+            Assert.Equal(new Guid?[] { supplier.Id, null }, products.Select(p => lines.Single(l => l.ProductId == p.Id).SupplierId));
+            Settle(form);
+            form.Close();
+        }
+
+        [Fact]
         public void ReceivePayment_ForAnInvoice_PaysIt_AndACreditNoteIsRefunded()
         {
             var customer = AddCustomer();

@@ -53,7 +53,8 @@ namespace Qualetec.Windows.Presentation.LineItem.Controls
 
         public string ProductCode { get { return _code.Text; } set { _code.Text = value; } }
         public Guid? CategoryId { get { return _category.SelectedValue as Guid?; } set { _category.SelectedValue = value; } }
-        public Guid? DefaultSupplierId { get { return _supplier.SelectedValue as Guid?; } set { _supplier.SelectedValue = (object)value ?? Guid.Empty; } }
+        // none is set twice: the first can move the list's position back to its top, which selects the first supplier again
+        public Guid? DefaultSupplierId { get { return _supplier.SelectedValue as Guid?; } set { _supplier.SelectedIndex = _supplier.SelectedIndex = -1; if (value.HasValue) _supplier.SelectedValue = value.Value; } }
         public string ProductDescription { get { return _description.Text; } set { _description.Text = value; } }
         public int ProductType { get { return _productType.SelectedValue as int? ?? 0; } set { _productType.SelectedValue = value; } }
         public decimal Discount { get { return _discount.Value; } set { _discount.Value = value; } }
@@ -95,6 +96,7 @@ namespace Qualetec.Windows.Presentation.LineItem.Controls
         {
             ProductCode = ProductDescription = string.Empty;
             Quantity = UnitCost = UnitSell = Discount = PricingTypePercentage = 0;
+            DefaultSupplierId = null;
         }
 
         private void Raise(EventHandler handler)

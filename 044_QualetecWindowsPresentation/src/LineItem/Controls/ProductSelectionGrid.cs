@@ -1,7 +1,7 @@
 /*
  * The product list of the add-line-item screen. The products are loaded from the server when the
  * list is first shown; the rows the user selects come back as line items carrying the product's
- * values (same-named properties) and its id.
+ * values (same-named properties), its id and its default supplier.
  */
 using System;
 using System.Collections.Generic;
@@ -56,6 +56,7 @@ namespace Qualetec.Windows.Presentation.LineItem.Controls
                     p.SetValue(lineItem, from.GetValue(product));
             }
             lineItem.ProductId = product.Id;
+            lineItem.SupplierId = product.DefaultSupplierId;
             lineItem.LineItemSubType = (int)TordeMex.LineItemSubType.Product;
             lineItem.Quantity = decimal.One;   // a picked product starts at one, as a custom line does
             return lineItem;
