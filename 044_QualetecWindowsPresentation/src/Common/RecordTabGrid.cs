@@ -5,6 +5,9 @@
 using System;
 using System.Collections.Generic;
 using Qualetec.DorlaBex.Service.Common.Response;
+using Qualetec.Windows.CommandInfos;
+using Qualetec.Windows.Common.Commands;
+using Qualetec.Windows.Controls.Button;
 using Qualetec.Windows.Interfaces;
 using Qualetec.Windows.Plugins.ControlProvider;
 using Qualetec.Windows.Plugins.Interfaces;
@@ -17,6 +20,23 @@ namespace Qualetec.Windows.Presentation.Common
         {
             // a tab's list shows only the buttons that its own class handles
             DisplayAddButton = DisplayEditButton = DisplayDeleteButton = DisplayViewButton = DisplayCloseButton = false;
+        }
+
+        // Shows Add and Edit: Add opens the manager's add screen for the saved record of the form and lists the tab
+        // again when it closes; Edit or a double click opens the selected record.
+        protected void OpensRecords<TManager>(Func<ICommandInfo> newRecord, Func<T, ICommandInfo> record) where TManager : IWindowManager
+        {
+            DisplayAddButton = DisplayEditButton = true;
+            ButtonClick += (s, t, e) =>
+            {
+                if (t == ButtonType.Add && OwnerId != Guid.Empty)
+                {
+                    ApplicationManager.Manager<TManager>().Execute(new AddCommand(SavingType.SaveAndClose, FormModal.Dialog, newRecord()));
+                    RefreshData();
+                }
+                else if (t == ButtonType.Edit && Selected != null)
+                    ApplicationManager.Manager<TManager>().Execute(new EditCommand(record(Selected), ApplicationManager.GetFormDisplayMode(FindForm())));
+            };
         }
 
         public IFormHandler FormHandler { get; set; }

@@ -4,8 +4,6 @@ using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Windows.Common.CommandInfos;
-using Qualetec.Windows.Common.Commands;
-using Qualetec.Windows.Controls.Button;
 using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.Presentation.Common;
 
@@ -24,26 +22,11 @@ namespace Qualetec.Windows.Presentation.Employee.Controls
 
         public EmployeeLoginControl()
         {
-            DisplayAddButton = DisplayEditButton = true;
-            ButtonClick += (s, t, e) => { if (t == ButtonType.Add) AddLogin(); else if (t == ButtonType.Edit) OpenLogin(); };
+            OpensRecords<IUserManager>(() => new UserCommandInfo { UserType = TordeMex.UserType.Employee, LinkGuid = OwnerId }, login => new UserCommandInfo { UniqueId = login.Id });
             GridResult.DataBindingComplete += (s, e) =>
             {
                 if (GridResult.Columns.Contains("Password")) GridResult.Columns["Password"].Visible = false;
             };
-        }
-
-        private void AddLogin()
-        {
-            if (OwnerId == Guid.Empty) return;
-            ApplicationManager.Manager<IUserManager>().Execute(new AddCommand(SavingType.SaveAndClose, FormModal.Dialog, new UserCommandInfo { UserType = TordeMex.UserType.Employee, LinkGuid = OwnerId }));
-            RefreshData();
-        }
-
-        private void OpenLogin()
-        {
-            var login = Selected;
-            if (login == null) return;
-            ApplicationManager.Manager<IUserManager>().Execute(new EditCommand(new UserCommandInfo { UniqueId = login.Id }, ApplicationManager.GetFormDisplayMode(FindForm())));
         }
     }
 }

@@ -4,8 +4,6 @@ using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Windows.Common.CommandInfos;
-using Qualetec.Windows.Common.Commands;
-using Qualetec.Windows.Controls.Button;
 using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.Presentation.Common;
 
@@ -18,8 +16,7 @@ namespace Qualetec.Windows.Presentation.Note.Controls
     {
         public NoteGrid()
         {
-            DisplayAddButton = DisplayEditButton = true;
-            ButtonClick += (s, t, e) => { if (t == ButtonType.Add) AddNote(); else if (t == ButtonType.Edit) OpenNote(); };
+            OpensRecords<INoteManager>(() => new NoteCommandInfo { OwnerId = OwnerId }, note => new NoteCommandInfo { UniqueId = note.Id, OwnerId = OwnerId });
         }
 
         public bool ShowDateEntered { get; set; } = true;
@@ -33,22 +30,6 @@ namespace Qualetec.Windows.Presentation.Note.Controls
             if (GridResult.Columns.Contains("DateEntered")) GridResult.Columns["DateEntered"].Visible = ShowDateEntered;
             if (GridResult.Columns.Contains("Subject")) GridResult.Columns["Subject"].Visible = ShowSubject;
             return notes;
-        }
-
-        private void AddNote()
-        {
-            if (OwnerId == Guid.Empty) return;
-            ApplicationManager.Manager<INoteManager>().Execute(new AddCommand(SavingType.SaveAndClose, FormModal.Dialog, new NoteCommandInfo { OwnerId = OwnerId }));
-            RefreshData();
-        }
-
-        private void OpenNote()
-        {
-            var note = Selected;
-            if (note == null) return;
-            ApplicationManager.Manager<INoteManager>().Execute(new EditCommand(
-                new NoteCommandInfo { UniqueId = note.Id, OwnerId = OwnerId },
-                ApplicationManager.GetFormDisplayMode(FindForm())));
         }
     }
 }

@@ -4,8 +4,6 @@ using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
 using Qualetec.Windows.Common.CommandInfos;
-using Qualetec.Windows.Common.Commands;
-using Qualetec.Windows.Controls.Button;
 using Qualetec.Windows.Manager.Contracts;
 using Qualetec.Windows.Presentation.Common;
 
@@ -18,17 +16,7 @@ namespace Qualetec.Windows.Presentation.Vehicle.Controls
     {
         public VehicleCustomerGrid()
         {
-            DisplayAddButton = DisplayEditButton = true;
-            ButtonClick += (s, t, e) =>
-            {
-                if (t == ButtonType.Add && OwnerId != Guid.Empty)
-                {
-                    ApplicationManager.Manager<IVehicleManager>().Execute(new AddCommand(SavingType.SaveAndClose, FormModal.Dialog, new VehicleCommandInfo { OwnerId = OwnerId }));
-                    RefreshData();
-                }
-                else if (t == ButtonType.Edit && Selected != null)
-                    ApplicationManager.Manager<IVehicleManager>().Execute(new EditCommand(new VehicleCommandInfo { UniqueId = Selected.Id }, ApplicationManager.GetFormDisplayMode(FindForm())));
-            };
+            OpensRecords<IVehicleManager>(() => new VehicleCommandInfo { OwnerId = OwnerId }, vehicle => new VehicleCommandInfo { UniqueId = vehicle.Id });
         }
 
         protected override IEnumerable<VehicleSummary> FindRecords(Guid ownerId)
