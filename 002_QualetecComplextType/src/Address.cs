@@ -23,9 +23,9 @@ namespace Qualetec.ComplextType
         {
             string result="";
             if (!string.IsNullOrWhiteSpace(Street)) result=Street;
-            if (!string.IsNullOrWhiteSpace(Suburb)) result = result + ", " + Suburb;
-            if (!string.IsNullOrWhiteSpace(City)) result= result  + ", " + City;
-            if (!string.IsNullOrWhiteSpace(Postcode)) result = result + ", " + Postcode;
+            if (!string.IsNullOrWhiteSpace(Suburb)) result = result.Length > 0 ? result + ", " + Suburb : Suburb;
+            if (!string.IsNullOrWhiteSpace(City)) result = result.Length > 0 ? result + ", " + City : City;
+            if (!string.IsNullOrWhiteSpace(Postcode)) result = result.Length > 0 ? result + ", " + Postcode : Postcode;
             return result;
         }
 
@@ -60,6 +60,11 @@ namespace Qualetec.ComplextType
                 return false;
             else
                 return DisplayAddress.Equals(a.DisplayAddress);
+        }
+
+        public override int GetHashCode()
+        {
+            return DisplayAddress.GetHashCode();
         }
     }
 }
