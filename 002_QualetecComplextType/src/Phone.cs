@@ -69,6 +69,11 @@ namespace Qualetec.ComplextType
                 return this.DisplayPhone.Equals(p.DisplayPhone);
         }
 
+        public override int GetHashCode()
+        {
+            return this.DisplayPhone.GetHashCode();
+        }
+
       
        
     }
