@@ -19,7 +19,7 @@ namespace Qualetec.DorlaBex.Proxy
 
     private static CompanyServiceProxy _companyService;
     private static PreferenceServiceProxy _preferenceService;
-    [ThreadStatic] private static AccountReceivableServiceProxy _accountReceivableService;
+    private static AccountReceivableServiceProxy _accountReceivableService;
     private static AccountPayableServiceProxy _accountPayableService;
     private static SecurityServiceProxy _securityService;
     private static IList<RegionInfo> _countries;
