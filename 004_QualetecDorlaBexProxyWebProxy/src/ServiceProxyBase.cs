@@ -181,6 +181,7 @@ namespace Qualetec.DorlaBex.Proxy.WebProxy
                 request.SessionId = SessionId;
 
                 serviceChannel = _factory.CreateChannel();
+                _serviceChannel = serviceChannel;
                 response = action(serviceChannel);
                 if (!response.Success)
                 {
