@@ -106,7 +106,7 @@ namespace Qualetec.DorlaBex.Service.Common.Calculation
             decimal discountAmount;
             decimal lineAmount;
 
-            var unitCost = lineItem.UnitCost.GetValueOrDefault();
+            var unitCost = lineItem.UnitCost.GetValueOrDefault() * lineItem.Quantity.GetValueOrDefault();
 
             discountAmount = unitCost * (lineItem.Discount.GetValueOrDefault() / 100);
 
