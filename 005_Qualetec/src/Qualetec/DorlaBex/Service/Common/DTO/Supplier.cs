@@ -73,7 +73,7 @@ namespace Qualetec.DorlaBex.Service.Common.DTO
                 if (_physicalAddress != value)
                 {
                     _physicalAddress = value;
-                    NotifyPropertyChanged("PhysicalAddress");
+                    NotifyPropertyChanged("Address");
                 }
             }
         }
@@ -87,7 +87,7 @@ namespace Qualetec.DorlaBex.Service.Common.DTO
                 if (_phone1 != value)
                 {
                     _phone1 = value;
-                    NotifyPropertyChanged("Phone1");
+                    NotifyPropertyChanged("WorkPhone");
                 }
             }
         }
@@ -101,7 +101,7 @@ namespace Qualetec.DorlaBex.Service.Common.DTO
                 if (_phone2 != value)
                 {
                     _phone2 = value;
-                    NotifyPropertyChanged("Phone2");
+                    NotifyPropertyChanged("Mobile");
                 }
             }
         }
@@ -245,7 +245,7 @@ namespace Qualetec.DorlaBex.Service.Common.DTO
                 if (_supplierSpecialist != value)
                 {
                     _supplierSpecialist = value;
-                    NotifyPropertyChanged("SupplierGroupId");
+                    NotifyPropertyChanged("SupplierSpecialist");
                 }
             }
         }
