@@ -98,6 +98,15 @@ namespace Qualetec.DorlaBex.Service.Common
                 if (exc.StatusCode == SmtpStatusCode.MailboxBusy || exc.StatusCode == SmtpStatusCode.MailboxUnavailable)
                 {
                     Thread.Sleep(5000);
+                    var failedRecipients = exc is SmtpFailedRecipientsException
+                        ? ((SmtpFailedRecipientsException)exc).InnerExceptions.Select(e => e.FailedRecipient).ToArray()
+                        : new[] { exc.FailedRecipient };
+                    message.To.Clear();
+                    message.CC.Clear();
+                    foreach (var address in failedRecipients)
+                    {
+                        message.To.Add(address);
+                    }
                     smtp.Send(message);
                 }
                 else
@@ -138,10 +147,11 @@ namespace Qualetec.DorlaBex.Service.Common
                 // The pickup directory is the PathWWWRoot value under the local IIS InetStp
                 // registry key, opened through this same machine's registry; that key must exist
                 // for local delivery.
-                var parentRegistryKey = Microsoft.Win32.RegistryKey.OpenRemoteBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Environment.MachineName);
-                var specifiedSubKey = parentRegistryKey.OpenSubKey(@"SOFTWARE\Microsoft\InetStp");
-
-                smtp.PickupDirectoryLocation = specifiedSubKey.GetValue("PathWWWRoot").ToString();
+                using (var parentRegistryKey = Microsoft.Win32.RegistryKey.OpenRemoteBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Environment.MachineName))
+                using (var specifiedSubKey = parentRegistryKey.OpenSubKey(@"SOFTWARE\Microsoft\InetStp"))
+                {
+                    smtp.PickupDirectoryLocation = specifiedSubKey.GetValue("PathWWWRoot").ToString();
+                }
             }
         }
 
