@@ -309,13 +309,22 @@ namespace Qualetec.DorlaBex.Service.Common
                 AlternateContent content = GetContent(item.Attributes["src"].Value.Replace("file:///", "").Replace("%20", " "));
                 if (content != null)
                 {
-                    item.Attributes["src"].Value = string.Format("cid:{0}", content.ContentId);
                     // An image used several times gets one content id, so its file is attached
                     // once while every img tag points at it.
-                    if (!contents.ContainsKey(content.ContentId))
+                    AlternateContent existing = contents.Values.FirstOrDefault(c => string.Equals(c.SourcePath, content.SourcePath, StringComparison.OrdinalIgnoreCase));
+                    if (existing != null)
                     {
+                        content = existing;
+                    }
+                    else
+                    {
+                        while (contents.ContainsKey(content.ContentId))
+                        {
+                            content.ContentId = content.ContentId + "_" + contents.Count;
+                        }
                         contents.Add(content.ContentId, content);
                     }
+                    item.Attributes["src"].Value = string.Format("cid:{0}", content.ContentId);
                 }
             }
 
@@ -325,7 +334,11 @@ namespace Qualetec.DorlaBex.Service.Common
         private static AlternateContent GetContent(string imgPath)
         {
             AlternateContent content = null;
-            Uri uri = new Uri(imgPath);
+            Uri uri;
+            if (!Uri.TryCreate(imgPath, UriKind.Absolute, out uri))
+            {
+                return null;
+            }
             // Only sources with a Basic host type are embedded; an http address has a DNS host, so
             // GetContent returns null and its src stays unchanged.
             if (uri.HostNameType == UriHostNameType.Basic)
