@@ -27,13 +27,16 @@ namespace Qualetec.DorlaBex.Service.Common.Translators
 
         public Libraries()
         {
-            _relatedLibraries = new Libraries();
         }
 
         public Libraries RelatedLibraries
         {
             get
             {
+                if (_relatedLibraries == null)
+                {
+                    _relatedLibraries = new Libraries();
+                }
                 return _relatedLibraries;
             }
         }
