@@ -59,8 +59,8 @@ namespace Qualetec.Plugins.Accounting.Controllers
 
         private void SearchInvoices()
         {
-            _invoices.Clear();
             DisposeObserver();
+            _invoices.Clear();
             OnSearchInvoice();
         }
 
@@ -150,6 +150,7 @@ namespace Qualetec.Plugins.Accounting.Controllers
 
         void control_Disposed(object sender, EventArgs e)
         {
+            DisposeObserver();
             RemoveEventHandlers();
         }
     }
