@@ -49,8 +49,8 @@ namespace Qualetec.Plugins.Accounting.Controllers
 
         private void SearchSuppliers()
         {
-            _suppliers.Clear();
             DisposeObserver();
+            _suppliers.Clear();
             OnSearchSupplier();
         }
 
@@ -112,6 +112,7 @@ namespace Qualetec.Plugins.Accounting.Controllers
 
         void control_Disposed(object sender, EventArgs e)
         {
+            DisposeObserver();
             RemoveEventHandlers();
         }
     }
