@@ -67,9 +67,9 @@ namespace Qualetec.Plugins.Accounting.Controllers
 
         private void SearchInvoices()
         {
-            this._invoices.Clear();
-
             DisposeObserver();
+
+            this._invoices.Clear();
             OnSearchInvoice();
         }
 
@@ -157,6 +157,7 @@ namespace Qualetec.Plugins.Accounting.Controllers
 
         private void control_Disposed(object sender, EventArgs e)
         {
+            DisposeObserver();
             RemoveEventHandlers();
         }
         #endregion
