@@ -20,6 +20,7 @@ namespace Qualetec.Plugins.Accounting.Controls
         private QualetecDataGridView grdAction;
         private System.Windows.Forms.DataGridViewTextBoxColumn Action;
         private System.Windows.Forms.DataGridViewTextBoxColumn Description;
+        private Font boldFont;
 
         public ActionGrid()
         {
@@ -85,7 +86,11 @@ namespace Qualetec.Plugins.Accounting.Controls
                         gridrow.DefaultCellStyle.ForeColor = Color.Purple;
                         break;
                     case ActionState.Completed:
-                        gridrow.DefaultCellStyle.Font = new Font(this.grdAction.Font, FontStyle.Bold);
+                        if (this.boldFont == null)
+                        {
+                            this.boldFont = new Font(this.grdAction.Font, FontStyle.Bold);
+                        }
+                        gridrow.DefaultCellStyle.Font = this.boldFont;
                         break;
                 }
             }
@@ -130,6 +135,11 @@ namespace Qualetec.Plugins.Accounting.Controls
             if (disposing)
             {
                 this.RemoveEventHandlers();
+                if (this.boldFont != null)
+                {
+                    this.boldFont.Dispose();
+                    this.boldFont = null;
+                }
                 if (components != null)
                 {
                     components.Dispose();
