@@ -217,7 +217,7 @@ namespace Qualetec.Plugins.Accounting.Controls
             this.chkTick.Name = "chkTick";
             this.chkTick.Size = new System.Drawing.Size(15, 14);
             this.chkTick.TabIndex = 4;
-            this.chkTick.ThreeState = true;
+            this.chkTick.ThreeState = false;
             this.chkTick.UseVisualStyleBackColor = true;
             // 
             // Tick
