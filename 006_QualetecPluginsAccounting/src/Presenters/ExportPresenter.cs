@@ -459,6 +459,7 @@ namespace Qualetec.Plugins.Accounting.Presenters
                     this.RefreshClient();
                     break;
                 case AccountingEnum.ExportOption.Invoice:
+                    this.RefreshInvoice();
                     break;
                 case AccountingEnum.ExportOption.Supplier:
                     this.RefreshSupplier();
