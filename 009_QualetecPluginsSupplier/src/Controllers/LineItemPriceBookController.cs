@@ -46,7 +46,9 @@ namespace Qualetec.Plugins.Supplier.Controllers
         public IList<LineItem> GetPriceBooksAsLineItems()
         {
             return _control.PriceBookGrid.SelectedProductPriceBooks
-                .Select(p => CreateLineItem(GetProduct(p.Id)))
+                .Select(p => GetProduct(p.Id))
+                .Where(p => p != null)
+                .Select(CreateLineItem)
                 .ToList();
         }
 
@@ -148,7 +150,7 @@ namespace Qualetec.Plugins.Supplier.Controllers
                             _products.EndBinding();
                         }
                     },
-                    ex => { ApplicationManager.MessageShowWarning(ex.Message, "Unable to load products"); },
+                    ex => { _control.EndDataBinding(); ApplicationManager.MessageShowWarning(ex.Message, "Unable to load products"); },
                     OnCompleted );
         }
 
