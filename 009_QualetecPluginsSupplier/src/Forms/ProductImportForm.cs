@@ -27,7 +27,13 @@ namespace Qualetec.Plugins.Supplier.Forms
 
         public override void PrepareView()
         {
-            Icon = global::System.Drawing.Icon.FromHandle(Resources.import_icon.GetHicon());
+            global::System.IntPtr hIcon = Resources.import_icon.GetHicon();
+            using (global::System.Drawing.Icon tempIcon = global::System.Drawing.Icon.FromHandle(hIcon))
+            {
+                Icon = (global::System.Drawing.Icon)tempIcon.Clone();
+            }
+            if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT)
+                DestroyIcon(hIcon);
             CommitButton.Text = "&Import";
             CloseButton.Text = "&Cancel";
 
@@ -41,6 +47,9 @@ namespace Qualetec.Plugins.Supplier.Forms
         {
             base.FinalizeView();
         }
+
+        [global::System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool DestroyIcon(global::System.IntPtr hIcon);
 
         public override void NotifyClose(FormClosingEventArgs e)
         {
