@@ -64,6 +64,10 @@ namespace Qualetec.Plugins.Supplier.Presenters
                 {
                     ApplicationManager.MessageShowWarning(argEx.Message.Replace("The process", "Qualetec").Replace("process", "user"), "File being used");
                 }
+                else
+                {
+                    ApplicationManager.MessageShowWarning(argEx.Message, "Import Fail");
+                }
 
                 return false;
             }
@@ -162,6 +166,18 @@ namespace Qualetec.Plugins.Supplier.Presenters
                     (action) =>
                         {
                         },
+                        (ex) =>
+                        {
+                            this._importRunning = false;
+                            this.OnImportComplete();
+
+                            ApplicationManager.MessageShowWarning(ex.Message, "Import Fail");
+
+                            if (this._cancelImport)
+                            {
+                                this.command.FormBuilder.Form.Close();
+                            }
+                        },
                         this.OnRunFinish
                         ); //Run Import Asynchronously end
         }
@@ -238,6 +254,8 @@ namespace Qualetec.Plugins.Supplier.Presenters
             {
                 this.RemoveEventHandlers();
             }
+
+            base.Dispose(disposing);
         }
 
         #endregion
