@@ -253,6 +253,14 @@ namespace Qualetec.Plugins.Supplier.Presenters
                                 this.OnLoadProductsCompleted();
                             }
                         }
+                        else
+                        {
+                            ApplicationManager.MessageShowWarning(
+                                string.IsNullOrWhiteSpace(response.Message)
+                                    ? "There was a problem deleting the price book"
+                                    : response.Message,
+                                "Delete Price Book");
+                        }
                     }
                     finally
                     {
