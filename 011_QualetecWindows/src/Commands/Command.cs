@@ -56,6 +56,10 @@ namespace Qualetec.Windows.Commands
                         catch(Exception) {
                             Manager.ReleaseLock(Key);
                             UnRegisterForm();
+                            FormBuilder.FormClosing -= FormBuilder_FormClosing;
+                            FormBuilder.FormClosed -= FormBuilder_FormClosed;
+                            FormBuilder.Dispose();
+                            FormBuilder = null;
                             throw;
                         }
                     }
@@ -123,12 +127,16 @@ namespace Qualetec.Windows.Commands
 
         protected virtual void Dispose(bool disposing) {
             if(disposing) {
-                FormBuilder.FormClosing -= FormBuilder_FormClosing;
-                FormBuilder.FormClosed -= FormBuilder_FormClosed;
-                FormBuilder.Dispose();
-                FormBuilder = null;
-                Manager.ReleaseProvider();
-                Manager = null;
+                if(FormBuilder != null) {
+                    FormBuilder.FormClosing -= FormBuilder_FormClosing;
+                    FormBuilder.FormClosed -= FormBuilder_FormClosed;
+                    FormBuilder.Dispose();
+                    FormBuilder = null;
+                }
+                if(Manager != null) {
+                    Manager.ReleaseProvider();
+                    Manager = null;
+                }
                 _commandInfo = null;
             }
         }
