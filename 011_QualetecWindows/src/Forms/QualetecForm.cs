@@ -307,7 +307,11 @@ namespace Qualetec.Windows.Forms
 
 			IntPtr hdc = WinApi.GetWindowDC(this.Handle);
 
-			if (hdc == IntPtr.Zero) return;
+			if (hdc == IntPtr.Zero)
+			{
+				if (clip != null) clip.Dispose();
+				return;
+			}
 
 			try
 			{
@@ -319,6 +323,7 @@ namespace Qualetec.Windows.Forms
 			finally
 			{
 				WinApi.ReleaseDC(this.Handle, hdc);
+				if (clip != null) clip.Dispose();
 			}
 		}
 
@@ -441,7 +446,9 @@ namespace Qualetec.Windows.Forms
         {
             // Synchronously uses Send, which blocks the caller until the callback has run;
             // otherwise Post queues it and returns at once.
-            if(executionType == ExecutionType.Synchronously)
+            if (_frmSynchronizationContext == null)
+                d(state);
+            else if(executionType == ExecutionType.Synchronously)
                 _frmSynchronizationContext.Send(d, state);
             else
                 _frmSynchronizationContext.Post(d, state);
