@@ -24,7 +24,12 @@ namespace Qualetec.Windows.Theme
         public static extern void DwmGetColorizationParameters(out DWM_COLORIZATION_PARAMS parameters);
 
         [DllImport("dwmapi.dll", EntryPoint = "#131", PreserveSig = false)]
-        public static extern void DwmSetColorizationParameters(ref DWM_COLORIZATION_PARAMS parameters, long uUnknown);
+        private static extern void DwmSetColorizationParametersNative(ref DWM_COLORIZATION_PARAMS parameters, uint uUnknown);
+
+        public static void DwmSetColorizationParameters(ref DWM_COLORIZATION_PARAMS parameters, long uUnknown)
+        {
+            DwmSetColorizationParametersNative(ref parameters, (uint)uUnknown);
+        }
 
         [DllImport("dwmapi.dll", EntryPoint = "DwmIsCompositionEnabled", PreserveSig = false)]
         public static extern bool DwmIsCompositionEnabled();
