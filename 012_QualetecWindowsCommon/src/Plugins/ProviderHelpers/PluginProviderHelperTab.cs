@@ -112,6 +112,7 @@ namespace Qualetec.Windows.Common.Plugins.ProviderHelpers
                                             if (tabPageRemoved)
                                             {
                                                 AddAllTabPagesThatWereRemoved(tabControl);
+                                                tabPageRemoved = false;
                                             }
 
                                             Control control = CreateControl(pTabPage);
