@@ -79,7 +79,7 @@ namespace Qualetec.Windows.Controls.Combos
 
                         if (pi != null)
                         {
-                            _combo.Text = pi.GetValue(row.DataBoundItem, null).ToString();
+                            _combo.Text = System.Convert.ToString(pi.GetValue(row.DataBoundItem, null));
                             HidePopup();
                         }
                     }
@@ -90,6 +90,7 @@ namespace Qualetec.Windows.Controls.Combos
         void _combo_Disposed(object sender, System.EventArgs e)
         {
             RemoveEventHandlers();
+            _listContainer.Dispose();
         }
 
         internal void DrowDownClick()
