@@ -530,7 +530,7 @@ namespace Qualetec.Windows.Controls.Combos
 
             textBox1.TextChanged -= textBox1_TextChanged;
             _grid.RowsAdded -= _grid_RowsAdded;
-            _grid.UserDeletingRow += _grid_UserDeletingRow;
+            _grid.UserDeletingRow -= _grid_UserDeletingRow;
             RemoveDatasourceEvent();
         }
 
@@ -624,7 +624,7 @@ namespace Qualetec.Windows.Controls.Combos
                         try
                         {
                             _textSetting = true;
-                            Text = property.GetValue(row.DataBoundItem, null).ToString();
+                            Text = Convert.ToString(property.GetValue(row.DataBoundItem, null));
                         }
                         finally
                         {
@@ -703,7 +703,7 @@ namespace Qualetec.Windows.Controls.Combos
                     PropertyInfo pi = valueType.GetProperty(ValueMember);
                     if (pi != null)
                     {
-                        var row = lrows.FirstOrDefault(r => pi.GetValue(r.DataBoundItem, null).Equals(value));
+                        var row = lrows.FirstOrDefault(r => object.Equals(pi.GetValue(r.DataBoundItem, null), value));
                         if (row != null)
                         {
                             row.Selected = true;
@@ -765,8 +765,8 @@ namespace Qualetec.Windows.Controls.Combos
             if (!string.IsNullOrWhiteSpace(DisplayMember) && !string.IsNullOrWhiteSpace(query)
                 && _grid.Columns.Contains(DisplayMember))
             {
-                var row = _grid.Rows.Cast<DataGridViewRow>().Where(r => (r.Cells[DisplayMember].Value
-                    .ToString().Equals(query, StringComparison.InvariantCultureIgnoreCase))).FirstOrDefault();
+                var row = _grid.Rows.Cast<DataGridViewRow>().Where(r => (Convert.ToString(r.Cells[DisplayMember].Value)
+                    .Equals(query, StringComparison.InvariantCultureIgnoreCase))).FirstOrDefault();
 
                 if (row != null)
                 {
@@ -849,7 +849,7 @@ namespace Qualetec.Windows.Controls.Combos
             var property = item.DataBoundItem.GetType().GetProperty(DisplayMember);
             if (property == null) return;
 
-            var pval = property.GetValue(item.DataBoundItem, null).ToString();
+            var pval = Convert.ToString(property.GetValue(item.DataBoundItem, null));
             if (!textBox1.AutoCompleteCustomSource.Contains(pval))
                 ControlHelper.SynchronizeContext(d =>
                 {
@@ -940,6 +940,7 @@ namespace Qualetec.Windows.Controls.Combos
 
                             ControlHelper.SynchronizeContext(d =>
                             {
+                                textBox1.AutoCompleteCustomSource.Clear();
                                 textBox1.AutoCompleteCustomSource.AddRange(d as string[]);
                             }, lvals.ToArray());
                         }
