@@ -301,6 +301,15 @@ namespace Qualetec.Windows.Controls.Date
             base.OnValueChanged(eventargs);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
