@@ -12,6 +12,7 @@ using Qualetec.Windows.Validator;
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -526,7 +527,8 @@ namespace Qualetec.Windows.Controls.Editor
         }
 
         /// <summary>
-        /// The text is split on runs of characters other than digits and dots, and the first piece
+        /// Text that parses as currency in the current culture is reformatted as is. Otherwise the
+        /// text is split on runs of characters other than digits and dots, and the first piece
         /// that is neither blank nor a lone dot is formatted. For example, "USD 12.5" splits into
         /// "" and "12.5", which is shown as 12.50 in currency format. Blank text or text with no
         /// digits becomes a formatted zero.
@@ -537,13 +539,19 @@ namespace Qualetec.Windows.Controls.Editor
             {
                 if (!string.IsNullOrWhiteSpace(Text))
                 {
-                    string s = Regex.Split(Text, @"[^0-9\.]+")
-                                    .Where(c => c != "." && c.Trim() != "")
-                                    .FirstOrDefault();
-                    if (!string.IsNullOrWhiteSpace(s))
-                        base.Text = Convert.ToDecimal(s).ToString("C");
+                    decimal parsed;
+                    if (decimal.TryParse(Text, NumberStyles.Currency, CultureInfo.CurrentCulture, out parsed))
+                        base.Text = parsed.ToString("C");
                     else
-                        base.Text = Convert.ToDecimal(0).ToString("C");
+                    {
+                        string s = Regex.Split(Text, @"[^0-9\.]+")
+                                        .Where(c => c != "." && c.Trim() != "")
+                                        .FirstOrDefault();
+                        if (!string.IsNullOrWhiteSpace(s))
+                            base.Text = Convert.ToDecimal(s).ToString("C");
+                        else
+                            base.Text = Convert.ToDecimal(0).ToString("C");
+                    }
                 }
                 else
                     base.Text = Convert.ToDecimal(0).ToString("C");
@@ -603,9 +611,10 @@ namespace Qualetec.Windows.Controls.Editor
                         invalid = true;
                 }
 
-                if (!invalid)
+                decimal parsedPercent;
+                if (!invalid && decimal.TryParse(Text, out parsedPercent))
                 {
-                    string newText = (Convert.ToDecimal(Text) / 100).ToString("p");
+                    string newText = (parsedPercent / 100).ToString("p");
                     base.Text = newText;
                 }
             }
