@@ -236,7 +236,7 @@ namespace Qualetec.Windows.Controls.Grid
                     var columnInfos1 = columnInfos.OrderBy(c => c.DisplayIndex);
                     foreach (ColumnInfo columnInfo in columnInfos1)
                     {
-                        MergeColumn(columnInfo, Columns[columnInfo.DisplayIndex]);
+                        MergeColumn(columnInfo, Columns[columnInfo.Index]);
                     }
                 }
                 if (DataGridViewSetting.Default.SortedColumns.ContainsKey(SettingsKey))
@@ -384,8 +384,9 @@ namespace Qualetec.Windows.Controls.Grid
         }
         private void LoadDefaultSettings()
         {
-            if (_defaultColumns == null)
-                _defaultColumns = new List<ColumnInfo>(ColumnCount);
+            if (_defaultColumns != null)
+                return;
+            _defaultColumns = new List<ColumnInfo>(ColumnCount);
 
             foreach (DataGridViewColumn dataGridViewColumn in Columns)
             {
