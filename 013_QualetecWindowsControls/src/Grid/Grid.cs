@@ -393,8 +393,8 @@ namespace Qualetec.Windows.Controls.Grid
         {
             if (!_displayButtons)
             {
-                _displaySelectButton = false;
-                _displayViewButton = false;
+                DisplaySelectButton = false;
+                DisplayViewButton = false;
             }
         }
 
@@ -408,6 +408,7 @@ namespace Qualetec.Windows.Controls.Grid
             tsEdit.Click += tsEdit_Click;
             tsDelete.Click += tsDelete_Click;
             tsSelect.Click += tsSelect_Click;
+            tsView.Click += tsView_Click;
             paginationControl1.LoadData += PaginationControl1_LoadData;
         }
 
@@ -477,10 +478,10 @@ namespace Qualetec.Windows.Controls.Grid
 
         object GetSelectedRecord()
         {
-            if (GridResult == null) return null;
+            if (GridResult == null || GridResult.DataSource == null) return null;
 
             var cm = (CurrencyManager)GridResult.BindingContext[GridResult.DataSource];
-            return cm.Current;
+            return cm.Position < 0 ? null : cm.Current;
         }
 
         void PaginationControl1_LoadData(object sender, PaginationEventArgs e)
@@ -507,6 +508,11 @@ namespace Qualetec.Windows.Controls.Grid
         void tsAdd_Click(object sender, EventArgs e)
         {
             cptButtons_ButtonClick(sender, ButtonType.Add, e);
+        }
+
+        private void tsView_Click(object sender, EventArgs e)
+        {
+            cptButtons_ButtonClick(sender, ButtonType.View, e);
         }
 
         void SetPagination()
