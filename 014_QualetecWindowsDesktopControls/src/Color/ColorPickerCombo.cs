@@ -56,7 +56,8 @@ namespace Qualetec.Windows.Desktop.Controls.Color
                 rect.Width = 18;
                 rect.Height = e.Bounds.Height - 5;
 
-                e.Graphics.FillRectangle(new SolidBrush(colorInfo.Color), rect);
+                using (var fillBrush = new SolidBrush(colorInfo.Color))
+                    e.Graphics.FillRectangle(fillBrush, rect);
                 e.Graphics.DrawRectangle(SystemPens.WindowText, rect);
 
                 Brush textBrush;
