@@ -39,6 +39,9 @@ namespace Qualetec.Windows.Desktop.Controls.Color
         private SubscriptionToken _contactToken;
         private SubscriptionToken _customerToken;
 
+        private Font _boldFont;
+        private Font _regularFont;
+
         public ContactGridController(ContactGrid contactGrid)
         {
             this.contactGrid = contactGrid;
@@ -135,11 +138,11 @@ namespace Qualetec.Windows.Desktop.Controls.Color
                 DataGridViewRow row = contactGrid.GridResult.Rows[e.RowIndex];
                 if ((bool)row.Cells["IsPrimary"].Value)
                 {
-                    row.DefaultCellStyle.Font = new Font(contactGrid.GridResult.DefaultCellStyle.Font, FontStyle.Bold);
+                    row.DefaultCellStyle.Font = _boldFont ?? (_boldFont = new Font(contactGrid.GridResult.DefaultCellStyle.Font, FontStyle.Bold));
                 }
                 else
                 {
-                    row.DefaultCellStyle.Font = new Font(contactGrid.GridResult.DefaultCellStyle.Font, FontStyle.Regular);
+                    row.DefaultCellStyle.Font = _regularFont ?? (_regularFont = new Font(contactGrid.GridResult.DefaultCellStyle.Font, FontStyle.Regular));
                 }
             }
         }
@@ -155,6 +158,11 @@ namespace Qualetec.Windows.Desktop.Controls.Color
 
         private void EditContact()
         {
+            if (ReferenceEquals(null, contactGrid.SelectedContact))
+            {
+                return;
+            }
+
             ApplicationManager.Manager<IContactManager>().Execute(new EditCommand(
                 new ContactCommandInfo() { OwnerId = contactGrid.OwnerId, OwnerType = contactGrid.OwnerType, UniqueId = contactGrid.SelectedContact.Id }, 
                 ApplicationManager.GetFormDisplayMode(contactGrid.FindForm()), SavingType.Detail));
@@ -283,6 +291,16 @@ namespace Qualetec.Windows.Desktop.Controls.Color
             this._contactToken = null;
             this._customerToken = null;
             this.contactGrid = null;
+            if (this._boldFont != null)
+            {
+                this._boldFont.Dispose();
+                this._boldFont = null;
+            }
+            if (this._regularFont != null)
+            {
+                this._regularFont.Dispose();
+                this._regularFont = null;
+            }
         }
     }
 }
