@@ -82,6 +82,10 @@ namespace Qualetec.Windows.Desktop.Controls.Color
             {
                 primaryControl.ContactName = _contact.FullName;
             }
+            else
+            {
+                primaryControl.ContactName = string.Empty;
+            }
         }
 
         internal void DisplayContact()
@@ -186,11 +190,12 @@ namespace Qualetec.Windows.Desktop.Controls.Color
             {
                 if (!contactControl.IsDisposed)
                 {
-                    if (args.Records.Any(c => c.EntityId == contactControl.OwnerId))
-                    {
-                        var contact = args.Records.FirstOrDefault();
+                    var contact = args.Records.FirstOrDefault(c => c.EntityId == contactControl.OwnerId || c.Id == contactControl.PrimaryContactId);
 
-                        if (contact.IsPrimary)
+                    if (contact != null)
+                    {
+
+                        if (contact.IsPrimary && args.RecordState != RecordState.Deleted)
                         {
                             if (contact.Id != contactControl.PrimaryContactId)
                             {
@@ -200,7 +205,7 @@ namespace Qualetec.Windows.Desktop.Controls.Color
                             }
                         }
 
-                        if (contact.Id == contactControl.PrimaryContactId)
+                        if ((!contact.IsPrimary || args.RecordState == RecordState.Deleted) && contact.Id == contactControl.PrimaryContactId)
                         {
                             contactControl.PrimaryContactId = null;	
                             InitializeContactData();
