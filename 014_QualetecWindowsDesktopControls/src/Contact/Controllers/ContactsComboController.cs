@@ -134,7 +134,12 @@ namespace Qualetec.Windows.Desktop.Controls.Contact.Controllers
         private void OnContactChanged(RecordChangedEventArgs<Contact> args)
         {
             var selectedId = _combo.ContactId;
-            var sourceContacts = args.Records.Select( c => new EntitySummaryName()
+            var records = args.RecordState == RecordState.Add
+                              ? args.Records.Where(c => c.EntityId == _combo.OwnerId).ToList()
+                              : args.Records.ToList();
+            if (args.RecordState == RecordState.Add && records.Count == 0)
+                return;
+            var sourceContacts = records.Select( c => new EntitySummaryName()
             {
                  Id = c.Id, ParentId = c.EntityId, Description = string.Format("{0} {1}", c.FirstName, c.LastName),
                  Email = c.Email, Phone = c.Phone == null ? "" : c.Phone.ToString(), Mobile = c.Mobile == null ? "" : c.Mobile.ToString()
@@ -144,13 +149,13 @@ namespace Qualetec.Windows.Desktop.Controls.Contact.Controllers
             switch (args.RecordState)
             {
                 case RecordState.Add:
-                    _combo.ContactId = args.Records.FirstOrDefault().Id;
+                    _combo.ContactId = records.First().Id;
                     break;
                 case RecordState.Update:
                     _combo.ContactId = selectedId;
                     break;
                 case RecordState.Deleted:
-                    _combo.ContactId = Guid.Empty;
+                    _combo.ContactId = records.Any(c => c.Id == selectedId) ? Guid.Empty : selectedId;
                     break;
             }
         }
