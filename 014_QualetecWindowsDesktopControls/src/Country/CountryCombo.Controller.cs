@@ -48,7 +48,7 @@ namespace Qualetec.Windows.Desktop.Controls.Country
             var response =
                 Agent.PreferenceService.FindPreferenceValue(new FindPreferenceValueRequest { PreferenceType = 3 }); // find system country preferencetype
 
-            if (response.Success)
+            if (response.Success && response.PreferenceValues.Any())
             {
                 return (int)(object)response.PreferenceValues.FirstOrDefault().Value; // get default value
             }
