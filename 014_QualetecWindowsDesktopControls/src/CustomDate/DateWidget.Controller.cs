@@ -180,6 +180,7 @@ namespace Qualetec.Windows.Desktop.Controls.CustomDate
                                 if (dateWidget.StartDate != null)
                                 {
                                     DateTime startDate = dateWidget.StartDate.GetValueOrDefault();
+                                    startDate = startDate.Date;
                                     dateWidget.EndDate = startDate.AddDays(6).AddHours(23).AddMinutes(59).AddSeconds(59);
                                 }
                             }
