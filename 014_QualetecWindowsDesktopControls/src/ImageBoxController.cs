@@ -87,8 +87,17 @@ namespace Qualetec.Windows.Desktop.Controls
                     long imageFileLength = info.Length;
                     if (imageFileLength > 0 && imageFileLength <= 1000000)
                     {
+                        Stream previousStream = _imageStream;
                         _imageStream = dialog.OpenFile();
                         imageBox.Image = Image.FromStream(_imageStream);
+                        if (previousStream != null)
+                        {
+                            previousStream.Dispose();
+                        }
+                    }
+                    else if (imageFileLength == 0)
+                    {
+                        ApplicationManager.MessageShowWarning("The selected file is empty.\r\nPlease choose a valid image file.", "Empty Image");
                     }
                     else
                     {
