@@ -108,6 +108,10 @@ namespace Qualetec.Windows.Desktop.Controls.LineItem.Controllers
 
                 if(valueBefore == null && valueAfter == null)
                 {
+                    this.lineItemGrid.AllowMoveTop = false;
+                    this.lineItemGrid.AllowMoveUp = false;
+                    this.lineItemGrid.AllowMoveBottom = false;
+                    this.lineItemGrid.AllowMoveDown = false;
                     return;
                 }
 
