@@ -116,6 +116,11 @@ namespace Qualetec.Windows.Desktop.Controls.Product.Controllers
 
         private void OnCategoryChanged(RecordChangedEventArgs<ItemCategory> args)
         {
+            if (_combo.InvokeRequired)
+            {
+                _combo.Invoke(new Action<RecordChangedEventArgs<ItemCategory>>(OnCategoryChanged), args);
+                return;
+            }
             var id = _combo.CategoryId;
             _categories.SyncrhonizeList(args.Records, args.RecordState, UpdateCategory);
             switch (args.RecordState)
