@@ -78,8 +78,11 @@ namespace Qualetec.Windows.Desktop.Controls.Vehicle
 
             // The menus must be created first, because AddEventHandlers subscribes to ctxMenu,
             // tsAdd and tsEdit and would otherwise dereference null fields.
-            SetupContextMenus();
-            AddEventHandlers();
+            if (ctxMenu == null)
+            {
+                SetupContextMenus();
+                AddEventHandlers();
+            }
 
             if (_controller == null)
             {
@@ -104,10 +107,13 @@ namespace Qualetec.Windows.Desktop.Controls.Vehicle
 
         private void RemoveEventHandlers()
         {
-            ctxMenu.Popup -= ctxMenu_Popup;
+            if (ctxMenu != null)
+            {
+                ctxMenu.Popup -= ctxMenu_Popup;
 
-            tsAdd.Click -= tsAdd_Click;
-            tsEdit.Click -= tsEdit_Click;
+                tsAdd.Click -= tsAdd_Click;
+                tsEdit.Click -= tsEdit_Click;
+            }
 
             if (_controller != null)
             {
@@ -128,7 +134,10 @@ namespace Qualetec.Windows.Desktop.Controls.Vehicle
             // An existing context menu keeps its own items and gains these two; when there is
             // none, this menu becomes the control's menu.
             if (ContextMenu != null)
-                ContextMenu.MergeMenu(ctxMenu);
+            {
+                ContextMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { tsAdd, tsEdit });
+                ctxMenu = ContextMenu;
+            }
             else
                 ContextMenu = ctxMenu;
         }
