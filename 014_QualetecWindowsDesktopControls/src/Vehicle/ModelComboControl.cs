@@ -106,8 +106,11 @@ namespace Qualetec.Windows.Desktop.Controls.Vehicle
             base.Setup();
 
             // The menu must exist before AddEventHandlers subscribes to its items.
-            SetupContextMenus();
-            AddEventHandlers();
+            if (ctxMenu == null)
+            {
+                SetupContextMenus();
+                AddEventHandlers();
+            }
 
             if (_controller == null)
             {
@@ -138,17 +141,15 @@ namespace Qualetec.Windows.Desktop.Controls.Vehicle
 
         private void SetupContextMenus()
         {
-            ctxMenu = new System.Windows.Forms.ContextMenu();
+            ctxMenu = ContextMenu ?? new System.Windows.Forms.ContextMenu();
 
             tsAdd = new System.Windows.Forms.MenuItem("Add Model");
             tsEdit = new System.Windows.Forms.MenuItem("Edit Model");
 
             ctxMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { tsAdd, tsEdit });
 
-            // Merges into an existing context menu rather than replacing it.
-            if (ContextMenu != null)
-                ContextMenu.MergeMenu(ctxMenu);
-            else
+            // Adds the items to an existing context menu rather than replacing it.
+            if (ContextMenu == null)
                 ContextMenu = ctxMenu;
         }
 
@@ -162,10 +163,13 @@ namespace Qualetec.Windows.Desktop.Controls.Vehicle
 
         private void RemoveEventHandlers()
         {
-            ctxMenu.Popup -= ctxMenu_Popup;
+            if (ctxMenu != null)
+            {
+                ctxMenu.Popup -= ctxMenu_Popup;
 
-            tsAdd.Click -= tsAdd_Click;
-            tsEdit.Click -= tsEdit_Click;
+                tsAdd.Click -= tsAdd_Click;
+                tsEdit.Click -= tsEdit_Click;
+            }
 
             if (_controller != null)
             {
