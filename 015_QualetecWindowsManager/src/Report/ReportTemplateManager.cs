@@ -20,6 +20,7 @@ namespace Qualetec.Windows.Manager.Report
     public class ReportTemplateManager : AutoManager, Contracts.IReportTemplateManager
     {
         private FileSystemWatcher _watcher;
+        private readonly object _changeLock = new object();
 
         /// <summary>
         /// Construct the form holder
@@ -90,10 +91,12 @@ namespace Qualetec.Windows.Manager.Report
         {
             try
             {
-                _watcher.EnableRaisingEvents = false;
-                if (e.ChangeType == WatcherChangeTypes.Changed)
+                lock (_changeLock)
                 {
-                    TryUpdateReportTemplate(e);
+                    if (e.ChangeType == WatcherChangeTypes.Changed)
+                    {
+                        TryUpdateReportTemplate(e);
+                    }
                 }
             }
             finally
@@ -119,6 +122,8 @@ namespace Qualetec.Windows.Manager.Report
                     {
                         //Read file content
                         ReportTemplate reportTemplate = findResponse.ReportTemplates.FirstOrDefault();
+                        if (reportTemplate == null)
+                            return;
                         using (FileStream fs = new FileStream(e.FullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         {
                             byte[] data = new byte[fs.Length];
