@@ -38,12 +38,12 @@ namespace Qualetec.Windows.Manager.Template
         public override IPresenter CreateAddPresenter(Command command, ICommandInfo commandInfo)
         {
             var cInfo = commandInfo as CommandTemplateInfo;
-            if (cInfo.TemplateType == 1)
+            if (cInfo != null && cInfo.TemplateType == 1)
             {
                 return new AddQuoteTemplatePresenter(command, 
                     cInfo);
             }
-            else if (cInfo.TemplateType == 2)
+            else if (cInfo != null && cInfo.TemplateType == 2)
             {
                 return new AddWorkOrderTemplatePresenter(command,cInfo);
             }
@@ -61,12 +61,12 @@ namespace Qualetec.Windows.Manager.Template
         public override IPresenter CreateEditPresenter(Command command, ICommandInfo commandInfo)
         {
             var cInfo = commandInfo as CommandTemplateInfo;
-            if (cInfo.TemplateType == 1)
+            if (cInfo != null && cInfo.TemplateType == 1)
             {
                 return new EditQuoteTemplatePresenter(command,
                     cInfo);
             }
-            else if (cInfo.TemplateType == 2)
+            else if (cInfo != null && cInfo.TemplateType == 2)
             {
                 return new EditWorkOrderTemplatePresenter(command, cInfo);
             }
