@@ -147,15 +147,14 @@ namespace Qualetec.Windows.Plugins
 					if (!stringDictionary.ContainsKey(text) && text.ToString() != "")
 					{
 						if (stringBuilder.Length > 0)
-							stringBuilder.Append(", ");
+							stringBuilder.Append(",");
 						stringBuilder.Append(text);
 						stringDictionary.Add(text, text);
 					}
 				}
 			}
-			// Names are joined with ", " but split on ',', so every name after the first keeps a
-			// leading space: {"a","b","a"} gives "a, b" and then {"a"," b"}. With no usable names
-			// the result is one empty string.
+			// Names are joined and split on ',': {"a","b","a"} gives "a,b" and then {"a","b"}.
+			// With no usable names the result is one empty string.
 			return stringBuilder.ToString().Split(',');
 		}
 
