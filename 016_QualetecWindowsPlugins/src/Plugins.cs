@@ -78,7 +78,7 @@ namespace Qualetec.Windows.Plugins
             }
             if (File.Exists(assemblyFileName))
             {
-                if (assemblyFileName.Substring(assemblyFileName.Length - 4, 4) == ".dll")
+                if (string.Equals(assemblyFileName.Substring(assemblyFileName.Length - 4, 4), ".dll", StringComparison.OrdinalIgnoreCase))
                 {
                     Assembly assemblyCurrent = Assembly.LoadFile(assemblyFileName);
 
@@ -172,7 +172,13 @@ namespace Qualetec.Windows.Plugins
             {
                 if (!providers.Contains(PluginMenu.PluginProvider))
                 {
-					if (General.MyPluginProviders.ContainsKey(PluginMenu.PluginProvider))
+					if (PluginMenu.PluginProvider == "*")
+					{
+						foreach (KeyValuePair<string, Interfaces.IPluginProvider> pair in General.MyPluginProviders)
+							pair.Value.ProviderInitialise(plugin);
+						providers.Add(PluginMenu.PluginProvider, "");
+					}
+					else if (General.MyPluginProviders.ContainsKey(PluginMenu.PluginProvider))
 					{
 						General.MyPluginProviders[PluginMenu.PluginProvider].ProviderInitialise(plugin);
 						providers.Add(PluginMenu.PluginProvider, "");
@@ -228,7 +234,12 @@ namespace Qualetec.Windows.Plugins
             {
                 if (!providers.Contains(PluginExtension.PluginProvider))
 				{
-					if (General.MyPluginProviders.ContainsKey(PluginExtension.PluginProvider))
+					if (PluginExtension.PluginProvider == "*")
+					{
+						foreach (KeyValuePair<string, Interfaces.IPluginProvider> pair in General.MyPluginProviders)
+							pair.Value.ProviderInitialise(plugin);
+					}
+					else if (General.MyPluginProviders.ContainsKey(PluginExtension.PluginProvider))
 						General.MyPluginProviders[PluginExtension.PluginProvider].ProviderInitialise(plugin);
 					providers.Add(PluginExtension.PluginProvider, ""); 
 				}
@@ -238,7 +249,13 @@ namespace Qualetec.Windows.Plugins
             {
                 if (!providers.Contains(PluginRibbonBar.PluginProvider))
                 {
-					if (General.MyPluginProviders.ContainsKey(PluginRibbonBar.PluginProvider))
+					if (PluginRibbonBar.PluginProvider == "*")
+					{
+						foreach (KeyValuePair<string, Interfaces.IPluginProvider> pair in General.MyPluginProviders)
+							pair.Value.ProviderInitialise(plugin);
+						providers.Add(PluginRibbonBar.PluginProvider, "");
+					}
+					else if (General.MyPluginProviders.ContainsKey(PluginRibbonBar.PluginProvider))
 					{
 						General.MyPluginProviders[PluginRibbonBar.PluginProvider].ProviderInitialise(plugin);
 						providers.Add(PluginRibbonBar.PluginProvider, ""); 
