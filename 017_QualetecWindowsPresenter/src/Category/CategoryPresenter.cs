@@ -33,6 +33,11 @@ namespace Qualetec.Windows.Presenter.Category
 
         protected void InitializeCategory()
         {
+            if (Category == null)
+            {
+                return;
+            }
+
             View.Category.Description = Category.CategoryName;
         }
 
@@ -50,6 +55,7 @@ namespace Qualetec.Windows.Presenter.Category
             if (!findCategoryResult.Success)
             {
                 ApplicationManager.MessageShowWarning(findCategoryResult.Message, "Unable to load category");
+                return null;
             }
             
             return findCategoryResult.Categories.FirstOrDefault();

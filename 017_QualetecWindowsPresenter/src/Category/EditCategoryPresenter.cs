@@ -73,6 +73,7 @@ namespace Qualetec.Windows.Presenter.Category
         protected override void SetTitle()
         {
             // With CategoryName "Tools" the title reads "Edit Category -- Tools".
+            if (Category == null) return;
             View.Title = string.Format("Edit Category -- {0}", Category.CategoryName);
         }
     }
