@@ -45,13 +45,21 @@ namespace Qualetec.Windows.Presenter.Company
 
             _company = response.CompanyInfo;
 
+            if (!response.Success || _company == null)
+            {
+                ApplicationManager.MessageShowWarning("Unable to load company information", "Edit Company");
+                View.AllowCommit = false;
+                View.EndDataBinding();
+                return;
+            }
+
             SetTitle();
 
             InitializeCompanyFields();
 
             if (_commandInfo.Validate.GetValueOrDefault())
             {
-                View.AllowCommit = !View.IsValid();
+                View.AllowCommit = View.IsValid();
             }
 
             View.EndDataBinding();
@@ -107,6 +115,7 @@ namespace Qualetec.Windows.Presenter.Company
 
         protected override void SetTitle()
         {
+            if (_company == null) return;
             View.Title = string.Format("Edit Company -- {0}", _company.CompanyName);
         }
 
