@@ -274,8 +274,8 @@ namespace Qualetec.Windows.Presenter.Customer
 
         private void CustomerGrid_LoadData(object sender, PaginationEventArgs e)
         {
-            _customers.Clear();
             DisposeObserver();
+            _customers.Clear();
             OnSearchCustomer(e);
         }
 
@@ -283,10 +283,10 @@ namespace Qualetec.Windows.Presenter.Customer
 
         private void SearchCustomers()
         {
+            DisposeObserver();
             _customers.Clear();
             View.CustomerGrid.ResetPaging();
             View.CustomerGrid.BeginDataBinding();
-            DisposeObserver();
             OnSearchCustomer(new PaginationEventArgs(1, PageSize)
             {
                 SortOrder = View.CustomerGrid.SortOrder,
@@ -309,6 +309,7 @@ namespace Qualetec.Windows.Presenter.Customer
                 }, exception =>
                 {
                     ApplicationManager.MessageShowWarning(exception.Message, "Unable to load customers");
+                    OnCustomerLoadCompleted();
                 }, OnCustomerLoadCompleted);
 
         }
