@@ -136,7 +136,7 @@ namespace Qualetec.Windows.Presenter.Email
             var selected = this.View.Contacts.SelectedContacs;
             if (selected.Any())
             {
-                var toContacts = this.View.SelectedContact.MailTo.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                var toContacts = this.View.SelectedContact.MailTo.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).ToArray();
                 toContacts = toContacts.Union(selected.Select(c => c.EmailAddress)).ToArray();
                 this.View.SelectedContact.MailTo = string.Join("; ", toContacts.Where(s => !string.IsNullOrWhiteSpace(s)).Distinct());
             }
@@ -146,7 +146,7 @@ namespace Qualetec.Windows.Presenter.Email
             var selected = this.View.Contacts.SelectedContacs;
             if (selected.Any())
             {
-                var ccContacts = this.View.SelectedContact.MailCc.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                var ccContacts = this.View.SelectedContact.MailCc.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).ToArray();
                 ccContacts = ccContacts.Union(selected.Select(c => c.EmailAddress)).ToArray();
                 this.View.SelectedContact.MailCc = string.Join("; ", ccContacts.Where(s => !string.IsNullOrWhiteSpace(s)).Distinct());
             }
