@@ -165,6 +165,8 @@ namespace Qualetec.Windows.Presenter.Employee
                     }
                 }
             }
+            else
+                Qualetec.Windows.ApplicationManager.MessageShowWarning(response.Message, "Unable to load employees");
             return dataCount;
         }
 
@@ -185,7 +187,10 @@ namespace Qualetec.Windows.Presenter.Employee
         private void OnSearch(object sender, EventArgs e)
         {
             if (!this._task.IsBusy)
+            {
+                this.View.EmployeeGrid.BeginDataBinding();
                 this._task.TaskAsyncGet<int>(this.PopulateEmployees);
+            }
         }
 
         protected virtual void OnEmployeeLoadCompleted(object sender, AsyncCompletedEventArgs e)
