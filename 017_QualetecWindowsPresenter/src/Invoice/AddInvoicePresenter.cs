@@ -159,8 +159,11 @@ namespace Qualetec.Windows.Presenter.Invoice
                 Executed(Invoice.Id);
             }
             NotifyChanged(RecordState.Added);
-            CommandInfo.DisplayVehicleOnInvoiceCreated = _displayVehicleOnInvoiceCreated;
-            DisplayVehicle(vehicleId);
+            if (CommandInfo != null)
+            {
+                CommandInfo.DisplayVehicleOnInvoiceCreated = _displayVehicleOnInvoiceCreated;
+                DisplayVehicle(vehicleId);
+            }
 
         }
 
