@@ -387,6 +387,8 @@ namespace Qualetec.Windows.Presenter.Invoice
 		private void OnEditLineItem()
 		{
 			var selected = View.InvoiceControl.LineItemsControl.SelectedLineItem;
+			if (selected == null)
+				return;
 			ApplicationManager.Manager<ILineItemManager>().Execute
 			(
 				new EditCommand(new LineItemCommandInfo()
@@ -527,14 +529,16 @@ namespace Qualetec.Windows.Presenter.Invoice
 				CustomerId = customerId
 			});
 
-			DorlaBex.Service.Common.DTO.Customer customer = response.Customers.FirstOrDefault();
-			View.InvoiceControl.PaymentTermId = customer.PaymentTermId.GetValueOrDefault();
+			DorlaBex.Service.Common.DTO.Customer customer = response.Success ? response.Customers.FirstOrDefault() : null;
+			if (customer != null)
+				View.InvoiceControl.PaymentTermId = customer.PaymentTermId.GetValueOrDefault();
 		}
 
 		protected void OnVehicleChanged(Guid vehicleId)
 		{
 			var vehicle = GetVehicle(vehicleId);
-			View.InvoiceControl.Mileage = vehicle.Mileage.ToString();
+			if (vehicle != null)
+				View.InvoiceControl.Mileage = vehicle.Mileage.ToString();
 
 		}
 
@@ -544,7 +548,7 @@ namespace Qualetec.Windows.Presenter.Invoice
 			{
 				VehicleId = vehicleId
 			});
-			return vehicleResponce.Vehicles.FirstOrDefault();
+			return vehicleResponce.Success ? vehicleResponce.Vehicles.FirstOrDefault() : null;
 		}
 
 		private int? GetCustomerDefaultPricingLevel(Guid customerId)
