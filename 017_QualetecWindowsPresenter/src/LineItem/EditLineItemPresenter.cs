@@ -46,7 +46,8 @@ namespace Qualetec.Windows.Presenter.LineItem
             }
             finally
             {
-                SetTitle();
+                if (_lineItem != null)
+                    SetTitle();
                 View.EndDataBinding();
             }
         }
