@@ -35,7 +35,10 @@ namespace Qualetec.Windows.Presenter.LineItem
             {
                 View.BeginDataBinding();
 
-                View.TextHeading = TextHeader.ProductDescription;
+                if (TextHeader != null)
+                {
+                    View.TextHeading = TextHeader.ProductDescription;
+                }
 
                 base.InitializeData();
             }
@@ -81,7 +84,7 @@ namespace Qualetec.Windows.Presenter.LineItem
             {
                 ApplicationManager.MessageShowWarning(response.Message, "Unable to load lineitems");
             }
-            return response.LineItems.FirstOrDefault();
+            return response.LineItems != null ? response.LineItems.FirstOrDefault() : null;
         }
 
         #endregion
