@@ -70,6 +70,7 @@ namespace Qualetec.Windows.Presenter.Location
 
         protected override void SetTitle()
         {
+            if (Location == null) return;
             View.Title = string.Format("Update Location -- {0}", Location.LocationName);
         }
 

@@ -42,6 +42,7 @@ namespace Qualetec.Windows.Presenter.Location
 
         protected void InitializeLocationData()
         {
+            if (Location == null) return;
             View.Location.LocationName = Location.LocationName;
         }
 
@@ -53,6 +54,7 @@ namespace Qualetec.Windows.Presenter.Location
             if (!response.Success)
             {
                 ApplicationManager.MessageShowWarning(response.Message, "Unable to get location");
+                return null;
             }
 
            return response.Locations.FirstOrDefault();
