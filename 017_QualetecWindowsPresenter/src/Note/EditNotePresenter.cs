@@ -36,7 +36,8 @@ namespace Qualetec.Windows.Presenter.Note
             {
                 Note = GetNote();
                 View.BeginDataBinding();
-                InitializeNoteData();
+                if (Note != null)
+                    InitializeNoteData();
                 base.InitializeData();
             }
             finally
