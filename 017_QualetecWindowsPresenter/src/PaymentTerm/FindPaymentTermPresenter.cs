@@ -115,11 +115,17 @@ namespace Qualetec.Windows.Presenter.PaymentTerm
         /// </summary>
         void OnEditPaymentTerm()
         {
+            var paymentSelected = View.FindPaymentTerm.PaymentGrid.SelectedPayment;
+            if (paymentSelected == null)
+            {
+                return;
+            }
+
             try
             {
                 ApplicationManager.ApplicationBusy(true);
                 ApplicationManager.Manager<IPaymentTermManager>().Execute(
-                    new EditCommand(new PaymentTermCommandInfo { UniqueId = View.FindPaymentTerm.PaymentGrid.SelectedPayment.Id },
+                    new EditCommand(new PaymentTermCommandInfo { UniqueId = paymentSelected.Id },
                         FormModal.True));
             }
             finally
