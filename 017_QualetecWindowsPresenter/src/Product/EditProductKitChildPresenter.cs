@@ -40,6 +40,10 @@ namespace Qualetec.Windows.Presenter.Product
             {
                 _kitItem = GetKitItem();
                 View.BeginDataBinding();
+                if (_kitItem == null)
+                {
+                    return;
+                }
 
                 InitializeProductData();
                 View.LineItemControl.AllowEditPricingPercentage = _kitItem.PriceTypeId != 3;
@@ -86,6 +90,10 @@ namespace Qualetec.Windows.Presenter.Product
 
         protected override void SetTitle()
         {
+            if (_kitItem == null)
+            {
+                return;
+            }
             View.Title = String.Format("Edit Product -- {0} ({1})", _kitItem.ProductDescription, _kitItem.ProductCode);
         }
 
@@ -100,8 +108,9 @@ namespace Qualetec.Windows.Presenter.Product
             if (!response.Success)
             {
                 ApplicationManager.MessageShowWarning(response.Message, "Unable to load KitItem");
+                return null;
             }
-            return response.KitItems.FirstOrDefault();
+            return response.KitItems == null ? null : response.KitItems.FirstOrDefault();
         }
     }
 }
