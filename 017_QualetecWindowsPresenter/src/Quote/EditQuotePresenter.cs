@@ -164,8 +164,8 @@ namespace Qualetec.Windows.Presenter.Quote
             // The list is cleared first so a repeated population does not duplicate rows.
             _lineItems.Clear();
 
-            // This bracket is closed in OnLoaded, which runs only when the load completes
-            // successfully. An error goes to the warning handler instead.
+            // This bracket is closed in OnLoaded when the load completes successfully, or in the
+            // error handler before the warning is shown.
             View.QuoteControl.LineItemsControl.BeginDataBinding();
 
             // The service query runs lazily on the default scheduler's thread, and each item is
@@ -181,7 +181,11 @@ namespace Qualetec.Windows.Presenter.Quote
                     View.QuoteControl.LineItemsControl.AllowDelete = _lineItems.Any() && View.FormMode != FormMode.View;
                 })
                 .Subscribe(item => _lineItems.Add(item),
-                    ex => ApplicationManager.MessageShowWarning(ex.Message, "Unable to load line items"),
+                    ex =>
+                    {
+                        View.QuoteControl.LineItemsControl.EndDataBinding();
+                        ApplicationManager.MessageShowWarning(ex.Message, "Unable to load line items");
+                    },
                     OnLoaded);
         }
 
@@ -335,8 +339,8 @@ namespace Qualetec.Windows.Presenter.Quote
                 // A null selection maps to `Guid.Empty`, which selects no specific row.
                 View.QuoteControl.LineItemsControl.CurrentRow = _currentSelectedId ?? Guid.Empty;
 
-                View.QuoteControl.LineItemsControl.AllowEdit = _lineItems.Any();
-                View.QuoteControl.LineItemsControl.AllowDelete = _lineItems.Any();
+                View.QuoteControl.LineItemsControl.AllowEdit = _lineItems.Any() && View.FormMode != FormMode.View;
+                View.QuoteControl.LineItemsControl.AllowDelete = _lineItems.Any() && View.FormMode != FormMode.View;
                 
 
                 // The quote is re-read after each item change before its totals are refreshed and
