@@ -361,7 +361,7 @@ namespace Qualetec.Windows.Presenter.Quote
                                 {
                                     View.QuoteGrid.BeginDataBinding();
                                     SyncrhonizeList(_quotes, new QuoteSummary[] { selected }, RecordState.DELETE);
-                                    _totalRows = _quotes.Count;
+                                    _totalRows = Math.Max(0, _totalRows - 1);
                                 }
                                 finally
                                 {
