@@ -360,7 +360,9 @@ namespace Qualetec.Windows.Presenter.Quote
            {
                CustomerId = customerId
            });
-           var customer = response.Customers.FirstOrDefault();
+           var customer = response.Success ? response.Customers.FirstOrDefault() : null;
+           if (customer == null)
+               return;
            View.QuoteControl.PaymentTermId = customer.PaymentTermId.GetValueOrDefault();
        }
        /// <summary>
