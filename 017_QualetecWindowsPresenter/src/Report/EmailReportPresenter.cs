@@ -263,6 +263,7 @@ namespace Qualetec.Windows.Presenter.Report
                 if (process != null)
                 {
                     process.CloseMainWindow();
+                    process.WaitForExit(5000);
                     File.Delete(filePath);
 
                 }
