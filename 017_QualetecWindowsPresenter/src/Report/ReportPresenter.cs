@@ -11,6 +11,7 @@ using ValroRen;
 using Microsoft.Reporting.WinForms;
 using System.Drawing.Printing;
 using System.Text;
+using System.Globalization;
 
 namespace Qualetec.Windows.Presenter.Report
 {
@@ -91,8 +92,8 @@ namespace Qualetec.Windows.Presenter.Report
             var sb = new StringBuilder();
             sb.Append("<DeviceInfo>");
             sb.AppendFormat(" <OutputFormat>{0}</OutputFormat>", format.ToString());
-            sb.AppendFormat(" <PageWidth>{0}cm</PageWidth>", GetInc(GetPageWidth(pageSetting)).ToString());
-            sb.AppendFormat(" <PageHeight>{0}cm</PageHeight>", GetInc(GetPageHeight(pageSetting)).ToString());
+            sb.AppendFormat(" <PageWidth>{0}cm</PageWidth>", GetInc(GetPageWidth(pageSetting)).ToString(CultureInfo.InvariantCulture));
+            sb.AppendFormat(" <PageHeight>{0}cm</PageHeight>", GetInc(GetPageHeight(pageSetting)).ToString(CultureInfo.InvariantCulture));
             sb.AppendFormat(" <MarginTop>2cm</MarginTop>", GetInc(pageSetting.Margins.Top).ToString());
             sb.AppendFormat(" <MarginLeft>2cm</MarginLeft>", GetInc(pageSetting.Margins.Left).ToString());
             sb.AppendFormat(" <MarginRight>2cm</MarginRight>", GetInc(pageSetting.Margins.Right).ToString());
@@ -117,6 +118,9 @@ namespace Qualetec.Windows.Presenter.Report
                 case PaperKind.A4:
                     width = (pageSetting.IsLandscape) ? 29.7M : 21M;
                     break;
+                default:
+                    width = (pageSetting.IsLandscape ? pageSetting.PaperSize.Height : pageSetting.PaperSize.Width) * 0.0254M;
+                    break;
             }
             return width;
         }
@@ -135,6 +139,9 @@ namespace Qualetec.Windows.Presenter.Report
                     break;
                 case PaperKind.A4:
                     height = (pageSetting.IsLandscape) ? 21M : 29.7M;
+                    break;
+                default:
+                    height = (pageSetting.IsLandscape ? pageSetting.PaperSize.Width : pageSetting.PaperSize.Height) * 0.0254M;
                     break;
             }
             return height;
