@@ -147,14 +147,19 @@ namespace Qualetec.Windows.Presenter.Report
             {
                 software = localMachine.OpenSubKey("SOFTWARE");
             }
-            var ms = software.OpenSubKey("Microsoft").OpenSubKey("Microsoft Sql Server");
-
-            if (ms != null)
+            using (software)
+            using (var microsoft = software.OpenSubKey("Microsoft"))
+            using (var ms = microsoft.OpenSubKey("Microsoft Sql Server"))
             {
-                var rb = ms.OpenSubKey("Report Builder 2.0");
-                if (rb != null)
+                if (ms != null)
                 {
-                    path = rb.GetValue("Location").ToString();
+                    using (var rb = ms.OpenSubKey("Report Builder 2.0"))
+                    {
+                        if (rb != null)
+                        {
+                            path = rb.GetValue("Location").ToString();
+                        }
+                    }
                 }
             }
 
