@@ -160,7 +160,7 @@ namespace Qualetec.Windows.Presenter.Role
 				try
 				{
 					ApplicationManager.ApplicationBusy(true);
-					ApplicationManager.Manager<IUserManager>().Execute(new DeleteCommand(role.Id), (Agent svc) =>
+					ApplicationManager.Manager<IRoleManager>().Execute(new DeleteCommand(role.Id), (Agent svc) =>
 					{
 						var response = Agent.SecurityService.DeleteRole(new DeleteRoleRequest { RoleId = role.Id });
 
