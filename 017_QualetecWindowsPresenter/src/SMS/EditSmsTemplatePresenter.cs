@@ -35,6 +35,7 @@ namespace Qualetec.Windows.Presenter.SMS
 				// SmsTemplate is assigned first so the initialization steps after it see the
 				// loaded record.
 				SmsTemplate = GetSmsTemplate();
+				if (SmsTemplate == null) return;
 				InitializeTemplateData();
 				base.InitializeData();
 			}
@@ -70,6 +71,7 @@ namespace Qualetec.Windows.Presenter.SMS
 
 		protected override void SetTitle()
 		{
+			if (SmsTemplate == null) return;
 			View.Title = string.Format("Edit SMS Template -- {0}", SmsTemplate.TemplateName);
 		}
 
@@ -80,11 +82,12 @@ namespace Qualetec.Windows.Presenter.SMS
 				TemplateId = View.UniqueId,
 			});
 
-			// The warning does not stop the method; it still reads SmsTemplates and returns its
-			// first entry, or null when the list is empty.
+			// On failure the method warns and returns null; otherwise it returns the first entry
+			// of SmsTemplates, or null when the list is empty.
 			if (!response.Success)
 			{
 				ApplicationManager.MessageShowWarning(response.Message, "Qualetec workshop");
+				return null;
 			}
 
 			return response.SmsTemplates.FirstOrDefault();
