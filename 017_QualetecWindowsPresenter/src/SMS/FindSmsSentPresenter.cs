@@ -12,6 +12,7 @@ namespace Qualetec.Windows.Presenter.SMS
     {
         Qualetec.Windows.Commands.Command command;
         Qualetec.Windows.Controls.AsyncBindingList<Qualetec.DorlaBex.Service.Common.DTO.CommunicationLog> _items = null;
+        IDisposable _subscription = null;
         public FindSmsSentPresenter(Qualetec.Windows.Commands.Command command)
             : base(command.FormBuilder.Form as Qualetec.Windows.View.SMS.ICommunicationLogView)
         {
@@ -87,10 +88,12 @@ namespace Qualetec.Windows.Presenter.SMS
         void SearchRecords()
         {
             _items.Clear();
-            GetAllRecords()
+            if (_subscription != null)
+                _subscription.Dispose();
+            _subscription = GetAllRecords()
                   .ToObservable<DorlaBex.Service.Common.DTO.CommunicationLog>()
-                  .ObserveOn(Scheduler.Default)
-                  .SubscribeOn(SynchronizationContext.Current)
+                  .SubscribeOn(Scheduler.Default)
+                  .ObserveOn(SynchronizationContext.Current)
                   .Buffer(1000)
                   .Subscribe
                   (
@@ -153,6 +156,8 @@ namespace Qualetec.Windows.Presenter.SMS
             if (disposing)
             {
                 RemoveEventHandlers();
+                if (_subscription != null)
+                    _subscription.Dispose();
                 _items = null;
             }
             base.Dispose(disposing);
