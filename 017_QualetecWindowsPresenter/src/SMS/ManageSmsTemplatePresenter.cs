@@ -116,6 +116,10 @@ namespace Qualetec.Windows.Presenter.SMS
                            (IList<DorlaBex.Service.Common.DTO.SmsTemplate> data) =>       // as data arrives, add it to the observable list
                            {
                                _templates.AddRange(data);
+                           },
+                           (Exception ex) =>
+                           {
+                               ApplicationManager.MessageShowWarning(ex.Message, "Qualetec workshop");
                            }
                          );
 
