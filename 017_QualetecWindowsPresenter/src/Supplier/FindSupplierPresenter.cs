@@ -7,6 +7,7 @@ using System.Linq.Dynamic;
 using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common;
@@ -116,7 +117,7 @@ namespace Qualetec.Windows.Presenter.Supplier
                     query.AddQuery(TheCriteria<string>.AndAlso());
                 }
 
-                query.AddQuery(new TheCriteria<bool>(Operator.NotEquals)
+                query.AddQuery(new TheCriteria<bool>(Operator.Equals)
                 {
                     Field = "IsActive",
                     Value = true
@@ -305,8 +306,14 @@ namespace Qualetec.Windows.Presenter.Supplier
 
         private SupplierSummary[] GetSuppliertSummary(IList<DorlaBex.Service.Common.DTO.Supplier> suppliers)
         {
-            return Agent.AccountPayableService.FindSupplierSummary(
-                new FindSupplierSummaryRequest { SupplierIds = suppliers.Select(c => c.Id).ToArray() }).Suppliers;
+            var response = Agent.AccountPayableService.FindSupplierSummary(
+                new FindSupplierSummaryRequest { SupplierIds = suppliers.Select(c => c.Id).ToArray() });
+            if (!response.Success)
+            {
+                ApplicationManager.MessageShowWarning(response.Message, "Unable to load suppliers");
+                return new SupplierSummary[0];
+            }
+            return response.Suppliers;
         }
 
         private void OnSearch(object sender, EventArgs e)
@@ -333,7 +340,7 @@ namespace Qualetec.Windows.Presenter.Supplier
                 .ToObservable(Scheduler.Default)
                 .TakeUntil(_clearClicked)
                 .Buffer(BufferSize)
-                .ObserveOn(Scheduler.Default)
+                .ObserveOn(SynchronizationContext.Current)
                 .Finally(() => { })
                 .Subscribe(data =>
                 {
