@@ -81,6 +81,11 @@ namespace Qualetec.Windows.Presenter.Supplier
             {
                 EntityId = Supplier.Id
             });
+            if (!finance.Success || finance.FinanceSummary == null)
+            {
+                ApplicationManager.MessageShowWarning(finance.Message, "Unable to load Finance Summary");
+                return;
+            }
             View.FinanceSummary.BalanceDueLevel1 = finance.FinanceSummary.BalanceDueLevel1;
             View.FinanceSummary.BalanceDueLevel2 = finance.FinanceSummary.BalanceDueLevel2;
             View.FinanceSummary.BalanceDueLevel3 = finance.FinanceSummary.BalanceDueLevel3;
