@@ -188,6 +188,10 @@ namespace Qualetec.Windows.Presenter.SupplierInvoice
                     }
                 }
             }
+            else
+            {
+                _currentWoRef = null;
+            }
         }
 
         private Guid? GetAdjuscentId()
