@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.DTO;
@@ -184,7 +185,7 @@ namespace Qualetec.Windows.Presenter.SupplierPayment
             _siObserver = GetAllDueSupplierInvoices()
                    .ToObservable(Scheduler.Default)
                    .Buffer(100)
-                   .ObserveOn(Scheduler.Default)
+                   .ObserveOn(SynchronizationContext.Current)
                    .Finally(OnInvoicePopulated)
                    .Subscribe(data => _invoices.AddRange(data),
                               ex => ApplicationManager.MessageShowWarning(ex.Message, "Unable to to load Supplier invoices"));
@@ -273,7 +274,8 @@ namespace Qualetec.Windows.Presenter.SupplierPayment
             }
             var _req = new FindSupplierRequest { SupplierId = supplierId };
             var _res = Agent.AccountPayableService.FindSupplier(_req);
-            return _res.Suppliers.FirstOrDefault().PaymentMethodId.GetValueOrDefault();
+            var _supplier = _res.Success ? _res.Suppliers.FirstOrDefault() : null;
+            return _supplier != null ? _supplier.PaymentMethodId.GetValueOrDefault() : 0;
         }
         void InvoiceDueGrid_ValueChanged(SupplierInvoiceDueSummary obj)
         {
