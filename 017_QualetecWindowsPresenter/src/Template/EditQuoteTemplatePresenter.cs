@@ -206,12 +206,20 @@ namespace Qualetec.Windows.Presenter.Template
                 if (args.RecordState == RecordState.Insert)
                 {
                     // For inserts, the row to select comes from the first record and the grid's
-                    // current items. If that yields null, the previous selection is kept. Other
-                    // states select the first record's id.
+                    // current items. If that yields null, the previous selection is kept. Deletes
+                    // select a remaining neighbour; other states select the first record's id.
                     var itemToSelect = Utilities.GetItemToSelect(args.Records.FirstOrDefault(),
                         View.TemplateControl.LineItemsControl.LineItems);
                     if (itemToSelect != null)
                         _currentSelectedId = itemToSelect.Id;
+                }
+                else if (args.RecordState == RecordState.Delete)
+                {
+                    var items = _lineItems.ToList();
+                    var index = items.FindIndex(li => li.Id == args.Records.FirstOrDefault().Id);
+                    var neighbour = items.Skip(index + 1).Concat(Enumerable.Reverse(items.Take(Math.Max(index, 0))))
+                        .FirstOrDefault(li => !args.Records.Any(r => r.Id == li.Id));
+                    _currentSelectedId = neighbour != null ? neighbour.Id : (Guid?)null;
                 }
                 else
                     _currentSelectedId = args.Records.FirstOrDefault().Id;
