@@ -99,7 +99,7 @@ namespace Qualetec.Windows.Presenter.Template
             // reaches the error handler. Finally runs after either completion or error, and it
             // enables edit and delete only when items exist and the form is not in view mode.
             _lineItemObserver = GetAllLineItems().ToObservable(Scheduler.Default)
-                .ObserveOn(Scheduler.Default)
+                .ObserveOn(System.Threading.SynchronizationContext.Current)
                 .Finally(() =>
                 {
                     View.TemplateControl.LineItemsControl.AllowEdit = _lineItems.Any() && View.FormMode != FormMode.View;
@@ -107,7 +107,11 @@ namespace Qualetec.Windows.Presenter.Template
                 })
                 .Subscribe(
                 item => _lineItems.Add(item),
-                ex => ApplicationManager.MessageShowWarning(ex.Message, @"Unable to load line items"), OnLoaded);
+                ex =>
+                {
+                    View.TemplateControl.LineItemsControl.EndDataBinding();
+                    ApplicationManager.MessageShowWarning(ex.Message, @"Unable to load line items");
+                }, OnLoaded);
         }
 
         /// <summary>
