@@ -542,7 +542,7 @@ namespace Qualetec.Windows.Presenter.Template
 
             View.QuoteTemplateGrid.AllowCreateNewQuote = totalRows > 0;
 
-            if (_currentSelectedId.HasValue)
+            if (_currentSelectedId.HasValue && _quoteTemplates.Any(t => t.Id == _currentSelectedId.Value))
                 View.QuoteTemplateGrid.CurrentRow = _currentSelectedId.Value;
             else
             {
@@ -561,7 +561,7 @@ namespace Qualetec.Windows.Presenter.Template
 
             View.WorkOrderTemplateGrid.AllowCreateNewWorkOrder = totalRows > 0;
 
-            if (_currentSelectedId.HasValue)
+            if (_currentSelectedId.HasValue && _workOrderTemplates.Any(t => t.Id == _currentSelectedId.Value))
                 View.WorkOrderTemplateGrid.CurrentRow = _currentSelectedId.Value;
             else
             {
@@ -580,7 +580,7 @@ namespace Qualetec.Windows.Presenter.Template
 
             View.InvoiceTemplateGrid.AllowCreateNewInvoice = totalRows > 0;
 
-            if (_currentSelectedId.HasValue)
+            if (_currentSelectedId.HasValue && _invoiceTemplates.Any(t => t.Id == _currentSelectedId.Value))
                 View.InvoiceTemplateGrid.CurrentRow = _currentSelectedId.Value;
             else
             {
@@ -715,11 +715,14 @@ namespace Qualetec.Windows.Presenter.Template
         {
             if (WithinTheCriteria(args.Records.AsQueryable()))
             {
-                _currentSelectedId = args.Records.FirstOrDefault().Id;
+                _currentSelectedId = args.RecordState == RecordState.Delete ? (Guid?)null : args.Records.FirstOrDefault().Id;
                 View.QuoteTemplateGrid.BeginDataBinding();
                 SyncrhonizeList(_quoteTemplates, args.Records, args.RecordState);
                 View.QuoteTemplateGrid.EndDataBinding();
-                View.QuoteTemplateGrid.CurrentRow = _currentSelectedId.Value;
+                if (_currentSelectedId.HasValue)
+                    View.QuoteTemplateGrid.CurrentRow = _currentSelectedId.Value;
+                else
+                    View.QuoteTemplateGrid.SelectFirstRow();
                 View.AllowEdit = _quoteTemplates.Any();
                 View.AllowDelete = _quoteTemplates.Any();
                 View.QuoteTemplateGrid.AllowCreateNewQuote = _quoteTemplates.Any();
@@ -731,11 +734,14 @@ namespace Qualetec.Windows.Presenter.Template
         {
             if (WithinTheCriteria(args.Records.AsQueryable()))
             {
-                _currentSelectedId = args.Records.FirstOrDefault().Id;
+                _currentSelectedId = args.RecordState == RecordState.Delete ? (Guid?)null : args.Records.FirstOrDefault().Id;
                 View.WorkOrderTemplateGrid.BeginDataBinding();
                 SyncrhonizeList(_workOrderTemplates, args.Records, args.RecordState);
                 View.WorkOrderTemplateGrid.EndDataBinding();
-                View.WorkOrderTemplateGrid.CurrentRow = _currentSelectedId.Value;
+                if (_currentSelectedId.HasValue)
+                    View.WorkOrderTemplateGrid.CurrentRow = _currentSelectedId.Value;
+                else
+                    View.WorkOrderTemplateGrid.SelectFirstRow();
                 View.AllowEdit = _workOrderTemplates.Any();
                 View.AllowDelete = _workOrderTemplates.Any();
                 View.WorkOrderTemplateGrid.AllowCreateNewWorkOrder = _workOrderTemplates.Any();
@@ -747,11 +753,14 @@ namespace Qualetec.Windows.Presenter.Template
         {
             if (WithinTheCriteria(args.Records.AsQueryable()))
             {
-                _currentSelectedId = args.Records.FirstOrDefault().Id;
+                _currentSelectedId = args.RecordState == RecordState.Delete ? (Guid?)null : args.Records.FirstOrDefault().Id;
                 View.InvoiceTemplateGrid.BeginDataBinding();
                 SyncrhonizeList(_invoiceTemplates, args.Records, args.RecordState);
                 View.InvoiceTemplateGrid.EndDataBinding();
-                View.InvoiceTemplateGrid.CurrentRow = _currentSelectedId.Value;
+                if (_currentSelectedId.HasValue)
+                    View.InvoiceTemplateGrid.CurrentRow = _currentSelectedId.Value;
+                else
+                    View.InvoiceTemplateGrid.SelectFirstRow();
                 View.AllowEdit = _invoiceTemplates.Any();
                 View.AllowDelete = _invoiceTemplates.Any();
                 View.InvoiceTemplateGrid.AllowCreateNewInvoice = _invoiceTemplates.Any();
