@@ -101,10 +101,16 @@ namespace Qualetec.Windows.Presenter.User
 
         private void OnEditUser()
         {
+            var selected = View.UserGrid.SelectedUser;
+            if (selected == null)
+            {
+                return;
+            }
+
             try
             {
                 ApplicationManager.ApplicationBusy(true);
-                ApplicationManager.Manager<IUserManager>().Execute(new EditCommand(new UserCommandInfo { UniqueId = View.UserGrid.SelectedUser.Id}));
+                ApplicationManager.Manager<IUserManager>().Execute(new EditCommand(new UserCommandInfo { UniqueId = selected.Id}));
             }
             finally
             {
