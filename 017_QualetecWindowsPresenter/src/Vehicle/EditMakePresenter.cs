@@ -34,6 +34,8 @@ namespace Qualetec.Windows.Presenter.Vehicle
         protected override void InitializeData()
         {
             VehicleMake = GetVehicleMake();
+            if (VehicleMake == null)
+                return;
             View.BeginDataBinding();
             InitializeVehicleMakeData();
             base.InitializeData();
@@ -71,12 +73,14 @@ namespace Qualetec.Windows.Presenter.Vehicle
         /// </summary>
         protected override void SetTitle()
         {
+            if (VehicleMake == null)
+                return;
             View.Title = string.Format("Edit Vehicle Make -- {0}", VehicleMake.Make);
         }
 
         /// <summary>
-        /// Finds the make by the view's UniqueId. When the lookup fails, a warning is shown, but
-        /// the method still returns the first make in the response, or null if the list is empty.
+        /// Finds the make by the view's UniqueId. When the lookup fails, a warning is shown and
+        /// null is returned; otherwise the first make in the response, or null if there is none.
         /// </summary>
         private VehicleMake GetVehicleMake()
         {
@@ -88,9 +92,12 @@ namespace Qualetec.Windows.Presenter.Vehicle
 
             response = service.FindVehicleMake(request);
             if (!response.Success)
+            {
                 ApplicationManager.MessageShowWarning(response.Message, "Unable to load vehicle make");
+                return null;
+            }
 
-            return response.VehicleMakes.FirstOrDefault();
+            return response.VehicleMakes == null ? null : response.VehicleMakes.FirstOrDefault();
         }
     }
 }
