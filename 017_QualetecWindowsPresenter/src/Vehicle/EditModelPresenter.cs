@@ -36,6 +36,8 @@ namespace Qualetec.Windows.Presenter.Vehicle
         protected override void InitializeData()
         {
             VehicleModel = GetModel();
+            if (VehicleModel == null)
+                return;
             View.BeginDataBinding();
             InitializeVehicleModel();
             base.InitializeData();
@@ -74,12 +76,14 @@ namespace Qualetec.Windows.Presenter.Vehicle
         /// </summary>
         protected override void SetTitle()
         {
+            if (VehicleModel == null)
+                return;
             View.Title = string.Format("Edit Vehicle Model -- {0}", VehicleModel.Model);
         }
 
         /// <summary>
-        /// Looks the model up by the view's UniqueId. A failed lookup shows a warning, but the
-        /// first returned model is still handed back, or null when the list is empty.
+        /// Looks the model up by the view's UniqueId. A failed lookup shows a warning and hands
+        /// back null; otherwise the first returned model, or null when the list is empty.
         /// </summary>
         private VehicleModel GetModel()
         {
@@ -91,9 +95,12 @@ namespace Qualetec.Windows.Presenter.Vehicle
 
             response = service.FindVehicleModel(request);
             if (!response.Success)
+            {
                 ApplicationManager.MessageShowWarning(response.Message, "Unable to load vehicle model");
+                return null;
+            }
 
-            return response.VehicleModels.FirstOrDefault();
+            return response.VehicleModels == null ? null : response.VehicleModels.FirstOrDefault();
         }
     }
 }
