@@ -212,7 +212,7 @@ namespace Qualetec.Windows.Presenter.Vehicle
                                 {
                                     View.VehicleGrid.BeginDataBinding();
                                     SyncrhonizeList(Vehicles, new VehicleSummary[] { selected }, Qualetec.Observer.RecordState.Deleted);
-                                    _totalRows = Vehicles.Count;
+                                    _totalRows--;
                                 }
                                 finally
                                 {
@@ -294,7 +294,11 @@ namespace Qualetec.Windows.Presenter.Vehicle
                 .ObserveOn(System.Reactive.Concurrency.Scheduler.Default)
                 .Finally(() => { })
                 .Subscribe(loadedData => _vehicles.AddRange(loadedData),
-                ex => ApplicationManager.MessageShowWarning(ex.Message, "Unable to load vehicles"),
+                ex =>
+                {
+                    ApplicationManager.MessageShowWarning(ex.Message, "Unable to load vehicles");
+                    View.VehicleGrid.EndDataBinding();
+                },
                 OnLoadVehicleCompleted);
         }
 
