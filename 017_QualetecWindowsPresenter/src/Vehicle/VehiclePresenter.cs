@@ -86,9 +86,13 @@ namespace Qualetec.Windows.Presenter.Vehicle
                     {
                         View.Vehicle.Picture = File.ReadAllBytes(fileInfo.FullName);
                     }
+                    else if (fileInfo.Length == 0)
+                    {
+                        ApplicationManager.MessageShowWarning("The selected image file is empty.", "Empty Image");
+                    }
                     else
                     {
-                        ApplicationManager.MessageShowWarning(string.Format("Your image is too large. The current size is {0}MB.\r\nPlease reduce your image size by resizing it up to 1MB or 305 x 165.", fileInfo.Length / 1000000), "Oversized Image");
+                        ApplicationManager.MessageShowWarning(string.Format("Your image is too large. The current size is {0:N0} bytes.\r\nPlease reduce your image size by resizing it up to 1MB or 305 x 165.", fileInfo.Length), "Oversized Image");
                     }
                 }
             }
