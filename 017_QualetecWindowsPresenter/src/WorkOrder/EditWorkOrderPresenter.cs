@@ -178,6 +178,7 @@ namespace Qualetec.Windows.Presenter.WorkOrder
             // paired with EndDataBinding in OnLoaded, which runs when the load completes.
             _lineItems.Clear();
             View.WorkOrderControl.LineItemsControl.BeginDataBinding();
+            bool loadCompleted = false;
 
             // ToObservable on Scheduler.Default enumerates GetAllLineItems on the thread pool, so
             // the service call runs off the UI thread and each line is added as it arrives.
@@ -187,13 +188,15 @@ namespace Qualetec.Windows.Presenter.WorkOrder
                                    .ObserveOn(Scheduler.Default)
                                    .Finally(() =>
                                    {
+                                       if (!loadCompleted)
+                                           View.WorkOrderControl.LineItemsControl.EndDataBinding();
                                        View.WorkOrderControl.LineItemsControl.AllowEdit =
                                              _lineItems.Any() && !(View.FormMode == FormMode.View);
                                        View.WorkOrderControl.LineItemsControl.AllowDelete = _lineItems.Any() && !(View.FormMode == FormMode.View);                                       
                                    })
                                    .Subscribe(item => _lineItems.Add(item),
                                      ex => ApplicationManager.MessageShowWarning(ex.Message, "Unable to load line items"),
-                                       OnLoaded);
+                                       () => { loadCompleted = true; OnLoaded(); });
         }
 
         /// <summary>
@@ -313,8 +316,8 @@ namespace Qualetec.Windows.Presenter.WorkOrder
                 // GetValueOrDefault gives Guid.Empty when no row was ever chosen.
                 View.WorkOrderControl.LineItemsControl.CurrentRow = _currentSelectedId.GetValueOrDefault();
 
-                View.WorkOrderControl.LineItemsControl.AllowEdit = _lineItems.Any();
-                View.WorkOrderControl.LineItemsControl.AllowDelete = _lineItems.Any();
+                View.WorkOrderControl.LineItemsControl.AllowEdit = _lineItems.Any() && !(View.FormMode == FormMode.View);
+                View.WorkOrderControl.LineItemsControl.AllowDelete = _lineItems.Any() && !(View.FormMode == FormMode.View);
                 // The order is reloaded so totals reflect the changed lines, then re-broadcast as
                 // modified.
                 UpdateWorkOrder();
