@@ -30,6 +30,8 @@ namespace Qualetec.Windows.Presenter.WorkOrder
         private AsyncBindingList<WorkOrderStatus> _workOrders;
 
         private SubscriptionToken _workOrderToken;
+        private IDisposable _loadSubscription;
+        private int _loadVersion;
 
         #region Constructor
         public SearchWorkOrderStatusPresenter(Command command, WorkOrderCommandInfo commandInfo) :
@@ -78,14 +80,22 @@ namespace Qualetec.Windows.Presenter.WorkOrder
 
         private void PopulateWorkOrders()
         {
+            if (_loadSubscription != null)
+                _loadSubscription.Dispose();
+            int version = System.Threading.Interlocked.Increment(ref _loadVersion);
             ApplicationManager.ApplicationBusy(true);
             _workOrders.Clear();
-            GetAllWorkOrders(null)
+            _loadSubscription = GetAllWorkOrders(null)
                 .ToObservable(Scheduler.Default)
                 .Buffer(10)
                 .ObserveOn(Scheduler.Default)
-                .Finally(() => OnLoadWorkOrderCompleted())
-                .Subscribe(data => _workOrders.AddRange(data),
+                .Finally(() => { if (version == _loadVersion) OnLoadWorkOrderCompleted(); })
+                .Subscribe(data =>
+                {
+                    var list = _workOrders;
+                    if (version == _loadVersion && list != null)
+                        list.AddRange(data);
+                },
                 ex => { ApplicationManager.MessageShowWarning(ex.Message, "Qualetec workshop"); });
         }
 
@@ -146,6 +156,9 @@ namespace Qualetec.Windows.Presenter.WorkOrder
             if (disposing)
             {
                 RemoveEventHandlers();
+                if (_loadSubscription != null)
+                    _loadSubscription.Dispose();
+                System.Threading.Interlocked.Increment(ref _loadVersion);
                 _workOrders = null;
             }
 
