@@ -205,7 +205,9 @@ namespace Qualetec.Windows.Application
 
          static void SetPortNumber(ClientSettingsSection configs)
          {
-             int.TryParse(configs.Settings.Get("Port").Value.ValueXml.InnerText, out port);
+             int parsedPort;
+             if (int.TryParse(configs.Settings.Get("Port").Value.ValueXml.InnerText, out parsedPort))
+                 port = parsedPort;
          }
 
          static void SetMachineName(ClientSettingsSection configs)
@@ -222,7 +224,9 @@ namespace Qualetec.Windows.Application
          {
              bool onlineHelp = true;
 
-             bool.TryParse(configs.Settings.Get("showHelpOnline").Value.ValueXml.InnerText, out onlineHelp);
+             bool parsedOnlineHelp;
+             if (bool.TryParse(configs.Settings.Get("showHelpOnline").Value.ValueXml.InnerText, out parsedOnlineHelp))
+                 onlineHelp = parsedOnlineHelp;
 
              HelpFile.OnlineHelp = onlineHelp;
          }

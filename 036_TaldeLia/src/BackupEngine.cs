@@ -13,28 +13,29 @@ namespace TaldeLia
     {
         public class TaskScheduler
         {
-            TaskService ts = new TaskService();
-
             public void CreateTask()
             {
-                var codebase = new UriBuilder(Assembly.GetExecutingAssembly().CodeBase);
-                var path = string.Format("\"{0}\"", codebase.Uri.LocalPath);
+                using (var ts = new TaskService())
+                {
+                    var codebase = new UriBuilder(Assembly.GetExecutingAssembly().CodeBase);
+                    var path = string.Format("\"{0}\"", codebase.Uri.LocalPath);
                
-                // Create a new task definition and assign properties
-                TaskDefinition td = ts.NewTask();
-                td.RegistrationInfo.Description = "Back up Qualetec Auto Workshop database to your Local Disk (C:) at regular intervals";
+                    // Create a new task definition and assign properties
+                    TaskDefinition td = ts.NewTask();
+                    td.RegistrationInfo.Description = "Back up Qualetec Auto Workshop database to your Local Disk (C:) at regular intervals";
 
-                // Create a trigger that will fire the task at this time every day
-                DailyTrigger tw = new DailyTrigger();
-                tw.DaysInterval = 1;
-                tw.StartBoundary = DateTime.Today.AddHours(17);
-                td.Triggers.Add(tw);
+                    // Create a trigger that will fire the task at this time every day
+                    DailyTrigger tw = new DailyTrigger();
+                    tw.DaysInterval = 1;
+                    tw.StartBoundary = DateTime.Today.AddHours(17);
+                    td.Triggers.Add(tw);
 
-                // Create an action that will launch this program with the backup argument whenever the trigger fires
-                td.Actions.Add(new ExecAction(path, "backup", null));
+                    // Create an action that will launch this program with the backup argument whenever the trigger fires
+                    td.Actions.Add(new ExecAction(path, "backup", null));
 
-                // Register the task in the root folder
-                ts.RootFolder.RegisterTaskDefinition(@"Qualetec Daily Backup", td);
+                    // Register the task in the root folder
+                    ts.RootFolder.RegisterTaskDefinition(@"Qualetec Daily Backup", td);
+                }
             }
         }
 
