@@ -118,8 +118,9 @@ namespace Qualetec.Windows.Application
         }
 
         /// <summary>
-        /// The saved Url is the preview text, and the protocol codes 1, 2 and 3 match those
-        /// returned by GetCommunicationProtocol. If the port text is not numeric, int.Parse throws.
+        /// The saved Url is composed from the chosen protocol, name and port, and the protocol codes
+        /// 1, 2 and 3 match those returned by GetCommunicationProtocol. A non-numeric port makes the
+        /// connection attempt fail before the port is parsed here.
         /// </summary>
         private void btnOk_Click(object sender, EventArgs e)
         {
@@ -128,7 +129,7 @@ namespace Qualetec.Windows.Application
                 Common.ApplicationSession.AddServer(new Common.Database.CompanyServer
                                                             {
                                                                 Name = txtUrlServer.Text,
-                                                                Url = txtPreview.Text,
+                                                                Url = string.Format("{0}://{1}:{2}", GetProtocolType(), txtUrlServer.Text, txtPort.Text),
                                                                 PortNumber = int.Parse(txtPort.Text),
                                                                 Protocol = rbtnHttp.Checked ? 1 : (rbtnHttps.Checked ? 2 : 3)
                                                             });
@@ -163,8 +164,8 @@ namespace Qualetec.Windows.Application
      
         /// <summary>
         /// Aborts any open service proxies before repointing the agent. The busy indicator is
-        /// cleared in finally even when the call throws, but the exception itself still reaches the
-        /// caller.
+        /// cleared in finally even when the call throws, and a failed call or an unreadable port
+        /// counts as no connection.
         /// </summary>
         private bool TryConnectToServer()
         {
@@ -177,13 +178,29 @@ namespace Qualetec.Windows.Application
                 ApplicationManager.ApplicationBusy(true);
                 company = GetCompany(txtUrlServer.Text, int.Parse(txtPort.Text), GetCommunicationProtocol(GetProtocolType()));
             }
+            catch (FormatException)
+            {
+                company = null;
+            }
+            catch (OverflowException)
+            {
+                company = null;
+            }
+            catch (CommunicationException)
+            {
+                company = null;
+            }
+            catch (TimeoutException)
+            {
+                company = null;
+            }
             finally
             {
                 ApplicationManager.ApplicationBusy(false);
             }
 
             // A server that answers is kept, with or without a company yet (a fresh one is activated at login).
-            return company.Success;
+            return company != null && company.Success;
         }
 
 
@@ -238,7 +255,16 @@ namespace Qualetec.Windows.Application
 
             FindCriteria findCriteria = new FindCriteria(typeof(ICompanyService));           
             findCriteria.MaxResults = 1;
-            var result = discoveryClient.Find(findCriteria);
+            FindResponse result;
+            try
+            {
+                result = discoveryClient.Find(findCriteria);
+            }
+            catch
+            {
+                ((ICommunicationObject)discoveryClient).Abort();
+                throw;
+            }
 
             var endpointResult = result.Endpoints;
             discoveryClient.Close();
