@@ -95,13 +95,22 @@ namespace Qualetec.Windows.Application
                 pictureBox1.Visible = true;
                 DisposeObserver();
                 this.lblServerConnection.Text = string.Format("Please wait while connecting to {0}", _server.Url);
+                _companyResponse = null;
                 
                 _observer = GetCompanyAsync(_server.Name, _server.PortNumber, _server.Protocol)
                 .ObserveOn(SynchronizationContext.Current)
                 .Finally(() => { })
                 .Subscribe(
                     (CompanyInfoResponse company) => { _companyResponse = company; },
-                    (Exception ex) => { ApplicationManager.MessageShowWarning(ex.Message, "Unable to load company"); },
+                    (Exception ex) =>
+                    {
+                        ApplicationManager.MessageShowWarning(ex.Message, "Unable to load company");
+                        pictureBox1.Visible = false;
+                        lblServerConnection.Text = lblServerConnection.Tag.ToString();
+                        txtUserName.Enabled = false;
+                        txtPassword.Enabled = false;
+                        btnOk.Enabled = false;
+                    },
                     OnCompanyLoaded);
             }
         }
