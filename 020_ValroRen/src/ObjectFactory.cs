@@ -39,7 +39,7 @@ namespace ValroRen
             Type typeToResolveTo = typeof(T);
             Type typeToCreate = GetTypeToCreate(typeToResolveTo);
 
-            return (T)Activator.CreateInstance(typeToCreate, args);
+            return (T)Activator.CreateInstance(typeToCreate ?? typeToResolveTo, args);
         }
 
         private static Type GetTypeToCreate(Type type)
@@ -60,6 +60,7 @@ namespace ValroRen
             foreach (string dll in dlls)
             {
                 var assembly = GetAssemblyForNamespace(dll);
+                if (assembly == null) continue;
                 var typeToCreate = assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract && type.IsAssignableFrom(t)).FirstOrDefault();
                 if (typeToCreate != null)
                 {
@@ -112,7 +113,14 @@ namespace ValroRen
 
             if (File.Exists(assemblyName) && (assemblyName.Substring(assemblyName.Length - 4, 4) == ".dll"))
             {
-                assembly = Assembly.LoadFile(assemblyName);
+                try
+                {
+                    assembly = Assembly.LoadFile(assemblyName);
+                }
+                catch (BadImageFormatException)
+                {
+                    return null;
+                }
                 if (assembly != null) AppDomain.CurrentDomain.Load(assembly.GetName());
             }
             return assembly;
