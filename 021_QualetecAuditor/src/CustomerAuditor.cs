@@ -65,6 +65,8 @@ namespace Qualetec.Auditor
             if (contactId == null || contactId.Equals(Guid.Empty))
                 return "";
             var contact = Repositories.ContactRepository.All().FirstOrDefault(c => c.Id == contactId.Value);
+            if (contact == null)
+                return "";
             return string.Format("{0} {1}", contact.FirstName, contact.LastName);
         }
 
@@ -72,8 +74,8 @@ namespace Qualetec.Auditor
         {
             return paymentTermId.GetValueOrDefault().Equals(Guid.Empty)
                 ? ""
-                : Repositories.PaymentTermRepository.All().FirstOrDefault(p => p.Id == paymentTermId.Value)
-                              .PaymentTermName;
+                : Repositories.PaymentTermRepository.All().Where(p => p.Id == paymentTermId.Value)
+                              .Select(p => p.PaymentTermName).FirstOrDefault() ?? "";
         }
 
         private string GetPaymentMethod(int? paymentMethodId)
