@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Qualetec.DorlaBex.Business.Contract;
 using Qualetec.DorlaBex.Domain.DomainObjects;
 using Qualetec.DorlaBex.Model;
@@ -100,6 +101,8 @@ namespace Qualetec.DorlaBex.Business
         private IBlob GetBlobToSave(Blob blob)
         {
             var domainBlob = GetBlob(blob.Id);
+            if (domainBlob == null)
+                throw new KeyNotFoundException(string.Format("Blob {0} was not found.", blob.Id));
             domainBlob.OwnerId = blob.OwnerId;
             domainBlob.Content = blob.Content;
 
