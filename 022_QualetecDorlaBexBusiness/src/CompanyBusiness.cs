@@ -37,7 +37,7 @@ namespace Qualetec.DorlaBex.Business
             {
                 if (string.IsNullOrWhiteSpace(preference))
                 {
-                    throw new ArgumentNullException(preference);
+                    throw new ArgumentNullException("preference");
                 }
 
                 this.preference = preference;
@@ -204,7 +204,7 @@ namespace Qualetec.DorlaBex.Business
 
             emlClient.Send();
 
-            return new SendEmailResponse();
+            return new SendEmailResponse { Success = true };
         }
 
         public SendSMSResponse SendSMS(SendSMSRequest request)
@@ -893,7 +893,7 @@ namespace Qualetec.DorlaBex.Business
                 .Where(x => invIds.Contains(x.ActionId) && x.TaxType == (int)TordeMex.TaxType.None);
 
             var zero = query.Sum(x => ((x.UnitSell ?? 0) * (x.Quantity ?? 0)));
-            var discount = zero * query.Sum(x => (x.Discount ?? 0)) / 100;
+            var discount = query.Sum(x => ((x.UnitSell ?? 0) * (x.Quantity ?? 0)) * (x.Discount ?? 0) / 100);
 
             return zero - discount;
         }
