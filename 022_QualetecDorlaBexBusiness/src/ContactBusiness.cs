@@ -234,6 +234,11 @@ namespace Qualetec.DorlaBex.Business
                                                              })
                             .Records.FirstOrDefault();
 
+            if (customerInDb == null)
+            {
+                throw new ArgumentException("Customer could not be found.");
+            }
+
             if (request.Contact.IsPrimary)
             {
                 if (customerInDb.PrimaryContactId != request.Contact.Id)
@@ -262,6 +267,11 @@ namespace Qualetec.DorlaBex.Business
                                                                  SupplierId = request.OwnerId
                                                              })
                             .Records.FirstOrDefault();
+
+            if (supplierInDb == null)
+            {
+                throw new ArgumentException("Supplier could not be found.");
+            }
 
             if (request.Contact.IsPrimary)
             {
