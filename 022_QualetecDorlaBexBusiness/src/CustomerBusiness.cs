@@ -118,6 +118,7 @@ namespace Qualetec.DorlaBex.Business
 
                     var newCustomer = this.GetCustomerToUpdate(customer);
                     uow.RegisterChanged(newCustomer, repository);
+                    customers.Add(newCustomer);
                 }
                 uow.Commit();
                 this.SavePrimaryContact(request.Customers.ToList(), session);
@@ -288,7 +289,7 @@ namespace Qualetec.DorlaBex.Business
                             if (nameFragments.Length > 1)
                             {
                                 contactPerson.FirstName = nameFragments[0];
-                                contactPerson.LastName = customerRecord.ContactPersonName.Replace(contactPerson.FirstName, "").Trim();
+                                contactPerson.LastName = customerRecord.ContactPersonName.Substring(contactPerson.FirstName.Length).Trim();
                             }
                             else
                             {
@@ -398,42 +399,45 @@ namespace Qualetec.DorlaBex.Business
                     }
                 }
 
-                var quotes = Repository.Loader.Repositories.QuoteRepository.Find().Where(x => x.QuoteTo == request.CustomerFromId);
+                var quotes = Repository.Loader.Repositories.QuoteRepository.Find().Where(x => x.QuoteTo == request.CustomerFromId || x.CustomerId == request.CustomerFromId);
                 if (quotes.Any())
                 {
                     IQuoteRepository repository = Repository.Loader.Repositories.QuoteRepository;
                     foreach (var quotes_loopVariable in quotes)
                     {
                         var quote = quotes_loopVariable.Convert<Service.Common.DTO.Quote>();
-                        quote.QuoteTo = request.CustomerToId;
+                        if (quote.QuoteTo == request.CustomerFromId)
+                            quote.QuoteTo = request.CustomerToId;
                         if(quote.CustomerId == request.CustomerFromId)
                             quote.CustomerId = request.CustomerToId;
                         uow.RegisterChanged(quote.Convert<Domain.DomainObjects.Quote>(), repository);
                     }
                 }
 
-                var workOrders = Repository.Loader.Repositories.WorkOrderRepository.Find().Where(x => x.InvoiceTo == request.CustomerFromId);
+                var workOrders = Repository.Loader.Repositories.WorkOrderRepository.Find().Where(x => x.InvoiceTo == request.CustomerFromId || x.CustomerId == request.CustomerFromId);
                 if (workOrders.Any())
                 {
                     IWorkOrderRepository repository = Repository.Loader.Repositories.WorkOrderRepository;
                     foreach (var wo_loopVariable in workOrders)
                     {
                         var WO = wo_loopVariable.Convert<Service.Common.DTO.WorkOrder>();
-                        WO.InvoiceTo = request.CustomerToId;
+                        if (WO.InvoiceTo == request.CustomerFromId)
+                            WO.InvoiceTo = request.CustomerToId;
                         if(WO.CustomerId == request.CustomerFromId)
                             WO.CustomerId = request.CustomerToId;
                         uow.RegisterChanged(WO.Convert<Domain.DomainObjects.WorkOrder>(), repository);
                     }
                 }
                 
-                var invoices = Repository.Loader.Repositories.InvoiceRepository.Find().Where(x => x.InvoiceTo == request.CustomerFromId);
+                var invoices = Repository.Loader.Repositories.InvoiceRepository.Find().Where(x => x.InvoiceTo == request.CustomerFromId || x.CustomerId == request.CustomerFromId);
                 if (invoices.Any())
                 {
                     IInvoiceRepository repository = Repository.Loader.Repositories.InvoiceRepository;
                     foreach (var invoice_loopVariable in invoices)
                     {
                         var invoice = invoice_loopVariable.Convert<Service.Common.DTO.Invoice>();
-                        invoice.InvoiceTo = request.CustomerToId;
+                        if (invoice.InvoiceTo == request.CustomerFromId)
+                            invoice.InvoiceTo = request.CustomerToId;
                         if (invoice.CustomerId == request.CustomerFromId)
                             invoice.CustomerId = request.CustomerToId;
                         uow.RegisterChanged(invoice.Convert<Domain.DomainObjects.Invoice>(), repository);
@@ -527,9 +531,13 @@ namespace Qualetec.DorlaBex.Business
             {
                 if (customer.PrimaryContactId.HasValue && !customer.PrimaryContactId.Value.Equals(Guid.Empty))
                 {
-                    var primaryContact = GetCustomerContact(customer.Id, customer.PrimaryContactId.GetValueOrDefault()).Contact.ConvertContact();
-                    primaryContact.IsPrimary = true;
-                    UpdatePrimaryContact(session, customer, primaryContact);
+                    var contactOwner = GetCustomerContact(customer.Id, customer.PrimaryContactId.GetValueOrDefault());
+                    if (contactOwner != null)
+                    {
+                        var primaryContact = contactOwner.Contact.ConvertContact();
+                        primaryContact.IsPrimary = true;
+                        UpdatePrimaryContact(session, customer, primaryContact);
+                    }
                 }
             });
         }
