@@ -55,7 +55,7 @@ namespace Qualetec.DorlaBex.Business
 					source.EnsureFieldValid();
 
 					var destination = CreateNewGst(source);
-					uow.RegisterChanged(destination, gstRepository);
+					uow.RegisterNew(destination, gstRepository);
 				}
 
 				uow.Commit();
