@@ -79,6 +79,9 @@ namespace Qualetec.DorlaBex.Business {
             using (var uow = new UnitOfWork(sessionInfo)) {
                 ProcessCreateCreditNote(request, uow);
                 var creditNote = uow.GetItems(TransactionType.New).FirstOrDefault(q => typeof (IInvoice).IsAssignableFrom(q.GetType())) as IInvoice;
+                if(creditNote == null) {
+                    throw new RecordNotFoundException("Invoice not found");
+                }
                 uow.Commit();
                 return new CreateCreditNoteResponse {
                     Success = true, CreditNoteId = creditNote.Id
@@ -356,7 +359,7 @@ namespace Qualetec.DorlaBex.Business {
                             if (existingCustomer.PaymentTermId.HasValue) {
                                 newInvoice.PaymentTermId = existingCustomer.PaymentTermId.Value;
                             }else {
-                                var defaultPaymentTerm = preferenceValues.FirstOrDefault(x => x.PreferenceDescription.Equals("DefaultPaymentTerm", StringComparison.InvariantCultureIgnoreCase));
+                                var defaultPaymentTerm = prefType == null ? null : preferenceValues.FirstOrDefault(x => x.PreferenceDescription.Equals("DefaultPaymentTerm", StringComparison.InvariantCultureIgnoreCase));
                                 if (defaultPaymentTerm != null) {
                                     newInvoice.PaymentTermId = (Guid)defaultPaymentTerm.Value;
                                 }
@@ -401,7 +404,7 @@ namespace Qualetec.DorlaBex.Business {
                                         }
                                         newLineItem.TaxType = (int)TordeMex.TaxType.Taxable;
                                         newLineItem.UnitCost = invoiceItemLine.UnitSell;
-                                        newLineItem.UnitSell = invoiceRecord.TotalExcGst;
+                                        newLineItem.UnitSell = invoiceItemLine.UnitSell;
                                         newLineItems.Add(newLineItem);
                                     }
                                 }
@@ -566,6 +569,9 @@ namespace Qualetec.DorlaBex.Business {
 
         private void ProcessVoidInvoice(VoidInvoiceRequest request, UnitOfWork uow) {
             var invoice = Repositories.InvoiceRepository.FindInvoice(new FindInvoiceRequest {InvoiceId = request.InvoiceId}).Records.FirstOrDefault();
+            if(invoice == null) {
+                throw new RecordNotFoundException("Invoice not found");
+            }
             invoice.IsVoid = true;
             uow.RegisterChanged(invoice, Repositories.InvoiceRepository);
             ((ILineItemBusiness) ObjectFactory.Resolve<LineItemBusiness>()).HeaderTransactionVoid(TordeMex.LineItemType.Invoice, invoice.Id, uow);
@@ -649,8 +655,8 @@ namespace Qualetec.DorlaBex.Business {
                 invoicePayment.PaymentId = payment.Id;
                 uow.RegisterNew(invoicePayment, invoicePaymentRepo);
                 var invoice = invoices.FirstOrDefault(inv => inv.Id == invoiceToBeRefund.Id);
-                invoice.PaidAmount = invoicePayment.PaymentAmount;
-                invoice.StatusId = invoicePayment.PaymentAmount < (invoice.Subtotal + invoice.TaxTotal) ? (int) TordeMex.InvoiceStatus.PartiallyPaid : (int) TordeMex.InvoiceStatus.Paid;
+                invoice.PaidAmount = Math.Round(invoice.PaidAmount + invoicePayment.PaymentAmount, 2, MidpointRounding.AwayFromZero);
+                invoice.StatusId = invoice.PaidAmount < (invoice.Subtotal + invoice.TaxTotal) ? (int) TordeMex.InvoiceStatus.PartiallyPaid : (int) TordeMex.InvoiceStatus.Paid;
                 uow.RegisterChanged(invoice, invoiceRepo);
                 auditLogBusiness.AuditLog(AuditLog.CreateNewAuditLog(string.Format("You recorded a {0:c} issue payment to {3}. ({1}) Payment date: {2:d}", payment.Amount, GetPaymentMethod(payment.PaymentMethodId), payment.PaymentDate, GetEntityName(payment.EntityId)),
                                                                      (int)TordeMex.AuditLogTopic.Invoice, invoice.Id), uow);
@@ -777,6 +783,8 @@ namespace Qualetec.DorlaBex.Business {
             if (invoiceTemplate != null) {
                 var source = Invoice.CreateNew(TordeMex.InvoiceType.Invoice);
                 var customer = Repositories.CustomerRepository.All().FirstOrDefault(c => c.Id.Equals(request.CustomerId));
+                if (customer == null)
+                    throw new RecordNotFoundException("Customer");
                 source.InvoiceNumber = "<<Generated>>";
                 source.CustomerId = request.CustomerId;
                 source.InvoiceTo = request.CustomerId;
