@@ -512,8 +512,8 @@ namespace Qualetec.DorlaBex.Business
 
             item.QtyOnOrder -= existing.Quantity.GetValueOrDefault();
             item.QtyOnOrder += lineItem.Quantity.GetValueOrDefault();
-            item.QtyOnOrder -= lineItem.QtyReceived.GetValueOrDefault();
-            item.QoH += lineItem.QtyReceived.GetValueOrDefault();
+            item.QtyOnOrder -= lineItem.QtyReceived.GetValueOrDefault() - existing.QtyReceived.GetValueOrDefault();
+            item.QoH += lineItem.QtyReceived.GetValueOrDefault() - existing.QtyReceived.GetValueOrDefault();
 
             uow.RegisterChanged(item, Repositories.ProductInventoryRepository);
 
@@ -533,8 +533,8 @@ namespace Qualetec.DorlaBex.Business
         {
             item.QtyOnOrder -= existing.Quantity.GetValueOrDefault();
             item.QtyOnOrder += lineItem.Quantity.GetValueOrDefault();
-            item.QtyOnOrder -= lineItem.QtyReceived.GetValueOrDefault();
-            item.QoH += lineItem.QtyReceived.GetValueOrDefault();
+            item.QtyOnOrder -= lineItem.QtyReceived.GetValueOrDefault() - existing.QtyReceived.GetValueOrDefault();
+            item.QoH += lineItem.QtyReceived.GetValueOrDefault() - existing.QtyReceived.GetValueOrDefault();
 
             uow.RegisterChanged(item, Repositories.ProductInventoryRepository);
         }
@@ -997,6 +997,11 @@ namespace Qualetec.DorlaBex.Business
 
             workOrderTemplate.Subtotal = subTotal;
             workOrderTemplate.TaxTotal = taxTotal;
+
+            if (uow != null)
+            {
+                uow.RegisterChanged(workOrderTemplate, Repositories.WorkOrderTemplate);
+            }
         }
 
         public void CalculateInvoiceHeader(IInvoice invoice, IEnumerable<ILineItem> existingItems, IUnitOfWork uow)
@@ -1440,7 +1445,7 @@ namespace Qualetec.DorlaBex.Business
         {
             var existing = existingLineItems.OrderBy(l => l.Sequence);
 
-            foreach (var item in lineItemsToMove)
+            foreach (var item in lineItemsToMove.OrderByDescending(l => l.Sequence))
             {
                 var seq = item.Sequence;
                 var nextNeighbour = existing.SkipWhile(x => !x.Equals(item)).Skip(1).FirstOrDefault();
