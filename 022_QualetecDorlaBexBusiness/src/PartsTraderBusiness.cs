@@ -66,8 +66,10 @@ namespace Qualetec.DorlaBex.Business
             }
 
             // Get user name and password of PartsTrader.
-            var userName = Repositories.PreferenceValueRepository.Find().First(x => x.PreferenceDescription.Equals("PartstraderUserName")).Value.ToString();
-            var userPassword = Repositories.PreferenceValueRepository.Find().First(x => x.PreferenceDescription.Equals("PartstraderPassword")).Value.ToString();
+            var userNamePref = Repositories.PreferenceValueRepository.Find().FirstOrDefault(x => x.PreferenceDescription.Equals("PartstraderUserName"));
+            var userPasswordPref = Repositories.PreferenceValueRepository.Find().FirstOrDefault(x => x.PreferenceDescription.Equals("PartstraderPassword"));
+            var userName = userNamePref == null || userNamePref.Value == null ? null : userNamePref.Value.ToString();
+            var userPassword = userPasswordPref == null || userPasswordPref.Value == null ? null : userPasswordPref.Value.ToString();
             if (string.IsNullOrWhiteSpace(userName) || string.IsNullOrWhiteSpace(userPassword))
             {
                 return new CreatePartsTraderJobResponse
@@ -105,8 +107,8 @@ namespace Qualetec.DorlaBex.Business
                 throw new ArgumentNullException("request");
             }
 
-            var query = Repositories.WorkOrderRequestLink.All().Join(Repositories.PartsTraderOrder.All(), worl => worl.WorkOrderId,
-                pto => Guid.Parse(pto.JobIdentifier), (worl, pto) => pto);
+            var query = Repositories.PartsTraderOrder.All().Where(pto => Repositories.WorkOrderRequestLink.All().Any(worl => worl.WorkOrderId ==
+                Guid.Parse(pto.JobIdentifier)));
             if (request.WorkOrderId != Guid.Empty)
             {
                 query = query.Where(q => Guid.Parse(q.JobIdentifier) == request.WorkOrderId);
@@ -283,8 +285,10 @@ namespace Qualetec.DorlaBex.Business
             }
 
             // Get user name and password of PartsTrader.
-            var userName = Repositories.PreferenceValueRepository.Find().First(x => x.PreferenceDescription.Equals("PartstraderUserName")).Value.ToString();
-            var userPassword = Repositories.PreferenceValueRepository.Find().First(x => x.PreferenceDescription.Equals("PartstraderPassword")).Value.ToString();
+            var userNamePref = Repositories.PreferenceValueRepository.Find().FirstOrDefault(x => x.PreferenceDescription.Equals("PartstraderUserName"));
+            var userPasswordPref = Repositories.PreferenceValueRepository.Find().FirstOrDefault(x => x.PreferenceDescription.Equals("PartstraderPassword"));
+            var userName = userNamePref == null || userNamePref.Value == null ? null : userNamePref.Value.ToString();
+            var userPassword = userPasswordPref == null || userPasswordPref.Value == null ? null : userPasswordPref.Value.ToString();
             if (string.IsNullOrWhiteSpace(userName) || string.IsNullOrWhiteSpace(userPassword))
             {
                 return new ConfirmPartsTraderJobResponse
