@@ -25,6 +25,14 @@ namespace Qualetec.DorlaBex.Business
                 var p = Repositories.PreferenceRepository
                                     .FindPreference(new FindPreferenceRequest() { PreferenceType = request.PreferenceType }).Records
                                     .FirstOrDefault();
+                if (p == null)
+                {
+                    return new FindPreferenceValueResponse()
+                    {
+                        Success = true,
+                        PreferenceValues = new IPreferenceValue[0].ConvertPreferenceValue().ToArray()
+                    };
+                }
                 request.PreferenceId = p.Id;
             }
             var qr = Repositories.PreferenceValueRepository.FindPreferenceValue(request);
