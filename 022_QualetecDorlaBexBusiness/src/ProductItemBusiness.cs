@@ -306,6 +306,11 @@ namespace Qualetec.DorlaBex.Business
                     KitItemIds = new[] { request.KitsetItemIds.FirstOrDefault() }
                 }).Records.FirstOrDefault();
 
+                if (matchKitItem == null)
+                {
+                    throw new RecordNotFoundException("Kitset item not found");
+                }
+
                 var match = Repositories.ProductRepository.FindProductItem(new FindProductItemRequest()
                 {
                     ProductIds = new[] { matchKitItem.KitsetHeaderId }
@@ -373,6 +378,7 @@ namespace Qualetec.DorlaBex.Business
                             , (int)TordeMex.AuditLogType.Inventory, product.Id), uow);
 
                         product.QoH = request.StockAdjustments.First(s => s.Id.Equals(product.Id)).NewQuantity;
+                        uow.RegisterChanged(product, Repositories.ProductInventoryRepository);
                     };
 
 
@@ -738,11 +744,22 @@ namespace Qualetec.DorlaBex.Business
             var repo = Repositories.ProductKitsetRepository;
             var repoProduct = Repositories.ProductRepository;
 
+            var firstKitItem = request.KitItems.FirstOrDefault();
+            if (firstKitItem == null)
+            {
+                return;
+            }
+
             var kitHeader = repoProduct.FindProductItem(new FindProductItemRequest()
             {
-                ProductIds = new[] { request.KitItems.FirstOrDefault().KitsetHeaderId }
+                ProductIds = new[] { firstKitItem.KitsetHeaderId }
 
             }).Records.FirstOrDefault();
+
+            if (kitHeader == null)
+            {
+                throw new RecordNotFoundException("Product not found");
+            }
 
             if (request.KitItems.Any(k => k.KitsetHeaderId != kitHeader.Id))
             {
