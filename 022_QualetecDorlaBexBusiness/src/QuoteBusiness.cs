@@ -251,6 +251,11 @@ namespace Qualetec.DorlaBex.Business
                 if (quote != null)
                 {
                     quote.StatusId = (int) QuoteStatus.Rejected;
+                    uow.RegisterChanged(quote, Repositories.QuoteRepository);
+                }
+                else
+                {
+                    throw new RecordNotFoundException("Quote could not be found");
                 }
 
                 uow.Commit();
@@ -348,6 +353,10 @@ namespace Qualetec.DorlaBex.Business
             {
                 var newQuote = Quote.CreateNew();
                 var customer = Repositories.CustomerRepository.All().FirstOrDefault(c => c.Id.Equals(request.CustomerId));
+                if (customer == null)
+                {
+                    throw new RecordNotFoundException("Customer could not be found");
+                }
 
                 Helper.Convert(request, newQuote);
                 newQuote.QuoteTo = newQuote.CustomerId;
