@@ -52,7 +52,7 @@ namespace Qualetec.DorlaBex.Business
                     {
                         Success = true,
                         LockApplied = false,
-                        LockedBy = string.Format("{0} {1}", lockByUser.FirstName, lockByUser.LastName),
+                        LockedBy = lockByUser != null ? string.Format("{0} {1}", lockByUser.FirstName, lockByUser.LastName) : string.Empty,
                         LockedAt = exisitngLock.CreatedDate
                     };
 
@@ -97,7 +97,7 @@ namespace Qualetec.DorlaBex.Business
         {
             IApplicationSession session = null;
             SessionHelper.ValidateSession(request, out session);
-            var locks = Repositories.Lock.Find().Where(rl => rl.CreatedBy != session.UserId);
+            var locks = Repositories.Lock.Find().Where(rl => rl.CreatedBy == session.UserId);
             if (locks.Any())
             {
                 using (var uOW = new UnitOfWork(session))
