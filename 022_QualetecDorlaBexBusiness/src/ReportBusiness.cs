@@ -188,6 +188,15 @@ namespace Qualetec.DorlaBex.Business
             using (var uow = new UnitOfWork(session))
             {
                 var reportTemplate = Repositories.ReportTemplate.Find().FirstOrDefault(r => r.Id.Equals(request.ReportTemplateId));
+                if (reportTemplate == null)
+                {
+                    return new SetAsDefaultReportTemplateResponse()
+                    {
+                        Success = false,
+                        Message = "Report template could not be found.",
+                        ReportTemplates = new ReportTemplate[0]
+                    };
+                }
                 var reportTemplates = new List<IReportTemplate>();
                 if (!reportTemplate.IsDefaultReport)
 	            {
