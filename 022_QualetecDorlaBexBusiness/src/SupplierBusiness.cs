@@ -294,9 +294,13 @@ namespace Qualetec.DorlaBex.Business
             {
                 if (Supplier.PrimaryContactId.HasValue)
                 {
-                    Qualetec.DorlaBex.Service.Common.DTO.Contact contact = GetSupplierContact(Supplier.Id, Supplier.PrimaryContactId.GetValueOrDefault()).Contact.ConvertContact();
-                    contact.IsPrimary = true;
-                    UpdatePrimaryContact(session, Supplier, contact);
+                    Domain.DomainObjects.ContactOwner contactOwner = GetSupplierContact(Supplier.Id, Supplier.PrimaryContactId.GetValueOrDefault());
+                    if (contactOwner != null)
+                    {
+                        Qualetec.DorlaBex.Service.Common.DTO.Contact contact = contactOwner.Contact.ConvertContact();
+                        contact.IsPrimary = true;
+                        UpdatePrimaryContact(session, Supplier, contact);
+                    }
                 }
             });
         }
