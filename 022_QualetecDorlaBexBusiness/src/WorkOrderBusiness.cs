@@ -412,6 +412,8 @@ namespace Qualetec.DorlaBex.Business
             {
                 var workOrder = WorkOrder.CreateNew();
                 var customer = Repositories.CustomerRepository.All().FirstOrDefault(c => c.Id.Equals(request.CustomerId));
+                if (customer == null)
+                    throw new RecordNotFoundException("Customer");
 
                 workOrder.CustomerId = request.CustomerId;
                 workOrder.InvoiceTo = request.CustomerId;
