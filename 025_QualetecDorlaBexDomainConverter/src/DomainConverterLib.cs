@@ -320,7 +320,7 @@ namespace Qualetec.DorlaBex.DomainConverter {
 
     public class ContactConverters : IConverter<IEnumerable<IContact>, IEnumerable<Contact>> {
         public IEnumerable<Contact> Convert(IEnumerable<IContact> source) {
-            return source.AsParallel().Select(c=>c.ConvertContact());
+            return source.AsParallel().AsOrdered().Select(c=>c.ConvertContact());
         }
     }
     #endregion
@@ -340,7 +340,7 @@ namespace Qualetec.DorlaBex.DomainConverter {
 
     public class ContactOwnersConverter : IConverter<IEnumerable<ContactOwner>, IEnumerable<Contact>> {
         public IEnumerable<Contact> Convert(IEnumerable<ContactOwner> source) {
-            return source.AsParallel().Select(co=>co.ConvertContactOwner());
+            return source.AsParallel().AsOrdered().Select(co=>co.ConvertContactOwner());
         }
     }
     #endregion
@@ -360,7 +360,7 @@ namespace Qualetec.DorlaBex.DomainConverter {
 
     public class CustomersConverter : IConverter<IEnumerable<ICustomer>, IEnumerable<Customer>> {
         public IEnumerable<Customer> Convert(IEnumerable<ICustomer> source) {
-            return source.AsParallel().Select(c=>c.ConvertCustomer());
+            return source.AsParallel().AsOrdered().Select(c=>c.ConvertCustomer());
         }
     }
 
@@ -381,7 +381,7 @@ namespace Qualetec.DorlaBex.DomainConverter {
     public class EmployeesConverter : IConverter<IEnumerable<IEmployee>, IEnumerable<Employee>> {
 
         public IEnumerable<Employee> Convert(IEnumerable<IEmployee> source) {
-            return source.AsParallel().Select(e=>e.ConvertEmployee());
+            return source.AsParallel().AsOrdered().Select(e=>e.ConvertEmployee());
         }
     }
     #endregion
