@@ -10,7 +10,7 @@ namespace Qualetec.DorlaBex.DomainConverter
     {
         public IEnumerable<Note> Convert(IEnumerable<INote> source)
         {
-            return source.AsParallel().Select(n => n.ConverNote());
+            return source.AsParallel().AsOrdered().Select(n => n.ConverNote());
         }
     }
 }
