@@ -10,7 +10,7 @@ namespace Qualetec.DorlaBex.DomainConverter
     {
         public IEnumerable<PaymentTerm> Convert(IEnumerable<IPaymentTerm> source)
         {
-            return source.AsParallel().Select(p => p.ConvertPaymentTerm());
+            return source.AsParallel().AsOrdered().Select(p => p.ConvertPaymentTerm());
         }
     }
 }
