@@ -11,7 +11,7 @@ namespace Qualetec.DorlaBex.DomainConverter
     {
         public IEnumerable<DTO.ProductItem> Convert(IEnumerable<IProductItem> source)
         {
-            return source.AsParallel().Select(pi => pi.ConvertProductItem());
+            return source.AsParallel().AsOrdered().Select(pi => pi.ConvertProductItem());
         }
     }
 }
