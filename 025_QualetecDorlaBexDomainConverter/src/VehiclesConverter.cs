@@ -11,7 +11,7 @@ namespace Qualetec.DorlaBex.DomainConverter
     {
         public IEnumerable<Vehicle> Convert(IEnumerable<IVehicle> source)
         {
-            return source.AsParallel().Select(v =>  v.ConvertVehicle());
+            return source.AsParallel().AsOrdered().Select(v =>  v.ConvertVehicle());
         }
     }
 }
