@@ -220,7 +220,10 @@ namespace Qualetec.DorlaBex.FenviRen
             {
                 try
                 {
-                    BackupDatabase();
+                    if (!BackupDatabase())
+                    {
+                        throw new InvalidOperationException("Database backup failed; database upgrade aborted");
+                    }
                     Logger.Log("Upgrading database");
                     upgrader.Upgrade();
                     Logger.Log("Database upgraded successfully");
