@@ -106,6 +106,7 @@ namespace Qualetec.DorlaBex.Repository.Loader
                 }
                 catch (Exception)
                 {
+                    throw;
                     
                 }
                 finally
@@ -132,6 +133,8 @@ namespace Qualetec.DorlaBex.Repository.Loader
             int endingVersion = 0;
             ResourceManager manager = null;
             string script = "";
+            try
+            {
 
             if (ResourceAssembly != null)
             {
@@ -149,7 +152,7 @@ namespace Qualetec.DorlaBex.Repository.Loader
                     }
                     catch (Exception)
                     {
-                        script = "";
+                        throw;
                     }
 
                     RunScript(script, i);
@@ -162,8 +165,12 @@ namespace Qualetec.DorlaBex.Repository.Loader
 
                 }
             }
-            if (manager != null)
-                manager.ReleaseAllResources();
+            }
+            finally
+            {
+                if (manager != null)
+                    manager.ReleaseAllResources();
+            }
         }
 
         private void UpdateDatabaseSqlVersion(int scriptVersion)
@@ -230,7 +237,7 @@ namespace Qualetec.DorlaBex.Repository.Loader
                                                     error.ErrorText,error.FileName,error.Line, error.Column)); 
                 }
 
-                Type type = compileResults.CompiledAssembly.GetTypes()[0];
+                Type type = compileResults.CompiledAssembly.GetTypes().FirstOrDefault(t => typeof(IDataUpdater).IsAssignableFrom(t));
                 if (typeof(IDataUpdater).IsAssignableFrom(type))
                 {
 
