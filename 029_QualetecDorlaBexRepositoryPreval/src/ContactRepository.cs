@@ -113,10 +113,10 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
                 switch ((TordeMex.EntityType)entityType)
                 {
                     case TordeMex.EntityType.Customer:
-                        isPrimary = QualetecSystem.Customers.FirstOrDefault(c => c.PrimaryContactId.GetValueOrDefault() == contactId) != null;
+                        isPrimary = QualetecSystem.Customers.FirstOrDefault(c => c.Id == entityId && c.PrimaryContactId.GetValueOrDefault() == contactId) != null;
                         break;
                     case TordeMex.EntityType.Supplier:
-                        isPrimary = QualetecSystem.Suppliers.FirstOrDefault(s => s.PrimaryContactId.GetValueOrDefault() == contactId) != null;
+                        isPrimary = QualetecSystem.Suppliers.FirstOrDefault(s => s.Id == entityId && s.PrimaryContactId.GetValueOrDefault() == contactId) != null;
                         break;
                     default:
                         throw new NotSupportedException(string.Format("f_IsPrimaryContact {0}", ((TordeMex.EntityType)entityType).ToString()));
