@@ -267,7 +267,7 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
                             custBalDueIds = QualetecSystem.Invoices.Where(i => (i.DueDate >= today.AddDays(-89)) && (i.DueDate <= today.AddDays(-60)) && (i.IsVoid == false)).Select(i => i.InvoiceTo);
                             break;
                         case TordeMex.BalanceOverdue.OverNinetyDays:
-                            custBalDueIds = QualetecSystem.Invoices.Where(i => (i.DueDate <= today.AddDays(-89))).Select(i => i.InvoiceTo);
+                            custBalDueIds = QualetecSystem.Invoices.Where(i => (i.DueDate <= today.AddDays(-89)) && (i.IsVoid == false)).Select(i => i.InvoiceTo);
                             break;
                         default:
                             break;
