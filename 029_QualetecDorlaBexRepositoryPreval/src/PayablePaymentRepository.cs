@@ -91,7 +91,7 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
                 var records = from p in QualetecSystem.Payments
                               join c in QualetecSystem.Suppliers on p.EntityId equals c.Id into CP
                               select new { p, CP } into a
-                              from cp in a.CP
+                              from cp in a.CP.DefaultIfEmpty()
                               select new PaymentSummary()
                               {
                                   Id = a.p.Id,
