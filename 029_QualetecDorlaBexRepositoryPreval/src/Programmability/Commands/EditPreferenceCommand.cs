@@ -20,6 +20,8 @@ namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands
         {
             var theSystem = system as DorlaBexSystem;
             var pref = theSystem.Preferences[obj.Id];
+            if (pref == null)
+                throw new ArgumentException("Preference not found: " + obj.Id);
 
             Helper.Convert(obj, pref);
             
