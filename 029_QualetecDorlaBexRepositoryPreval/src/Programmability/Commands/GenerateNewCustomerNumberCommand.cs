@@ -40,8 +40,8 @@ namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands
             }
             //Get the length of the identifier
             int identifierLength = number.Length;
-            string myCode = GetInitialNumber(number);
             number.NextNumber += 1;
+            string myCode = GetInitialNumber(number);
 
 
             var replace = number.NextNumber;
@@ -52,17 +52,16 @@ namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands
 
                 myCode = myCode.Substring(0, identifierLength);
                 myCode = myCode + replace;
+            }
 
-                bool mycodeexist = CustomerCodeExist(theSystem.Suppliers, theSystem.Customers, myCode);
-                while (mycodeexist)
-                {
-                    number.NextNumber = number.NextNumber + 1;
-                    replace = number.NextNumber;
-                    myCode = myCode.Substring(0, identifierLength);
-                    myCode = myCode + replace;
+            bool mycodeexist = CustomerCodeExist(theSystem.Suppliers, theSystem.Customers, myCode);
+            while (mycodeexist)
+            {
+                number.NextNumber = number.NextNumber + 1;
+                replace = number.NextNumber;
+                myCode = GetInitialNumber(number);
 
-                    mycodeexist = CustomerCodeExist(theSystem.Suppliers, theSystem.Customers, myCode);
-                }
+                mycodeexist = CustomerCodeExist(theSystem.Suppliers, theSystem.Customers, myCode);
             }
 
             return myCode;
