@@ -36,21 +36,13 @@ namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands
             if (number == null)
                 throw new RecordNotFoundException("Key not found");
 
-            int len = number.Length;
-            var generatedNumber = GetInitialNumber(number);
             number.NextNumber = number.NextNumber + 1;
+            var generatedNumber = GetInitialNumber(number);
 
-            if (len > number.NextNumber.ToString().Length)
+            while (SupplierCodeExist(theSystem.Suppliers, theSystem.Customers, generatedNumber))
             {
-                len = len - number.NextNumber.ToString().Length;
-                string initialPart = generatedNumber.Substring(0, len);
-                generatedNumber = initialPart + number.NextNumber.ToString();
-
-                while (SupplierCodeExist(theSystem.Suppliers, theSystem.Customers, generatedNumber))
-                {
-                    number.NextNumber = number.NextNumber + 1;
-                    generatedNumber = initialPart + number.NextNumber.ToString();
-                }
+                number.NextNumber = number.NextNumber + 1;
+                generatedNumber = GetInitialNumber(number);
             }
 
             return generatedNumber;
