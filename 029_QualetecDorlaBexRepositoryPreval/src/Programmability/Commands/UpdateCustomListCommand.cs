@@ -24,7 +24,7 @@ namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands
             var objForModify = theSystem.CustomList[obj.Id];
 
             if (objForModify == null)
-                throw new DuplicateRecordException("CustomList");
+                throw new RecordNotFoundException("CustomList");
 
             Helper.Convert(obj, objForModify);
 
