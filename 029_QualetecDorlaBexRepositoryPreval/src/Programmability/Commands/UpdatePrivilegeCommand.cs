@@ -31,6 +31,8 @@ namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands
 
 
             IPrivilege role_old = theSystem.Privileges[obj.Id];
+            if (role_old == null)
+                throw new RecordNotFoundException("Privilege");
 
             Helper.Convert(obj, role_old);
             return true;
