@@ -33,6 +33,7 @@ namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Queries
 			var query = from pi in QualetecSystem.ProductInventories
 						join p in QualetecSystem.ProductItems on pi.Id equals p.Id into PI
 						from pinv in PI.DefaultIfEmpty()
+						where pinv != null
 						select new ProductInventoryItem()
 							{
 								Id = pinv.Id,
