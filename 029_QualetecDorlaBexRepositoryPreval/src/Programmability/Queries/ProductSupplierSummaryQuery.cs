@@ -20,9 +20,9 @@ namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Queries
                     from sp in SP.DefaultIfEmpty()
                     select new ProductSupplierSummary
                     {
-                        Id = pp.Id,
-                        Product = pp.ProductDescription,
-                        Supplier = sp.CompanyName ,
+                        Id = ps.ProductId,
+                        Product = pp == null ? null : pp.ProductDescription,
+                        Supplier = sp == null ? null : sp.CompanyName ,
                         Cost = ps.Cost
                     }).AsQueryable();
         }
