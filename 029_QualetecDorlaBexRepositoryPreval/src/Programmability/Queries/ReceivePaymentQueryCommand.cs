@@ -27,7 +27,7 @@ namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Queries
         {
             return (from p in QualetecSystem.Payments
                     join c in QualetecSystem.Customers on p.EntityId equals c.Id into CP
-                    from cp in CP
+                    from cp in CP.DefaultIfEmpty()
                     select new PaymentSummary
                     {
                         Id = p.Id,
