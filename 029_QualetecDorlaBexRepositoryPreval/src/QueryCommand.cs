@@ -47,7 +47,7 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
             if (paging != null)
             {
                 total = queryable.Count();
-                result = queryable.AsParallel().Skip(paging.Skip).Take(paging.Take).AsEnumerable();
+                result = queryable.AsParallel().AsOrdered().Skip(paging.Skip).Take(paging.Take).AsEnumerable();
             }
             else
             {
@@ -66,13 +66,14 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
                     if (request.StartDate != null || request.EndDate != null)
                     {
                         var startDate = request.StartDate ?? DateTime.MinValue;
-                        var endDate = request.EndDate ?? DateTime.MinValue;
+                        var endDate = request.EndDate ?? DateTime.MaxValue;
                         var dateType = Enum.GetName(enumOfDateFilterType, request.FilterDateType.Value);
 
                         if (dateType.Equals("CreatedDate", StringComparison.InvariantCultureIgnoreCase) ||
                             dateType.Equals("UpdatedDate", StringComparison.InvariantCultureIgnoreCase))
                         {
                             startDate = startDate.ToUniversalTime();
+                            endDate = endDate.ToUniversalTime();
                         }
 
                         if (query.Any())
