@@ -250,7 +250,7 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
                        join c in QualetecSystem.Customers on v.ClientId equals c.Id into ccv
                        from vc in ccv.DefaultIfEmpty()
                        join vm in QualetecSystem.VehicleMakes on v.MakeId equals vm.Id into vvm
-                       from vcm in vvm
+                       from vcm in vvm.DefaultIfEmpty()
                        join vmdl in QualetecSystem.VehicleModels on v.ModelId equals vmdl.Id into vvmdmdl 
                        from vcmd in vvmdmdl.DefaultIfEmpty()
                        join vs in QualetecSystem.VehicleMaintenanceDates on v.Id equals vs.VehicleId into vvs 
@@ -259,11 +259,11 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
                        select new VehicleDueSummary
                                   {
                                       RegistrationNo = v.RegistrationNo,
-                                      Make = vcm.Make,
+                                      Make = vcm == null ? "" : vcm.Make,
                                       Model = vcmd == null ? null : vcmd.Model,
                                       NextDue = vservice == null ? null : vservice.DueDate,
                                       Id = v.Id,
-                                      CustomerId = vc.Id,
+                                      CustomerId = vc == null ? Guid.Empty : vc.Id,
                                       Sent = vservice != null && vservice.Sent
                                   });
 
@@ -327,18 +327,18 @@ namespace Qualetec.DorlaBex.Repository.Prevalence
                        join c in QualetecSystem.Customers on v.ClientId equals c.Id into ccv
                        from vc in ccv.DefaultIfEmpty()
                        join vm in QualetecSystem.VehicleMakes on v.MakeId equals vm.Id into vvm
-                       from vcm in vvm join vmdl in QualetecSystem.VehicleModels on v.ModelId equals vmdl.Id into vvmdmdl from vcmd in vvmdmdl.DefaultIfEmpty()
+                       from vcm in vvm.DefaultIfEmpty() join vmdl in QualetecSystem.VehicleModels on v.ModelId equals vmdl.Id into vvmdmdl from vcmd in vvmdmdl.DefaultIfEmpty()
                        join vs in QualetecSystem.VehicleMaintenanceDates on v.Id equals vs.VehicleId into vvs 
                        from vservice in vvs.DefaultIfEmpty()
                        where vservice != null && vservice.Description.ToUpper().Equals("WARRANT")
                        select new VehicleDueSummary
                        {
                            RegistrationNo = v.RegistrationNo,
-                           Make = vcm.Make,
+                           Make = vcm == null ? "" : vcm.Make,
                            Model = vcmd == null ? null : vcmd.Model,
                            NextDue = vservice == null ? null : vservice.DueDate,
                            Id = v.Id,
-                           CustomerId = vc.Id,
+                           CustomerId = vc == null ? Guid.Empty : vc.Id,
                            Sent = vservice == null ? false : vservice.Sent
                        });
 

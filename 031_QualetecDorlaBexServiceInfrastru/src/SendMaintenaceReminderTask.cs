@@ -574,6 +574,8 @@ namespace Qualetec.DorlaBex.Service.Infrastructure
 
         private Customer GetCustomer(Guid customerId)
         {
+            if (customerId == Guid.Empty)
+                return null;
             var response = BusinessServices.CustomerBusinessService.FindCustomer(new FindCustomerRequest { CustomerId = customerId });
             if (response.Success)
             {
