@@ -186,10 +186,10 @@ namespace Qualetec.DorlaBex.Service.Infrastructure
 
             if (sendByEmail)
             {
-                SendServiceReminderByEmail(customer, vehicle);
+                result = SendServiceReminderByEmail(customer, vehicle) || result;
             }            
 
-            return result || sendByEmail;
+            return result;
 
         }
 
@@ -310,10 +310,10 @@ namespace Qualetec.DorlaBex.Service.Infrastructure
 
             if (sendByEmail)
             {
-                SendWarrantReminderByEmail(customer, vehicle);
+                result = SendWarrantReminderByEmail(customer, vehicle) || result;
             }
 
-            return result || sendByEmail;
+            return result;
         }
 
         private bool NeedToSendWarrantReminder()
@@ -406,8 +406,9 @@ namespace Qualetec.DorlaBex.Service.Infrastructure
                 client.Send();
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Logger.Log(ex);
                 success = false;
             }
 
