@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.Net;
+using System.Reflection;
 using System.Text;
 
 namespace Qualetec.PartsTrader.Api.Http
@@ -86,7 +87,7 @@ namespace Qualetec.PartsTrader.Api.Http
         /// <returns>Http response</returns>
         public HttpWebResponse Send()
         {
-            var request = (HttpWebRequest)WebRequest.Create(requestUri);
+            var request = (HttpWebRequest)WebRequest.Create(BuildRequestUri());
             request.Method = this.httpMethod;
             if (!string.IsNullOrWhiteSpace(Host))
             {
@@ -105,10 +106,34 @@ namespace Qualetec.PartsTrader.Api.Http
                 byte[] data = Encoding.UTF8.GetBytes(Content);
                 request.ContentLength = data.Length;
 
-                request.GetRequestStream().Write(data, 0, data.Length);
+                using (var stream = request.GetRequestStream())
+                {
+                    stream.Write(data, 0, data.Length);
+                }
             }
 
             return (HttpWebResponse)GetResponseWithoutError(request);
+        }
+
+        private Uri BuildRequestUri()
+        {
+            if (queryStrings.Count == 0)
+            {
+                return requestUri;
+            }
+            var builder = new UriBuilder(requestUri);
+            var query = new StringBuilder(builder.Query.TrimStart('?'));
+            foreach (string key in queryStrings.AllKeys)
+            {
+                foreach (string value in queryStrings.GetValues(key) ?? new string[1])
+                {
+                    if (query.Length > 0) query.Append('&');
+                    if (key != null) query.Append(Uri.EscapeDataString(key)).Append('=');
+                    query.Append(Uri.EscapeDataString(value ?? string.Empty));
+                }
+            }
+            builder.Query = query.ToString();
+            return builder.Uri;
         }
 
         private void InitHeaders(HttpWebRequest request)
@@ -130,7 +155,8 @@ namespace Qualetec.PartsTrader.Api.Http
         {
             try
             {
-                var propertyInfo = request.GetType().GetProperty(key);
+                var propertyInfo = request.GetType().GetProperty(key.Replace("-", string.Empty),
+                    BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
                 if (propertyInfo != null && propertyInfo.CanWrite)
                 {
                     propertyInfo.SetValue(request, value, null);
