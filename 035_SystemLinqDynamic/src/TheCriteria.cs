@@ -192,7 +192,7 @@ namespace System.Linq.Dynamic
             {
                 return this.Predicate;
             }
-            else if (this.ExpressionType == ExpressionType.BitWise)
+            else if (this.ExpressionType == ExpressionType.BitWise && this.Operator != Operator.BitwiseEqual)
                 return this.Predicate;
 
             return base.ToQueryString();
