@@ -19,7 +19,7 @@ namespace TaldeLia
                         if (arg1.Equals("create", StringComparison.InvariantCultureIgnoreCase))
                         {
                             var scheduler = new BackupEngine.TaskScheduler();
-                            var service = new TaskService();
+                            using (var service = new TaskService())
                             if (service.GetTask("Qualetec Daily Backup") == null)
                             {
                                 scheduler.CreateTask();
@@ -34,7 +34,10 @@ namespace TaldeLia
                 }
             }
             catch (Exception ex)
-            { }
+            {
+                Console.Error.WriteLine(ex);
+                Environment.ExitCode = 1;
+            }
         }
 
         
