@@ -56,6 +56,8 @@ namespace Qualetec.Auditor
         private string GetContactName(Guid contactId)
         {
             var contact = Repositories.ContactRepository.All().FirstOrDefault(c => c.Id == contactId);
+            if (contact == null)
+                return "";
             return string.Format("{0} {1}", contact.FirstName, contact.LastName);
         }
     }
