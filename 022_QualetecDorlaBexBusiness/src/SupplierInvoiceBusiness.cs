@@ -395,8 +395,8 @@ namespace Qualetec.DorlaBex.Business
                 uow.RegisterNew(supplierInvoicePayment, repository);
 
                 var invoiceToBeRetrievedToUpdateStatus = invoicesToBePayed.FirstOrDefault(inv => inv.Id == invoiceToBeRefund.Id);
-                invoiceToBeRetrievedToUpdateStatus.PaidAmount = supplierInvoicePayment.PaymentAmount;
-                invoiceToBeRetrievedToUpdateStatus.StatusId = supplierInvoicePayment.PaymentAmount < invoiceToBeRetrievedToUpdateStatus.Subtotal + invoiceToBeRetrievedToUpdateStatus.TaxTotal ? (int)InvoiceStatus.PartiallyPaid : (int)InvoiceStatus.Paid;
+                invoiceToBeRetrievedToUpdateStatus.PaidAmount = Math.Round(invoiceToBeRetrievedToUpdateStatus.PaidAmount + supplierInvoicePayment.PaymentAmount, 2, MidpointRounding.AwayFromZero);
+                invoiceToBeRetrievedToUpdateStatus.StatusId = invoiceToBeRetrievedToUpdateStatus.PaidAmount < invoiceToBeRetrievedToUpdateStatus.Subtotal + invoiceToBeRetrievedToUpdateStatus.TaxTotal ? (int)InvoiceStatus.PartiallyPaid : (int)InvoiceStatus.Paid;
 
                 uow.RegisterChanged(invoiceToBeRetrievedToUpdateStatus, invoiceToBeRetrievedRepository);
             }
