@@ -267,7 +267,7 @@ namespace Qualetec.DorlaBex.DomainConverter {
 
     public class BlobsConverter : IConverter<IEnumerable<IBlob>, IEnumerable<Blob>> {
         public IEnumerable<Blob> Convert(IEnumerable<IBlob> source) {
-            return source.AsParallel().Select(b=>b.ConvertBlob());
+            return source.AsParallel().AsOrdered().Select(b=>b.ConvertBlob());
         }
     }
     #endregion

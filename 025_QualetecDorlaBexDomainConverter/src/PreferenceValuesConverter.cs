@@ -10,7 +10,7 @@ namespace Qualetec.DorlaBex.DomainConverter
     {
         public IEnumerable<PreferenceValue> Convert(IEnumerable<IPreferenceValue> source)
         {
-            return source.AsParallel().Select(pv => pv.ConvertPreferenceValue());
+            return source.AsParallel().AsOrdered().Select(pv => pv.ConvertPreferenceValue());
         }
     }
 }

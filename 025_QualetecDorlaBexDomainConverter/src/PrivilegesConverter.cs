@@ -10,7 +10,7 @@ namespace Qualetec.DorlaBex.DomainConverter
     {
         public IEnumerable<Privilege> Convert(IEnumerable<IPrivilege> source)
         {
-            return source.AsParallel().Select(p => p.ConvertPrivileges());
+            return source.AsParallel().AsOrdered().Select(p => p.ConvertPrivileges());
         }
     }
 }

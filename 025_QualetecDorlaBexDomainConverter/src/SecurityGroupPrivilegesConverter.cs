@@ -10,7 +10,7 @@ namespace Qualetec.DorlaBex.DomainConverter
     {
         public IEnumerable<SecurityGroupPrevilege> Convert(IEnumerable<ISecurityGroupPrevilege> source)
         {
-            return source.AsParallel().Select(gp => gp.ConvertGroupPrivilege());
+            return source.AsParallel().AsOrdered().Select(gp => gp.ConvertGroupPrivilege());
         }
     }
 }

@@ -10,7 +10,7 @@ namespace Qualetec.DorlaBex.DomainConverter
     {
         public IEnumerable<SecurityGroup> Convert(IEnumerable<ISecurityGroup> source)
         {
-            return source.AsParallel().Select(sg => sg.ConvertSecurityGroup());
+            return source.AsParallel().AsOrdered().Select(sg => sg.ConvertSecurityGroup());
         }
     }
 }

@@ -10,7 +10,7 @@ namespace Qualetec.DorlaBex.DomainConverter
     {
         public IEnumerable<Supplier> Convert(IEnumerable<ISupplier> source)
         {
-            return source.AsParallel().Select(s => s.ConvertSupplier());
+            return source.AsParallel().AsOrdered().Select(s => s.ConvertSupplier());
         }
     }
 }

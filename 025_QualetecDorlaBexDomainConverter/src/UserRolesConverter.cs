@@ -10,7 +10,7 @@ namespace Qualetec.DorlaBex.DomainConverter
     {
         public IEnumerable<UserSecurityGroup> Convert(IEnumerable<UserRole> source)
         {
-            return source.AsParallel().Select(ur => ur.ConvertUserRole());
+            return source.AsParallel().AsOrdered().Select(ur => ur.ConvertUserRole());
         }
     }
 }

@@ -10,7 +10,7 @@ namespace Qualetec.DorlaBex.DomainConverter
     {
         public IEnumerable<UserCredential> Convert(IEnumerable<IUserCredential> source)
         {
-            return source.AsParallel().Select(u => u.ConvertUser());
+            return source.AsParallel().AsOrdered().Select(u => u.ConvertUser());
         }
     }
 }
