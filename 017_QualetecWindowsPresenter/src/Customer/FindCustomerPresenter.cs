@@ -160,6 +160,9 @@ namespace Qualetec.Windows.Presenter.Customer
 
         private void OnEditCustomer()
         {
+            if (View.CustomerGrid.SelectedCustomer == null)
+                return;
+
             try
             {
                 ApplicationManager.ApplicationBusy(true);

@@ -227,6 +227,9 @@ namespace Qualetec.Windows.Presenter.Employee
         }
         private void OnEditEmployee()
         {
+            if (this.View.EmployeeGrid.SelectedEmployee == null)
+                return;
+
             try
             {
                 ApplicationManager.ApplicationBusy(true);

@@ -330,6 +330,9 @@ namespace Qualetec.Windows.Presenter.Quote
 
         private void OnEditQuote()
         {
+            if (View.QuoteGrid.SelectedQuote == null)
+                return;
+
             try
             {
                 ApplicationManager.ApplicationBusy(true);

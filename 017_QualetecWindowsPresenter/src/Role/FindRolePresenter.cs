@@ -139,6 +139,9 @@ namespace Qualetec.Windows.Presenter.Role
 
 		private void OnEditRole()
 		{
+			if (View.RoleGrid.SelectedRole == null)
+				return;
+
 			try
 			{
 				ApplicationManager.ApplicationBusy(true);

@@ -225,6 +225,9 @@ namespace Qualetec.Windows.Presenter.Supplier
 
         private void OnEditSupplier()
         {
+            if (View.SupplierGrid.SelectedSupplier == null)
+                return;
+
             try
             {
                 ApplicationManager.ApplicationBusy(true);

@@ -179,6 +179,9 @@ namespace Qualetec.Windows.Presenter.Vehicle
 
         private void OnEditVehicle()
         {
+            if (View.VehicleGrid.SelectedVehicle == null)
+                return;
+
             try
             {
                 ApplicationManager.ApplicationBusy(true);

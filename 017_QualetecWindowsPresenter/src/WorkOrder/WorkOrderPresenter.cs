@@ -455,6 +455,8 @@ namespace Qualetec.Windows.Presenter.WorkOrder
         private void OnEditLineItem()
         {
             LineItem lineItem = View.WorkOrderControl.LineItemsControl.SelectedLineItem;
+            if (lineItem == null)
+                return;
             
             var commandInfo = new LineItemCommandInfo() { 
                                     UniqueId = lineItem.Id, 
