@@ -270,7 +270,11 @@ namespace Qualetec.Windows.Presenter.Invoice
                 )
                 .Subscribe(
                     item =>  _lineItems.Add(item),
-                    ex => ApplicationManager.MessageShowWarning(ex.Message, "Unable to load line items"),
+                    ex =>
+                    {
+                        View.InvoiceControl.LineItemsControl.EndDataBinding();
+                        ApplicationManager.MessageShowWarning(ex.Message, "Unable to load line items");
+                    },
                     onLoaded);
         }
 

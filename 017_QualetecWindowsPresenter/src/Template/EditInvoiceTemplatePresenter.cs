@@ -118,7 +118,11 @@ namespace Qualetec.Windows.Presenter.Template
                 // empty.
                 View.TemplateControl.LineItemsControl.AllowEdit = _lineItems.Any() && View.FormMode != FormMode.View;
                 View.TemplateControl.LineItemsControl.AllowDelete = _lineItems.Any() && View.FormMode != FormMode.View;
-            }).Subscribe(item => _lineItems.Add(item), ex => ApplicationManager.MessageShowWarning(ex.Message, "Unable to load line items"), OnLoaded);
+            }).Subscribe(item => _lineItems.Add(item), ex =>
+            {
+                View.TemplateControl.LineItemsControl.EndDataBinding();
+                ApplicationManager.MessageShowWarning(ex.Message, "Unable to load line items");
+            }, OnLoaded);
         }
 
         /// <summary>

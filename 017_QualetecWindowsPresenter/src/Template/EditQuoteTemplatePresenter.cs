@@ -150,7 +150,11 @@ namespace Qualetec.Windows.Presenter.Template
                                                             })
                                            )
                                         .Subscribe(item => _lineItems.Add(item),
-                                                    ex => ApplicationManager.MessageShowWarning(ex.Message,"Unable to load line items"),
+                                                    ex =>
+                                                    {
+                                                        View.TemplateControl.LineItemsControl.EndDataBinding();
+                                                        ApplicationManager.MessageShowWarning(ex.Message,"Unable to load line items");
+                                                    },
                                                     OnLoaded);
         }
 
