@@ -48,7 +48,7 @@ namespace Qualetec.DorlaBex.Service.Common.DTO
                 if (_ownerId != value)
                 {
                     _ownerId = value;
-                    NotifyPropertyChanged("OwnerId");
+                    NotifyPropertyChanged("ClientId");
                 }
             }
         }
@@ -65,7 +65,7 @@ namespace Qualetec.DorlaBex.Service.Common.DTO
                 if (_licensePlate != value)
                 {
                     _licensePlate = value;
-                    NotifyPropertyChanged("LicensePlate");
+                    NotifyPropertyChanged("RegistrationNo");
                 }
 
             }
@@ -110,7 +110,7 @@ namespace Qualetec.DorlaBex.Service.Common.DTO
                 if (_vin != value)
                 {
                     _vin = value;
-                    NotifyPropertyChanged("Vin");
+                    NotifyPropertyChanged("VinNo");
                 }
 
             }
