@@ -414,6 +414,8 @@ namespace Qualetec.Tests.Client
             Assert.True(Agent.ProductService.AddProductInventoryItem(new AddProductInventoryItemRequest { Products = new[] { item } }).Success);
             var order = NewOrder(supplier.Id, "PO-2001", TordeMex.PurchaseOrderStatus.Open);
             var lines = AddLines(order.Id, TordeMex.LineItemType.PurchaseOrder, item.Id);
+            // One of the four came earlier; the screen then receives the order in full.
+            Assert.True(Agent.AccountPayableService.ReceiveItem(new ReceiveItemRequest { PurchaseOrderId = order.Id, ReceiveItems = new[] { new ReceiveItem { Id = lines[0].Id, Amount = 1m } } }).Success);
             // The order's Receive opens the receive screen modally.
             using (new Dialogs(ReceiveInFull))
                 ApplicationManager.Manager<IReceiveItemManager>().Execute(new EditCommand(new ReceiveItemCommandInfo { UniqueId = order.Id }, FormModal.True, SavingType.CustomEvent));

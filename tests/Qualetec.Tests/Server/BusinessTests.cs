@@ -86,6 +86,13 @@ namespace Qualetec.Tests.Server
                 Assert.Equal(210m, Math.Round(found.Subtotal, 2));
                 Assert.Equal(28.5m, Math.Round(found.TaxTotal, 2));
                 Assert.Equal(238.5m, Math.Round(found.Subtotal + found.TaxTotal, 2));
+
+                // A bought line's GST is that of its whole quantity too: two at a cost of 50.00 give 15.00.
+                var order = Client.PurchasingTests.NewOrder(Client.PurchasingTests.NewSupplier("Taxed Parts").Id, "PO-T1", PurchaseOrderStatus.Open);
+                var bought = Line(order.Id, 2m, 100m, TaxType.Taxable, null);
+                bought.LineItemType = (int)LineItemType.PurchaseOrder;
+                Assert.True(Agent.LineItemService.AddLineItem(new AddLineItemRequest { LineItems = new[] { bought } }).Success);
+                Assert.Equal(15m, Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = order.Id }).LineItems.Single().TaxAmount);
             }
             finally
             {
