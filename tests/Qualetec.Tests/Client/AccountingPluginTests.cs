@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Qualetec.Tests.Client
 {
-    /// <summary>The Accounting plug-in (P3): exports to and imports from the package chosen in the accounting preference (the local ledger).</summary>
+    /// <summary>The Accounting plug-in exports to and imports from the package chosen in the accounting preference (the local ledger).</summary>
     [SettleScreens]
     public class AccountingPluginTests
     {

@@ -19,7 +19,7 @@ using Xunit;
 
 namespace Qualetec.Tests.Client
 {
-    /// <summary>The booking diary and document templates (issue 11, jobs F10 and F17).</summary>
+    /// <summary>The booking diary and document templates.</summary>
     [SettleScreens]
     public class BookingAndTemplateTests
     {

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Qualetec.Tests.Client
 {
-    /// <summary>Customers, contacts, vehicles, makes and models, notes and record history (issue 10).</summary>
+    /// <summary>Customers, contacts, vehicles, makes and models, notes and record history.</summary>
     [SettleScreens]
     public class CustomerTests
     {

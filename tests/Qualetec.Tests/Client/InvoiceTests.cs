@@ -29,7 +29,7 @@ using InvoiceStatus = TordeMex.InvoiceStatus;
 
 namespace Qualetec.Tests.Client
 {
-    /// <summary>Invoices, cash sales, credit notes, linking, statements and customer payments (issue 12).</summary>
+    /// <summary>Invoices, cash sales, credit notes, linking, statements and customer payments.</summary>
     [SettleScreens]
     public class InvoiceTests
     {

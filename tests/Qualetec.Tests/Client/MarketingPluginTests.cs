@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Qualetec.Tests.Client
 {
-    /// <summary>The Marketing plug-in (P4): licence-gated; behind the licence, customers synchronised to and imported from the LocalList package.</summary>
+    /// <summary>The Marketing plug-in: licence-gated; behind the licence, customers synchronised to and imported from the LocalList package.</summary>
     [SettleScreens]
     public class MarketingPluginTests
     {

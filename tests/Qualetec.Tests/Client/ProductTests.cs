@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Qualetec.Tests.Client
 {
-    /// <summary>Products and inventory (F24-F27): products of each type, stock adjustment, categories, stock locations.</summary>
+    /// <summary>Products and inventory: products of each type, stock adjustment, categories, stock locations.</summary>
     [SettleScreens]
     public class ProductTests
     {

@@ -17,7 +17,7 @@ using Xunit;
 
 namespace Qualetec.Tests.Client
 {
-    /// <summary>Suppliers, purchase orders, receiving, supplier invoices, supplier payments and statements (issue 13).</summary>
+    /// <summary>Suppliers, purchase orders, receiving, supplier invoices, supplier payments and statements.</summary>
     [SettleScreens]
     public class PurchasingTests
     {

@@ -28,7 +28,7 @@ using Xunit;
 
 namespace Qualetec.Tests.Client
 {
-    /// <summary>Reports, report templates, GST return, import and export, documents and photos (F40–F44).</summary>
+    /// <summary>Reports, report templates, GST return, import and export, documents and photos.</summary>
     [SettleScreens]
     public class ReportAndDataTests
     {

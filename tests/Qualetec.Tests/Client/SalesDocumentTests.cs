@@ -21,7 +21,7 @@ using Xunit;
 
 namespace Qualetec.Tests.Client
 {
-    /// <summary>Sales documents (issue FB): quotes, work orders, line items, bookings, duplicates and templates.</summary>
+    /// <summary>Sales documents: quotes, work orders, line items, bookings, duplicates and templates.</summary>
     [SettleScreens]
     public class SalesDocumentTests
     {

@@ -26,7 +26,7 @@ using Xunit;
 
 namespace Qualetec.Tests.Client
 {
-    /// <summary>Setup and security screens (issue 15, F28–F35): each opened through its manager, filled and saved, checked on the server.</summary>
+    /// <summary>Setup and security screens: each opened through its manager, filled and saved, checked on the server.</summary>
     [SettleScreens]
     public class SetupTests
     {

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Qualetec.Tests.Client
 {
-    /// <summary>The Supplier plug-in (P2): price books imported from a CSV price file, browsed and deleted.</summary>
+    /// <summary>The Supplier plug-in: price books imported from a CSV price file, browsed and deleted.</summary>
     [SettleScreens]
     public class SupplierPluginTests
     {
