@@ -66,10 +66,8 @@ namespace Qualetec.DorlaBex.Business
             }
 
             // Get user name and password of PartsTrader.
-            var userNamePref = Repositories.PreferenceValueRepository.Find().FirstOrDefault(x => x.PreferenceDescription.Equals("PartstraderUserName"));
-            var userPasswordPref = Repositories.PreferenceValueRepository.Find().FirstOrDefault(x => x.PreferenceDescription.Equals("PartstraderPassword"));
-            var userName = userNamePref == null || userNamePref.Value == null ? null : userNamePref.Value.ToString();
-            var userPassword = userPasswordPref == null || userPasswordPref.Value == null ? null : userPasswordPref.Value.ToString();
+            var userName = GetPreferenceText("PartstraderUserName");
+            var userPassword = GetPreferenceText("PartstraderPassword");
             if (string.IsNullOrWhiteSpace(userName) || string.IsNullOrWhiteSpace(userPassword))
             {
                 return new CreatePartsTraderJobResponse
@@ -285,10 +283,8 @@ namespace Qualetec.DorlaBex.Business
             }
 
             // Get user name and password of PartsTrader.
-            var userNamePref = Repositories.PreferenceValueRepository.Find().FirstOrDefault(x => x.PreferenceDescription.Equals("PartstraderUserName"));
-            var userPasswordPref = Repositories.PreferenceValueRepository.Find().FirstOrDefault(x => x.PreferenceDescription.Equals("PartstraderPassword"));
-            var userName = userNamePref == null || userNamePref.Value == null ? null : userNamePref.Value.ToString();
-            var userPassword = userPasswordPref == null || userPasswordPref.Value == null ? null : userPasswordPref.Value.ToString();
+            var userName = GetPreferenceText("PartstraderUserName");
+            var userPassword = GetPreferenceText("PartstraderPassword");
             if (string.IsNullOrWhiteSpace(userName) || string.IsNullOrWhiteSpace(userPassword))
             {
                 return new ConfirmPartsTraderJobResponse
@@ -334,6 +330,12 @@ namespace Qualetec.DorlaBex.Business
         /// <summary>
         /// Create PartsTraderJob
         /// </summary>
+        private static string GetPreferenceText(string description)
+        {
+            var preference = Repositories.PreferenceValueRepository.Find().FirstOrDefault(x => x.PreferenceDescription.Equals(description));
+            return preference == null || preference.Value == null ? null : preference.Value.ToString();
+        }
+
         private PartsTraderJob CreatePartsTraderJob(IWorkOrder workOrder, IQueryable<ILineItem> lineItems)
         {
             return new PartsTraderJob()
