@@ -219,10 +219,7 @@ namespace Qualetec.Windows.Presenter.Template
                 }
                 else if (args.RecordState == RecordState.Delete)
                 {
-                    var items = _lineItems.ToList();
-                    var index = items.FindIndex(li => li.Id == args.Records.FirstOrDefault().Id);
-                    var neighbour = items.Skip(index + 1).Concat(Enumerable.Reverse(items.Take(Math.Max(index, 0))))
-                        .FirstOrDefault(li => !args.Records.Any(r => r.Id == li.Id));
+                    var neighbour = Utilities.GetItemToSelect(args.Records.FirstOrDefault(), _lineItems);
                     _currentSelectedId = neighbour != null ? neighbour.Id : (Guid?)null;
                 }
                 else
