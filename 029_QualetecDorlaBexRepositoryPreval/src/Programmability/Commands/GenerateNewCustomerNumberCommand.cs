@@ -38,27 +38,13 @@ namespace Qualetec.DorlaBex.Repository.Prevalence.Programmability.Commands
             {
                 throw new RecordNotFoundException("Key not found");
             }
-            //Get the length of the identifier
-            int identifierLength = number.Length;
             number.NextNumber += 1;
             string myCode = GetInitialNumber(number);
-
-
-            var replace = number.NextNumber;
-            if (identifierLength > replace.ToString().Length)
-            {
-                //Calculate back the remaining length of the zero prefix in the code
-                identifierLength -= replace.ToString().Length;
-
-                myCode = myCode.Substring(0, identifierLength);
-                myCode = myCode + replace;
-            }
 
             bool mycodeexist = CustomerCodeExist(theSystem.Suppliers, theSystem.Customers, myCode);
             while (mycodeexist)
             {
                 number.NextNumber = number.NextNumber + 1;
-                replace = number.NextNumber;
                 myCode = GetInitialNumber(number);
 
                 mycodeexist = CustomerCodeExist(theSystem.Suppliers, theSystem.Customers, myCode);
