@@ -56,10 +56,7 @@ namespace Qualetec.Windows.Commands
                         catch(Exception) {
                             Manager.ReleaseLock(Key);
                             UnRegisterForm();
-                            FormBuilder.FormClosing -= FormBuilder_FormClosing;
-                            FormBuilder.FormClosed -= FormBuilder_FormClosed;
-                            FormBuilder.Dispose();
-                            FormBuilder = null;
+                            ReleaseFormBuilder();
                             throw;
                         }
                     }
@@ -125,14 +122,18 @@ namespace Qualetec.Windows.Commands
             OnFormClosed(e);
         }
 
+        private void ReleaseFormBuilder() {
+            if(FormBuilder != null) {
+                FormBuilder.FormClosing -= FormBuilder_FormClosing;
+                FormBuilder.FormClosed -= FormBuilder_FormClosed;
+                FormBuilder.Dispose();
+                FormBuilder = null;
+            }
+        }
+
         protected virtual void Dispose(bool disposing) {
             if(disposing) {
-                if(FormBuilder != null) {
-                    FormBuilder.FormClosing -= FormBuilder_FormClosing;
-                    FormBuilder.FormClosed -= FormBuilder_FormClosed;
-                    FormBuilder.Dispose();
-                    FormBuilder = null;
-                }
+                ReleaseFormBuilder();
                 if(Manager != null) {
                     Manager.ReleaseProvider();
                     Manager = null;
