@@ -89,19 +89,12 @@ namespace Qualetec.Windows.Manager.Report
 
         private void OnChanged(object sender, FileSystemEventArgs e)
         {
-            try
+            lock (_changeLock)
             {
-                lock (_changeLock)
+                if (e.ChangeType == WatcherChangeTypes.Changed)
                 {
-                    if (e.ChangeType == WatcherChangeTypes.Changed)
-                    {
-                        TryUpdateReportTemplate(e);
-                    }
+                    TryUpdateReportTemplate(e);
                 }
-            }
-            finally
-            {
-                _watcher.EnableRaisingEvents = true;
             }
         }
 
