@@ -79,10 +79,13 @@ namespace Qualetec.DorlaBex.Business
                 throw new ArgumentNullException("RecordLockId");
 
 
-            using (var uOW = new UnitOfWork())
+            IApplicationSession session = null;
+            SessionHelper.ValidateSession(request, out session);
+
+            using (var uOW = new UnitOfWork(session))
             {
                 var lockToBeRemoved =
-                    Repositories.Lock.Find().FirstOrDefault(rl => rl.LockId == request.RecordLockId);
+                    Repositories.Lock.Find().FirstOrDefault(rl => rl.LockId == request.RecordLockId && rl.CreatedBy == session.UserId);
                 if (lockToBeRemoved != null)
                 {
                     uOW.RegisterRemoved(lockToBeRemoved, Repositories.Lock);

@@ -213,6 +213,10 @@ namespace Qualetec.Tests.Client
             Assert.Equal(id, form.UniqueId);
             Assert.Equal("Edit Location", form.Text);
             Assert.True(Locked(id));
+            // another user's release leaves the lock held
+            var other = Repositories.SessionRepository.CreateSession(Guid.NewGuid(), Guid.NewGuid(), (int)TordeMex.SessionType.Desktop, "tests");
+            Qualetec.DorlaBex.Business.Loader.BusinessServices.RecordLock.ReleaseLock(new RecordReleaseLockRequest { RecordLockId = id, SessionId = other });
+            Assert.True(Locked(id));
 
             form.Close();
             Application.DoEvents();
