@@ -7,12 +7,17 @@ using Qualetec.DorlaBex.Service.Common;
 
 namespace Qualetec.DorlaBex.Proxy.WebProxy
 {
-    public class AccountPayableServiceProxy : ServiceProxyBase<IAccountPayableServiceChannel>, IAccountPayableService
+    public class AccountPayableServiceProxy : ServiceProxyBase<IAccountPayableServiceChannel>, IAccountPayableService, ISession
     {
         public AccountPayableServiceProxy(Guid userSessionId, string machineName, int port, int protocolType)
             : base(userSessionId, machineName,  port, protocolType)
         {
             ReuseChannel = true;
+        }
+
+        public Guid UserSessionId
+        {
+            set { SessionId = value; }
         }
 
         protected override string GetWebServiceConfig()

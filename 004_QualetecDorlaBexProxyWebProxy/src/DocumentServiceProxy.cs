@@ -3,11 +3,15 @@ using System;
 namespace Qualetec.DorlaBex.Proxy.WebProxy
 {
     public class DocumentServiceProxy : ServiceProxyBase<IDocumentServiceChannel>, Qualetec.DorlaBex.Service.Contracts.IDocumentService, 
-        Qualetec.DorlaBex.Service.Contracts.IBlobService, Qualetec.DorlaBex.Service.Contracts.INoteService
+        Qualetec.DorlaBex.Service.Contracts.IBlobService, Qualetec.DorlaBex.Service.Contracts.INoteService, ISession
     {
         public DocumentServiceProxy(Guid sessionId, string machineName, int port, int protocolType) : 
             base(sessionId, machineName, port, protocolType)
         {
+        }
+        public Guid UserSessionId
+        {
+            set { SessionId = value; }
         }
         protected override string GetWebServiceConfig()
         {

@@ -2,11 +2,15 @@ using Qualetec.DorlaBex.Service.Common;
 using System;
 namespace Qualetec.DorlaBex.Proxy.WebProxy
 {
-    public class LineItemServiceProxy : ServiceProxyBase<ILineItemServiceChannel>, Qualetec.DorlaBex.Service.Contracts.ILineItemService
+    public class LineItemServiceProxy : ServiceProxyBase<ILineItemServiceChannel>, Qualetec.DorlaBex.Service.Contracts.ILineItemService, ISession
     {
         public LineItemServiceProxy(Guid sessionId, string machineName, int port, int protocolType) : 
             base(sessionId, machineName, port, protocolType)
         {
+        }
+        public Guid UserSessionId
+        {
+            set { SessionId = value; }
         }
         protected override string GetWebServiceConfig()
         {

@@ -2,10 +2,14 @@ using Qualetec.DorlaBex.Service.Common;
 using System;
 namespace Qualetec.DorlaBex.Proxy.WebProxy
 {
-    public class PreferenceServiceProxy : ServiceProxyBase<IPreferenceServiceChannel>, Qualetec.DorlaBex.Service.Contracts.IPreferenceService
+    public class PreferenceServiceProxy : ServiceProxyBase<IPreferenceServiceChannel>, Qualetec.DorlaBex.Service.Contracts.IPreferenceService, ISession
     {
         public PreferenceServiceProxy(System.Guid userSessionId, string machineName, int port, int protocolType) : base(userSessionId, machineName, port, protocolType)
         {
+        }
+        public Guid UserSessionId
+        {
+            set { SessionId = value; }
         }
         public Qualetec.DorlaBex.Service.Common.Response.FindPreferenceResponse FindPreference(Qualetec.DorlaBex.Service.Common.Request.FindPreferenceRequest request)
         {

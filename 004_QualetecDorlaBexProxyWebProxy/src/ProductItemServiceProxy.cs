@@ -6,12 +6,17 @@ using Qualetec.DorlaBex.Service.Common;
 
 namespace Qualetec.DorlaBex.Proxy.WebProxy
 {
-    public class ProductItemServiceProxy:ServiceProxyBase<IProductItemServiceChannel>,IProductItemService,IProductPriceBookService
+    public class ProductItemServiceProxy:ServiceProxyBase<IProductItemServiceChannel>,IProductItemService,IProductPriceBookService,ISession
     {
         public ProductItemServiceProxy(Guid userSessionId, string machineName, int port, int protocolType)
             : base(userSessionId,machineName, port, protocolType)
         {
             ReuseChannel = true;
+        }
+
+        public Guid UserSessionId
+        {
+            set { SessionId = value; }
         }
 
         protected override string GetWebServiceConfig()

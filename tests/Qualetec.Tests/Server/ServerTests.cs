@@ -52,10 +52,14 @@ namespace Qualetec.Tests.Server
         {
             var sessionId = TestServer.SignInAdministrator();
             Assert.True(Agent.CompanyService.FindLicense(new FindLicenseRequest()).Success);
+            var preferences = Agent.PreferenceService;
 
             Assert.True(Agent.SecurityService.Logout(new LogoutRequest { SessionId = sessionId }).Success);
             Assert.Null(Repositories.SessionRepository.GetSession(sessionId));
             Assert.Throws<SessionException>(() => Agent.CompanyService.FindLicense(new FindLicenseRequest()));
+            // a proxy made in the ended session sends the one set after it
+            Agent.SetUserSessionId(Repositories.SessionRepository.CreateSession(Guid.NewGuid(), Guid.NewGuid(), (int)TordeMex.SessionType.Desktop, "tests"));
+            Assert.True(preferences.FindPreference(new FindPreferenceRequest()).Success);
             TestServer.ResetClient();
         }
     }

@@ -184,6 +184,40 @@ namespace Qualetec.DorlaBex.Proxy
         _companyService.UserSessionId = _userSessionId;
       }
 
+      if (_preferenceService != null)
+      {
+        _preferenceService.UserSessionId = _userSessionId;
+      }
+
+      if (_accountReceivableService != null)
+      {
+        _accountReceivableService.UserSessionId = _userSessionId;
+      }
+
+      if (_accountPayableService != null)
+      {
+        _accountPayableService.UserSessionId = _userSessionId;
+      }
+
+      if (_documentService != null)
+      {
+        _documentService.UserSessionId = _userSessionId;
+      }
+
+      if (_productService != null)
+      {
+        _productService.UserSessionId = _userSessionId;
+      }
+
+      if (_lineItemService != null)
+      {
+        _lineItemService.UserSessionId = _userSessionId;
+      }
+
+      if (_reportService != null)
+      {
+        _reportService.UserSessionId = _userSessionId;
+      }
     }
 
     public static void SetServiceDetails(string machineName, int port, int protocolType)
