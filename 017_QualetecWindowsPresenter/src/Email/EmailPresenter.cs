@@ -291,11 +291,11 @@ namespace Qualetec.Windows.Presenter.Email
             {
                 return;
             }
-            ProcessDataTobeSaved();
-            ProcessSmtpClient(_email);
-
             try
             {
+                ProcessDataTobeSaved();
+                ProcessSmtpClient(_email);
+
                 ApplicationManager.ApplicationBusy(true);
                 HandleCerticateValidation();
 

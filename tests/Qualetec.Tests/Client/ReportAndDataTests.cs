@@ -205,6 +205,14 @@ namespace Qualetec.Tests.Client
             var attachment = (string)email.EmailHeader.Attachments.Items[0].Tag;
             Assert.Matches(@"^GST Return(\(\d+\))?\.pdf$", Path.GetFileName(attachment));
             Assert.Contains("DebitAdjustment=7.00;", File.ReadAllText(attachment));
+            // an attachment gone before Send is reported, and the form stays open
+            File.Delete(attachment);
+            email.EmailHeader.MailTo = "ops@example.com";
+            using (var warnings = new Dialogs(f => Dialogs.Close(f, DialogResult.OK)))
+            {
+                ((QualetecFormMode)email).CommitButton.PerformClick();
+                Assert.Contains(warnings.Seen, t => t.Contains(Path.GetFileName(attachment)));
+            }
             ((Form)email).Close();
 
             // No printer is installed here: the print dialog is offered over the rendered pages, and cancelled.
