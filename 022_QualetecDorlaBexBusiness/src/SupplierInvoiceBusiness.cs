@@ -94,6 +94,8 @@ namespace Qualetec.DorlaBex.Business
             {
                 this.ProcessCreateCreditNote(request, uow);
                 var creditNote = uow.GetItems(TransactionType.New).FirstOrDefault(q => typeof(ISupplierInvoice).IsAssignableFrom(q.GetType())) as ISupplierInvoice;
+                if (creditNote == null)
+                    throw new Service.Common.Exceptions.RecordNotFoundException("Supplier invoice not found");
 
                 uow.Commit();
 

@@ -195,6 +195,8 @@ namespace Qualetec.Tests.Client
                 Dialogs.WaitFor(() => held().Any(), 120);
                 Assert.Equal("INV-77", held().Single().SupplierInvoiceNumber);
                 Assert.Equal((int)TordeMex.SupplierInvoiceStatus.Open, held().Single().StatusId);
+                var refused = Agent.AccountPayableService.CreateCreditNote(new CreateCreditNoteRequest { InvoiceId = Guid.NewGuid() });
+                Assert.Equal(new object[] { false, "Supplier invoice not found" }, new object[] { refused.Success, refused.Message });
                 // Saved, the bill reopens for editing and loads its lines in the background: let it settle.
                 Dialogs.RunFor(5);
             }
