@@ -73,7 +73,7 @@ namespace Qualetec.Auditor
 
         void AuditDeleteVehicle(IVehicle vehicle, IApplicationSession session)
         {
-            Audit(session, String.Format("Vehicle {0} deleted", vehicle.RegistrationNo), TordeMex.AuditableType.Customer, vehicle.Id);
+            Audit(session, String.Format("Vehicle {0} deleted", vehicle.RegistrationNo), TordeMex.AuditableType.Customer, vehicle.ClientId);
         }
 
         #region Help methods

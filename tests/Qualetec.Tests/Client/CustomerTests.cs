@@ -244,12 +244,18 @@ namespace Qualetec.Tests.Client
             var customer = (DorlaBex.Service.Common.DTO.Customer)DorlaBex.Service.Common.DTO.Customer.CreateNew();
             customer.CustomerName = "Eve Ford";
             Assert.True(Agent.AccountReceivableService.AddCustomer(new AddCustomerRequest { Customers = new[] { customer } }).Success);
+            var vehicle = DorlaBex.Service.Common.DTO.Vehicle.CreateNew();
+            vehicle.ClientId = customer.Id;
+            vehicle.RegistrationNo = "EF123";
+            Assert.True(Agent.AccountReceivableService.AddVehicle(new AddVehicleRequest { Vehicles = new[] { vehicle } }).Success);
+            Assert.True(Agent.AccountReceivableService.DeleteVehicle(new DeleteVehicleRequest { VehicleId = vehicle.Id }).Success);
             TestClient.Show();
             var form = Open<QualetecFormMode>(() => ApplicationManager.Manager<ICustomerManager>().Execute(new EditCommand(new CustomerCommandInfo { UniqueId = customer.Id })));
             var page = (TabPage)form.Controls.Find("tpHistory", true).Single();
             ((TabControl)page.Parent).SelectedTab = page;
             var grid = Dialogs.All(page).OfType<DataGridView>().First();
-            Dialogs.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Any(r => ((DorlaBex.Service.Common.DTO.AuditLogSummary)r.DataBoundItem).Description == "Customer Eve Ford created"));
+            Func<string, bool> listed = text => grid.Rows.Cast<DataGridViewRow>().Any(r => ((DorlaBex.Service.Common.DTO.AuditLogSummary)r.DataBoundItem).Description == text);
+            Dialogs.WaitFor(() => listed("Customer Eve Ford created") && listed("Vehicle EF123 deleted"));
             form.Close();
         }
     }
