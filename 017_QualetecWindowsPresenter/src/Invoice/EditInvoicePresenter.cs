@@ -347,8 +347,8 @@ namespace Qualetec.Windows.Presenter.Invoice
                 // Guid.Empty when nothing was ever selected.
                 View.InvoiceControl.LineItemsControl.CurrentRow = _currentSelectedId.GetValueOrDefault();
 
-                View.InvoiceControl.LineItemsControl.AllowEdit = _lineItems.Any();
-                View.InvoiceControl.LineItemsControl.AllowDelete = _lineItems.Any();
+                View.InvoiceControl.LineItemsControl.AllowEdit = _lineItems.Any() && !(View.FormMode == FormMode.LimitedForm);
+                View.InvoiceControl.LineItemsControl.AllowDelete = _lineItems.Any() && !(View.FormMode == FormMode.LimitedForm);
 
                 // Update Invoice
                 this.UpdateInvoice();

@@ -6,6 +6,9 @@ using System.Windows.Forms;
 using Qualetec.DorlaBex.Proxy;
 using Qualetec.DorlaBex.Service.Common.DTO;
 using Qualetec.DorlaBex.Service.Common.Request;
+using Qualetec.Observer;
+using Qualetec.Observer.EventArgs;
+using Qualetec.Observer.EventNotification;
 using Qualetec.Tests.Support;
 using Qualetec.Windows;
 using Qualetec.Windows.Commands;
@@ -213,6 +216,14 @@ namespace Qualetec.Tests.Client
                 Assert.Equal(Total(invoice), Find(invoice.Id).PaidAmount);
 
                 var edit = Open<InvoiceForm, IInvoiceManager>(new EditCommand(new InvoiceCommandInfo { UniqueId = invoice.Id }));
+                // a line change on the paid invoice leaves its lines closed to edit and delete
+                var grid = (Qualetec.Windows.Desktop.Controls.LineItem.LineItemGrid)edit.InvoiceControl.LineItemsControl;
+                Dialogs.WaitFor(() => grid.GridResult.Rows.Count == 2);
+                Dialogs.RunFor(1);
+                ObserverHelper.GetEvent<RecordChangedEvent<LineItem>>().Publish(new RecordChangedEventArgs<LineItem>(
+                    Agent.LineItemService.FindLineItem(new FindLineItemRequest { ActionId = invoice.Id }).LineItems, RecordState.Modified));
+                Dialogs.RunFor(1);
+                Assert.False(grid.AllowEdit || grid.AllowDelete);
                 Press(edit, "&Credit note");
                 var credit = Invoices(customer.Id).Single(i => i.Id != invoice.Id);
                 Assert.Equal(-Total(invoice), Total(credit));
