@@ -94,7 +94,7 @@ namespace Qualetec.Windows.Application
 					Scheduler.Default).
 				Buffer(2).
 				ObserveOn(
-					Scheduler.Default).
+					System.Threading.SynchronizationContext.Current).
 				Finally(() =>
 					qualetecGrid1.AllowDelete = _servers.Any()).
 				Subscribe(server =>
