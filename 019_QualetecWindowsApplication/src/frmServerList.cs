@@ -215,7 +215,7 @@ namespace Qualetec.Windows.Application
 				var Server = string.Join(
 					Environment.NewLine,
 					collections.Select(endpoint =>
-						(Index++).ToString() + ". " + endpoint.Address.Uri.AbsoluteUri.Replace(endpoint.Address.Uri.AbsolutePath, "")).ToArray());
+						(Index++).ToString() + ". " + endpoint.Address.Uri.GetLeftPart(UriPartial.Authority)).ToArray());
 
 				if (MessageBox.Show(
 					string.Format(
@@ -234,7 +234,7 @@ namespace Qualetec.Windows.Application
 							Name = endpoint.Address.Uri.Host,
 							PortNumber = endpoint.Address.Uri.Port,
 							Protocol = GetProtocolType(endpoint.Address.Uri.Scheme),
-							Url = endpoint.Address.Uri.AbsoluteUri.Replace(endpoint.Address.Uri.AbsolutePath, "")
+							Url = endpoint.Address.Uri.GetLeftPart(UriPartial.Authority)
 						});
 					}
 				}
