@@ -61,12 +61,12 @@ namespace Qualetec.Log
             {
                 try
                 {
-                    bool.TryParse(_configuration.Settings.Get("LoggingEnabled").Value.ValueXml.InnerText, out _enableLogging);
-                    int.TryParse(_configuration.Settings.Get("LoggingType").Value.ValueXml.InnerText, out _loggingType);
+                    bool.TryParse(_configuration.Settings.Get("LoggingEnabled")?.Value.ValueXml.InnerText, out _enableLogging);
+                    int.TryParse(_configuration.Settings.Get("LoggingType")?.Value.ValueXml.InnerText ?? "1", out _loggingType);
                     SettingElement pathElement = _configuration.Settings.Get("LoggingPath");
                     SettingElement archiveFileNameELement = _configuration.Settings.Get("LoggingArchivedFileName");
-                    int.TryParse(_configuration.Settings.Get("LoggingRollSizeKB").Value.ValueXml.InnerText, out _loggingRollSizeKB);
-                    int.TryParse(_configuration.Settings.Get("MaxArchivedFiles").Value.ValueXml.InnerText, out maxArchivedFiles);
+                    int.TryParse(_configuration.Settings.Get("LoggingRollSizeKB")?.Value.ValueXml.InnerText, out _loggingRollSizeKB);
+                    int.TryParse(_configuration.Settings.Get("MaxArchivedFiles")?.Value.ValueXml.InnerText, out maxArchivedFiles);
                     if (pathElement != null)
                     {
                         _filePath = pathElement.Value.ValueXml.InnerText;
