@@ -186,7 +186,7 @@ namespace Qualetec.Log
 
                 if (archivedFiles.Count() > maxArchivedFiles)
                 {
-                    FileInfo[] sortedArchivedFiles = archivedFiles.OrderByDescending(f => f.Name).ToArray();
+                    FileInfo[] sortedArchivedFiles = archivedFiles.OrderByDescending(f => f.LastWriteTime).ToArray();
 
                     FileInfo[] maxArcheved = sortedArchivedFiles.Take(maxArchivedFiles).Skip(0).ToArray();
 
