@@ -233,10 +233,10 @@ namespace Qualetec.Log
             {
                 // Create a file to write to.
                 FileStream fs = File.Create(path, 1024, FileOptions.Asynchronous);
-                if (Environment.OSVersion.Platform != PlatformID.Unix)
-                    File.SetAccessControl(path, new FileSecurity(path, AccessControlSections.All));
                 fs.Flush();
                 fs.Close();
+                if (Environment.OSVersion.Platform != PlatformID.Unix)
+                    File.SetAccessControl(path, new FileSecurity(path, AccessControlSections.All));
             }
         }
 
