@@ -265,7 +265,7 @@ namespace Qualetec.Log
         static void WriteToEventLog(Exception exception)
         {
             string source = string.Format("{0}{1}", ((AssemblyProductAttribute)Attribute.GetCustomAttribute(Assembly.GetExecutingAssembly(), typeof(AssemblyProductAttribute), false)).Product, "Error");
-            if (!EventLog.SourceExists(source))
+            if (!EventLog.SourceExists(exception.Source))
                 EventLog.CreateEventSource(new EventSourceCreationData(exception.Source, source));
 
             using (var eventlog = new EventLog())
