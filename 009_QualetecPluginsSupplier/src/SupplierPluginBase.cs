@@ -47,6 +47,8 @@ namespace Qualetec.Plugins.Supplier
         {
             SupportImportProduct = supportProductImport;
             SupportImportSupplierInvoice = supportSupplierInvoiceImport;
+            Quote = '"';
+            Escape = '"';
         }
 
         public virtual void ImportProduct(ImportInfo info)
@@ -81,7 +83,7 @@ namespace Qualetec.Plugins.Supplier
                 using (var file = new StreamReader(info.FilePath))
                 {
                     var reader = file.ReadStreamAsCsv(
-                        new CsvLayout('"', Delimiter, '"', '#', ProductHasHeaderField),
+                        new CsvLayout(Quote, Delimiter, Escape, '#', ProductHasHeaderField),
                         new CsvBehaviour(ValueTrimmingOptions.None, MissingFieldAction.ReplaceByEmpty, true, QuotesInsideQuotedFieldAction.Ignore),
                         new Converter(),
                         4096);
