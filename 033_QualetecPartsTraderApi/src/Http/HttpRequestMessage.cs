@@ -173,7 +173,7 @@ namespace Qualetec.PartsTrader.Api.Http
             {
                 return request.GetResponse();
             }
-            catch (WebException w)
+            catch (WebException w) when (w.Response != null)
             {
                 return w.Response;
             }
