@@ -32,7 +32,7 @@ namespace BribeRo.Models.Sms
         [DataMember(Name = "opt-outs")]
         public int OptOuts { get; set; }
 
-        [DataMember(Name = "link_hitst")]
+        [DataMember(Name = "link_hits")]
         public int LinkHits { get; set; }
     }
 
