@@ -384,7 +384,7 @@ namespace Qualetec.DorlaBex.Business
 
         private void ProcessCreditInvoicePayment(IssuePaymentRequest request, IPayment payment, UnitOfWork uow)
         {
-            var repository = Repositories.InvoicePayment;
+            var repository = Repositories.SupplierInvoicePayment;
             var invoiceToBeRetrievedRepository = Repositories.SupplierInvoiceRepository;
             var invoicesToBePayed = Repositories.SupplierInvoiceRepository.FindSupplierInvoice(new FindSupplierInvoiceRequest { SupplierInvoiceId = request.CreditInvoiceId }).Records;
 
