@@ -174,50 +174,15 @@ namespace Qualetec.DorlaBex.Proxy
     public static void SetUserSessionId(Guid userSessionId)
     {
       _userSessionId = userSessionId;
-      if (_securityService != null)
-      {
-        _securityService.UserSessionId = _userSessionId;
-      }
-
-      if (_companyService != null)
-      {
-        _companyService.UserSessionId = _userSessionId;
-      }
-
-      if (_preferenceService != null)
-      {
-        _preferenceService.UserSessionId = _userSessionId;
-      }
-
-      if (_accountReceivableService != null)
-      {
-        _accountReceivableService.UserSessionId = _userSessionId;
-      }
-
-      if (_accountPayableService != null)
-      {
-        _accountPayableService.UserSessionId = _userSessionId;
-      }
-
-      if (_documentService != null)
-      {
-        _documentService.UserSessionId = _userSessionId;
-      }
-
-      if (_productService != null)
-      {
-        _productService.UserSessionId = _userSessionId;
-      }
-
-      if (_lineItemService != null)
-      {
-        _lineItemService.UserSessionId = _userSessionId;
-      }
-
-      if (_reportService != null)
-      {
-        _reportService.UserSessionId = _userSessionId;
-      }
+      SetUserSessionId(_securityService);
+      SetUserSessionId(_companyService);
+      SetUserSessionId(_preferenceService);
+      SetUserSessionId(_accountReceivableService);
+      SetUserSessionId(_accountPayableService);
+      SetUserSessionId(_documentService);
+      SetUserSessionId(_productService);
+      SetUserSessionId(_lineItemService);
+      SetUserSessionId(_reportService);
     }
 
     public static void SetServiceDetails(string machineName, int port, int protocolType)
@@ -263,6 +228,14 @@ namespace Qualetec.DorlaBex.Proxy
       if (service != null)
       {
         service.AbortChannel();
+      }
+    }
+
+    private static void SetUserSessionId(ISession service)
+    {
+      if (service != null)
+      {
+        service.UserSessionId = _userSessionId;
       }
     }
 
